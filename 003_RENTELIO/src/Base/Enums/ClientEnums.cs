@@ -1,0 +1,61 @@
+using System.ComponentModel;
+
+namespace RENTELIO.Base.Enums;
+
+public static class ClientEnums
+{
+    /// <summary>
+    /// None is 0, so an unset or default Type reads as None.
+    /// </summary>
+    public enum Type
+    {
+        [Description("Game")]
+        Game = 1,
+
+        [Description("Shots Home")]
+        ShotsHome = 2,
+
+        [Description("Shots Guest")]
+        ShotsGuest = 3,
+
+        [Description("Face-Off")]
+        FaceOff = 4,
+
+        [Description("ToI Home")]
+        ToIHome = 5,
+
+        [Description("ToI Guest")]
+        ToIGuest = 6,
+
+        [Description("Game Clock")]
+        GameClock = 7,
+
+        [Description("Admin-Tool")]
+        AdminTool = 8,
+
+        [Description("Shot Home Light")]
+        ShotsHomeLight = 9,
+
+        [Description("Shot Guest Light")]
+        ShotsGuestLight = 10,
+
+        [Description("Face-Off Light")]
+        FaceOffLight = 11,
+
+        [Description("Preliminary Roster")]
+        PreliminaryRoster = 12,
+        
+        /// <summary>
+        /// Has no Description, unlike the other members.
+        /// </summary>
+        None = 0,
+
+    }
+
+    public enum ApplicationConnectionType
+    {
+        WPF = 1,
+        ISA = 2,
+        WEB = 3
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Globalization;
+
+namespace RENTELIO.Base.Extensions
+{
+    public static class DecimalExtensions
+    {
+        public static decimal ToRoundedAmount(this decimal? amount)
+        {
+            if (amount.HasValue)
+            {
+                return amount.Value.ToRoundedAmount();
+            }
+
+            return decimal.Zero;
+        }
+
+        public static decimal ToRoundedAmount(this decimal amount)
+        {
+            return Decimal.Round(amount, 2);
+        }
+
+        public static decimal? ParseDecimal(this string decimalString)
+        {
+            if (decimalString == null)
+            {
+                return null;
+            }
+
+            decimal x = 0;
+            // Dots become commas, so parsing only works where the current culture uses a comma
+            // decimal separator; no sign or thousands separator is allowed.
+            decimalString = decimalString.Replace('.', ',');
+            var culture = CultureInfo.CurrentCulture;
+
+            if (!decimal.TryParse(decimalString, NumberStyles.AllowDecimalPoint, culture, out x))
+            {
+                return null;
+            }
+
+            return x;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RENTELIO.Events
+{
+    public interface ClubUpdateEvent
+    {
+        int Id { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace RENTELIO.Events.Game
+{
+    public interface GameExternalProviderEvent
+    {
+        int GameId { get; }
+
+        string FullUrl { get; }
+
+    }
+}

@@ -1,0 +1,9 @@
+using RENTELIO.Base.Enums;
+
+namespace RENTELIO.Events.Game
+{
+    public interface UpdateDiscplinaryIssuesFromGameEvent
+    {
+        int GameId { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RENTELIO.Events
+{
+    public interface GamefileInvalidateEvent
+    {
+        int GameId { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RENTELIO.Events.PersonData
+{
+    public interface UpdateSuspendedPersonsEvent
+    {
+        int GameId { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RENTELIO.Events.PlayerData
+{
+    public interface PlayerExemptionUpdateEvent
+    {
+        int GameId { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RENTELIO.Events
+{
+    public interface StatEntityChangedEvent
+    {
+        int StatEntityId { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace RENTELIO.Events
+{
+    public interface TransformXmlMessage
+    {
+        int StatEntityId { get; }
+        int XmlDocumentTypeId { get; }
+        DateTime Timestamp { get; }
+    }
+}

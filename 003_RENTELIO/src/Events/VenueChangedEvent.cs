@@ -1,0 +1,7 @@
+namespace RENTELIO.Events
+{
+    public interface VenueChangedEvent
+    {
+        int VenueId { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using System.Xml.Linq;
+using RENTELIO.Selderex.Types.Base;
+
+namespace RENTELIO.Selderex.Client.AdminTool.Reports.Contracts
+{
+    public interface ITimeOnIceReportService
+    {
+        /// <summary>
+        /// Home and guest documents come as separate lists so each file knows which side it
+        /// records.
+        /// </summary>
+        ExportContainer GetTOIShiftReport(List<XDocument> homefiles, List<XDocument> guestFiles);
+    }
+}

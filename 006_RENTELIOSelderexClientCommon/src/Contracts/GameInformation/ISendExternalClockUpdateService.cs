@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using RENTELIO.Selderex.Types.ClockInfo;
+
+namespace RENTELIO.Selderex.Client.Common.Contracts.GameInformation
+{
+    /// <summary>
+    /// Sends clock updates to connected computers while Sending is true.
+    /// </summary>
+    public interface ISendExternalClockUpdateService
+    {
+        List<ConnectedComputer> ConnectedIps { get; }
+        bool Sending { get; }
+        void InitiateSender();
+        void Close();
+    }
+}

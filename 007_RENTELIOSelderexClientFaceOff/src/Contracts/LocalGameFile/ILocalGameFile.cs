@@ -1,0 +1,13 @@
+using RENTELIO.Selderex.Client.Common.Contracts.LocalGameFile;
+using RENTELIO.Statistics.SingleGame.FaceOff.Domain;
+
+namespace RENTELIO.Selderex.Client.FaceOff.Contracts.LocalGameFile
+{
+    /// <summary>
+    /// Adds the face-off domain game to the shared local file contract.
+    /// </summary>
+    internal interface ILocalGameFile : ILocalGameFileBase
+    {
+        Game Game { get; }
+    }
+}

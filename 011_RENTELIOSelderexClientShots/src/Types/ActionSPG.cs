@@ -1,0 +1,18 @@
+using System.Xml.Serialization;
+using RENTELIO.Selderex.Client.Common.CommonTypes;
+using RENTELIO.Selderex.Client.Common.CommonTypes.Positions;
+
+namespace RENTELIO.Selderex.Client.Shots.Types
+{
+    public class ActionSPG : ActionBase
+    {
+        public ActionSPG()
+        { }
+
+        /// <summary>
+        /// pos may be omitted and then stays null.
+        /// </summary>
+        public ActionSPG(Team team, PeriodLookup period, ActionType at, XYPosition pos=null) : base(team, period, at, pos)
+        { }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RENTELIO.Selderex.Gui.AdminTool.Constants
+{
+    public static class NavigationParameters
+    {
+        public const string EntitySearchAutoSend = "AutoSendGroup";
+    }
+}

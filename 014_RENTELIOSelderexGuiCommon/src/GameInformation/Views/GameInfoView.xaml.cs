@@ -1,0 +1,42 @@
+using System.Windows;
+using System.Windows.Controls;
+using RENTELIO.Selderex.Gui.Common.GameInformation.ViewModels;
+
+namespace RENTELIO.Selderex.Gui.Common.GameInformation.Views
+{
+    /// <summary>
+    /// Interaction logic for <see cref="GameInfoView"/> xaml
+    /// Has PERIOD and GAME STATUS CONTEXT MENUS
+    /// </summary>
+
+    public partial class GameInfoView : UserControl
+    {
+        
+        /// <summary>
+        /// Takes the base view model type, so any derived game-info view model can drive this view.
+        /// </summary>
+        public GameInfoView(GameInfoVMBase vm)
+        {
+            this.InitializeComponent();  
+            this.DataContext = vm;
+        }
+
+        // GAME => CurrentPeriod
+        private void CurrentPeriod_Click(object sender, RoutedEventArgs e)
+        {
+            this.cmCurrentPeriod.IsOpen = true;
+        }
+
+        // PERIOD => PeriodStatus
+        private void PeriodStatus_Click(object sender, RoutedEventArgs e)
+        {
+            this.cmPeriodStatus.IsOpen = true;
+        }
+
+        // GAME => GameStatus
+        private void GameStatus_Click(object sender, RoutedEventArgs e)
+        {
+            this.cmGameStatus.IsOpen = true;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Prism.Events;
+using RENTELIO.Selderex.Client.ToI.Types.Events;
+
+namespace RENTELIO.Selderex.Gui.ToI
+{
+	/// <summary>
+	/// Carries a built game event for subscribers to send on.
+	/// </summary>
+	public class SendEvent : PubSubEvent<SendEvent>
+	{
+		public EventBase Event { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+namespace RENTELIO.Statistics.SingleGame.Common.Domain.Setup {
+  public class ActionTypes : List<ActionType>
+  {
+  }
+}

@@ -1,0 +1,34 @@
+using System.Xml.Linq;
+using RENTELIO.Statistics.SingleGame.FaceOff.Statistics;
+
+namespace RENTELIO.Statistics.SingleGame.FaceOff.Domain.Events
+{
+    /// <summary>
+    /// One side of a team change. It adds nothing to any statistics; it only appears in the event
+    /// list.
+    /// </summary>
+    public class TeamChangeFor : TeamChange
+    {
+        public TeamChangeAgainst Opposite { get; internal set; }
+
+        public TeamChangeFor(Team team, XElement e) : base(team, e)
+        {
+        }
+
+        protected override void ApplyTeamStat(Statistics.Team stat)
+        {
+        }
+
+        protected override void ApplyTeamPeriodStatistics(TeamPeriod stat)
+        {
+        }
+
+        protected override void ApplyPlayerStatistics(Statistics.Player stat)
+        {
+        }
+
+        protected override void ApplyPlayerPeriodStatistics(PlayerPeriod stat)
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace RENTELIO.Types.Infrastructure.Messages
+{
+    public class AggregateLoggerCriticalCountReached : Exception
+    {
+    }
+}

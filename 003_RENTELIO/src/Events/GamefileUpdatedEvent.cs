@@ -1,4 +1,3 @@
-using Obvolin.Base.Exceptions;
 using RENTELIO.Base.Types;
 using RENTELIO.Base.Enums;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using RENTELIO.Base.Extensions;
-using RENTELIO.Services.Api.Common;
 
 namespace RENTELIO.Types.Common
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using RENTELIO.Base.Enums;
-using RENTELIO.Base.Enums.StandingsEnum;
+using static RENTELIO.Base.Enums.StandingsEnum;
 using static RENTELIO.Base.Enums.StatEntityEnums;
 
 namespace RENTELIO.Types.Common

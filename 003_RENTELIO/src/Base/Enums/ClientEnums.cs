@@ -44,6 +44,36 @@ public static class ClientEnums
 
         [Description("Preliminary Roster")]
         PreliminaryRoster = 12,
+
+        [Description("Production")]
+        Production = 13,
+
+        [Description("Test")]
+        Test = 14,
+
+        [Description("Melveria")]
+        Melveria = 15,
+
+        [Description("Development")]
+        Development = 16,
+
+        [Description("Demonstration")]
+        Demonstration = 17,
+
+        [Description("Valdavik")]
+        Valdavik = 18,
+
+        [Description("Marathon")]
+        Marathon = 19,
+
+        [Description("Web")]
+        Web = 20,
+
+        [Description("TalvoVia")]
+        TalvoVia = 21,
+
+        [Description("DravoVo")]
+        DravoVo = 22,
         
         /// <summary>
         /// Has no Description, unlike the other members.

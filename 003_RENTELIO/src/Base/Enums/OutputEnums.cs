@@ -256,7 +256,23 @@ public static class OutputEnums
 
             LeadingBySvs = 726,
 
-            LeadingByGAA = 727
+            LeadingByGAA = 727,
+
+            shotsagainst = 728,
+
+            goalsagainst = 729,
+
+            GGA = 730,
+
+            GGA40 = 731,
+
+            GAAG = 732,
+
+            GAA40G = 733,
+
+            points = 734,
+
+            PtsperGm = 735
         }
     }
 

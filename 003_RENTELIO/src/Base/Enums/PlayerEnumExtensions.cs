@@ -1,6 +1,6 @@
 using System;
 using RENTELIO.Base.Extensions;
-using static RENTELIO.Base.PlayerEnums;
+using static RENTELIO.Base.Enums.PlayerEnums;
 
 namespace RENTELIO.Base.Enums
 {

@@ -1,4 +1,3 @@
-using Obvolin.Base.Types;
 using RENTELIO.Base.Enums;
 
 namespace RENTELIO.Base.Enums

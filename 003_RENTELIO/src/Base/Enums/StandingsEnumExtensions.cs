@@ -5,9 +5,9 @@ namespace RENTELIO.Base.Enums
     public static class StandingsEnumExtensions
     {
         /// <summary>
-        /// Live standings are shown for every type except StandingsOnly.
+        /// Live standings are shown for every type except None, which shows the standings only.
         /// </summary>
-        public static bool ShowLiveStandings(this LiveStandingsType e) => e != LiveStandingsType.StandingsOnly;
+        public static bool ShowLiveStandings(this LiveStandingsType e) => e != LiveStandingsType.None;
 
         /// <summary>
         /// Returns the break-line class token for a standings row. Solid marks a direct promotion

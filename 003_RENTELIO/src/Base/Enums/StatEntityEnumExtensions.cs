@@ -1,4 +1,4 @@
-using static RENTELIO.Base.StatEntityEnums;
+using static RENTELIO.Base.Enums.StatEntityEnums;
 
 namespace RENTELIO.Base.Enums
 {

@@ -1,5 +1,5 @@
 using System;
-using StorytellerEnums;
+using static RENTELIO.Base.Enums.StorytellerEnums;
 
 namespace RENTELIO.Base.Enums
 {

@@ -1,4 +1,3 @@
-using Obvolin.Base.Types;
 
 namespace RENTELIO.Base.Enums
 {

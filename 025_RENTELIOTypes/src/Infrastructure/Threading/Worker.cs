@@ -109,7 +109,7 @@ namespace RENTELIO.Types.Infrastructure.Threading
 
         public void Stop()
         {
-            foreach (var w in this.Reverse())
+            foreach (var w in Enumerable.Reverse(this))
             {
                 w.Stop();
             }
@@ -117,7 +117,7 @@ namespace RENTELIO.Types.Infrastructure.Threading
 
         public void Join()
         {
-            foreach (var w in this.Reverse())
+            foreach (var w in Enumerable.Reverse(this))
             {
                 w.Join();
             }
@@ -125,7 +125,7 @@ namespace RENTELIO.Types.Infrastructure.Threading
 
         public void Join(TimeSpan timeout)
         {
-            foreach (var w in this.Reverse())
+            foreach (var w in Enumerable.Reverse(this))
             {
                 w.Join(timeout);
             }

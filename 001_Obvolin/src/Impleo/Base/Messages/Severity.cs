@@ -1,0 +1,8 @@
+namespace Impleo.Base.Messages;
+
+public enum Severity
+{
+    Information,
+    Warning,
+    Error
+}

@@ -3,7 +3,6 @@ using System.ServiceModel;
 using RENTELIO.Selderex.Server.Types.ClientService;
 using RENTELIO.Selderex.Server.Types.ClientService.AdminTool;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
-using RENTELIO.Types.Enums.DataEnums;
 using RENTELIO.Types.Infrastructure.Messages;
 
 namespace RENTELIO.Selderex.Server.Contracts.ClientService

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using RENTELIO.Selderex.Server.Types.ClientService;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
-using RENTELIO.Types.Enums.DataEnums;
 using RENTELIO.Types.Infrastructure.Messages;
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Server.Types.ClientService.Game;

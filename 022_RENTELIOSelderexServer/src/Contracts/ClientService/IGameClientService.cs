@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using RENTELIO.Selderex.Server.Types.ClientService;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
 using RENTELIO.Selderex.Server.Types.ClientService.Game;
-using RENTELIO.Types.Enums.DataEnums;
 using RENTELIO.Types.Infrastructure.Messages;
 
 namespace RENTELIO.Selderex.Server.Contracts.ClientService

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
-using RENTELIO.Types.Enums.DataEnums;
 using RENTELIO.Types.Infrastructure.Messages;
 
 namespace RENTELIO.Selderex.Server.Types.ClientService.AdminTool

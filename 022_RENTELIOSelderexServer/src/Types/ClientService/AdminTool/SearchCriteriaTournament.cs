@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using RENTELIO.Types.Enums.DataEnums;
 using RENTELIO.Types.Infrastructure.Messages;
 
 namespace RENTELIO.Selderex.Server.Types.ClientService.AdminTool

@@ -1,9 +1,7 @@
 using System;
 using System.Runtime.Serialization;
-using RENTELIO.Types.Enums.DataEnums;
 using RENTELIO.Types.Infrastructure.Messages;
 using RENTELIO.Selderex.Server.Types.ClientService.AdminTool;
-using RENTELIO.Types.Enums.DataEnums.Selderex;
 
 namespace RENTELIO.Selderex.Server.Types.ClientService.Common
 {

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using RENTELIO.Types.Enums.DataEnums;
 
 namespace RENTELIO.Selderex.Server.Types.ClientService.Game
 {

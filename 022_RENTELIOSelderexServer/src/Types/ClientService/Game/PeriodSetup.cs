@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
-using RENTELIO.Types.Enums.DataEnums;
 using RENTELIO.Types.Infrastructure.Messages;
 
 namespace RENTELIO.Selderex.Server.Types.ClientService.Game

@@ -6,7 +6,7 @@ using RENTELIO.Selderex.Proxy.Contracts;
 using RENTELIO.Selderex.Proxy.Services.Info;
 using RENTELIO.Selderex.Server.Types.ClientService;
 using RENTELIO.Selderex.Server.Types.InfoService;
-using RENTELIO.Types.Enums.Base;
+using static RENTELIO.Types.Enums.Base;
 using RENTELIO.Types.Infrastructure.Messages;
 using RENTELIO.Base.Enums;
 
@@ -230,7 +230,7 @@ namespace RENTELIO.Selderex.Proxy.Impl
                         try
                         {
 
-                            client.Say( context, new ChatMessage { Message = msg, ChatMessageTypeId = ChatMessageType.Chat.ToId() } );
+                            client.Say( context, new ChatMessage { Message = msg, ChatMessageTypeId = ChatMessageType.SELDEREXUser.ToId() } );
                         }
                         catch (Exception ex)
                         {

@@ -106,6 +106,9 @@ namespace RENTELIO.Selderex.Proxy.Services.GameClock {
                 base(callbackInstance) {
         }
         
+        // The WCF client of .NET reads no endpoint configuration, so DuplexClientBase offers no
+        // constructors by configuration name there; the proxies use the binding and address one.
+#if NETFRAMEWORK
         public GameClockServiceClient(System.ServiceModel.InstanceContext callbackInstance, string endpointConfigurationName) : 
                 base(callbackInstance, endpointConfigurationName) {
         }
@@ -117,6 +120,7 @@ namespace RENTELIO.Selderex.Proxy.Services.GameClock {
         public GameClockServiceClient(System.ServiceModel.InstanceContext callbackInstance, string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(callbackInstance, endpointConfigurationName, remoteAddress) {
         }
+#endif
         
         public GameClockServiceClient(System.ServiceModel.InstanceContext callbackInstance, System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(callbackInstance, binding, remoteAddress) {

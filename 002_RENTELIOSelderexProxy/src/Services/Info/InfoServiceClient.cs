@@ -14,6 +14,9 @@ namespace RENTELIO.Selderex.Proxy.Services.Info {
                 base(callbackInstance) {
         }
         
+        // The WCF client of .NET reads no endpoint configuration, so DuplexClientBase offers no
+        // constructors by configuration name there; the proxies use the binding and address one.
+#if NETFRAMEWORK
         public InfoServiceClient(System.ServiceModel.InstanceContext callbackInstance, string endpointConfigurationName) : 
                 base(callbackInstance, endpointConfigurationName) {
         }
@@ -25,6 +28,7 @@ namespace RENTELIO.Selderex.Proxy.Services.Info {
         public InfoServiceClient(System.ServiceModel.InstanceContext callbackInstance, string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(callbackInstance, endpointConfigurationName, remoteAddress) {
         }
+#endif
         
         public InfoServiceClient(System.ServiceModel.InstanceContext callbackInstance, System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(callbackInstance, binding, remoteAddress) {

@@ -13,6 +13,18 @@ namespace System
             return Convert.ToInt32(e);
         }
 
+        public static int ToId<TEnum>(this TEnum e)
+            where TEnum : struct, Enum
+        {
+            return Convert.ToInt32(e);
+        }
+
+        public static string ToEnumDescription<TEnum>(this TEnum e)
+            where TEnum : struct, Enum
+        {
+            return ((Enum)(object)e).ToEnumDescription();
+        }
+
         public static TEnum ToEnum<TEnum>(this int id)
             where TEnum : struct
         {

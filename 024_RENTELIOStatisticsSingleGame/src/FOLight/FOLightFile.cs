@@ -7,7 +7,6 @@ using RENTELIO.Statistics.SingleGame.FOLight.Domain;
 using System;
 using System.Linq.Expressions;
 using RENTELIO.Base.Extensions;
-using RENTELIO.Base.Import.Xml;
 using RENTELIO.Statistics.SingleGame.Common.Domain;
 using RENTELIO.Statistics.SingleGame.FOLight.Domain.Setup;
 using RENTELIO.Types.Infrastructure.Messages;

@@ -10,7 +10,6 @@ using RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Statistics.SingleGame.FaceOff.Domain.Setup;
 using RENTELIO.Statistics.SingleGame.Common.Domain;
-using RENTELIO.Types.Base.Database;
 using RENTELIO.Types.Infrastructure.Messages;
 
 

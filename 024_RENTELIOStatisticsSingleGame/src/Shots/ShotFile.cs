@@ -5,12 +5,10 @@ namespace RENTELIO.Statistics.SingleGame.Shots
     using System.Linq;
     using System.Xml.Linq;
     using Base.Extensions;
-    using Base.Utility.Logging;
     using Common;
     using Common.Domain;
     using Domain;
     using Domain.Setup;
-    using Impleo;
     using Parser.Events;
     using Types.Infrastructure.Messages;
     using Type = Base.Enums.ClientEnums.Type;
@@ -51,8 +49,8 @@ namespace RENTELIO.Statistics.SingleGame.Shots
             var clientType = gamexml.ReadAInt("ClientType");
 
             // Only home-table and guest-table files are accepted.
-            if (clientType != Type.HomeTable.ToId()
-                && clientType != Type.GuestTable.ToId())
+            if (clientType != Type.ShotsHome.ToId()
+                && clientType != Type.ShotsGuest.ToId())
             {
                 throw new ValidationException("Wrong Client Type");
             }
@@ -60,17 +58,17 @@ namespace RENTELIO.Statistics.SingleGame.Shots
             if (!ishome.HasValue)
             {
                 // If the caller gave no side, it follows from the file's client type.
-                ishome = clientType == Type.HomeTable.ToId();
+                ishome = clientType == Type.ShotsHome.ToId();
             }
 
             // A side given by the caller has to match the client type, otherwise the file is
             // refused.
-            if ((clientType != Type.HomeTable.ToId()) && (ishome == true))
+            if ((clientType != Type.ShotsHome.ToId()) && (ishome == true))
             {
                 throw new ValidationException("Wrong Client Type");
             }
 
-            if ((clientType != Type.GuestTable.ToId()) && (ishome == false))
+            if ((clientType != Type.ShotsGuest.ToId()) && (ishome == false))
             {
                 throw new ValidationException("Wrong Client Type");
             }

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using RENTELIO.Base.Enums.ClientEnums;
+using RENTELIO.Base.Enums;
 using RENTELIO.Statistics.SingleGame.Common;
 using RENTELIO.Statistics.SingleGame.Common.Domain;
 using RENTELIO.Statistics.SingleGame.ShotsLight.Domain;
@@ -62,8 +62,8 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight
             var clienttype = gamedata.ReadAInt("ClientType");
 
             // Only the home and guest client types are accepted, before ishome is looked at.
-            if (!(clienttype == ClientEnums.Type.ShotLightHomePlayer.ToId()
-                || clienttype == ClientEnums.Type.ShotLightGuestPlayer.ToId()))
+            if (!(clienttype == ClientEnums.Type.ShotsHomeLight.ToId()
+                || clienttype == ClientEnums.Type.ShotsGuestLight.ToId()))
             {
                 throw new ValidationException("Wrong Client Type");
             }
@@ -72,16 +72,16 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight
             // cannot fail.
             if (!ishome.HasValue)
             {
-                ishome = clienttype == ClientEnums.Type.ShotLightHomePlayer.ToId();
+                ishome = clienttype == ClientEnums.Type.ShotsHomeLight.ToId();
             }
 
             // An explicit ishome must match the client type; a home file read as guest, or the
             // reverse, is refused.
-            if ((clienttype != ClientEnums.Type.ShotLightHomePlayer.ToId() && ishome == true))
+            if ((clienttype != ClientEnums.Type.ShotsHomeLight.ToId() && ishome == true))
             {
                 throw new ValidationException("Wrong Client Type");
             }
-            if ((clienttype != ClientEnums.Type.ShotLightGuestPlayer.ToId() && ishome == false))
+            if ((clienttype != ClientEnums.Type.ShotsGuestLight.ToId() && ishome == false))
             {
                 throw new ValidationException("Wrong Client Type");
             }

@@ -9,7 +9,6 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
     using RENTELIO.Base.Types;
     using RENTELIO.Statistics.SingleGame.Common;
     using RENTELIO.Statistics.SingleGame.Common.Domain;
-    using RENTELIO.Statistics.SingleGame.Common.GameFileStatistics;
     using RENTELIO.Statistics.SingleGame.Game.Domain;
     using RENTELIO.Statistics.SingleGame.Game.Domain.Events;
     using RENTELIO.Statistics.SingleGame.Statistics.StatisticsSummary;
@@ -69,31 +68,31 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
 
             switch (type)
             {
-                case Type.SingleGameGame:
+                case Type.Game:
                     _Files.Game = Game.GameFile.Create(filedata);
                     break;
-                case Type.SingleGameShotsHome:
+                case Type.ShotsHome:
                     _Files.ShotsHome = Shots.ShotFile.Create(filedata);
                     break;
-                case Type.SingleGameShotsGuest:
+                case Type.ShotsGuest:
                     _Files.ShotsGuest = Shots.ShotFile.Create(filedata);
                     break;
-                case Type.SingleGameFaceOff:
+                case Type.FaceOff:
                     _Files.FaceOff = FaceOff.FaceOffFile.Create(filedata);
                     break;
-                case Type.SingleGameTimeOnIceHome:
+                case Type.ToIHome:
                     _Files.ToIHome = ToI.ToIFile.Create(filedata);
                     break;
-                case Type.SingleGameTimeOnIceGuest:
+                case Type.ToIGuest:
                     _Files.ToIGuest = ToI.ToIFile.Create(filedata);
                     break;
-                case Type.SingleGameShotLightHome:
+                case Type.ShotsHomeLight:
                     _Files.ShotLightHome = ShotsLight.ShotLightFile.Create(filedata);
                     break;
-                case Type.SingleGameShotLightGuest:
+                case Type.ShotsGuestLight:
                     _Files.ShotLightGuest = ShotsLight.ShotLightFile.Create(filedata);
                     break;
-                case Type.SingleGameFaceOffLight:
+                case Type.FaceOffLight:
                     _Files.FOLight = FOLight.FOLightFile.Create(filedata);
                     break;
                 default:
@@ -114,31 +113,31 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             // here overwrites the slot.
             switch (type)
             {
-                case Type.SingleGameGame:
-                    _Files.Game = gf as Game.GameFile;
+                case Type.Game:
+                    _Files.Game = gf as SingleGame.Game.GameFile;
                     break;
-                case Type.SingleGameShotsHome:
+                case Type.ShotsHome:
                     _Files.ShotsHome = gf as Shots.ShotFile;
                     break;
-                case Type.SingleGameShotsGuest:
+                case Type.ShotsGuest:
                     _Files.ShotsGuest = gf as Shots.ShotFile;
                     break;
-                case Type.SingleGameFaceOff:
+                case Type.FaceOff:
                     _Files.FaceOff = gf as FaceOff.FaceOffFile;
                     break;
-                case Type.SingleGameTimeOnIceHome:
+                case Type.ToIHome:
                     _Files.ToIHome = gf as ToI.ToIFile;
                     break;
-                case Type.SingleGameTimeOnIceGuest:
+                case Type.ToIGuest:
                     _Files.ToIGuest = gf as ToI.ToIFile;
                     break;
-                case Type.SingleGameShotLightHome:
+                case Type.ShotsHomeLight:
                     _Files.ShotLightHome = gf as ShotsLight.ShotLightFile;
                     break;
-                case Type.SingleGameShotLightGuest:
+                case Type.ShotsGuestLight:
                     _Files.ShotLightGuest = gf as ShotsLight.ShotLightFile;
                     break;
-                case Type.SingleGameFaceOffLight:
+                case Type.FaceOffLight:
                     _Files.FOLight = gf as FOLight.FOLightFile;
                     break;
                 default:
@@ -271,7 +270,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         /// Relies on the numeric order of the status enum: every status at or after this value
         /// counts as having starting players.
         /// </summary>
-        public Boolean HasStartingPlayers => _Files.Game.Game.Status >= GameEnums.GameStatus.GameOrStarting_PreStartingPlayers_OP_ManualStatistics_PreGameConfirm;
+        public Boolean HasStartingPlayers => _Files.Game.Game.Status >= GameEnums.GameStatus.ReadyToStart;
 
         public Boolean IsStarted => _Files.Game.Game.IsStarted;
 
@@ -384,7 +383,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
 
         public GWS GWS => _Files.Game.Game.GWS;
 
-        public Game.Display.DisplayEventList GameEvents => _Files.Game.Game.DisplayListDescending;
+        public SingleGame.Game.Display.DisplayEventList GameEvents => _Files.Game.Game.DisplayListDescending;
 
         public FaceOff.Display.DisplayEventList FaceOffEvents => _Files.FaceOff?.Game.DisplayListDescending;
 
@@ -411,7 +410,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
 
         public BestPlayerBase BestPlayer => _Files.Game.Game.BestPlayer;
 
-        public Game.Domain.GamePreview.GamePreview GamePreview => _Files.Game.Game.GamePreview;
+        public SingleGame.Game.Domain.GamePreview.GamePreview GamePreview => _Files.Game.Game.GamePreview;
 
 
         public Boolean HasLiveSOG => _Files.ShotsHome != null || _Files.ShotsGuest != null || _Files.ShotLightHome != null || _Files.ShotLightGuest != null;
@@ -427,7 +426,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         public Boolean HasLiveTimeOnIceGust => _Files.ToIGuest != null;
 
 
-        public Game.GameFile GameFileGame => _Files.Game;
+        public SingleGame.Game.GameFile GameFileGame => _Files.Game;
 
 
         /// <summary>

@@ -331,7 +331,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             {
                 // Before the game starts a dash is shown, so an all-zero record is never presented
                 // as real counts.
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 // Source order is faceoff file first, then faceoff light, then the official
@@ -354,7 +354,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             get
             {
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 var faceoffStat = GetFaceOffTeamStat();
@@ -375,7 +375,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             get
             {
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 var faceoffStat = GetFaceOffTeamStat();
@@ -396,7 +396,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             get
             {
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 var faceoffStat = GetFaceOffTeamStat();
@@ -417,7 +417,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             get
             {
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 var faceoffStat = GetFaceOffTeamStat();
@@ -442,11 +442,11 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         public string GetFaceOffWonDisplay(int periodno)
         {
             var Stat = GetFaceOffTeamPeriodStat(periodno);
-            if (Stat != null && _Files.Game.Game.Status > GameEnums.GameStatus.UpComing)
+            if (Stat != null && _Files.Game.Game.Status > GameEnums.GameStatus.NotStarted)
                 return Stat.TotalFO.Won.ToString();
 
             var FOLightStat = GetFOLightTeamPeriodStat(periodno);
-            if (FOLightStat != null && _Files.Game.Game.Status > GameEnums.GameStatus.UpComing)
+            if (FOLightStat != null && _Files.Game.Game.Status > GameEnums.GameStatus.NotStarted)
                 return FOLightStat.TotalFO.Won.ToString();
 
             return DASH;
@@ -501,7 +501,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             get
             {
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 var stat = GetFaceOffTeamStat();
@@ -516,7 +516,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             get
             {
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 var stat = GetFaceOffTeamStat();
@@ -547,7 +547,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             get
             {
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 var stat = GetFaceOffTeamStat();
@@ -562,7 +562,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             get
             {
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 var stat = GetFaceOffTeamStat();
@@ -577,7 +577,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             get
             {
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 var stat = GetFaceOffTeamStat();
@@ -594,7 +594,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         /// </summary>
         public string GetPossessionDisplay(int periodno)
         {
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             var stat = GetFaceOffTeamPeriodStat(periodno);
@@ -606,7 +606,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
 
         public string GetOffensivePossessionDisplay(int periodno)
         {
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             var stat = GetFaceOffTeamPeriodStat(periodno);
@@ -1996,7 +1996,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             // Tracking data is preferred only while the game status is below Final. From Final on,
             // the official record takes over for every member that checks this. The tracking
             // figures can stop short of the final whistle, while the official ones are complete.
-            if (_Files.Game.Game.Status < GameEnums.GameStatus.Final)
+            if (_Files.Game.Game.Status < GameEnums.GameStatus.Official)
             {
                 return true;
             }
@@ -2059,13 +2059,13 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         /// Goals by situation are read from the official record through the (isFor, situation)
         /// indexer. true means goals for and false means goals against.
         /// </summary>
-        public int GoalForEQ => GetGameTeamStat().GoalsForAgainst[true, GameEnums.GameSituation.EvenStrength];
-        public int GoalForPP => GetGameTeamStat().GoalsForAgainst[true, GameEnums.GameSituation.PowerPlay];
-        public int GoalForSH => GetGameTeamStat().GoalsForAgainst[true, GameEnums.GameSituation.Shorthanded];
+        public int GoalForEQ => GetGameTeamStat().GoalsForAgainst[true, GameEnums.GameSituation.EQ];
+        public int GoalForPP => GetGameTeamStat().GoalsForAgainst[true, GameEnums.GameSituation.PP1];
+        public int GoalForSH => GetGameTeamStat().GoalsForAgainst[true, GameEnums.GameSituation.SH1];
 
-        public int GoalAgainstEQ => GetGameTeamStat().GoalsForAgainst[false, GameEnums.GameSituation.EvenStrength];
-        public int GoalAgainstPP => GetGameTeamStat().GoalsForAgainst[false, GameEnums.GameSituation.PowerPlay];
-        public int GoalAgainstSH => GetGameTeamStat().GoalsForAgainst[false, GameEnums.GameSituation.Shorthanded];
+        public int GoalAgainstEQ => GetGameTeamStat().GoalsForAgainst[false, GameEnums.GameSituation.EQ];
+        public int GoalAgainstPP => GetGameTeamStat().GoalsForAgainst[false, GameEnums.GameSituation.PP1];
+        public int GoalAgainstSH => GetGameTeamStat().GoalsForAgainst[false, GameEnums.GameSituation.SH1];
 
         /// <summary>
         /// The POICountEnum indexer of the same store gives special goal types and manpower splits.
@@ -2175,7 +2175,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 var statShot = GetShotsTeamStat();
                 // A dash is shown before the start and again from Final on. Scoring chances have
                 // no official fallback.
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null && useClientStats())
@@ -2190,7 +2190,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat();
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null && useClientStats())
@@ -2205,7 +2205,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat();
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null && useClientStats())
@@ -2220,7 +2220,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat();
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null && useClientStats())
@@ -2235,7 +2235,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat();
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 // The total is the sum of the four zone-A categories. For example, 2 + 5 + 3 + 1
@@ -2409,7 +2409,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat();
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null && useClientStats())
@@ -2429,7 +2429,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat();
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null && useClientStats())
@@ -2569,7 +2569,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
 
             // Per-period tracking values are shown at any status after the start. A dash is shown
             // when no tracking file has that period.
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             var statShot = GetShotsTeamPeriodStat(periodno);
@@ -2588,7 +2588,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat();
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null)
@@ -2607,7 +2607,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat();
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null)
@@ -2735,7 +2735,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             var gamePeriod = _Files.Game.Game.Periods.SingleOrDefault(x => x.Number == periodno);
 
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             var statShot = GetShotsTeamPeriodStat(periodno, true);
@@ -2754,7 +2754,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat(true);
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null)
@@ -2773,7 +2773,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat(true);
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null)
@@ -2899,7 +2899,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             var gamePeriod = _Files.Game.Game.Periods.SingleOrDefault(x => x.Number == periodno);
 
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             var statShot = GetShotsTeamPeriodStat(periodno);
@@ -2918,7 +2918,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat();
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null)
@@ -2937,7 +2937,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat();
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null)
@@ -2972,7 +2972,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             var gamePeriod = _Files.Game.Game.Periods.SingleOrDefault(x => x.Number == periodno);
 
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             var statShot = GetShotsTeamPeriodStat(periodno);
@@ -2991,7 +2991,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat();
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null)
@@ -3010,7 +3010,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat();
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null)
@@ -3034,7 +3034,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat(true);
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null && useClientStats())
@@ -3054,7 +3054,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             get
             {
                 var statShot = GetShotsTeamStat(true);
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (statShot != null && useClientStats())
@@ -3078,7 +3078,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             var gamePeriod = _Files.Game.Game.Periods.SingleOrDefault(x => x.Number == periodno);
             var statShot = GetShotsTeamPeriodStat(periodno);
 
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             if (statShot != null && useClientStats())
@@ -3102,7 +3102,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             var gamePeriod = _Files.Game.Game.Periods.SingleOrDefault(x => x.Number == periodno);
             var statShot = GetShotsTeamPeriodStat(periodno, true);
 
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             if (statShot != null && useClientStats())
@@ -3128,7 +3128,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             _Files.Game.Game.Periods.SingleOrDefault(x => x.Number == periodno);
             var statShot = GetShotsTeamPeriodStat(periodno);
 
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             if (statShot != null && useClientStats())
@@ -3150,7 +3150,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 var shot_home = GetShotsTeamStat();
                 var shot_guest = GetShotsTeamStat(true);
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return 0;
 
                 if (shot_home != null && shot_guest != null)
@@ -3174,7 +3174,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             var gamePeriod = _Files.Game.Game.Periods.SingleOrDefault(x => x.Number == periodno);
 
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             var shot_home = GetShotsTeamPeriodStat(periodno);
@@ -3207,7 +3207,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 var shot_home = GetShotsTeamStat();
                 var shot_guest = GetShotsTeamStat(true);
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (shot_home != null && shot_guest != null)
@@ -3247,7 +3247,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             var gamePeriod = _Files.Game.Game.Periods.SingleOrDefault(x => x.Number == periodno);
 
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             var shot_home = GetShotsTeamPeriodStat(periodno);
@@ -3267,7 +3267,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             {
                 var shot_home = GetShotsTeamStat();
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (shot_home != null)
@@ -3292,7 +3292,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 var shot_home = GetShotsTeamStat();
                 var shot_guest = GetShotsTeamStat(true);
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return 0;
 
                 if (shot_home != null && shot_guest != null)
@@ -3329,7 +3329,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 var shot_home = GetShotsTeamStat();
                 var shot_guest = GetShotsTeamStat(true);
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (shot_home != null && shot_guest != null)
@@ -3372,7 +3372,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             var gamePeriod = _Files.Game.Game.Periods.SingleOrDefault(x => x.Number == periodno);
 
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             var shot_guest = GetShotsTeamPeriodStat(periodno, true);
@@ -3392,7 +3392,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             {
                 var shot_guest = GetShotsTeamStat(true);
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (shot_guest != null)
@@ -3417,7 +3417,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 var shot_home = GetShotsTeamStat();
                 var shot_guest = GetShotsTeamStat(true);
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return 0;
 
                 if (shot_home != null && shot_guest != null)
@@ -3450,7 +3450,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 var shot_home = GetShotsTeamStat();
                 var shot_guest = GetShotsTeamStat(true);
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (shot_home != null && shot_guest != null)
@@ -3493,7 +3493,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             var gamePeriod = _Files.Game.Game.Periods.SingleOrDefault(x => x.Number == periodno);
 
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             var shot_home = GetShotsTeamPeriodStat(periodno);
@@ -3513,7 +3513,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             {
                 var shot_home = GetShotsTeamStat();
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (shot_home != null)
@@ -3537,7 +3537,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 var shot_home = GetShotsTeamStat();
                 var shot_guest = GetShotsTeamStat(true);
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return 0;
 
                 if (shot_home != null && shot_guest != null)
@@ -3570,7 +3570,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 var shot_home = GetShotsTeamStat();
                 var shot_guest = GetShotsTeamStat(true);
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (shot_home != null && shot_guest != null)
@@ -3610,7 +3610,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
         {
             var gamePeriod = _Files.Game.Game.Periods.SingleOrDefault(x => x.Number == periodno);
 
-            if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+            if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                 return DASH;
 
             var shot_guest = GetShotsTeamPeriodStat(periodno, true);
@@ -3630,7 +3630,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             {
                 var shot_guest = GetShotsTeamStat(true);
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (shot_guest != null)
@@ -3654,7 +3654,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 var shot_home = GetShotsTeamStat();
                 var shot_guest = GetShotsTeamStat(true);
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return 0;
 
                 if (shot_home != null && shot_guest != null)
@@ -3687,7 +3687,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 var shot_home = GetShotsTeamStat();
                 var shot_guest = GetShotsTeamStat(true);
 
-                if (_Files.Game.Game.Status <= GameEnums.GameStatus.UpComing)
+                if (_Files.Game.Game.Status <= GameEnums.GameStatus.NotStarted)
                     return DASH;
 
                 if (shot_home != null && shot_guest != null)

@@ -1,6 +1,4 @@
-using Impleo.Statistics;
 
-using RENTELIO.Types.Collections;
 
 
 namespace RENTELIO.Statistics.SingleGame.Statistics

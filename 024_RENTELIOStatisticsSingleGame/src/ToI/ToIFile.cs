@@ -9,8 +9,7 @@ using RENTELIO.Statistics.SingleGame.ToI.Domain.Setup;
 using RENTELIO.Statistics.SingleGame.ToI.Parser;
 using RENTELIO.Types.Infrastructure.Messages;
 using System.Linq;
-using RENTELIO.Base.Enums.ClientEnums;
-using RENTELIO.Base.Logging;
+using static RENTELIO.Base.Enums.ClientEnums;
 using Type = RENTELIO.Base.Enums.ClientEnums.Type;
 
 namespace RENTELIO.Statistics.SingleGame.ToI {
@@ -37,7 +36,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI {
             get { return Game.IsGuestClient; }
         }
 
-        public Game Game { get; private set; }
+        public Domain.Game Game { get; private set; }
 
         /// <summary>
         /// Parses the raw file bytes as XML and builds the game. See the constructor for how ishome
@@ -56,19 +55,19 @@ namespace RENTELIO.Statistics.SingleGame.ToI {
             var clienttype = gamedata.ReadAInt("ClientType");
             // Only home and guest client files are accepted; any other ClientType is rejected
             // before the side is decided.
-            if (clienttype != Type.Home.ToId() && clienttype != Type.Guest.ToId())
+            if (clienttype != Type.ToIHome.ToId() && clienttype != Type.ToIGuest.ToId())
                 throw new ValidationException("Wrong Client Type");
 
             // When the caller gives no side, it is taken from ClientType. An explicit side must
             // match ClientType or the file is rejected.
             if (!ishome.HasValue) {
-                ishome = (clienttype == Type.Home.ToId());
+                ishome = (clienttype == Type.ToIHome.ToId());
             }
 
-            if ((clienttype != Type.Home.ToId()) && (ishome == true))
+            if ((clienttype != Type.ToIHome.ToId()) && (ishome == true))
                 throw new ValidationException("Wrong Client Type");
 
-            if ((clienttype != Type.Guest.ToId()) && (ishome == false))
+            if ((clienttype != Type.ToIGuest.ToId()) && (ishome == false))
                 throw new ValidationException("Wrong Client Type");
             //End handle client
 
@@ -88,8 +87,8 @@ namespace RENTELIO.Statistics.SingleGame.ToI {
             }
         }
 
-        private Game CreateGame(XElement gameinfo, bool ishome) {
-            var game = new Game(gameinfo.ReadAInt("Id"), ishome);
+        private Domain.Game CreateGame(XElement gameinfo, bool ishome) {
+            var game = new Domain.Game(gameinfo.ReadAInt("Id"), ishome);
             game.Information.Parse(gameinfo);
 
             game.Setup.Parse(gameinfo.Element("Setup"));

@@ -79,6 +79,7 @@ public static class ClientEnums
         /// Has no Description, unlike the other members.
         /// </summary>
         None = 0,
+        Ticker = 23
 
     }
 

@@ -15,7 +15,8 @@ namespace RENTELIO.Base.Enums
             Penalty = 2,
             PenaltyShot = 3,
             TimeOut = 4,
-            GameBreak = 5
+            GameBreak = 5,
+            Shot = 6
         }
 
         /// <summary>
@@ -59,7 +60,9 @@ namespace RENTELIO.Base.Enums
             [Description("Neutral Zone")]
             Neutral = 2,
             [Description("Right Zone")]
-            Right = 3
+            Right = 3,
+            DZ = 4,
+            OZ = 5
         }
 
         public enum ActionTypeGroup
@@ -122,7 +125,22 @@ namespace RENTELIO.Base.Enums
             [Description("Giveaways")]
             GWY = 8,
             [Description("Takeaways")]
-            TWY = 9
+            TWY = 9,
+            ActionAgainst = 10,
+            ActionFor = 11,
+            ActionTwoMinWithoutAgainst = 12,
+            AssumptionOfAshot = 13,
+            DeleteBodyCheck = 14,
+            Endgame = 15,
+            FailedShootingAttempt = 16,
+            Miss = 17,
+            MissedSot = 18,
+            Penalty = 19,
+            Penaltyshot = 20,
+            SSS = 21,
+            ShootOut = 22,
+            Shot = 23,
+            WastedAssumtionOfAshot = 24
         }
 
         public enum OfficialType
@@ -162,7 +180,12 @@ namespace RENTELIO.Base.Enums
             A = 1,
             B = 2,
             C = 3,
-            D = 4
+            D = 4,
+            High = 5,
+            Low = 6,
+            Med = 7,
+            Misc = 8,
+            Unset = 0
         }
 
         public enum ZoneEntryType
@@ -170,7 +193,8 @@ namespace RENTELIO.Base.Enums
             Skating = 1,
             Pass = 2,
             DumpIn = 3,
-            Shot = 4
+            Shot = 4,
+            Faceoff = 5
         }
 
         public enum EventTypeFO
@@ -184,7 +208,10 @@ namespace RENTELIO.Base.Enums
             [Description("Team Changed")]
             TeamChange = 4,
             [Description("Zone Entry")]
-            ZoneEntry = 5
+            ZoneEntry = 5,
+            Lineup = 6,
+            NoFaceoff = 7,
+            None = 0
         }
 
         public enum EventTypeFOLight
@@ -203,7 +230,8 @@ namespace RENTELIO.Base.Enums
             [Description("In Progress")]
             InProgress, 
             [Description("Ended")]
-            Ended
+            Ended,
+            Intermission = 4
         }
 
         public enum PeriodType
@@ -250,7 +278,27 @@ namespace RENTELIO.Base.Enums
             SH1,
             SH2,
             PS,
-            GWS
+            GWS,
+            Goal_On_Penaltyshot = 8,
+            GuestDefaults = 9,
+            GuestInPenaltyShot = 10,
+            HomeDefaults = 11,
+            HomeInPenaltyShot = 12,
+            IceEmpty = 13,
+            NatPPC = 14,
+            NatSHC = 15,
+            Normal = 16,
+            OT = 17,
+            OutnumberPowerplay = 18,
+            OutnumberedShorthanded = 19,
+            PPMD = 20,
+            PPND = 21,
+            Power2 = 22,
+            Power5 = 23,
+            SHMD = 24,
+            SHND = 25,
+            SHPP = 26,
+            ShootoutGoal = 27
         }
 
         public enum GameSituationType
@@ -319,7 +367,9 @@ namespace RENTELIO.Base.Enums
             /// <summary>
             /// EQ is 1, PP is 2 and SH is 3.
             /// </summary>
-            EQ=1, PP, SH
+            EQ=1, PP, SH,
+            Guest = 4,
+            Home = 5
         }
 
         public enum HomeGuest
@@ -398,7 +448,8 @@ namespace RENTELIO.Base.Enums
             [Description("Game Break")]
             GameBreak,
             [Description("Hit")]
-            Hit
+            Hit,
+            PeriodStart = 13
         }
 
         /// <summary>

@@ -35,7 +35,8 @@ public static class PlayerEnums
     {
         L = 1,
 
-        R = 2
+        R = 2,
+        None = 0
     }
 
     /// <summary>
@@ -97,7 +98,8 @@ public static class PlayerEnums
         [Description("4th Line")]
         Four = 4,
         [Description("Extra players")]
-        Extra = 5
+        Extra = 5,
+        Blank = 6
     }
 
     public enum PlayerExemptionApplicationStatus
@@ -126,6 +128,10 @@ public static class PlayerEnums
         RW = 5,
         
         EG = 6,
+        AltGOalie = 7,
+        FP_GK = 8,
+        GC = 9,
+        GoalkeeperShooter = 10
     }
 
     /// <summary>

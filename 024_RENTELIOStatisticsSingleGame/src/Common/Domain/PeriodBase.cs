@@ -25,11 +25,11 @@ namespace RENTELIO.Statistics.SingleGame.Common.Domain
         {
             get
             {
-                if (this.Type == GameEnums.PeriodType.GameWinningShot)
+                if (this.Type == GameEnums.PeriodType.GWS)
                 {
                     return GWSShort;
                 }
-                if (this.Type == GameEnums.PeriodType.Overtime)
+                if (this.Type == GameEnums.PeriodType.OT)
                 {
                     return OTShort;
                 }
@@ -41,7 +41,7 @@ namespace RENTELIO.Statistics.SingleGame.Common.Domain
         {
             get
             {
-                if (this.Type == GameEnums.PeriodType.GameWinningShot)
+                if (this.Type == GameEnums.PeriodType.GWS)
                 {
                     return GWSShort;
                 }
@@ -64,7 +64,7 @@ namespace RENTELIO.Statistics.SingleGame.Common.Domain
 
         public string ShortName
         {
-            get { return string.Format(this.Type == GameEnums.PeriodType.GameWinningShot ? "{0}" : "P. {0}", this.Name); }
+            get { return string.Format(this.Type == GameEnums.PeriodType.GWS ? "{0}" : "P. {0}", this.Name); }
         }
 
         public string FullName
@@ -75,7 +75,7 @@ namespace RENTELIO.Statistics.SingleGame.Common.Domain
                 {
                     case GameEnums.PeriodType.Regular:
                         return $"{this.Number.ToNumberText()} {Period}";
-                    case GameEnums.PeriodType.Overtime:
+                    case GameEnums.PeriodType.OT:
                         if (this.GetGameSetup().Periods.OT.Unlimited)
                         {
                             // Converts the game-wide period number into an overtime number, e.g.
@@ -85,7 +85,7 @@ namespace RENTELIO.Statistics.SingleGame.Common.Domain
                         }
 
                         return OTFull;
-                    case GameEnums.PeriodType.GameWinningShot:
+                    case GameEnums.PeriodType.GWS:
                         return GWSFull;
                 }
                 return string.Empty;
@@ -100,7 +100,7 @@ namespace RENTELIO.Statistics.SingleGame.Common.Domain
                 {
                     case GameEnums.PeriodType.Regular:
                         return $"Period {this.Number}";
-                    case GameEnums.PeriodType.Overtime:
+                    case GameEnums.PeriodType.OT:
                         if (this.GetGameSetup().Periods.OT.Unlimited)
                         {
                             var number = this.Number - this.GetGameSetup().Periods.Regular.Count;
@@ -108,7 +108,7 @@ namespace RENTELIO.Statistics.SingleGame.Common.Domain
                         }
 
                         return string.Format(OTFull);
-                    case GameEnums.PeriodType.GameWinningShot:
+                    case GameEnums.PeriodType.GWS:
                         return string.Format(GWSFull);
                 }
                 return string.Format("");

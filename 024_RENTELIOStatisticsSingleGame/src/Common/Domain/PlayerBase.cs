@@ -73,7 +73,7 @@ namespace RENTELIO.Statistics.SingleGame.Common.Domain
             player.Position = node.ReadAEnum<PlayerEnums.Position>("Position");
 
             // When Handed is missing it becomes Undefined; Position and Line have no such default.
-            player.Handed = node.ReadAEnumNull<PlayerEnums.Handed>("Handed") ?? PlayerEnums.Handed.Undefined;
+            player.Handed = node.ReadAEnumNull<PlayerEnums.Handed>("Handed") ?? PlayerEnums.Handed.None;
 
             player.Line = node.ReadAEnum<PlayerEnums.Line>("Line");
 

@@ -12,7 +12,7 @@ namespace RENTELIO.Statistics.SingleGame.FOLight.Display
     /// </summary>
     public abstract class DisplayEventBase : SortableObject
     {
-        internal Game Game { get; private set; }
+        internal Domain.Game Game { get; private set; }
         public Period Period { get; private set; }
         public Team Team { get; private set; }
         public abstract GameEnums.EventTypeFOLight Type { get; }

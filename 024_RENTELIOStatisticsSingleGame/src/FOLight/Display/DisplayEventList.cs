@@ -55,7 +55,7 @@ namespace RENTELIO.Statistics.SingleGame.FOLight.Display
             return sortedelist;
         }
 
-        internal static DisplayEventList Construct(Game game)
+        internal static DisplayEventList Construct(Domain.Game game)
         {
             var list = new DisplayEventList();
 

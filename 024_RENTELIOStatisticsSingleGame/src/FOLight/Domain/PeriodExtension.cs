@@ -1,6 +1,5 @@
 using System.Xml.Linq;
 using RENTELIO.Base.Extensions;
-using RENTELIO.Statistics.SingleGame.Common.Extensions;
 
 namespace RENTELIO.Statistics.SingleGame.FOLight.Domain
 {

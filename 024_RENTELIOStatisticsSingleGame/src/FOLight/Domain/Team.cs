@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RENTELIO.Base.Enums;
 using RENTELIO.Statistics.SingleGame.Common.Domain;
-using RENTELIO.Statistics.SingleGame.Common.Extensions;
 using RENTELIO.Statistics.SingleGame.FOLight.Display;
 using RENTELIO.Statistics.SingleGame.FOLight.Domain.Events;
 using Statistics = RENTELIO.Statistics.SingleGame.FOLight.Statistics;

@@ -19,7 +19,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Display
         /// </summary>
         internal virtual int EventSort { get { return 1; } }
 
-        internal Game Game { get; private set; }
+        internal Domain.Game Game { get; private set; }
         public int EventId { get; private set; }
         public Period Period { get; private set; }
         public int? TimeInPeriod { get; private set; }

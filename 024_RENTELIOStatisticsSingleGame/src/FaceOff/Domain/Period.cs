@@ -31,7 +31,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Domain
         {
             var side = teamtype == GameEnums.HomeGuest.Home ? HomeSide : GuestSide;
             // Any side other than right counts as left.
-            return side == TeamEnums.Side.right ? GameEnums.Zone.right : GameEnums.Zone.left;
+            return side == TeamEnums.Side.Right ? GameEnums.Zone.Right : GameEnums.Zone.Left;
 
         }
 
@@ -41,7 +41,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Domain
         public GameEnums.Zone GetDefensiveZone(GameEnums.HomeGuest teamtype)
         {
             var side = teamtype == GameEnums.HomeGuest.Home ? HomeSide : GuestSide;
-            return side == TeamEnums.Side.right ? GameEnums.Zone.left : GameEnums.Zone.right;
+            return side == TeamEnums.Side.Right ? GameEnums.Zone.Left : GameEnums.Zone.Right;
         }
 
         public Period(Game game, int number)

@@ -86,7 +86,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Domain
             player.PreferredName=node.ReadAStringNull("PreferredName")?.Trim();
             player.Position=node.ReadAEnum<PlayerEnums.Position>("Position");
             // A player with no Handed attribute is treated as left-handed.
-            player.Handed=node.ReadAEnumNull<PlayerEnums.Handed>("Handed") ?? PlayerEnums.Handed.left;
+            player.Handed=node.ReadAEnumNull<PlayerEnums.Handed>("Handed") ?? PlayerEnums.Handed.L;
             player.Line=node.ReadAEnum<PlayerEnums.Line>("Line");
 
             return player;

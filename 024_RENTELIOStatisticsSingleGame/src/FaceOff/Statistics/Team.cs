@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using RENTELIO.Base.Extensions;
-using RENTELIO.Base.Models.Stat;
 using RENTELIO.Statistics.SingleGame.FaceOff.Domain;
 
 namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics

@@ -101,29 +101,29 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics
 
             //For 
             FaceOffEntryGoalsFor += tsFor.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Faceoff);
-            SkatingGoalsFor += tsFor.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Skate);
-            DumpInGoalsFor += tsFor.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Dumpin);
+            SkatingGoalsFor += tsFor.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Skating);
+            DumpInGoalsFor += tsFor.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.DumpIn);
             PassGoalsFor += tsFor.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Pass);
             ShotGoalsFor += tsFor.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Shot);
 
             //Against 
             FaceOffEntryGoalsAgainst += tsAgainst.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Faceoff);
-            SkatingGoalsAgainst += tsAgainst.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Skate);
-            DumpInGoalsAgainst += tsAgainst.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Dumpin);
+            SkatingGoalsAgainst += tsAgainst.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Skating);
+            DumpInGoalsAgainst += tsAgainst.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.DumpIn);
             PassGoalsAgainst += tsAgainst.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Pass);
             ShotGoalsAgainst += tsAgainst.TotalSequencesWithGoalsByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Shot);
 
             //For 
             FaceOffEntryFor += tsFor.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Faceoff);
-            SkatingFor += tsFor.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Skate);
-            DumpInFor += tsFor.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Dumpin);
+            SkatingFor += tsFor.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Skating);
+            DumpInFor += tsFor.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.DumpIn);
             PassFor += tsFor.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Pass);
             ShotFor += tsFor.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Shot);
 
             //Against  
             FaceOffEntryAgainst += tsAgainst.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Faceoff);
-            SkatingAgainst += tsAgainst.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Skate);    
-            DumpInAgainst += tsAgainst.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Dumpin);
+            SkatingAgainst += tsAgainst.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Skating);    
+            DumpInAgainst += tsAgainst.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.DumpIn);
             PassAgainst += tsAgainst.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Pass);
             ShotAgainst += tsAgainst.TotalSequencesByPeriodAndType(periodNo, GameEnums.ZoneEntryType.Shot);
         }

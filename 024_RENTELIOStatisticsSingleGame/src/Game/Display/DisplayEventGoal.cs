@@ -1,5 +1,5 @@
 using System.Linq;
-using RENTELIO.Base.Enums.GameEnums;
+using static RENTELIO.Base.Enums.GameEnums;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Statistics.SingleGame.Game.Domain.Events;

@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Linq;
-using RENTELIO.Base.Enums.GameEnums;
+using static RENTELIO.Base.Enums.GameEnums;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Statistics.SingleGame.Game.Domain.Events;

@@ -9,7 +9,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain
     {
         protected override GameEnums.BestPlayerType getType()
         {
-            return GameEnums.BestPlayerType.SingleBestPlayer;
+            return GameEnums.BestPlayerType.Single;
         }
 
         public Player HomePlayer { get; internal set; }

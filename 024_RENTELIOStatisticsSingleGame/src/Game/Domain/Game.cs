@@ -26,12 +26,12 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain
             return Setup;
         }
 
-        public override TeamBase GetHomeTeam()
+        public override Common.Domain.TeamBase GetHomeTeam()
         {
             return this.HomeTeam;
         }
 
-        public override TeamBase GetGuestTeam()
+        public override Common.Domain.TeamBase GetGuestTeam()
         {
             return this.GuestTeam;
         }
@@ -161,7 +161,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain
                     case GameEnums.PeriodType.Regular:
                         return GameEnums.ResultType.Regular;
                     case GameEnums.PeriodType.OT:
-                        return GameEnums.ResultType.OT;
+                        return GameEnums.ResultType.Overtime;
                     case GameEnums.PeriodType.GWS:
                         return GameEnums.ResultType.GWS;
                     default:

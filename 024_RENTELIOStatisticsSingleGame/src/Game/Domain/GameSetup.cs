@@ -12,7 +12,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain
     /// </summary>
     public class GameSetup : GameSetupBase
     {
-        public Group PenaltyGroup { get; internal set; }
+        public Setup.Penalty.Group PenaltyGroup { get; internal set; }
         public GoalParticipation GoalParticipation { get; internal set; }
         public IntermissionStatistics IntermissionStatistics { get; internal set; }
         public CausingSituations CausingSituations { get; internal set; }

@@ -1,7 +1,6 @@
 using System;
 using RENTELIO.Base.Enums;
 using RENTELIO.Statistics.SingleGame.Common.Domain;
-using RENTELIO.Statistics.SingleGame.Game.Helpers;
 
 namespace RENTELIO.Statistics.SingleGame.Game.Domain {
   public class Period : PeriodBase {
@@ -28,7 +27,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain {
     /// Only the Over status counts as ended.
     /// </summary>
     public bool IsEnded {
-      get { return Status == GameEnums.PeriodStatus.Over; }
+      get { return Status == GameEnums.PeriodStatus.Ended; }
     }
 
     public int ActualLength { get; internal set; }

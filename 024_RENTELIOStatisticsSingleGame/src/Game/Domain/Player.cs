@@ -75,7 +75,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain {
     /// <summary>
     /// Check position is Goalie or not
     /// </summary>
-    public bool IsGK { get { return Position.HasValue && (Position.Value == PlayerEnums.Position.Goalie || Position.Value == PlayerEnums.Position.ExtraGoalie); } }
+    public bool IsGK { get { return Position.HasValue && (Position.Value == PlayerEnums.Position.GK || Position.Value == PlayerEnums.Position.EG); } }
 
     /// <summary>
     /// Display the Linecode of GK by blank

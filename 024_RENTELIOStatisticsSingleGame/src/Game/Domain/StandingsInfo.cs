@@ -73,16 +73,16 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain {
     /// </summary>
     private GameEnums.PeriodType ResultType2PeriodType(GameEnums.ResultType rt) {
       switch (rt) {
-        case GameEnums.ResultType.RT_GOALES:
-          return GameEnums.PeriodType.PT_TOTAL;
-        case GameEnums.ResultType.RT_NUMSHOTS:
-          return GameEnums.PeriodType.PT_OVERTIME;
-        case GameEnums.ResultType.RT_SHOOTOUT:
-          return GameEnums.PeriodType.PT_SHOOTOUT;
-        case GameEnums.ResultType.RT_FAULTGOALS:
-          return GameEnums.PeriodType.PT_TOTAL;
+        case GameEnums.ResultType.Regular:
+          return GameEnums.PeriodType.Regular;
+        case GameEnums.ResultType.Overtime:
+          return GameEnums.PeriodType.OT;
+        case GameEnums.ResultType.GWS:
+          return GameEnums.PeriodType.GWS;
+        case GameEnums.ResultType.WO:
+          return GameEnums.PeriodType.Regular;
         default:
-          return GameEnums.PeriodType.PT_TOTAL;
+          return GameEnums.PeriodType.Regular;
       }
     }
     /// <summary>
@@ -104,18 +104,18 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain {
 
     private void setWin(GameEnums.PeriodType ptype) {
       switch (ptype) {
-        case GameEnums.PeriodType.PT_TOTAL:
+        case GameEnums.PeriodType.Regular:
           W = 1;
           break;
         // An overtime win counts T as well as OTW, so it appears as both a tie and an overtime
         // win.
-        case GameEnums.PeriodType.PT_OVERTIME:
+        case GameEnums.PeriodType.OT:
           T = 1;
           // W stays 0 in this case.
           OTW = 1;
           break;
         // A shootout win likewise sets T together with GWSW.
-        case GameEnums.PeriodType.PT_SHOOTOUT:
+        case GameEnums.PeriodType.GWS:
           T = 1;
           GWSW = 1;
           break;
@@ -124,15 +124,15 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain {
 
     private void setLoss(GameEnums.PeriodType ptype) {
       switch (ptype) {
-        case GameEnums.PeriodType.PT_TOTAL:
+        case GameEnums.PeriodType.Regular:
           L = 1;
           break;
         // An overtime loss sets T as well as OTL and leaves L at 0.
-        case GameEnums.PeriodType.PT_OVERTIME:
+        case GameEnums.PeriodType.OT:
           T = 1;
           OTL = 1;
           break;
-        case GameEnums.PeriodType.PT_SHOOTOUT:
+        case GameEnums.PeriodType.GWS:
           T = 1;
           GWSL = 1;
           break;

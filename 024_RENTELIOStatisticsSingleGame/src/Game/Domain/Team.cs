@@ -15,7 +15,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain
     /// One side of a single game. It owns the roster, officials, events and per-player and
     /// goalkeeper info, and turns them into statistics, display events and stored records.
     /// </summary>
-    public class Team : TeamBase
+    public class Team : Common.Domain.TeamBase
     {
         public int TournamentTeamId { get; set; }
 
@@ -240,7 +240,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain
             }
 
             //Clear goalkeeper for players not playing as goalkeeper (instead we save only totals)
-            foreach (var player in teamstat.PlayerStat.Where(x => x.Player.Position == PlayerEnums.Position.GoalKeeper && x.HasGKStat && !x.GKStat.PlayedIn))
+            foreach (var player in teamstat.PlayerStat.Where(x => x.Player.Position == PlayerEnums.Position.GK && x.HasGKStat && !x.GKStat.PlayedIn))
             {
                 player.ClearGKStat();
             }
@@ -390,7 +390,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain
                 var period = Game.Helper.Period.GetPeriodOrNull(gkSubstitution.PeriodNumber);
                 // Goalkeeper changes are shown only when their period exists and has left the
                 // Created status. A change can produce an in event, an out event, or both.
-                if (period != null && period.Status != GameEnums.PeriodStatus.Created)
+                if (period != null && period.Status != GameEnums.PeriodStatus.NotStarted)
                 {
                     if (gkSubstitution.GKIn != null)
                     {

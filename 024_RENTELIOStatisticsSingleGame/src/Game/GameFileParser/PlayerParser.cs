@@ -42,7 +42,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser
             // height and weight, not an exemption player.
             p.IsSuspended = playerelement.ReadABoolNull("IsSuspended") ?? false;
             p.DefaultPosition = playerelement.ReadAEnum<Base.Enums.PlayerEnums.Position>("Position");
-            p.Handed = playerelement.ReadAEnumNull<Base.Enums.PlayerEnums.Handed>("Handed") ?? Base.Enums.PlayerEnums.Handed.Unknown;
+            p.Handed = playerelement.ReadAEnumNull<Base.Enums.PlayerEnums.Handed>("Handed") ?? Base.Enums.PlayerEnums.Handed.None;
 
             p.Height = playerelement.ReadAIntNull("Height") ?? 0;
             p.Weight = playerelement.ReadAIntNull("Weight") ?? 0;

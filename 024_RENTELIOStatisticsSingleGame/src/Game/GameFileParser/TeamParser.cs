@@ -3,15 +3,14 @@ using System.Xml.Linq;
 using RENTELIO.Base.Enums;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Base.Extensions;
-using RENTELIO.Statistics.SingleGame.Common.Utility;
 using RENTELIO.Types.Infrastructure.Messages;
 
 namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser
 {
     internal class TeamParser
     {   
-        Statistics.SingleGame.Game.Domain.Game Game {get; set;}
-        public TeamParser(Statistics.SingleGame.Game.Domain.Game game)
+        RENTELIO.Statistics.SingleGame.Game.Domain.Game Game {get; set;}
+        public TeamParser(RENTELIO.Statistics.SingleGame.Game.Domain.Game game)
         {
             Game = game;
         }

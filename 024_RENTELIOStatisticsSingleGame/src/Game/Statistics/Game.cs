@@ -10,7 +10,6 @@ using RENTELIO.Statistics.SingleGame.Game.Domain.Events;
 using RENTELIO.Statistics.SingleGame.Game.Domain.Setup;
 using RENTELIO.Statistics.SingleGame.Game.Statistics.Goals;
 using RENTELIO.Statistics.SingleGame.Game.Statistics.Goals.Calculate;
-using RENTELIO.Statistics.SingleGame.Game.Statistics.Players;
 using RENTELIO.Statistics.SingleGame.Game.Statistics.PP;
 using RENTELIO.Statistics.SingleGame.Game.Statistics.Standings.Calculate;
 using RENTELIO.Statistics.SingleGame.Game.Statistics.TimeOut.Calculate;
@@ -212,7 +211,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics {
 
 				// Penalty shot periods get no power-play figures; a PPCalc is built per period
 				// number for all other periods.
-				if (p.Type != GameEnums.PeriodType.PenaltyShots) {
+				if (p.Type != GameEnums.PeriodType.GWS) {
 					var ppcp = new PPCalc(this, p.Number);
 
 					hper.SetPPOP(ppcp.PPOPHome);

@@ -8,7 +8,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics
         {
             // Also gives goalkeeper figures to a player whose default position is G even if the
             // current position is not, so a summary still holds them.
-            if (this.GKStat == null && player.DefaultPosition == Base.Enums.PlayerEnums.Position.G)
+            if (this.GKStat == null && player.DefaultPosition == Base.Enums.PlayerEnums.Position.GK)
                 this.GKStat = new Goalkeeper(this);
         }
     }

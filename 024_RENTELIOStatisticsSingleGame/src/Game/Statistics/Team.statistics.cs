@@ -382,7 +382,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics
                 if (period == null || !Team.Game.IsStarted)
                     return new RENTELIO.Statistics.SingleGame.Game.Domain.StandingsInfo();
                 return new RENTELIO.Statistics.SingleGame.Game.Domain.StandingsInfo(period.Type, GoalFor, GoalAgainst,
-                    Team.Game.Status == RENTELIO.Base.Enums.GameEnums.GameStatus.End || Team.Game.Status == RENTELIO.Base.Enums.GameEnums.GameStatus.Closed);
+                    Team.Game.Status == RENTELIO.Base.Enums.GameEnums.GameStatus.Ended || Team.Game.Status == RENTELIO.Base.Enums.GameEnums.GameStatus.Official);
             }
         }
 

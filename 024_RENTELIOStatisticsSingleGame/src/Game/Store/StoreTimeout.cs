@@ -5,7 +5,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Store
 
     public class StoreTimeout : StoreBase
     {
-        public override GameEnums.EventType EventType { get { return GameEnums.EventType.Timeout; } }
+        public override GameEnums.EventType EventType { get { return GameEnums.EventType.TimeOut; } }
         /// <summary>
         /// A timeout keeps only its side, period and time.
         /// </summary>

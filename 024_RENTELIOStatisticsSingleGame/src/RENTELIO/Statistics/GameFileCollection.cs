@@ -61,7 +61,7 @@ namespace RENTELIO.Statistics
                         // Each file type maps to exactly one key, so Add cannot throw on a
                         // duplicate here; mapping two properties to the same key would make the
                         // getter throw.
-                        returnDict.Add(ClientEnums.Type.Gameplay, this.Game.LastStatisticsAffectingEventId.Value);
+                        returnDict.Add(ClientEnums.Type.Game, this.Game.LastStatisticsAffectingEventId.Value);
                     }
                 }
 
@@ -87,7 +87,7 @@ namespace RENTELIO.Statistics
                 {
                     if (this.FaceOff.LastStatisticsAffectingEventId.HasValue)
                     {
-                        returnDict.Add(ClientEnums.Type.Faceoff, this.FaceOff.LastStatisticsAffectingEventId.Value);
+                        returnDict.Add(ClientEnums.Type.FaceOff, this.FaceOff.LastStatisticsAffectingEventId.Value);
                     }
                 }
 
@@ -95,7 +95,7 @@ namespace RENTELIO.Statistics
                 {
                     if (this.ToIHome.LastStatisticsAffectingEventId.HasValue)
                     {
-                        returnDict.Add(ClientEnums.Type.ToiHome, this.ToIHome.LastStatisticsAffectingEventId.Value);
+                        returnDict.Add(ClientEnums.Type.ToIHome, this.ToIHome.LastStatisticsAffectingEventId.Value);
                     }
                 }
 
@@ -103,7 +103,7 @@ namespace RENTELIO.Statistics
                 {
                     if (this.ToIGuest.LastStatisticsAffectingEventId.HasValue)
                     {
-                        returnDict.Add(ClientEnums.Type.ToiGuest, this.ToIGuest.LastStatisticsAffectingEventId.Value);
+                        returnDict.Add(ClientEnums.Type.ToIGuest, this.ToIGuest.LastStatisticsAffectingEventId.Value);
                     }
                 }
 
@@ -111,7 +111,7 @@ namespace RENTELIO.Statistics
                 {
                     if (this.FOLight.LastStatisticsAffectingEventId.HasValue)
                     {
-                        returnDict.Add(ClientEnums.Type.FOLight, this.FOLight.LastStatisticsAffectingEventId.Value);
+                        returnDict.Add(ClientEnums.Type.FaceOffLight, this.FOLight.LastStatisticsAffectingEventId.Value);
                     }
                 }
 
@@ -119,7 +119,7 @@ namespace RENTELIO.Statistics
                 {
                     if (this.ShotLightHome.LastStatisticsAffectingEventId.HasValue)
                     {
-                        returnDict.Add(ClientEnums.Type.ShotLightHome, this.ShotLightHome.LastStatisticsAffectingEventId.Value);
+                        returnDict.Add(ClientEnums.Type.ShotsHomeLight, this.ShotLightHome.LastStatisticsAffectingEventId.Value);
                     }
                 }
 
@@ -127,7 +127,7 @@ namespace RENTELIO.Statistics
                 {
                     if (this.ShotLightGuest.LastStatisticsAffectingEventId.HasValue)
                     {
-                        returnDict.Add(ClientEnums.Type.ShotLightGuest, this.ShotLightGuest.LastStatisticsAffectingEventId.Value);
+                        returnDict.Add(ClientEnums.Type.ShotsGuestLight, this.ShotLightGuest.LastStatisticsAffectingEventId.Value);
                     }
                 }
 

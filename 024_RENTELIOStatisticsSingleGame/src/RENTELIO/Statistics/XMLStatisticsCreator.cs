@@ -513,8 +513,8 @@ namespace RENTELIO.Statistics
                 // the same type and slot make SingleOrDefault throw.
                 written |= writeReferee(xtw, displayReferees.SingleOrDefault(r => r.TypeInGame == RENTELIO.Base.Enums.RefereeEnums.Type.Referee && r.SortInGame == 1), 1);
                 written |= writeReferee(xtw, displayReferees.SingleOrDefault(r => r.TypeInGame == RENTELIO.Base.Enums.RefereeEnums.Type.Referee && r.SortInGame == 2), 2);
-                written |= writeReferee(xtw, displayReferees.SingleOrDefault(r => r.TypeInGame == RENTELIO.Base.Enums.RefereeEnums.Type.LinesmanOrAssitant && r.SortInGame == 1), 1);
-                written |= writeReferee(xtw, displayReferees.SingleOrDefault(r => r.TypeInGame == RENTELIO.Base.Enums.RefereeEnums.Type.LinesmanOrAssitant && r.SortInGame == 2), 2);
+                written |= writeReferee(xtw, displayReferees.SingleOrDefault(r => r.TypeInGame == RENTELIO.Base.Enums.RefereeEnums.Type.Linesman && r.SortInGame == 1), 1);
+                written |= writeReferee(xtw, displayReferees.SingleOrDefault(r => r.TypeInGame == RENTELIO.Base.Enums.RefereeEnums.Type.Linesman && r.SortInGame == 2), 2);
             }
             // The Referees element always holds at least one Referee. When none is written, an
             // empty placeholder with Id 1 fills the slot.
@@ -568,7 +568,7 @@ namespace RENTELIO.Statistics
             xtw.WriteEndElement();
             // Face-offs and possession have no meaning in a shootout, so those elements are left
             // out for shootout periods.
-            if (p.Type != GameEnums.PeriodType.Shootout)
+            if (p.Type != GameEnums.PeriodType.GWS)
             {
                 xtw.WriteStartElement("FaceOff");
                 xtw.WriteAttribute("Home", _GameStat.HomeStat.GetFaceOffWonDisplay(p.Number));
@@ -698,7 +698,7 @@ namespace RENTELIO.Statistics
                     }
                     // Shot records of type GoalFor are not written as separate shot events,
                     // because the matching Goal event already carries them.
-                    if (shotEvent != null && shotEvent.ActionType.HasValue && shotEvent.ActionType.Value.IsOnlineEvent() && shotEvent.ActionType.Value != GameEnums.ActionType.GoalFor)
+                    if (shotEvent != null && shotEvent.ActionType.HasValue && shotEvent.ActionType.Value.IsOnlineEvent() && shotEvent.ActionType.Value != GameEnums.ActionType.G)
                         writeEvent(xtw, shotEvent);
                     if (faceOffEvent != null && faceOffEvent.Type.IsOnlineEvent())
                         writeEvent(xtw, faceOffEvent);
@@ -717,7 +717,7 @@ namespace RENTELIO.Statistics
         private DisplayEvent GetGoalShot(List<SortableObject> list, DisplayEventBase goal)
         {
             return list.OfType<DisplayEvent>()
-                .Where(x => x.ActionType.HasValue && x.ActionType.Value == GameEnums.ActionType.GoalFor)
+                .Where(x => x.ActionType.HasValue && x.ActionType.Value == GameEnums.ActionType.G)
                 .FirstOrDefault(x => x.PeriodNumber == goal.PeriodNumber && x.TimeInPeriod == goal.TimeInPeriod);
         }
 
@@ -783,7 +783,7 @@ namespace RENTELIO.Statistics
             xtw.WriteAttribute("Description", period.OnlineStatusDisplay);
             // Only an overtime period in a setup with unlimited overtime is flagged unlimited.
             // Regulation periods are always false.
-            bool isUnlimited = _GameStat.GameFileGame.Game.Setup.Periods.OT.Unlimited && period.Type == GameEnums.PeriodType.Overtime;
+            bool isUnlimited = _GameStat.GameFileGame.Game.Setup.Periods.OT.Unlimited && period.Type == GameEnums.PeriodType.OT;
             xtw.WriteAttribute("IsUnlimited", new bool?(isUnlimited));
             xtw.WriteEndElement();
         }
@@ -828,11 +828,11 @@ namespace RENTELIO.Statistics
                     writeTimeoutEvent(xtw, timeout);
                     break;
                 case DisplayEventType.GKIn:
-                    xtw.WriteAttribute("EventType", new int?((int)GameEnums.EventTypeTicker.GoalieIn));
+                    xtw.WriteAttribute("EventType", new int?((int)GameEnums.EventTypeTicker.GKIn));
                     writeGoalkeeperChange(xtw, ge);
                     break;
                 case DisplayEventType.GKOut:
-                    xtw.WriteAttribute("EventType", new int?((int)GameEnums.EventTypeTicker.GoalieOut));
+                    xtw.WriteAttribute("EventType", new int?((int)GameEnums.EventTypeTicker.GKOut));
                     writeGoalkeeperChange(xtw, ge);
                     break;
                 case DisplayEventType.MissedPS:
@@ -867,7 +867,7 @@ namespace RENTELIO.Statistics
             xtw.WriteAttribute("Id", new int?(sort++));
             // The client type follows which side's collector recorded the shot, not which team
             // shot.
-            xtw.WriteAttribute("ClientTypeId", new int?(!ge.Game.IsHomeClient ? ClientEnums.Type.ShotGuest.ToId<ClientEnums.Type>() : ClientEnums.Type.ShotHome.ToId<ClientEnums.Type>()));
+            xtw.WriteAttribute("ClientTypeId", new int?(!ge.Game.IsHomeClient ? ClientEnums.Type.ShotsGuest.ToId<ClientEnums.Type>() : ClientEnums.Type.ShotsHome.ToId<ClientEnums.Type>()));
             xtw.WriteAttribute("EventId", new int?(ge.EventId));
             xtw.WriteAttribute("CreatedAt", ge.CreatedAtDisplay);
             xtw.WriteAttribute("PeriodId", new int?(ge.PeriodNumber));
@@ -893,7 +893,7 @@ namespace RENTELIO.Statistics
             int totalTime = period.Game.Helper.Time.GetTotalTime(ge.PeriodNumber, ge.GameTimeDisplay.ParseRENTELIOGameTime().GetValueOrDefault());
             xtw.WriteStartElement("Event");
             xtw.WriteAttribute("Id", new int?(sort++));
-            xtw.WriteAttribute("ClientTypeId", new int?(ClientEnums.Type.FaceOffHome.ToId<ClientEnums.Type>()));
+            xtw.WriteAttribute("ClientTypeId", new int?(ClientEnums.Type.FaceOff.ToId<ClientEnums.Type>()));
             xtw.WriteAttribute("EventId", new int?(ge.EventId));
             xtw.WriteAttribute("CreatedAt", ge.CreatedAtDisplay);
             xtw.WriteAttribute("PeriodId", new int?(ge.PeriodNumber));

@@ -40,7 +40,7 @@ namespace RENTELIO.Statistics
             {
                 case GameEnums.EventTypeFO.None:
                     return true;
-                case GameEnums.EventTypeFO.Faceoff:
+                case GameEnums.EventTypeFO.FaceOff:
                     return false;
                 case GameEnums.EventTypeFO.Lineup:
                     return false;
@@ -61,15 +61,15 @@ namespace RENTELIO.Statistics
             {
                 case GameEnums.ActionType.Shot:
                     return true;
-                case GameEnums.ActionType.Hit:
+                case GameEnums.ActionType.BDCK:
                     return true;
                 case GameEnums.ActionType.Penalty:
                     return true;
-                case GameEnums.ActionType.Save:
+                case GameEnums.ActionType.SSG:
                     return true;
-                case GameEnums.ActionType.Turnover:
+                case GameEnums.ActionType.GWY:
                     return true;
-                case GameEnums.ActionType.TakeAway:
+                case GameEnums.ActionType.TWY:
                     return true;
                 case GameEnums.ActionType.ShootOut:
                     return true;

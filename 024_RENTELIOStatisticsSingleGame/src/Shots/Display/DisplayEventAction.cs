@@ -24,11 +24,11 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Display
             ActionType = action.Type;
             // These casts assume the Type value matches the runtime class, and they throw
             // otherwise. A goal also needs Opposite to be set.
-            if (action.Type == EventType.Goal)
+            if (action.Type == EventType.G)
                 OpponentGoals = ((ActionGoalFor)action).Opposite.GoalsFor;
-            if (action.Type == EventType.Giveaway)
+            if (action.Type == EventType.GWY)
                 IsPossible = ((ActionGiveawayFor)action).IsPossible;
-            if (action.Type == EventType.Takeaway)
+            if (action.Type == EventType.TWY)
                 IsPossible = ((ActionTakeawayFor)action).IsPossible;
         }
 

@@ -56,7 +56,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Display
                 elem.MainSort = iSortCounter;
 
                 //Calculate GoalData for InformationGrid and Treewiew Header (using for..statement instead of use a seperate function, to avoid the list loken multiple times)
-                if (elem.ActionType == Base.Enums.GameEnums.ActionType.ScoredGoal && elem.Period.Type != Base.Enums.GameEnums.PeriodType.PenaltyShootout)
+                if (elem.ActionType == Base.Enums.GameEnums.ActionType.G && elem.Period.Type != Base.Enums.GameEnums.PeriodType.GWS)
                 {
                     // A null TeamIsHome takes the guest branch, because only true counts as home.
                     if (elem.TeamIsHome == true)
@@ -72,7 +72,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Display
                 }
                 // In a penalty shootout only goals with IsScoredGWS raise the count; any other
                 // goal repeats the current shootout score.
-                if (elem.ActionType == Base.Enums.GameEnums.ActionType.ScoredGoal && elem.Period.Type == Base.Enums.GameEnums.PeriodType.PenaltyShootout)
+                if (elem.ActionType == Base.Enums.GameEnums.ActionType.G && elem.Period.Type == Base.Enums.GameEnums.PeriodType.GWS)
                 {
                     if (elem.TeamIsHome == true)
                     {

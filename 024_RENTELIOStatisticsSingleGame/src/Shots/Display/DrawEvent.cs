@@ -1,4 +1,4 @@
-using RENTELIO.Base.Enums.GameEnums;
+using static RENTELIO.Base.Enums.GameEnums;
 using RENTELIO.Statistics.SingleGame.Shots.Domain;
 using RENTELIO.Statistics.SingleGame.Shots.Domain.Actions;
 namespace RENTELIO.Statistics.SingleGame.Shots.Display
@@ -8,7 +8,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Display
     /// </summary>
     public abstract class DrawEvent
     {
-        internal Game Game { get; private set; }
+        internal Domain.Game Game { get; private set; }
         public ActionType ActionType { get; private set; }
 
         public int EventId { get; private set; }

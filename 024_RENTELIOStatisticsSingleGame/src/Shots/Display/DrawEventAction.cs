@@ -1,5 +1,5 @@
 using RENTELIO.Base.Enums;
-using RENTELIO.Base.Enums.GameEnums;
+using static RENTELIO.Base.Enums.GameEnums;
 using RENTELIO.Statistics.SingleGame.Shots.Domain.Actions;
 
 namespace RENTELIO.Statistics.SingleGame.Shots.Display

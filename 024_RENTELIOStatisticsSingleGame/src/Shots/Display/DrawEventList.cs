@@ -25,7 +25,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Display
         /// <summary>
         /// Home team labels are added before guest labels; the list is not sorted.
         /// </summary>
-        internal static DrawEventList Construct(Game game, bool mirrortext)
+        internal static DrawEventList Construct(Domain.Game game, bool mirrortext)
         {
             DrawEventList LReturn = new DrawEventList();
             game.HomeTeam.CreateDrawEvents(LReturn, mirrortext);

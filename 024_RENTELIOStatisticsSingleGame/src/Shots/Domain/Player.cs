@@ -135,7 +135,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain
 			player.PreferredName = node.ReadAStringNull("PreferredName")?.Trim();
 			player.Position = node.ReadAEnum<PlayerEnums.Position>("Position");
 			// Left is used when the Handed attribute is missing.
-			player.Handed = node.ReadAEnumNull<PlayerEnums.Handed>("Handed") ?? PlayerEnums.Handed.Left;
+			player.Handed = node.ReadAEnumNull<PlayerEnums.Handed>("Handed") ?? PlayerEnums.Handed.L;
 			// Position and Line are read with ReadAEnum and Handed with ReadAEnumNull, so Handed
 			// is the only one of the three given a default.
 			player.Line = node.ReadAEnum<PlayerEnums.Line>("Line");

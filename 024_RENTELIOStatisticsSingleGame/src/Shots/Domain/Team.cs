@@ -1,4 +1,3 @@
-using Impleo.Extension;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;

@@ -6,7 +6,6 @@ using RENTELIO.Base.Enums;
 using RENTELIO.Statistics.SingleGame.Shots.Domain;
 using RENTELIO.Statistics.SingleGame.Shots.Domain.Actions;
 using RENTELIO.Statistics.SingleGame.Shots.Statistics.ScoringCance;
-using RENTELIO.Statistics.SingleGame.Shots.Statistics.ShotDetail;
 
 namespace RENTELIO.Statistics.SingleGame.Shots.Statistics {
 
@@ -85,7 +84,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics {
         public int? getOpponentGoals(IEnumerable<ActionBase> gwsShots) {
             // The "as" casts assume every Goal action is an ActionGoalFor. Any other type would
             // become null, and reading Opposite on it would throw.
-            var gfGoals = gwsShots.Where(x => x.Type == GameEnums.ActionType.Goal).Select(x => x as ActionGoalFor).OrderByDescending(x => x.Opposite.GoalsFor).FirstOrDefault();
+            var gfGoals = gwsShots.Where(x => x.Type == GameEnums.ActionType.G).Select(x => x as ActionGoalFor).OrderByDescending(x => x.Opposite.GoalsFor).FirstOrDefault();
             var ssgGoals = gwsShots.Where(x => x.Type == GameEnums.ActionType.Endgame).Select(x => x as ActionSSGFor).OrderByDescending(x => x.Opposite.GoalsFor).FirstOrDefault();
             var spgGoals = gwsShots.Where(x => x.Type == GameEnums.ActionType.Penalty).Select(x => x as ActionSPGFor).OrderByDescending(x => x.Opposite.GoalsFor).FirstOrDefault();
             var listCount = new List<int>();

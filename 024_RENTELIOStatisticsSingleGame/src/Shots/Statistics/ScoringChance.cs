@@ -84,25 +84,25 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics {
         /// chances doubles every count.
         /// </summary>
         internal void SetData(ScoringCance.TeamChances tc) {
-            GZoneA += tc.Chances[G, GameEnums.ScoringChanceZone.Zone1];
-            SOGZoneA += tc.Chances[SOG, GameEnums.ScoringChanceZone.Zone1];
-            SPGZoneA += tc.Chances[SPG, GameEnums.ScoringChanceZone.Zone1];
-            SBLZoneA += tc.Chances[SBL, GameEnums.ScoringChanceZone.Zone1];
+            GZoneA += tc.Chances[G, GameEnums.ScoringChanceZone.A];
+            SOGZoneA += tc.Chances[SOG, GameEnums.ScoringChanceZone.A];
+            SPGZoneA += tc.Chances[SPG, GameEnums.ScoringChanceZone.A];
+            SBLZoneA += tc.Chances[SBL, GameEnums.ScoringChanceZone.A];
 
-            GZoneB += tc.Chances[G, GameEnums.ScoringChanceZone.Zone2];
-            SOGZoneB += tc.Chances[SOG, GameEnums.ScoringChanceZone.Zone2];
-            SPGZoneB += tc.Chances[SPG, GameEnums.ScoringChanceZone.Zone2];
-            SBLZoneB += tc.Chances[SBL, GameEnums.ScoringChanceZone.Zone2];
+            GZoneB += tc.Chances[G, GameEnums.ScoringChanceZone.B];
+            SOGZoneB += tc.Chances[SOG, GameEnums.ScoringChanceZone.B];
+            SPGZoneB += tc.Chances[SPG, GameEnums.ScoringChanceZone.B];
+            SBLZoneB += tc.Chances[SBL, GameEnums.ScoringChanceZone.B];
 
-            GZoneC += tc.Chances[G, GameEnums.ScoringChanceZone.Zone3];
-            SOGZoneC += tc.Chances[SOG, GameEnums.ScoringChanceZone.Zone3];
-            SPGZoneC += tc.Chances[SPG, GameEnums.ScoringChanceZone.Zone3];
-            SBLZoneC += tc.Chances[SBL, GameEnums.ScoringChanceZone.Zone3];
+            GZoneC += tc.Chances[G, GameEnums.ScoringChanceZone.C];
+            SOGZoneC += tc.Chances[SOG, GameEnums.ScoringChanceZone.C];
+            SPGZoneC += tc.Chances[SPG, GameEnums.ScoringChanceZone.C];
+            SBLZoneC += tc.Chances[SBL, GameEnums.ScoringChanceZone.C];
 
-            GZoneD += tc.Chances[G, GameEnums.ScoringChanceZone.Zone4];
-            SOGZoneD += tc.Chances[SOG, GameEnums.ScoringChanceZone.Zone4];
-            SPGZoneD += tc.Chances[SPG, GameEnums.ScoringChanceZone.Zone4];
-            SBLZoneD += tc.Chances[SBL, GameEnums.ScoringChanceZone.Zone4];
+            GZoneD += tc.Chances[G, GameEnums.ScoringChanceZone.D];
+            SOGZoneD += tc.Chances[SOG, GameEnums.ScoringChanceZone.D];
+            SPGZoneD += tc.Chances[SPG, GameEnums.ScoringChanceZone.D];
+            SBLZoneD += tc.Chances[SBL, GameEnums.ScoringChanceZone.D];
 
             // The totals come from the source's own per-type sums, not from the four zones added
             // here, so they match only if the source has no chances outside Zone1 to Zone4.
@@ -116,25 +116,25 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics {
         /// Same accumulation as the team overload, applied to one player's chances.
         /// </summary>
         internal void SetData(ScoringCance.PlayerChances tc) {
-            GZoneA += tc.Chances[G, GameEnums.ScoringChanceZone.Zone1];
-            SOGZoneA += tc.Chances[SOG, GameEnums.ScoringChanceZone.Zone1];
-            SPGZoneA += tc.Chances[SPG, GameEnums.ScoringChanceZone.Zone1];
-            SBLZoneA += tc.Chances[SBL, GameEnums.ScoringChanceZone.Zone1];
+            GZoneA += tc.Chances[G, GameEnums.ScoringChanceZone.A];
+            SOGZoneA += tc.Chances[SOG, GameEnums.ScoringChanceZone.A];
+            SPGZoneA += tc.Chances[SPG, GameEnums.ScoringChanceZone.A];
+            SBLZoneA += tc.Chances[SBL, GameEnums.ScoringChanceZone.A];
 
-            GZoneB += tc.Chances[G, GameEnums.ScoringChanceZone.Zone2];
-            SOGZoneB += tc.Chances[SOG, GameEnums.ScoringChanceZone.Zone2];
-            SPGZoneB += tc.Chances[SPG, GameEnums.ScoringChanceZone.Zone2];
-            SBLZoneB += tc.Chances[SBL, GameEnums.ScoringChanceZone.Zone2];
+            GZoneB += tc.Chances[G, GameEnums.ScoringChanceZone.B];
+            SOGZoneB += tc.Chances[SOG, GameEnums.ScoringChanceZone.B];
+            SPGZoneB += tc.Chances[SPG, GameEnums.ScoringChanceZone.B];
+            SBLZoneB += tc.Chances[SBL, GameEnums.ScoringChanceZone.B];
 
-            GZoneC += tc.Chances[G, GameEnums.ScoringChanceZone.Zone3];
-            SOGZoneC += tc.Chances[SOG, GameEnums.ScoringChanceZone.Zone3];
-            SPGZoneC += tc.Chances[SPG, GameEnums.ScoringChanceZone.Zone3];
-            SBLZoneC += tc.Chances[SBL, GameEnums.ScoringChanceZone.Zone3];
+            GZoneC += tc.Chances[G, GameEnums.ScoringChanceZone.C];
+            SOGZoneC += tc.Chances[SOG, GameEnums.ScoringChanceZone.C];
+            SPGZoneC += tc.Chances[SPG, GameEnums.ScoringChanceZone.C];
+            SBLZoneC += tc.Chances[SBL, GameEnums.ScoringChanceZone.C];
 
-            GZoneD += tc.Chances[G, GameEnums.ScoringChanceZone.Zone4];
-            SOGZoneD += tc.Chances[SOG, GameEnums.ScoringChanceZone.Zone4];
-            SPGZoneD += tc.Chances[SPG, GameEnums.ScoringChanceZone.Zone4];
-            SBLZoneD += tc.Chances[SBL, GameEnums.ScoringChanceZone.Zone4];
+            GZoneD += tc.Chances[G, GameEnums.ScoringChanceZone.D];
+            SOGZoneD += tc.Chances[SOG, GameEnums.ScoringChanceZone.D];
+            SPGZoneD += tc.Chances[SPG, GameEnums.ScoringChanceZone.D];
+            SBLZoneD += tc.Chances[SBL, GameEnums.ScoringChanceZone.D];
 
             GTotal += tc.Chances[G];
             SOGTotal += tc.Chances[SOG];

@@ -6,7 +6,6 @@ using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Statistics.SingleGame.Shots.Domain.Actions;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Statistics.SingleGame.Shots.Domain;
-using RENTELIO.Base.Helper;
 
 namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
 {
@@ -89,16 +88,16 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
             {
                 switch (a)
                 {
-                    case GameEnums.ActionType.ActionGoalFor:
+                    case GameEnums.ActionType.G:
                         return _DataFor[gs].Goals;
 
-                    case GameEnums.ActionType.ActionSOGFor:
+                    case GameEnums.ActionType.SSG:
                         return _DataFor[gs].SOG;
 
-                    case GameEnums.ActionType.ActionSPGFor:
+                    case GameEnums.ActionType.SPG:
                         return _DataFor[gs].SPG;
 
-                    case GameEnums.ActionType.ActionSBPFor:
+                    case GameEnums.ActionType.SBL:
                         return _DataFor[gs].SBL;
 
                     default:
@@ -145,7 +144,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
             {
                 // Adds exactly the PenaltyShot and Shootout buckets, paired the same way as in the
                 // other SH getters.
-                return _DataFor[GameEnums.GameSituation.PenaltyShot].SBL + _DataFor[GameEnums.GameSituation.Shootout].SBL;
+                return _DataFor[GameEnums.GameSituation.PS].SBL + _DataFor[GameEnums.GameSituation.GWS].SBL;
             }
         }
 
@@ -198,7 +197,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.PenaltyShot].SPG + _DataFor[GameEnums.GameSituation.Shootout].SPG;
+                return _DataFor[GameEnums.GameSituation.PS].SPG + _DataFor[GameEnums.GameSituation.GWS].SPG;
             }
         }
 
@@ -248,7 +247,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.PenaltyShot].SOG + _DataFor[GameEnums.GameSituation.Shootout].SOG;
+                return _DataFor[GameEnums.GameSituation.PS].SOG + _DataFor[GameEnums.GameSituation.GWS].SOG;
             }
         }
 
@@ -310,7 +309,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.PenaltyShot].SBL + _DataAgainst[GameEnums.GameSituation.Shootout].SBL;
+                return _DataAgainst[GameEnums.GameSituation.PS].SBL + _DataAgainst[GameEnums.GameSituation.GWS].SBL;
             }
         }
 
@@ -360,7 +359,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.PenaltyShot].SPG + _DataAgainst[GameEnums.GameSituation.Shootout].SPG;
+                return _DataAgainst[GameEnums.GameSituation.PS].SPG + _DataAgainst[GameEnums.GameSituation.GWS].SPG;
             }
         }
 
@@ -410,7 +409,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.PenaltyShot].SOG + _DataAgainst[GameEnums.GameSituation.Shootout].SOG;
+                return _DataAgainst[GameEnums.GameSituation.PS].SOG + _DataAgainst[GameEnums.GameSituation.GWS].SOG;
             }
         }
 
@@ -445,7 +444,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         /// calls return at once, even with different actions. A null game returns before the flag
         /// is set, so a later call with a real game still runs.
         /// </summary>
-        public void ApplyFor(Game.Domain.Game _Game, HashSet<ActionBase> actionsFor)
+        public void ApplyFor(SingleGame.Game.Domain.Game _Game, HashSet<ActionBase> actionsFor)
         {
             if (_Game == null)
             {
@@ -506,7 +505,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         /// The same once-only, null-tolerant rule as ApplyFor, with a separate flag, so "for" and
         /// "against" are each filled once and independently.
         /// </summary>
-        public void ApplyAgainst(Game.Domain.Game _Game, HashSet<ActionBase> actionsAgainst)
+        public void ApplyAgainst(SingleGame.Game.Domain.Game _Game, HashSet<ActionBase> actionsAgainst)
         {
             if (_Game == null)
             {

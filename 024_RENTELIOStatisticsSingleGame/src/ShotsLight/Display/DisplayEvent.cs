@@ -12,7 +12,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Display
     /// </summary>
     public abstract class DisplayEvent : SortableObject
     {
-        internal Game Game { get; private set; }
+        internal Domain.Game Game { get; private set; }
 
         public GameEnums.ActionType ActionType { get; internal set; }
 

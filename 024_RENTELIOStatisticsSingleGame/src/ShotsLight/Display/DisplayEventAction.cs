@@ -25,7 +25,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Display
             IsScoredGWS = action.IsScoredGWS;
             // Only goals carry opponent goal count and causing situation; the cast relies on Type
             // matching the runtime class ActionGoalFor.
-            if (action.Type == GameEnums.ActionType.GoalFor)
+            if (action.Type == GameEnums.ActionType.G)
             {
                 var gf = (ActionGoalFor)action;
                 OpponentGoals = gf.Opposite.GoalsFor;

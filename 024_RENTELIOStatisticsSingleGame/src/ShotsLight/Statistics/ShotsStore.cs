@@ -44,7 +44,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.EvenStrength].SPG + _DataFor[GameEnums.GameSituation.EvenStrength].SBL + _DataFor[GameEnums.GameSituation.EvenStrength].SOG;
+                return _DataFor[GameEnums.GameSituation.EQ].SPG + _DataFor[GameEnums.GameSituation.EQ].SBL + _DataFor[GameEnums.GameSituation.EQ].SOG;
             }
         }
 
@@ -52,7 +52,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.EvenStrength].SPG + _DataAgainst[GameEnums.GameSituation.EvenStrength].SBL + _DataAgainst[GameEnums.GameSituation.EvenStrength].SOG;
+                return _DataAgainst[GameEnums.GameSituation.EQ].SPG + _DataAgainst[GameEnums.GameSituation.EQ].SBL + _DataAgainst[GameEnums.GameSituation.EQ].SOG;
             }
         }
 
@@ -67,7 +67,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.EvenStrength].SPG + _DataFor[GameEnums.GameSituation.EvenStrength].SOG;
+                return _DataFor[GameEnums.GameSituation.EQ].SPG + _DataFor[GameEnums.GameSituation.EQ].SOG;
             }
         }
 
@@ -75,7 +75,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.EvenStrength].SPG + _DataAgainst[GameEnums.GameSituation.EvenStrength].SOG;
+                return _DataAgainst[GameEnums.GameSituation.EQ].SPG + _DataAgainst[GameEnums.GameSituation.EQ].SOG;
             }
         }
 
@@ -91,9 +91,9 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
             {
                 switch(a)
                 {
-                    case GameEnums.ActionType.Goal:
+                    case GameEnums.ActionType.G:
                         return _DataFor[gs].Goals;
-                    case GameEnums.ActionType.SOG:
+                    case GameEnums.ActionType.SSG:
                         return _DataFor[gs].SOG;
                     case GameEnums.ActionType.SPG:
                         return _DataFor[gs].SPG;
@@ -123,7 +123,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.EvenStrength].SBL;
+                return _DataFor[GameEnums.GameSituation.EQ].SBL;
             }
         }
 
@@ -191,7 +191,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.EvenStrength].SPG;
+                return _DataFor[GameEnums.GameSituation.EQ].SPG;
             }
         }
 
@@ -248,7 +248,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.EvenStrength].SOG;
+                return _DataFor[GameEnums.GameSituation.EQ].SOG;
             }
         }
 
@@ -313,7 +313,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.EvenStrength].SBL;
+                return _DataAgainst[GameEnums.GameSituation.EQ].SBL;
             }
         }
 
@@ -370,7 +370,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.EvenStrength].SPG;
+                return _DataAgainst[GameEnums.GameSituation.EQ].SPG;
             }
         }
 
@@ -424,7 +424,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.EvenStrength].SOG;
+                return _DataAgainst[GameEnums.GameSituation.EQ].SOG;
             }
         }
 
@@ -477,7 +477,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         /// Adds each action's count to the situation in force when it happened. Null game or null
         /// set leaves the counters untouched.
         /// </summary>
-        public void ApplyFor(Game.Domain.Game _Game, HashSet<Domain.Actions.ActionBase> actionsFor)
+        public void ApplyFor(SingleGame.Game.Domain.Game _Game, HashSet<Domain.Actions.ActionBase> actionsFor)
         {
             // Any exception inside is swallowed, so counts already added before the failure stay
             // and the rest of the set is skipped.
@@ -534,7 +534,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         /// Mirror of ApplyFor for the opponent's actions, writing to _DataAgainst and with the same
         /// swallowed-exception behaviour.
         /// </summary>
-        public void ApplyAgainst(Game.Domain.Game _Game, HashSet<Domain.Actions.ActionBase> actionsAgainst)
+        public void ApplyAgainst(SingleGame.Game.Domain.Game _Game, HashSet<Domain.Actions.ActionBase> actionsAgainst)
         {
             try
             {

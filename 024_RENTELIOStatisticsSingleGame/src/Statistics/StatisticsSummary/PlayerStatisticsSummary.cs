@@ -27,7 +27,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics.StatisticsSummary
             }
         }
 
-        public PlayerStatisticsSummary(Player player)
+        public PlayerStatisticsSummary(SingleGame.Game.Domain.Player player)
         {
             SummaryPlayer = new PlayerSummary(player);
         }

@@ -13,7 +13,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics.StatisticsSummary
     {
         private int _TeamId;
         protected abstract bool IsHome { get; }
-        private Team Team { get; set; }
+        private SingleGame.Game.Domain.Team Team { get; set; }
         private PlayerStatisticsSummaryFactory PlayerFactory;
 
         public int TeamId
@@ -25,7 +25,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics.StatisticsSummary
 
         public List<IPlayerStatisticsSummary> PlayerStats { get; private set; }
 
-        public TeamStatisticsSummaryBase(Team team)
+        public TeamStatisticsSummaryBase(SingleGame.Game.Domain.Team team)
         {
             Team = team;
             PlayerFactory = new PlayerStatisticsSummaryFactory();

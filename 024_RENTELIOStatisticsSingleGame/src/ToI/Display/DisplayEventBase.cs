@@ -10,7 +10,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Display
     /// </summary>
     public abstract class DisplayEventBase
     {
-        internal Game Game { get; private set; }
+        internal Domain.Game Game { get; private set; }
         public abstract GameEnums.EventTypeTOI EventType { get; }
 
         /// <summary>

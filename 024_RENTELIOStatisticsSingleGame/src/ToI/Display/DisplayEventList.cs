@@ -52,7 +52,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Display
         /// Team events and clock events are collected unsorted; the order in which they are added
         /// has no effect on the result.
         /// </summary>
-        internal static DisplayEventList Construct(Game game)
+        internal static DisplayEventList Construct(Domain.Game game)
         {
             var dlist = new DisplayEventList();
 

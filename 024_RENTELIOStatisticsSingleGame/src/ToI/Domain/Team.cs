@@ -52,7 +52,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Domain
             OutOfGames.RemoveWhere(x => x.EventId == eventId);
         }
 
-        public HashSet<Group> Groups { get; private set; }
+        public HashSet<Events.Group> Groups { get; private set; }
 
         internal void DeleteGroup(int eventId)
         {
@@ -81,7 +81,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Domain
             Players = new HashSet<Player>();
             Shifts = new HashSet<Shift>();
             PositionSwitches = new HashSet<PositionSwitch>();
-            Groups = new HashSet<Group>();
+            Groups = new HashSet<Events.Group>();
             Helper = new Helper(this);
         }
 

@@ -10,7 +10,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser
     /// </summary>
     internal abstract class EventParserBase
     {
-        public abstract void Run(Game game);
+        public abstract void Run(Domain.Game game);
 
         public int Id { get; private set; }
         protected int? EditId { get; private set; }

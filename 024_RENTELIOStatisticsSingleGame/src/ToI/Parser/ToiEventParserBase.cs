@@ -9,10 +9,10 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser
     /// </summary>
     internal abstract class ToIEventParserBase : EventParserBase
     {
-        protected abstract void CreateEvent(Game game);
-        protected abstract void DeleteEvent(Game game, int eventId);
+        protected abstract void CreateEvent(Domain.Game game);
+        protected abstract void DeleteEvent(Domain.Game game, int eventId);
 
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             if (this.DeleteId.HasValue)
             {

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Xml.Linq;
 using RENTELIO.Base.Enums;
 using RENTELIO.Statistics.SingleGame.FOLight.Statistics;
-using RENTELIO.Types.Base.Database;
 using RENTELIO.Types.Infrastructure.Messages;
 using FaceOffLightStatistics = RENTELIO.Statistics.SingleGame.FOLight.Statistics;
 

@@ -3,7 +3,6 @@ using System.Xml.Linq;
 using RENTELIO.Base.Enums;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Statistics.SingleGame.FOLight.Parser.Events;
-using RENTELIO.Types.Base.Database;
 using RENTELIO.Types.Infrastructure.Messages;
 
 namespace RENTELIO.Statistics.SingleGame.FOLight.Domain.Events

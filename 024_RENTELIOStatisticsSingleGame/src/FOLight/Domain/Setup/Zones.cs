@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml.Linq;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Statistics.SingleGame.Common.Domain;
-using RENTELIO.Statistics.SingleGame.Common.Extensions;
 
 namespace RENTELIO.Statistics.SingleGame.FOLight.Domain.Setup
 {

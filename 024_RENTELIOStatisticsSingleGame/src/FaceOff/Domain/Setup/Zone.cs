@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 using RENTELIO.Base.Enums;
 using RENTELIO.Base.Extensions;
-using RENTELIO.Base.Infrastructure;
 using RENTELIO.Statistics.SingleGame.Common.Domain;
 
 namespace RENTELIO.Statistics.SingleGame.FaceOff.Domain.Setup

@@ -14,7 +14,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
     {
         public DeletePeriodParser(XElement element) : base(FaceOffEvent.DeletePeriod, element){}
 
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             var periodelement = Element.Element("Period");
 

@@ -89,6 +89,6 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
             return null;
         }
 
-        public abstract void Run(Game game);
+        public abstract void Run(Domain.Game game);
     }
 }

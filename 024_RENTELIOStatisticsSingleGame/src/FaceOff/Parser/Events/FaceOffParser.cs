@@ -32,7 +32,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
         /// Handles one of three cases: delete by DeleteId, add, or edit when EditId is set, in
         /// which case the old event is replaced.
         /// </summary>
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             if(DeleteId != null)
             {
@@ -86,7 +86,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
             team.Opponent.FaceOffsAgainst.Add(faceoffAgainst);
         }
 
-        private DateTime? deleteEvent(Game game, int eventtid)
+        private DateTime? deleteEvent(Domain.Game game, int eventtid)
         {
             return DeleteEvent(game.HomeTeam.FaceOffsFor, game.HomeTeam.FaceOffsAgainst,
                                game.GuestTeam.FaceOffsFor, game.GuestTeam.FaceOffsAgainst, eventtid);

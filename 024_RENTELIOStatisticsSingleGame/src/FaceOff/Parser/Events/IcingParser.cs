@@ -31,7 +31,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
         /// Same delete, add and edit flow as faceoffs, applied to icings, with the For entry on the
         /// team given by TeamId.
         /// </summary>
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             if(DeleteId != null)
             {
@@ -82,7 +82,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
             team.Opponent.IcingsAgainst.Add(iceigsAgainst);
         }
 
-        private DateTime? deleteEvent(Game game, int eventtid)
+        private DateTime? deleteEvent(Domain.Game game, int eventtid)
         {
             return DeleteEvent(game.HomeTeam.IcingsFor, game.HomeTeam.IcingsAgainst,
                                game.GuestTeam.IcingsFor, game.GuestTeam.IcingsAgainst, eventtid);

@@ -21,7 +21,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
         /// Creates the period when its number is new and otherwise updates the existing one in
         /// place.
         /// </summary>
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             int number = periodelement.ReadAInt("Number");
 
@@ -39,7 +39,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
             period.Parse(periodelement);
 
             // Both teams may only be on the same side in a shootout period.
-            if(period.HomeSide == period.GuestSide && period.Type != GameEnums.PeriodType.Shootout)
+            if(period.HomeSide == period.GuestSide && period.Type != GameEnums.PeriodType.GWS)
                 throw new ValidationException("Same side for both teams are only allowed in GWS");
 
             // Sides may not change once the period has actions. The comparison is against the

@@ -20,7 +20,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
         /// Deletes are applied before edits, so a message can remove a jersey number and add a
         /// player with it in one step.
         /// </summary>
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             var team = game.Helper.GetTeamById(TeamId.Value);
 

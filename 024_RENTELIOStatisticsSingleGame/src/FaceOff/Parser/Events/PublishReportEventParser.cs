@@ -13,7 +13,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
         /// <summary>
         /// All parsing is done by ReportPublishedInfo; this parser adds no checks of its own.
         /// </summary>
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             ReportPublishedInfo.Parse(Element, game);
         }

@@ -26,7 +26,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
         /// <summary>
         /// Same delete, add and edit flow as faceoffs, but there is no child element and no zone.
         /// </summary>
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             if(DeleteId != null)
             {
@@ -57,7 +57,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
             team.Opponent.TeamChangesAgainst.Add(teamchangeAgainst);
         }
 
-        private DateTime? deleteEvent(Game game, int eventid)
+        private DateTime? deleteEvent(Domain.Game game, int eventid)
         {
             return DeleteEvent(game.HomeTeam.TeamChangesFor, game.HomeTeam.TeamChangesAgainst,
                                game.GuestTeam.TeamChangesFor, game.GuestTeam.TeamChangesAgainst, eventid);

@@ -26,7 +26,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
             }
         }
 
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             if(DeleteId != null)
             {
@@ -60,7 +60,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
             game.ZoneChanges.Add(zonChange);
         }
 
-        private DateTime? deleteEvent(Game game, int eventid)
+        private DateTime? deleteEvent(Domain.Game game, int eventid)
         {
             return DeleteEvent(game.ZoneChanges, eventid);
         }

@@ -32,7 +32,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
         #endregion Constructor
 
 
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             // A delete removes the event from both teams' for and against sets and adds nothing
             // new.
@@ -110,7 +110,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Parser.Events
 
         }
 
-        private DateTime? deleteEvent(Game game, int eventid)
+        private DateTime? deleteEvent(Domain.Game game, int eventid)
         {
             return DeleteEvent(game.HomeTeam.ZoneEntriesFor,
                                game.HomeTeam.ZoneEntriesAgainst,

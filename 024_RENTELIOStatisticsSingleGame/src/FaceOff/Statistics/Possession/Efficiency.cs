@@ -88,16 +88,16 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
             // team with no periods gets 0. Sum already gives 0 on an empty list.
             this[team, PossessionTeamAdv.Total].Max = list.Max(x => (int?)x.MaxPossessionTime) ?? 0;
 
-            this[team, PossessionTeamAdv.EQ].Count = list.Sum(x => x[TeamAdvantage.EvenStrength].PossessionCount);
-            this[team, PossessionTeamAdv.EQ].Time = list.Sum(x => x[TeamAdvantage.EvenStrength].Time);
+            this[team, PossessionTeamAdv.EQ].Count = list.Sum(x => x[TeamAdvantage.EQ].PossessionCount);
+            this[team, PossessionTeamAdv.EQ].Time = list.Sum(x => x[TeamAdvantage.EQ].Time);
             this[team, PossessionTeamAdv.EQ].Max = list.Max(x => (int?)x.MaxPossessionTimeEQ) ?? 0;
 
-            this[team, PossessionTeamAdv.PP].Count = list.Sum(x => x[TeamAdvantage.PowerPlay].PossessionCount);
-            this[team, PossessionTeamAdv.PP].Time = list.Sum(x => x[TeamAdvantage.PowerPlay].Time);
+            this[team, PossessionTeamAdv.PP].Count = list.Sum(x => x[TeamAdvantage.PP].PossessionCount);
+            this[team, PossessionTeamAdv.PP].Time = list.Sum(x => x[TeamAdvantage.PP].Time);
             this[team, PossessionTeamAdv.PP].Max = list.Max(x => (int?)x.MaxPossessionTimePP) ?? 0;
 
-            this[team, PossessionTeamAdv.SH].Count = list.Sum(x => x[TeamAdvantage.ShortHanded].PossessionCount);
-            this[team, PossessionTeamAdv.SH].Time = list.Sum(x => x[TeamAdvantage.ShortHanded].Time);
+            this[team, PossessionTeamAdv.SH].Count = list.Sum(x => x[TeamAdvantage.SH].PossessionCount);
+            this[team, PossessionTeamAdv.SH].Time = list.Sum(x => x[TeamAdvantage.SH].Time);
             this[team, PossessionTeamAdv.SH].Max = list.Max(x => (int?)x.MaxPossessionTimeSH) ?? 0;
 
             var grosstfers = list.Sum(x => x.TotalGF);
@@ -120,9 +120,9 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
 
                 // Only gains in that offensive zone count as steals, and gains from face-offs are
                 // left out.
-                this[team, PossessionTeamAdv.EQ].Steals += p[z, TeamAdvantage.EvenStrength].GainsExcludingFO;
-                this[team, PossessionTeamAdv.PP].Steals += p[z, TeamAdvantage.PowerPlay].GainsExcludingFO;
-                this[team, PossessionTeamAdv.SH].Steals += p[z, TeamAdvantage.ShortHanded].GainsExcludingFO;
+                this[team, PossessionTeamAdv.EQ].Steals += p[z, TeamAdvantage.EQ].GainsExcludingFO;
+                this[team, PossessionTeamAdv.PP].Steals += p[z, TeamAdvantage.PP].GainsExcludingFO;
+                this[team, PossessionTeamAdv.SH].Steals += p[z, TeamAdvantage.SH].GainsExcludingFO;
                 // The total is recomputed on each pass from the three strength cells, so after the
                 // last period it equals their sum.
                 this[team, PossessionTeamAdv.Total].Steals = this[team, PossessionTeamAdv.EQ].Steals + this[team, PossessionTeamAdv.PP].Steals + this[team, PossessionTeamAdv.SH].Steals;
@@ -131,9 +131,9 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
 
         private void setIcings(PossessionTeam team, List<TeamPeriodPossession> list)
         {
-            this[team, PossessionTeamAdv.EQ].Icings = list.Sum(x => x[TeamAdvantage.EvenStrength].IcingsFor);
-            this[team, PossessionTeamAdv.PP].Icings = list.Sum(x => x[TeamAdvantage.PowerPlay].IcingsFor);
-            this[team, PossessionTeamAdv.SH].Icings = list.Sum(x => x[TeamAdvantage.ShortHanded].IcingsFor);
+            this[team, PossessionTeamAdv.EQ].Icings = list.Sum(x => x[TeamAdvantage.EQ].IcingsFor);
+            this[team, PossessionTeamAdv.PP].Icings = list.Sum(x => x[TeamAdvantage.PP].IcingsFor);
+            this[team, PossessionTeamAdv.SH].Icings = list.Sum(x => x[TeamAdvantage.SH].IcingsFor);
             // The total is built from the three strength cells rather than read from the list's
             // own totals.
             this[team, PossessionTeamAdv.Total].Icings = this[team, PossessionTeamAdv.EQ].Icings + this[team, PossessionTeamAdv.PP].Icings + this[team, PossessionTeamAdv.SH].Icings;
@@ -144,19 +144,19 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
             // Goals, shots on goal and attempts take the Total cell from each list item's own
             // total, not from the sum of the three strength cells.
             this[team, PossessionTeamAdv.Total].Goals = list.Sum(x => x.Total.G);
-            this[team, PossessionTeamAdv.EQ].Goals = list.Sum(x => x[TeamAdvantage.EvenStrength].G);
-            this[team, PossessionTeamAdv.PP].Goals = list.Sum(x => x[TeamAdvantage.PowerPlay].G);
-            this[team, PossessionTeamAdv.SH].Goals = list.Sum(x => x[TeamAdvantage.ShortHanded].G);
+            this[team, PossessionTeamAdv.EQ].Goals = list.Sum(x => x[TeamAdvantage.EQ].G);
+            this[team, PossessionTeamAdv.PP].Goals = list.Sum(x => x[TeamAdvantage.PP].G);
+            this[team, PossessionTeamAdv.SH].Goals = list.Sum(x => x[TeamAdvantage.SH].G);
 
             this[team, PossessionTeamAdv.Total].ShotsOnGoal = list.Sum(x => x.Total.SOGs);
-            this[team, PossessionTeamAdv.EQ].ShotsOnGoal = list.Sum(x => x[TeamAdvantage.EvenStrength].SOGs);
-            this[team, PossessionTeamAdv.PP].ShotsOnGoal = list.Sum(x => x[TeamAdvantage.PowerPlay].SOGs);
-            this[team, PossessionTeamAdv.SH].ShotsOnGoal = list.Sum(x => x[TeamAdvantage.ShortHanded].SOGs);
+            this[team, PossessionTeamAdv.EQ].ShotsOnGoal = list.Sum(x => x[TeamAdvantage.EQ].SOGs);
+            this[team, PossessionTeamAdv.PP].ShotsOnGoal = list.Sum(x => x[TeamAdvantage.PP].SOGs);
+            this[team, PossessionTeamAdv.SH].ShotsOnGoal = list.Sum(x => x[TeamAdvantage.SH].SOGs);
 
             this[team, PossessionTeamAdv.Total].Attempts = list.Sum(x => x.Total.Shots);
-            this[team, PossessionTeamAdv.EQ].Attempts = list.Sum(x => x[TeamAdvantage.EvenStrength].Shots);
-            this[team, PossessionTeamAdv.PP].Attempts = list.Sum(x => x[TeamAdvantage.PowerPlay].Shots);
-            this[team, PossessionTeamAdv.SH].Attempts = list.Sum(x => x[TeamAdvantage.ShortHanded].Shots);
+            this[team, PossessionTeamAdv.EQ].Attempts = list.Sum(x => x[TeamAdvantage.EQ].Shots);
+            this[team, PossessionTeamAdv.PP].Attempts = list.Sum(x => x[TeamAdvantage.PP].Shots);
+            this[team, PossessionTeamAdv.SH].Attempts = list.Sum(x => x[TeamAdvantage.SH].Shots);
         }
     }
 }

@@ -1,5 +1,5 @@
 using System;
-using RENTELIO.Base.Enums.GameEnums;
+using static RENTELIO.Base.Enums.GameEnums;
 
 namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
 {
@@ -34,9 +34,9 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
         {
             switch (zone)
             {
-                case Zone.Undefined: return PossessionZoneType.Total;
+                case Zone.None: return PossessionZoneType.Total;
                 case Zone.OZ: return defzone != Zone.OZ?PossessionZoneType.Offensive:PossessionZoneType.Defensive;
-                case Zone.NZ: return PossessionZoneType.Neutral;
+                case Zone.Neutral: return PossessionZoneType.Neutral;
                 case Zone.DZ: return defzone != Zone.OZ?PossessionZoneType.Defensive:PossessionZoneType.Offensive;
                 default: throw new ArgumentOutOfRangeException("zone");
             }
@@ -74,7 +74,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
             switch (zone)
             {
                 case Zone.OZ: return PossessionZone.Left;
-                case Zone.NZ: return PossessionZone.Neutral;
+                case Zone.Neutral: return PossessionZone.Neutral;
                 case Zone.DZ: return PossessionZone.Right;
                 default: throw new Exception("Conversion not possible");
             }
@@ -84,7 +84,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
             switch (zone)
             {
                 case Zone.OZ: return PossessionZoneTeam.Home;
-                case Zone.NZ: return PossessionZoneTeam.Neutral;
+                case Zone.Neutral: return PossessionZoneTeam.Neutral;
                 case Zone.DZ: return PossessionZoneTeam.Guest;
                 default: throw new Exception("Conversion not possible");
             }

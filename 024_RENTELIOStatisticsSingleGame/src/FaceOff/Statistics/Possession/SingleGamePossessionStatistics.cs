@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RENTELIO.Base.Enums.GameEnums;
+using static RENTELIO.Base.Enums.GameEnums;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Statistics.SingleGame.FaceOff.Domain;
 using RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate;
@@ -85,9 +85,9 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
                 .Add(this[list.PeriodId, possessionTeam, PossessionZoneType.Offensive, PossessionTeamAdv.SH]);
 
             // Neutral Zone
-            this[list.PeriodId, possessionTeam, PossessionZoneType.Neutral, PossessionTeamAdv.EQ] = list[Zone.NZ, TeamAdvantage.EQ].ToGI();
-            this[list.PeriodId, possessionTeam, PossessionZoneType.Neutral, PossessionTeamAdv.PP] = list[Zone.NZ, TeamAdvantage.PP].ToGI();
-            this[list.PeriodId, possessionTeam, PossessionZoneType.Neutral, PossessionTeamAdv.SH] = list[Zone.NZ, TeamAdvantage.SH].ToGI();
+            this[list.PeriodId, possessionTeam, PossessionZoneType.Neutral, PossessionTeamAdv.EQ] = list[Zone.Neutral, TeamAdvantage.EQ].ToGI();
+            this[list.PeriodId, possessionTeam, PossessionZoneType.Neutral, PossessionTeamAdv.PP] = list[Zone.Neutral, TeamAdvantage.PP].ToGI();
+            this[list.PeriodId, possessionTeam, PossessionZoneType.Neutral, PossessionTeamAdv.SH] = list[Zone.Neutral, TeamAdvantage.SH].ToGI();
             this[list.PeriodId, possessionTeam, PossessionZoneType.Neutral, PossessionTeamAdv.Total]
                 .Add(this[list.PeriodId, possessionTeam, PossessionZoneType.Neutral, PossessionTeamAdv.EQ])
                 .Add(this[list.PeriodId, possessionTeam, PossessionZoneType.Neutral, PossessionTeamAdv.PP])

@@ -26,9 +26,9 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Events
         private void applyTeamStat(TeamBase stat)
         {
             stat.IncGoalAgainst();
-            if (this.GameSituation == GameEnums.GameSituation.PP || this.GameSituation == GameEnums.GameSituation.PP2)
+            if (this.GameSituation == GameEnums.GameSituation.PP1 || this.GameSituation == GameEnums.GameSituation.PP2)
                 stat.IncPPGA();
-            if (this.GameSituation == GameEnums.GameSituation.SH || this.GameSituation == GameEnums.GameSituation.SH2)
+            if (this.GameSituation == GameEnums.GameSituation.SH1 || this.GameSituation == GameEnums.GameSituation.SH2)
                 stat.IncSHGA();
             if (this.IsENG)
                 stat.IncENGAgainst();
@@ -50,13 +50,13 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Events
                     case GameEnums.GameSituation.EQ:
                         stat.IncNePEQ(1);
                         break;
-                    case GameEnums.GameSituation.PP:
+                    case GameEnums.GameSituation.PP1:
                         stat.IncNePPP1(1);
                         break;
                     case GameEnums.GameSituation.PP2:
                         stat.IncNePPP2(1);
                         break;
-                    case GameEnums.GameSituation.SH:
+                    case GameEnums.GameSituation.SH1:
                         stat.IncNePSH1(1);
                         break;
                     case GameEnums.GameSituation.SH2:
@@ -74,7 +74,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Events
                     gkstat.IncGoalAgainst(1);
                     // Only PP and EQ get their own goalkeeper counter; SH and other goals only
                     // raise the total.
-                    if (this.GameSituation == GameEnums.GameSituation.PP || this.GameSituation == GameEnums.GameSituation.PP2)
+                    if (this.GameSituation == GameEnums.GameSituation.PP1 || this.GameSituation == GameEnums.GameSituation.PP2)
                         gkstat.IncPPGoalsAgainst(1);
                     else if (this.GameSituation == GameEnums.GameSituation.EQ)
                         gkstat.IncEQGoalsAgainst(1);

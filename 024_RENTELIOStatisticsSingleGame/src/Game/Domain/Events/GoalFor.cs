@@ -29,9 +29,9 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Events
         private void applyTeamStat(TeamBase stat)
         {
             stat.IncGoalFor();
-            if (this.GameSituation == GameEnums.GameSituation.PP || this.GameSituation == GameEnums.GameSituation.PP2)
+            if (this.GameSituation == GameEnums.GameSituation.PP1 || this.GameSituation == GameEnums.GameSituation.PP2)
                 stat.IncPPGF();
-            if (this.GameSituation == GameEnums.GameSituation.SH || this.GameSituation == GameEnums.GameSituation.SH2)
+            if (this.GameSituation == GameEnums.GameSituation.SH1 || this.GameSituation == GameEnums.GameSituation.SH2)
                 stat.IncSHGF();
             if (this.IsENG)
                 stat.IncENGFor();
@@ -51,18 +51,18 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Events
             if (stat.Player == this.Scorer)
             {
                 stat.IncGoals(1);
-                if (this.GameSituation == GameEnums.GameSituation.PP || this.GameSituation == GameEnums.GameSituation.PP2) //Score 
+                if (this.GameSituation == GameEnums.GameSituation.PP1 || this.GameSituation == GameEnums.GameSituation.PP2) //Score 
                     stat.IncPPGF(1);
-                if (this.GameSituation == GameEnums.GameSituation.SH || this.GameSituation == GameEnums.GameSituation.SH2) //Score 
+                if (this.GameSituation == GameEnums.GameSituation.SH1 || this.GameSituation == GameEnums.GameSituation.SH2) //Score 
                     stat.IncSHGF(1);
             }
             // A player listed as both assists still gets only one assist from this goal.
             if (stat.Player == this.Assist1 || stat.Player == this.Assist2)
             {
                 stat.IncAssists(1);
-                if (this.GameSituation == GameEnums.GameSituation.PP || this.GameSituation == GameEnums.GameSituation.PP2)
+                if (this.GameSituation == GameEnums.GameSituation.PP1 || this.GameSituation == GameEnums.GameSituation.PP2)
                     stat.IncPPAssist(1);
-                if (this.GameSituation == GameEnums.GameSituation.SH || this.GameSituation == GameEnums.GameSituation.SH2)
+                if (this.GameSituation == GameEnums.GameSituation.SH1 || this.GameSituation == GameEnums.GameSituation.SH2)
                     stat.IncSHAssist(1);
             }
             if (this.Positive.Contains(stat.Player))
@@ -73,13 +73,13 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Events
                     case GameEnums.GameSituation.EQ:
                         stat.IncPoPEQ(1);
                         break;
-                    case GameEnums.GameSituation.PP:
+                    case GameEnums.GameSituation.PP1:
                         stat.IncPoPPP1(1);
                         break;
                     case GameEnums.GameSituation.PP2:
                         stat.IncPoPPP2(1);
                         break;
-                    case GameEnums.GameSituation.SH:
+                    case GameEnums.GameSituation.SH1:
                         stat.IncPoPSH1(1);
                         break;
                     case GameEnums.GameSituation.SH2:

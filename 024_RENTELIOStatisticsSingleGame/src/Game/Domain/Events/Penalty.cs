@@ -78,7 +78,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Events
                         stat.IncPMajor();
                         break;
 
-                    case GameEnums.PenaltyMinutesType.TenMin:
+                    case GameEnums.PenaltyMinutesType.P10:
                         stat.IncP10();
                         break;
 
@@ -86,7 +86,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Events
                         stat.IncPGM();
                         break;
 
-                    case GameEnums.PenaltyMinutesType.Match:
+                    case GameEnums.PenaltyMinutesType.MatchPenalty:
                         stat.IncPMatch();
                         break;
                 }
@@ -118,7 +118,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Events
                         stat.IncPMajor();
                         break;
 
-                    case GameEnums.PenaltyMinutesType.TenMin:
+                    case GameEnums.PenaltyMinutesType.P10:
                         stat.IncP10();
                         break;
 
@@ -130,7 +130,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Events
                         stat.IncPGM();
                         break;
 
-                    case GameEnums.PenaltyMinutesType.Match:
+                    case GameEnums.PenaltyMinutesType.MatchPenalty:
                         stat.IncPMatch();
                         break;
                 }

@@ -42,7 +42,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Events
             game.GuestTeam.DeletePeriod(period.Number);
 
             // A removed shootout invalidates the game-winning shot, so it is cleared and rebuilt.
-            if(period.Type == GameEnums.PeriodType.ShootOut)
+            if(period.Type == GameEnums.PeriodType.GWS)
             {
                 game.GWS = null;
                 game.CreateOrDeleteGWSShot();

@@ -20,7 +20,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Events
             try
             {
                 int? userid = this.Element.ReadAIntNull("UserId");
-                if (game.Status == GameEnums.GameStatus.Finished)
+                if (game.Status == GameEnums.GameStatus.Ended)
                 {
                     // The first user to finish or sign the game stays recorded as scorekeeper;
                     // later events do not overwrite it.
@@ -29,7 +29,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Events
                         game.ScorekeeperUserId = userid;
                     }
                 }
-                if (game.Status == GameEnums.GameStatus.CoachSigned)
+                if (game.Status == GameEnums.GameStatus.Official)
                 {
                     if (!game.ScorekeeperUserId.HasValue)
                     {

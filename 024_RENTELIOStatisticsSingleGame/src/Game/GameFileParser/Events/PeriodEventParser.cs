@@ -31,7 +31,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Events
 			period.Type = perelement.ReadAEnum<PeriodType>("PeriodType");
 			period.ActualLength = perelement.ReadAInt("ActualPeriodLength");
 			// A shootout period has no playing length, whatever length the file gives.
-			if (period.Type == PeriodType.Shootout)
+			if (period.Type == PeriodType.GWS)
 			{
 				period.ActualLength = 0;
 			}
@@ -40,12 +40,12 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Events
 			period.Endtime = perelement.ReadATimeNull("EndTime");
 
 			// The game-winning shot record is created only once, at the first shootout update.
-			if (period.Type == PeriodType.Shootout && game.GWS == null)
+			if (period.Type == PeriodType.GWS && game.GWS == null)
 			{
 				game.GWS = new GWS(game, Id, period.Number, 0, CreatedAt);
 			}
 
-			if (period.Type == PeriodType.Shootout)
+			if (period.Type == PeriodType.GWS)
 			{
 				game.CreateOrDeleteGWSShot();
 			}

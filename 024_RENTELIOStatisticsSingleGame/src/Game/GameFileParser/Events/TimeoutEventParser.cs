@@ -1,7 +1,6 @@
 using System.Xml.Linq;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Statistics.SingleGame.Game.Domain.Events;
-using RENTELIO.Statistics.SingleGame.Infrastructure;
 using RENTELIO.Types.Infrastructure.Messages;
 
 namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Events

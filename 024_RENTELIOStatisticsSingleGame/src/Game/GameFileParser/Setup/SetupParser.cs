@@ -12,8 +12,8 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Setup
 
     internal class SetupParser
     {
-        Statistics.SingleGame.Game.Domain.Game Game { get; set; }
-        public SetupParser(Statistics.SingleGame.Game.Domain.Game game)
+        RENTELIO.Statistics.SingleGame.Game.Domain.Game Game { get; set; }
+        public SetupParser(RENTELIO.Statistics.SingleGame.Game.Domain.Game game)
         {
             Game = game;
         }

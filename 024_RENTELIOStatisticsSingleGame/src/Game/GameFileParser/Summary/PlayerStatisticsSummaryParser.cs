@@ -9,9 +9,9 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Summary
 {
     public class PlayerStatisticsSummaryParser
     {
-        private Team Team;
+        private Domain.Team Team;
 
-        public PlayerStatisticsSummaryParser(Team team)
+        public PlayerStatisticsSummaryParser(Domain.Team team)
         {
             Team = team;
         }

@@ -178,14 +178,14 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Goals
             {
                 switch (gs)
                 {
-                    case GameEnums.GameSituation.EvenStrength:
+                    case GameEnums.GameSituation.EQ:
                         return GetValue(forTeam, new List<POICountEnum>() { POICountEnum.FiveOnFive, POICountEnum.FourOnFour, POICountEnum.ThreeOnThree });
                         
-                    case GameEnums.GameSituation.PowerPlay:
-                    case GameEnums.GameSituation.PowerPlay2:
+                    case GameEnums.GameSituation.PP1:
+                    case GameEnums.GameSituation.PP2:
                         return GetValue(forTeam, new List<POICountEnum>() { POICountEnum.FiveOnFour, POICountEnum.FiveOnThree,POICountEnum.FourOnThree});
-                    case GameEnums.GameSituation.ShortHanded:
-                    case GameEnums.GameSituation.ShortHanded2:
+                    case GameEnums.GameSituation.SH1:
+                    case GameEnums.GameSituation.SH2:
                         return GetValue(forTeam, new List<POICountEnum>() { POICountEnum.FourOnFive, POICountEnum.ThreeOnFour, POICountEnum.ThreeOnFive });
                         
                     default:

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
-using RENTELIO.Statistics.SingleGame.Game.Helper;
 
 namespace RENTELIO.Statistics.SingleGame.Game.Statistics.PP
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Impleo;
 using RENTELIO.Base.Enums;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Statistics.SingleGame.Game.Domain.Events;
@@ -158,8 +157,8 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.PP
                 // Coincidental minutes do not change the manpower situation and are left out.
                 if (minute.Coincidential) continue;
 
-                if (minute.Minute.MinuteType == GameEnums.PenaltyMinutesType.Two ||
-                    minute.Minute.MinuteType == GameEnums.PenaltyMinutesType.Five)
+                if (minute.Minute.MinuteType == GameEnums.PenaltyMinutesType.Minor ||
+                    minute.Minute.MinuteType == GameEnums.PenaltyMinutesType.Major)
                 {
                     if (!minute.Starttime.HasValue)
                     {
@@ -193,7 +192,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.PP
         /// </summary>
         private void addPenaltyMinute(PenaltyMinute minute, bool ishome, int stop)
         {
-            var start = minute.Minute.MinuteType == GameEnums.PenaltyMinutesType.Two ? StartStopType.Start2 : StartStopType.Start5;
+            var start = minute.Minute.MinuteType == GameEnums.PenaltyMinutesType.Minor ? StartStopType.Start2 : StartStopType.Start5;
             var end = start == StartStopType.Start2 ? StartStopType.Stop2 : StartStopType.Stop5;
 
             helperlist.Add(new PPHelper

@@ -170,7 +170,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Standings
 
             // Overtime and shootout are looked up without a period number; a missing one stays
             // null, so its getters return null.
-            this.ResultOTPeriod = GetResult(GameEnums.PeriodType.Overtime, null, gamestanding);
+            this.ResultOTPeriod = GetResult(GameEnums.PeriodType.OT, null, gamestanding);
             this.ResultGWS = GetResult(GameEnums.PeriodType.GWS, null, gamestanding);
 
         }

@@ -14,12 +14,12 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
     {
         public bool IsActionForWithoutAgainst
         {
-            get { return this.Type == GameEnums.ActionType.BodyCheck || this.Type == GameEnums.ActionType.SBP_For; }
+            get { return this.Type == GameEnums.ActionType.BDCK || this.Type == GameEnums.ActionType.SBL; }
         }
 
         public bool IsActionAgainst
         {
-            get { return this.Type == GameEnums.ActionType.Bodycheck_Against || this.Type == GameEnums.ActionType.SBLA; }
+            get { return this.Type == GameEnums.ActionType.BDCKA || this.Type == GameEnums.ActionType.SBLA; }
         }
 
         /// <summary>
@@ -38,9 +38,9 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
         {
             get
             {
-                if (this.Period.Type != GameEnums.PeriodType.Shootout) return false;
+                if (this.Period.Type != GameEnums.PeriodType.GWS) return false;
                 if (this.Type == GameEnums.ActionType.MissedSot) return true;
-                if (this.Type == GameEnums.ActionType.SavedSot) return true;
+                if (this.Type == GameEnums.ActionType.SSG) return true;
                 return false;
             }
         }
@@ -49,8 +49,8 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
         {
             get
             {
-                if (this.Period.Type != GameEnums.PeriodType.Shootout) return false;
-                if (this.Type == GameEnums.ActionType.Goal) return true;
+                if (this.Period.Type != GameEnums.PeriodType.GWS) return false;
+                if (this.Type == GameEnums.ActionType.G) return true;
                 return false;
             }
         }

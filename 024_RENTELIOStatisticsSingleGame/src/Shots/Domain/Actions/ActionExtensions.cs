@@ -20,7 +20,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
         public static ActionBase ParseAction(this ActionBase action, XElement element)
         {
             // A missing GameSituation attribute is read as even strength.
-            action.GameSituation = element.ReadAEnumNull<GameEnums.GameSituation>("GameSituation") ?? GameEnums.GameSituation.EvenStrength;
+            action.GameSituation = element.ReadAEnumNull<GameEnums.GameSituation>("GameSituation") ?? GameEnums.GameSituation.EQ;
             action.CreatedAt = element.ReadAInt("CreatedAt");
             action.TimeInPeriod = element.ReadAIntNull("Time");
 

@@ -11,7 +11,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
     /// </summary>
     public class ActionBDCKAFor : ActionBase
     {
-        public ActionBDCKAFor(Team team, int evid, int period) : base(GameEnums.ActionType.Bodycheck_Against, team, evid, period)
+        public ActionBDCKAFor(Team team, int evid, int period) : base(GameEnums.ActionType.BDCKA, team, evid, period)
         {
         }
 
@@ -26,7 +26,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
 
         protected override void ApplyTeamStat(TeamBase stat)
         {
-            if (this.Period.Type == GameEnums.PeriodType.Shootout) return;
+            if (this.Period.Type == GameEnums.PeriodType.GWS) return;
             stat.IncBDCKA(1);
         }
 
@@ -38,7 +38,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
         {
             // With a null PlayerJersey no player matches, so only the team totals are raised.
             if (playerstat.Player.Jerseynumber != this.PlayerJersey) return;
-            if (this.Period.Type == GameEnums.PeriodType.Shootout) return;
+            if (this.Period.Type == GameEnums.PeriodType.GWS) return;
             playerstat.IncBDCKA(1);
         }
 
@@ -53,7 +53,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
     /// </summary>
     public class ActionBDCKAAgainst : ActionBase
     {
-        public ActionBDCKAAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.Bodycheck_Against, team, evid, period)
+        public ActionBDCKAAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.BDCKA, team, evid, period)
         {
         }
 

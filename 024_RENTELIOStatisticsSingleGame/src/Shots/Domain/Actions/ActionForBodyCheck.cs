@@ -11,7 +11,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
     /// </summary>
     public class ActionBodyCheckFor : ActionBase
     {
-        public ActionBodyCheckFor(Team team, int evid, int period) : base(GameEnums.ActionType.BodyCheck, team, evid, period)
+        public ActionBodyCheckFor(Team team, int evid, int period) : base(GameEnums.ActionType.BDCK, team, evid, period)
         {
         }
 
@@ -27,7 +27,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
 
         protected override void ApplyTeamStat(TeamBase stat)
         {
-            if (this.Period.Type == GameEnums.PeriodType.Shootout) return;
+            if (this.Period.Type == GameEnums.PeriodType.GWS) return;
             stat.IncBDCK(1);
         }
 
@@ -40,7 +40,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
             // Checked before the period test so players who are not the checker skip the period
             // lookup.
             if (playerstat.Player.Jerseynumber != this.PlayerJersey) return;
-            if (this.Period.Type == GameEnums.PeriodType.Shootout) return;
+            if (this.Period.Type == GameEnums.PeriodType.GWS) return;
             playerstat.IncBDCK(1);
         }
 
@@ -56,7 +56,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
     /// </summary>
     public class ActionBodyCheckAgainst : ActionBase
     {
-        public ActionBodyCheckAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.BodyCheck, team, evid, period)
+        public ActionBodyCheckAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.BDCK, team, evid, period)
         {
         }
 

@@ -11,7 +11,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
     /// </summary>
     public class ActionGiveawayFor : ActionBase
     {
-        public ActionGiveawayFor(Team team, int evid, int period) : base(GameEnums.ActionType.Giveaway, team, evid, period)
+        public ActionGiveawayFor(Team team, int evid, int period) : base(GameEnums.ActionType.GWY, team, evid, period)
         {
         }
 
@@ -58,7 +58,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
     /// </summary>
     public class ActionGiveawayAgainst : ActionBase
     {
-        public ActionGiveawayAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.Giveaway, team, evid, period)
+        public ActionGiveawayAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.GWY, team, evid, period)
         {
         }
 

@@ -12,7 +12,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
     /// </summary>
     public class ActionGoalFor : ActionBase
     {
-        public ActionGoalFor(Team team, int evid, int period) : base(GameEnums.ActionType.Goal, team, evid, period)
+        public ActionGoalFor(Team team, int evid, int period) : base(GameEnums.ActionType.G, team, evid, period)
         {
         }
 
@@ -34,7 +34,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
 
         protected override void ApplyTeamStat(TeamBase stat)
         {
-            if (this.Period.Type == GameEnums.PeriodType.Shootout)
+            if (this.Period.Type == GameEnums.PeriodType.GWS)
             {
                 stat.IncGWSSOG(1);
                 stat.IncGWSG(1);
@@ -62,7 +62,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
         protected override void ApplyPlayerStatistics(PlayerBase playerstat)
         {
             if (playerstat.Player.Jerseynumber != this.ScorerJersey) return;
-            if (this.Period.Type == GameEnums.PeriodType.Shootout) return;
+            if (this.Period.Type == GameEnums.PeriodType.GWS) return;
 
             playerstat.IncShotsOnGoal();
             playerstat.IncGoals();
@@ -80,7 +80,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
     /// </summary>
     public class ActionGoalAgainst : ActionBase
     {
-        public ActionGoalAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.Goal, team, evid, period)
+        public ActionGoalAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.G, team, evid, period)
         {
         }
 
@@ -100,7 +100,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
 
         protected override void ApplyTeamStat(TeamBase stat)
         {
-            if (this.Period.Type == GameEnums.PeriodType.Shootout) return;
+            if (this.Period.Type == GameEnums.PeriodType.GWS) return;
             stat.IncGoalAgainst();
             stat.IncShotsOnGoalAgainst(1);
         }
@@ -125,7 +125,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
 
             // Situations other than even strength, NatPPC and NatSHC add only to the overall goals
             // and shots against.
-            if (this.GameSituation == GameEnums.GameSituation.EvenStrength)
+            if (this.GameSituation == GameEnums.GameSituation.EQ)
             {
                 playerstat.GKStat.IncEQGoalsAgainst(1);
             }

@@ -28,7 +28,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
 
         protected override void ApplyTeamStat(TeamBase stat)
         {
-            if (this.Period.Type == GameEnums.PeriodType.Shootout) return;
+            if (this.Period.Type == GameEnums.PeriodType.GWS) return;
             stat.IncSBLA(1);
         }
 
@@ -39,7 +39,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
         protected override void ApplyPlayerStatistics(PlayerBase playerstat)
         {
             if (playerstat.Player.Jerseynumber != this.PlayerJersey) return;
-            if (this.Period.Type == GameEnums.PeriodType.Shootout) return;
+            if (this.Period.Type == GameEnums.PeriodType.GWS) return;
             playerstat.IncSBLA(1);
         }
 
@@ -67,7 +67,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
 
         protected override void ApplyExtendedTeamStat(TeamExtended stat)
         {
-            if (this.Period.Type == GameEnums.PeriodType.Shootout) return;
+            if (this.Period.Type == GameEnums.PeriodType.GWS) return;
         }
 
         protected override void ApplyPlayerStatistics(PlayerBase playerstat)

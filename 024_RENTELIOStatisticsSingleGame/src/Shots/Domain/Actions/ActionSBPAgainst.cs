@@ -8,7 +8,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
 {
     public class ActionSBPAgainst : ActionBase
     {
-        public ActionSBPAgainst(Team team, int evid, int period) : base(EventType.SBP, team, evid, period)
+        public ActionSBPAgainst(Team team, int evid, int period) : base(EventType.SBL, team, evid, period)
         {
         }
 

@@ -10,7 +10,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
     /// </summary>
     public class ActionSBPFor : ActionBase
     {
-        public ActionSBPFor(Team team, int evid, int period) : base(GameEnums.ActionType.SBP_For, team, evid, period)
+        public ActionSBPFor(Team team, int evid, int period) : base(GameEnums.ActionType.SBL, team, evid, period)
         {
         }
 
@@ -25,7 +25,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
 
         protected override void ApplyTeamStat(TeamBase stat)
         {
-            if (this.Period.Type == GameEnums.PeriodType.Shootout) return;
+            if (this.Period.Type == GameEnums.PeriodType.GWS) return;
             stat.IncSBL(1);
         }
 
@@ -36,7 +36,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
         protected override void ApplyPlayerStatistics(PlayerBase playerstat)
         {
             if (playerstat.Player.Jerseynumber != this.ShooterJersey) return;
-            if (this.Period.Type == GameEnums.PeriodType.Shootout) return;
+            if (this.Period.Type == GameEnums.PeriodType.GWS) return;
 
             playerstat.IncSBL(1);
         }

@@ -22,7 +22,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
         protected override void ApplyTeamStat(TeamBase stat)
         {
             var pt = this.Period.Type;
-            if (pt != PeriodType.Shootout)
+            if (pt != PeriodType.GWS)
                 stat.IncSPGA(1);
             
         }

@@ -22,7 +22,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
         /// </summary>
         protected override void ApplyTeamStat(TeamBase stat)
         {
-            if (this.Period.Type != PeriodType.Shootout)
+            if (this.Period.Type != PeriodType.GWS)
                 stat.IncSPG(1);
             else
                 stat.IncGWSSPG(1);
@@ -40,7 +40,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
         {
             if (playerstat.Player.Jerseynumber != this.ShooterJersey)
                 return;
-            if (this.Period.Type == PeriodType.Shootout)
+            if (this.Period.Type == PeriodType.GWS)
                 return;
             playerstat.IncSPG(1);
         }

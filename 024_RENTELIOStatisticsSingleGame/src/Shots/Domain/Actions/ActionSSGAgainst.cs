@@ -32,7 +32,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
         /// </summary>
         protected override void ApplyTeamStat(TeamBase stat)
         {
-            if (this.Period.Type != PeriodType.Shootout)
+            if (this.Period.Type != PeriodType.GWS)
                 stat.IncShotsOnGoalAgainst(1);
         }
 

@@ -24,7 +24,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
         /// </summary>
         protected override void ApplyTeamStat(TeamBase stat)
         {
-            if (this.Period.Type == PeriodType.Shootout)
+            if (this.Period.Type == PeriodType.GWS)
             {
                 stat.IncGWSSOG(1);
             } 
@@ -48,7 +48,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
         {
             if (playerstat.Player.Jerseynumber != this.ShooterJersey)
                 return;
-            if (this.Period.Type != PeriodType.Shootout)
+            if (this.Period.Type != PeriodType.GWS)
             {
                 playerstat.IncSSG(1);
                 playerstat.IncShotsOnGoal();

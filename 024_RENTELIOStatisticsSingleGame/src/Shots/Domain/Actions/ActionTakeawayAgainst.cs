@@ -8,7 +8,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
     /// </summary>
     public class ActionTakeawayAgainst : ActionBase
     {
-        public ActionTakeawayAgainst(Team team, int evid, int period) : base(EventType.Takeaway, team, evid, period)
+        public ActionTakeawayAgainst(Team team, int evid, int period) : base(EventType.TWY, team, evid, period)
         {
         }
 

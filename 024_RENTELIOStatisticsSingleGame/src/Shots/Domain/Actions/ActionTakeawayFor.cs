@@ -6,7 +6,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
 {
     public class ActionTakeawayFor: ActionBase
     {
-        public ActionTakeawayFor(Team team, int evid, int period) : base(EventType.Takeaway, team, evid, period)
+        public ActionTakeawayFor(Team team, int evid, int period) : base(EventType.TWY, team, evid, period)
         {
         }
 

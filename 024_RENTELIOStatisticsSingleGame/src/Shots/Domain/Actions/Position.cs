@@ -1,5 +1,3 @@
-using RENTELIO.Base.Helper;
-using RENTELIO.Statistics.SingleGame.Shots.Domain.Items;
 
 namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
 {

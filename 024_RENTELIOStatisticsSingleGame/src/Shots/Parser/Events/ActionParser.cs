@@ -108,7 +108,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Parser.Events
         {
             switch (typeenum)
             {
-                case GameEnums.ActionType.Goal:
+                case GameEnums.ActionType.G:
                     return parseGoal(newid, team);
                 case GameEnums.ActionType.SSG:
                     return parseSSG(newid, team);
@@ -116,17 +116,17 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Parser.Events
                     return parseTodo(newid, team);
                 case GameEnums.ActionType.DeleteBodyCheck:
                     return parseBodyCheck(newid, team);
-                case GameEnums.ActionType.BodyCheckAgainst:
+                case GameEnums.ActionType.BDCKA:
                     return parseBodyCheckAgainst(newid, team);
                 case GameEnums.ActionType.SPG:
                     return parseSPG(newid, team);
-                case GameEnums.ActionType.SBP:
+                case GameEnums.ActionType.SBL:
                     return parseSBP(newid, team);
                 case GameEnums.ActionType.SBLA:
                     return parseSBLA(newid, team);
-                case GameEnums.ActionType.Giveaway:
+                case GameEnums.ActionType.GWY:
                     return parseGiveaway(newid, team);
-                case GameEnums.ActionType.Takeaway:
+                case GameEnums.ActionType.TWY:
                     return parseTakeaway(newid, team);
                 default:
                     return Tuple.Create<ActionBase, ActionBase>(null, null);

@@ -40,17 +40,17 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics.ScoringCance
             }
 
             // Only the four shot-like action types are kept. Every other action type is ignored.
-            var cs = Team.ActionsFor.ToList().Where(x => x.Type == GameEnums.ActionType.ShotBlocked || x.Type == GameEnums.ActionType.ShotPostGoal || x.Type == GameEnums.ActionType.Goal || x.Type == GameEnums.ActionType.ShotSaveGoalie).ToList();
+            var cs = Team.ActionsFor.ToList().Where(x => x.Type == GameEnums.ActionType.SBL || x.Type == GameEnums.ActionType.SPG || x.Type == GameEnums.ActionType.G || x.Type == GameEnums.ActionType.SSG).ToList();
 
-            var goal = cs.Where(x => x.Type == GameEnums.ActionType.Goal).Select(x => x as ActionGoalFor).ToList();
-            var sog = cs.Where(x => x.Type == GameEnums.ActionType.ShotSaveGoalie).Select(x => x as ActionSSGFor).ToList();
-            var sbl = cs.Where(x => x.Type == GameEnums.ActionType.ShotBlocked).Select(x => x as ActionSBPFor).ToList();
-            var spg = cs.Where(x => x.Type == GameEnums.ActionType.ShotPostGoal).Select(x => x as ActionSPGFor).ToList();
+            var goal = cs.Where(x => x.Type == GameEnums.ActionType.G).Select(x => x as ActionGoalFor).ToList();
+            var sog = cs.Where(x => x.Type == GameEnums.ActionType.SSG).Select(x => x as ActionSSGFor).ToList();
+            var sbl = cs.Where(x => x.Type == GameEnums.ActionType.SBL).Select(x => x as ActionSBPFor).ToList();
+            var spg = cs.Where(x => x.Type == GameEnums.ActionType.SPG).Select(x => x as ActionSPGFor).ToList();
 
             // Each key is added exactly once. Dictionary.Add throws on a duplicate, so a second
             // call to createData would fail here.
-            store.Add(GameEnums.ActionType.Goal.ToScoringChanceType(), new List<ChanceStore>());
-            var items = store[GameEnums.ActionType.Goal.ToScoringChanceType()];
+            store.Add(GameEnums.ActionType.G.ToScoringChanceType(), new List<ChanceStore>());
+            var items = store[GameEnums.ActionType.G.ToScoringChanceType()];
 
             // Goals without a recorded scorer are dropped, so the count here can be lower than the
             // team's goal total.
@@ -63,8 +63,8 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics.ScoringCance
 
                 items.Add(chanceStore);
             }
-            store.Add(GameEnums.ActionType.ShotSaveGoalie.ToScoringChanceType(), new List<ChanceStore>());
-            items = store[GameEnums.ActionType.ShotSaveGoalie.ToScoringChanceType()];
+            store.Add(GameEnums.ActionType.SSG.ToScoringChanceType(), new List<ChanceStore>());
+            items = store[GameEnums.ActionType.SSG.ToScoringChanceType()];
             // Shots without a recorded shooter are skipped, the same as goals without a scorer.
             foreach (var x in sog.Where(x => x.ShooterOrNull != null))
             {
@@ -74,8 +74,8 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics.ScoringCance
 
             }
 
-            store.Add(GameEnums.ActionType.ShotBlocked.ToScoringChanceType(), new List<ChanceStore>());
-            items = store[GameEnums.ActionType.ShotBlocked.ToScoringChanceType()];
+            store.Add(GameEnums.ActionType.SBL.ToScoringChanceType(), new List<ChanceStore>());
+            items = store[GameEnums.ActionType.SBL.ToScoringChanceType()];
             foreach (var x in sbl.Where(x => x.ShooterOrNull != null))
             {
                 var chanceStore = new ChanceStore(x.ShooterOrNull, x.Position, IsHome ? x.Period.HomeSide : x.Period.GuestSide);
@@ -83,8 +83,8 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics.ScoringCance
                 items.Add(chanceStore);
             }
 
-            store.Add(GameEnums.ActionType.ShotPostGoal.ToScoringChanceType(), new List<ChanceStore>());
-            items = store[GameEnums.ActionType.ShotPostGoal.ToScoringChanceType()];
+            store.Add(GameEnums.ActionType.SPG.ToScoringChanceType(), new List<ChanceStore>());
+            items = store[GameEnums.ActionType.SPG.ToScoringChanceType()];
             foreach (var x in spg.Where(x => x.ShooterOrNull != null))
             {
                 var chanceStore = new ChanceStore(x.ShooterOrNull, x.Position, (IsHome ? x.Period.HomeSide : x.Period.GuestSide));

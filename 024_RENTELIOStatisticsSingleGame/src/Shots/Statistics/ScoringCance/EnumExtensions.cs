@@ -12,15 +12,15 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics.ScoringCance
         {
             switch (type)
             {
-                case GameEnums.ActionType.Goal:
+                case GameEnums.ActionType.G:
                     return ScoringChanceType.G;
-                case GameEnums.ActionType.ShotSaveGoalie:
+                case GameEnums.ActionType.SSG:
                     return ScoringChanceType.SOG;
 
-                case GameEnums.ActionType.ShotPostGoal:
+                case GameEnums.ActionType.SPG:
                     return ScoringChanceType.SPG;
 
-                case GameEnums.ActionType.ShotBlocked:
+                case GameEnums.ActionType.SBL:
                     return ScoringChanceType.SBL;
 
                 default:
@@ -38,13 +38,13 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics.ScoringCance
             switch (type)
             {
                 case ScoringChanceType.G:
-                    return GameEnums.ActionType.Goal;
+                    return GameEnums.ActionType.G;
                 case ScoringChanceType.SOG:
-                    return GameEnums.ActionType.ShotSaveGoalie;
+                    return GameEnums.ActionType.SSG;
                 case ScoringChanceType.SPG:
-                    return GameEnums.ActionType.ShotPostGoal;
+                    return GameEnums.ActionType.SPG;
                 case ScoringChanceType.SBL:
-                    return GameEnums.ActionType.ShotBlocked;
+                    return GameEnums.ActionType.SBL;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(type));
             }

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RENTELIO.Base.Enums;
-using RENTELIO.Types.Drawables;
 using RENTELIO.Statistics.SingleGame.Shots.Domain;
 using RENTELIO.Statistics.SingleGame.Shots.Domain.Actions;
 using RENTELIO.Base.Types;
-using RENTELIO.Base.Helpers.Extensions;
 
 namespace RENTELIO.Statistics.SingleGame.Shots.Statistics.ScoringCance
 {
@@ -30,7 +28,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics.ScoringCance
         /// <summary>
         /// All shots are mirrored to this side so one zone layout serves both ends.
         /// </summary>
-        private const TeamEnums.Side ExpectedSide = TeamEnums.Side.LeftSide;
+        private const TeamEnums.Side ExpectedSide = TeamEnums.Side.Left;
 
         public ChanceTypeStore Store {
             get;

@@ -52,13 +52,13 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         /// </summary>
         protected override void ApplyTeamStat(Statistics.TeamBase stat)
         {
-            if (this.Period.Type != GameEnums.PeriodType.GameWinningShots) stat.IncBDCKA(1);
+            if (this.Period.Type != GameEnums.PeriodType.GWS) stat.IncBDCKA(1);
         }
 
         protected override void ApplyPlayerStatistics(Statistics.PlayerBase playerstat)
         {
             if (playerstat.Player.Jerseynumber != this.PlayerJersey) return;
-            if (this.Period.Type == GameEnums.PeriodType.GameWinningShots) return;
+            if (this.Period.Type == GameEnums.PeriodType.GWS) return;
             playerstat.IncBDCKA(1);
         }
 

@@ -3,7 +3,6 @@ using System.Linq;
 using RENTELIO.Base.Enums;
 using GameEnums = RENTELIO.Base.Enums.GameEnums;
 using RENTELIO.Statistics.SingleGame.Common.Domain.Setup;
-using RENTELIO.Statistics.SingleGame.Common.Range;
 using RENTELIO.Statistics.SingleGame.ShotsLight.Domain;
 using RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions;
 
@@ -54,7 +53,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
             {
                 // Throws when the action's period number has no matching period, since Period is
                 // then null.
-                if (Period.Type != GameEnums.PeriodType.GameWinningShots) return false;
+                if (Period.Type != GameEnums.PeriodType.GWS) return false;
 
                 if (Type == GameEnums.ActionType.FailedShootingAttempt) return true;
                 if (Type == GameEnums.ActionType.WastedAssumtionOfAshot) return true;
@@ -67,9 +66,9 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         {
             get
             {
-                if (Period.Type != GameEnums.PeriodType.GameWinningShots) return false;
+                if (Period.Type != GameEnums.PeriodType.GWS) return false;
 
-                if (Type == GameEnums.ActionType.ActionScored) return true;
+                if (Type == GameEnums.ActionType.G) return true;
 
                 return false;
             }

@@ -61,14 +61,14 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         /// </summary>
         protected override void ApplyTeamStat(Statistics.TeamBase stat)
         {
-            if (this.Period.Type != GameEnums.PeriodType.GameWinningShots) stat.IncBDCK(1);
+            if (this.Period.Type != GameEnums.PeriodType.GWS) stat.IncBDCK(1);
         }
 
         protected override void ApplyPlayerStatistics(Statistics.PlayerBase playerstat)
         {
             // Every player stat is offered the action; only the matching jersey counts.
             if (playerstat.Player.Jerseynumber != this.PlayerJersey) return;
-            if (this.Period.Type == GameEnums.PeriodType.GameWinningShots) return;
+            if (this.Period.Type == GameEnums.PeriodType.GWS) return;
             playerstat.IncBDCK(1);
         }
 

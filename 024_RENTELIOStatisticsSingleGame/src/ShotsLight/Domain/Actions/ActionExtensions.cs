@@ -13,7 +13,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         /// </summary>
         public static ActionBase ParseAction(this ActionBase action, XElement element)
         {
-            action.GameSituation = element.ReadAEnumNull<GameEnums.GameSituation>("GameSituation") ?? GameEnums.GameSituation.EvenStrength;
+            action.GameSituation = element.ReadAEnumNull<GameEnums.GameSituation>("GameSituation") ?? GameEnums.GameSituation.EQ;
             
             action.CreatedAt = element.ReadADateTime("CreatedAt");
             // Time is optional and stays null when absent.

@@ -15,7 +15,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         /// Both giveaway classes pass ActionType.Giveaway to the base, so the type alone cannot
         /// tell the For and Against sides apart; the concrete class does.
         /// </summary>
-        public ActionGiveawayFor(Team team, int evid, int period) : base(GameEnums.ActionType.Giveaway, team, evid, period) { }
+        public ActionGiveawayFor(Team team, int evid, int period) : base(GameEnums.ActionType.GWY, team, evid, period) { }
 
         /// <summary>
         /// Jerseynumber of responsible Player
@@ -82,7 +82,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         /// This side adds nothing to team or player statistics; the giveaway is counted on the For
         /// action only.
         /// </summary>
-        public ActionGiveawayAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.Giveaway, team, evid, period) { }
+        public ActionGiveawayAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.GWY, team, evid, period) { }
 
         /// <summary>
         /// Opposite action of ActionGiveawayFor

@@ -12,7 +12,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
     /// </summary>
     public class ActionGoalFor : ActionBase
     {
-        public ActionGoalFor(Team team, int evid, int period) : base(GameEnums.ActionType.Goal, team, evid, period) { }
+        public ActionGoalFor(Team team, int evid, int period) : base(GameEnums.ActionType.G, team, evid, period) { }
 
         /// <summary>
         /// Cause of Goal
@@ -58,7 +58,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         {
             // A shoot-out goal goes only into the shoot-out counters and returns early, so it
             // never adds to regular goals, shots on goal or power-play totals.
-            if (Period.Type == GameEnums.PeriodType.NEW_GAME_WINNING_SHOOT_OUT)
+            if (Period.Type == GameEnums.PeriodType.GWS)
             {
                 stat.IncGWSSOG();
                 stat.IncGWSG();
@@ -70,7 +70,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
             stat.IncShotsOnGoal();
 
             // Both PP and SHPP count as power play here, for the shot and for the goal.
-            if (GameSituation == GameEnums.GameSituation.PP || GameSituation == GameEnums.GameSituation.SHPP)
+            if (GameSituation == GameEnums.GameSituation.PP1 || GameSituation == GameEnums.GameSituation.SHPP)
             {
                 stat.IncPPSOG();
                 stat.IncPPG();
@@ -87,7 +87,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
             if (playerstat.Player.Jerseynumber != ScorerJersey) return;
 
             // Shoot-out goals add nothing to the scorer's own statistics.
-            if (Period.Type == GameEnums.PeriodType.NEW_GAME_WINNING_SHOOT_OUT)
+            if (Period.Type == GameEnums.PeriodType.GWS)
                 return;
 
             playerstat.IncShotsOnGoal();
@@ -109,7 +109,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
     /// </summary>
     public class ActionGoalAgainst : ActionBase
     {
-        public ActionGoalAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.Goal, team, evid, period) { }
+        public ActionGoalAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.G, team, evid, period) { }
         
         /// <summary>
         /// Opponents Goals In Game
@@ -149,7 +149,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         protected override void ApplyTeamStat(TeamBase stat)
         {
             // Shoot-out goals against are left out of goals against and shots against.
-            if (Period.Type != GameEnums.PeriodType.NEW_GAME_WINNING_SHOOT_OUT)
+            if (Period.Type != GameEnums.PeriodType.GWS)
             {
                 stat.IncGoalAgainst();
                 stat.IncShotsOnGoalAgainst();
@@ -182,7 +182,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
                 return;
             }
 
-            if (GameSituation == GameEnums.GameSituation.PP || GameSituation == GameEnums.GameSituation.SHPP)
+            if (GameSituation == GameEnums.GameSituation.PP1 || GameSituation == GameEnums.GameSituation.SHPP)
             {
                 playerstat.GKStat.IncPPGoalsAgainst();
                 return;

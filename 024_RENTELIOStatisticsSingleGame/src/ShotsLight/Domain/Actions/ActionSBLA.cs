@@ -44,7 +44,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         protected override void ApplyTeamStat(TeamBase stat)
         {
             // Shoot-out blocks are not counted for the team.
-            if (Period.Type != GameEnums.PeriodType.NEW_GAME_WINNING_SHOOT_OUT)
+            if (Period.Type != GameEnums.PeriodType.GWS)
             {
                 stat.IncSBLA();
             }
@@ -62,7 +62,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
 
             // The jersey is checked first and the period second; both only exit early, so the
             // order does not change the result.
-            if (Period.Type == GameEnums.PeriodType.NEW_GAME_WINNING_SHOOT_OUT)
+            if (Period.Type == GameEnums.PeriodType.GWS)
                 return;
 
             playerstat.IncSBLA();

@@ -15,7 +15,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         /// <summary>
         /// The For side of a penalty shot; it is counted through IncSBL.
         /// </summary>
-        public ActionSBPFor(Team team, int evid, int period) : base(GameEnums.ActionType.SBP, team, evid, period) { }
+        public ActionSBPFor(Team team, int evid, int period) : base(GameEnums.ActionType.SBL, team, evid, period) { }
         
         /// <summary>
         /// Jerseynumber of Player responsible of Penalty Shot
@@ -46,7 +46,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         protected override void ApplyTeamStat(TeamBase stat)
         {
             // Penalty shots taken during the shoot-out period are not counted for the team.
-            if (Period.Type != GameEnums.PeriodType.NEW_GAME_WINNING_SHOOT_OUT)
+            if (Period.Type != GameEnums.PeriodType.GWS)
             {
                 stat.IncSBL();
             }
@@ -62,7 +62,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
             if (playerstat.Player.Jerseynumber != ShooterJersey) return;
 
             // Shoot-out penalty shots add nothing to the shooter's statistics either.
-            if (Period.Type == GameEnums.PeriodType.NEW_GAME_WINNING_SHOOT_OUT)
+            if (Period.Type == GameEnums.PeriodType.GWS)
                 return;
 
             playerstat.IncSBL();
@@ -84,7 +84,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         /// <summary>
         /// The Against side adds nothing to team or player statistics.
         /// </summary>
-        public ActionSBPAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.SBP, team, evid, period) { }
+        public ActionSBPAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.SBL, team, evid, period) { }
 
         /// <summary>
         /// Jerseynumber of Player responsible of Penalty Shot

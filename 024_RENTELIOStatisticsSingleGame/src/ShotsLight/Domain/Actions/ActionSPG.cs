@@ -46,7 +46,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         {
             // Shoot-out attempts have their own counter and return early, keeping them out of the
             // regular totals.
-            if (Period.Type == GameEnums.PeriodType.NEW_GAME_WINNING_SHOOT_OUT)
+            if (Period.Type == GameEnums.PeriodType.GWS)
             {
                 stat.IncGWSSPG();
                 return;
@@ -65,7 +65,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
             if (playerstat.Player.Jerseynumber != ShooterJersey) return;
 
             // Shoot-out attempts add nothing to the shooter's statistics.
-            if (Period.Type == GameEnums.PeriodType.NEW_GAME_WINNING_SHOOT_OUT)
+            if (Period.Type == GameEnums.PeriodType.GWS)
                 return;
 
             playerstat.IncSPG();
@@ -100,7 +100,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         protected override void ApplyTeamStat(TeamBase stat)
         {
             // Shoot-out attempts against are not counted.
-            if (Period.Type != GameEnums.PeriodType.NEW_GAME_WINNING_SHOOT_OUT)
+            if (Period.Type != GameEnums.PeriodType.GWS)
             {
                 stat.IncSPGA();
             }

@@ -45,7 +45,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         {
             // Shoot-out shots go only into the shoot-out shots on goal counter, so the regular
             // totals stay clean.
-            if (Period.Type == GameEnums.PeriodType.NEW_GAME_WINNING_SHOOT_OUT)
+            if (Period.Type == GameEnums.PeriodType.GWS)
             {
                 stat.IncGWSSOG();
                 return;
@@ -56,7 +56,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
             stat.IncShotsOnGoal();
 
             // Both PP and SHPP count as power play for shots on goal.
-            if (GameSituation == GameEnums.GameSituation.PP || GameSituation == GameEnums.GameSituation.SHPP)
+            if (GameSituation == GameEnums.GameSituation.PP1 || GameSituation == GameEnums.GameSituation.SHPP)
             {
                 stat.IncPPSOG();
             }
@@ -71,7 +71,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
             // Only the shooter's statistics are updated.
             if (playerstat.Player.Jerseynumber != ShooterJersey) return;
 
-            if (Period.Type == GameEnums.PeriodType.NEW_GAME_WINNING_SHOOT_OUT)
+            if (Period.Type == GameEnums.PeriodType.GWS)
                 return;
 
             // The shooter gets both the SSG counter and shots on goal; ActionGoalFor raises only
@@ -133,7 +133,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         protected override void ApplyTeamStat(TeamBase stat)
         {
             // Shoot-out saves are not counted as shots against the team.
-            if (Period.Type != GameEnums.PeriodType.NEW_GAME_WINNING_SHOOT_OUT)
+            if (Period.Type != GameEnums.PeriodType.GWS)
             {
                 stat.IncShotsOnGoalAgainst();
             }
@@ -161,7 +161,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
                 return;
             }
 
-            if (GameSituation == GameEnums.GameSituation.PP || GameSituation == GameEnums.GameSituation.SHPP)
+            if (GameSituation == GameEnums.GameSituation.PP1 || GameSituation == GameEnums.GameSituation.SHPP)
             {
                 playerstat.GKStat.IncPPSaves();
                 return;

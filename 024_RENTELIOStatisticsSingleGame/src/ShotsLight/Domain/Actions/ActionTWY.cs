@@ -14,7 +14,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         /// <summary>
         /// Stands for a takeaway credited to a player of this team.
         /// </summary>
-        public ActionTakeawayFor(Team team, int evid, int period) : base(GameEnums.ActionType.Takeaway, team, evid, period) { }
+        public ActionTakeawayFor(Team team, int evid, int period) : base(GameEnums.ActionType.TWY, team, evid, period) { }
 
         /// <summary>
         /// Jerseynumber of Player responsible for the Takeaway
@@ -76,7 +76,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         /// <summary>
         /// This side adds nothing to the statistics.
         /// </summary>
-        public ActionTakeawayAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.Takeaway, team, evid, period) { }
+        public ActionTakeawayAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.TWY, team, evid, period) { }
 
         /// <summary>
         /// Opposite action

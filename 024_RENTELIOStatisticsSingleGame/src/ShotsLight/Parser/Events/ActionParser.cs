@@ -35,7 +35,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
                 throw new ValidationException("Period missing - Action");
         }
 
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             // A delete removes the event from both teams and adds nothing, so no period is created
             // for it.
@@ -91,7 +91,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
         /// the removed entry, or null if none was found. It looks only in ActionsFor, so the value
         /// comes from the acting side's entry.
         /// </summary>
-        private DateTime? deleteAction(Game game, int eventid)
+        private DateTime? deleteAction(Domain.Game game, int eventid)
         {
             // SingleOrDefault throws if one team holds two ActionsFor entries with this id.
             ActionBase actionBase1 = game.HomeTeam.ActionsFor.SingleOrDefault<ActionBase>((Func<ActionBase, bool>)(x => x.EventId == eventid));
@@ -126,7 +126,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
                     return this.parseBodyCheckAgainst(newid, team);
                 case GameActionType.SPG:
                     return this.parseSPG(newid, team);
-                case GameActionType.SBP:
+                case GameActionType.SBL:
                     return this.parseSBP(newid, team);
                 case GameActionType.SBLA:
                     return this.parseSBLA(newid, team);

@@ -19,7 +19,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
         {
         }
 
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             XElement element = this.Element.Element((XName) "Period");
             int number = element.ReadAInt("Number");

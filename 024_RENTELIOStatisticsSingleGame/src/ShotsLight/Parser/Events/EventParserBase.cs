@@ -40,6 +40,6 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
             this.TimeInPeriod = this.Element.ReadAIntNull("Time");
         }
 
-        public abstract void Run(Game game);
+        public abstract void Run(Domain.Game game);
     }
 }

@@ -22,7 +22,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
                 throw new ValidationException("Missing Period Element for Period Event");
         }
 
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             int number = this.periodelement.ReadAInt("Number");
             // Period numbers start at 1. Zero and negative numbers are rejected.

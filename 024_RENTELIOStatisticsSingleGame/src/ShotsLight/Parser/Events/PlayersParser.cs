@@ -16,7 +16,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
                 throw new ValidationException("TeamId missing - Players Event");
         }
 
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
         }
     }

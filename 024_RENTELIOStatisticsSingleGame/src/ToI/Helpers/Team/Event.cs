@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Impleo.CSharp.ExtensionMethods;
 using RENTELIO.Base.Enums;
 using RENTELIO.Statistics.SingleGame.ToI.Domain;
 using RENTELIO.Statistics.SingleGame.ToI.Domain.Events;
@@ -128,7 +127,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Helpers.Team
             int? skatercount = null;
             // skatercount stays null outside overtime, and that null is what selects the
             // non-overtime return below.
-            if (period.Type == GameEnums.PeriodType.Overtime)
+            if (period.Type == GameEnums.PeriodType.OT)
             {
                 skatercount = Team.Game.Setup.Periods.OT.SkaterCount;
                 if (includegk)
@@ -150,7 +149,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Helpers.Team
             playerminimum = includegk ? playerminimum : playerminimum - 1;
 
             int addOnTopOfMaximum = 0;
-            if (oppositePenaltyCount.HasValue && skatercount.HasValue && period.Type == GameEnums.PeriodType.Overtime)
+            if (oppositePenaltyCount.HasValue && skatercount.HasValue && period.Type == GameEnums.PeriodType.OT)
             {
                 // This is true only when penalizedplayercount is positive, so the extra allowance
                 // applies only while this team is penalized.

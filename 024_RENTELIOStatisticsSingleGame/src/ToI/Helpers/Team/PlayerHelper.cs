@@ -99,7 +99,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Helpers.Team
 
         public List<OutOfGame> GetGMDisplays(int? periodNo, int? timeInPeriod)
         {
-            return GetOutOfGameDisplays(periodNo, timeInPeriod, GameEnums.OutOfGameType.Misconduct.ToId());
+            return GetOutOfGameDisplays(periodNo, timeInPeriod, GameEnums.OutOfGameType.GM.ToId());
         }
 
         public List<OutOfGame> GetInjuryDisplays(int? periodNo, int? timeInPeriod)

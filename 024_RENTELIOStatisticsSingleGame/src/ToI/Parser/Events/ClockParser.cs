@@ -14,13 +14,13 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Events
         /// <summary>
         /// The clock event reads its own fields from the event element.
         /// </summary>
-        protected override void CreateEvent(Game game)
+        protected override void CreateEvent(Domain.Game game)
         {
             GameClock vclock = new GameClock(game, Element);
             game.GameClocks.Add(vclock);
         }
 
-        protected override void DeleteEvent(Game game, int eventid)
+        protected override void DeleteEvent(Domain.Game game, int eventid)
         {
             game.DeleteGameClock(eventid);
         }

@@ -11,7 +11,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Events
         {
         }
 
-        protected override void CreateEvent(Game game)
+        protected override void CreateEvent(Domain.Game game)
         {
             Group group = new Group(game, Element);
             group.Team.Groups.Add(group);
@@ -21,7 +21,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Events
         /// The event id alone does not say which team it belongs to, so the delete is sent to both
         /// teams.
         /// </summary>
-        protected override void DeleteEvent(Game game, int eventid)
+        protected override void DeleteEvent(Domain.Game game, int eventid)
         {
             game.HomeTeam.DeleteGroup(eventid);
             game.GuestTeam.DeleteGroup(eventid);

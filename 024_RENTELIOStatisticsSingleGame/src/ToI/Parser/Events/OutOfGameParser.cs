@@ -11,7 +11,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Events
         {
         }
 
-        protected override void CreateEvent(Game game)
+        protected override void CreateEvent(Domain.Game game)
         {
             RENTELIO.Statistics.SingleGame.ToI.Domain.Events.OutOfGame vevent = new OutOfGame(game, Element);
             vevent.Team.OutOfGames.Add(vevent);
@@ -20,7 +20,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Events
         /// <summary>
         /// The owning team is not known from the id, so both teams are asked to delete it.
         /// </summary>
-        protected override void DeleteEvent(Game game, int eventId)
+        protected override void DeleteEvent(Domain.Game game, int eventId)
         {
             game.HomeTeam.DeleteOutOfGame(eventId);
             game.GuestTeam.DeleteOutOfGame(eventId);

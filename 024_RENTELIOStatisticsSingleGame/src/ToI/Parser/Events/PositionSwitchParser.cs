@@ -11,7 +11,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Events
         {
         }
 
-        protected override void CreateEvent(Game game)
+        protected override void CreateEvent(Domain.Game game)
         {
             PositionSwitch pswitch = new PositionSwitch(game, Element);
             // A switch is filed under the team its own element names.
@@ -21,7 +21,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Events
         /// <summary>
         /// The id is sent to both teams, since only one of them holds the switch.
         /// </summary>
-        protected override void DeleteEvent(Game game, int eventId)
+        protected override void DeleteEvent(Domain.Game game, int eventId)
         {
             game.HomeTeam.DeleteSwitch(eventId);
             game.GuestTeam.DeleteSwitch(eventId);

@@ -15,7 +15,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Events
         /// A publish event is not a timed game event and is handled outside the edit and delete
         /// flow.
         /// </summary>
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             ReportPublishedInfo.Parse(Element, game);
         }

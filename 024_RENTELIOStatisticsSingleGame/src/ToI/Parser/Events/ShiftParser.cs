@@ -11,7 +11,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Events
         {
         }
 
-        protected override void CreateEvent(Game game)
+        protected override void CreateEvent(Domain.Game game)
         {
             Shift vshift = new Shift(game, Element);
             vshift.Team.Shifts.Add(vshift);
@@ -20,7 +20,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Events
         /// <summary>
         /// The id is removed from both teams, because the deleted shift's team is not known here.
         /// </summary>
-        protected override void DeleteEvent(Game game, int eventId)
+        protected override void DeleteEvent(Domain.Game game, int eventId)
         {
             game.HomeTeam.DeleteShift(eventId);
             game.GuestTeam.DeleteShift(eventId);

@@ -30,14 +30,14 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Periods
         /// Only regular and overtime periods get a default length from the game setup. Any other
         /// type gets 0.
         /// </summary>
-        private static int GetDefaultLength(Game game, Period period)
+        private static int GetDefaultLength(Domain.Game game, Period period)
         {
             if (period.Type == GameEnums.PeriodType.Regular)
             {
                 return game.Setup.Periods.Regular.Length;
             }
 
-            if (period.Type == GameEnums.PeriodType.Overtime)
+            if (period.Type == GameEnums.PeriodType.OT)
             {
                 return game.Setup.Periods.OT.Length;
             }
@@ -45,7 +45,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Periods
             return 0;
         }
 
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             int vnumber = this._InnerElement.ReadAInt("Number");
             if (vnumber <= 0)
@@ -63,7 +63,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Periods
             vperiod.Parse(this._InnerElement);
             vperiod.DefaultLength = AddParser.GetDefaultLength(game, vperiod);
             // Both teams may defend the same side only in a shootout.
-            if (vperiod.HomeSide == vperiod.GuestSide && (vperiod.Type != GameEnums.PeriodType.ShootOut))
+            if (vperiod.HomeSide == vperiod.GuestSide && (vperiod.Type != GameEnums.PeriodType.GWS))
             {
                 throw new ValidationException("Same side for both teams are only allowed in GWS");
             }

@@ -17,7 +17,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Periods
         {
         }
 
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             System.Xml.Linq.XElement p = Element.Element("Period");
             int periodnumber = p.ReadAInt("Number");

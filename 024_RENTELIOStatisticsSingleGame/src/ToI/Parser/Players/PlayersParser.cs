@@ -15,7 +15,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Parser.Players
         /// Deletes are applied before edits, so one event can remove a jersey number and re-add a
         /// player in the same pass.
         /// </summary>
-        public override void Run(Game game)
+        public override void Run(Domain.Game game)
         {
             // This throws if the event has no TeamId.
             Domain.Team team = game.Helper.GetTeamById(this.TeamId.Value);

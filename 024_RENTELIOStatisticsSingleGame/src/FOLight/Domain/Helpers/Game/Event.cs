@@ -4,7 +4,6 @@ using RENTELIO.Statistics.SingleGame.FOLight.Display;
 using RENTELIO.Statistics.SingleGame.FOLight.Domain;
 using RENTELIO.Statistics.SingleGame.FOLight.Domain.Events;
 using RENTELIO.Statistics.SingleGame.FOLight.Domain.Setup;
-using RENTELIO.Types.Base.Database;
 
 namespace RENTELIO.Statistics.SingleGame.FOLight.Domain.Helpers.Game
 {

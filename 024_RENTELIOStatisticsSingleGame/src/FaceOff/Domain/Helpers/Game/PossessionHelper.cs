@@ -66,7 +66,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Domain.Helpers.Game
         /// Gets the Team that currently has possession
         /// or null if no team has possession
         /// </summary>
-        public Team TeamInPossession
+        public Domain.Team TeamInPossession
         {
             get
             {

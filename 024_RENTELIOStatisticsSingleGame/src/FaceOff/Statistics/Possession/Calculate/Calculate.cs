@@ -341,20 +341,20 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
         /// </summary>
         private void set(PeriodStore p, TeamPeriodPossession tpp)
         {
-            tpp[GameEnums.TeamAdvantage.EvenStrenth].IncG(p.Goals[_TeamType.ToPossessionTeam(), PossessionTeamAdv.EQ]);
-            tpp[GameEnums.TeamAdvantage.PowerPlay].IncG(p.Goals[_TeamType.ToPossessionTeam(), PossessionTeamAdv.PP]);
-            tpp[GameEnums.TeamAdvantage.ShortHanded].IncG(p.Goals[_TeamType.ToPossessionTeam(), PossessionTeamAdv.SH]);
-            tpp.Total.IncG(tpp[GameEnums.TeamAdvantage.EvenStrenth].G + tpp[GameEnums.TeamAdvantage.PowerPlay].G + tpp[GameEnums.TeamAdvantage.ShortHanded].G);
+            tpp[GameEnums.TeamAdvantage.EQ].IncG(p.Goals[_TeamType.ToPossessionTeam(), PossessionTeamAdv.EQ]);
+            tpp[GameEnums.TeamAdvantage.PP].IncG(p.Goals[_TeamType.ToPossessionTeam(), PossessionTeamAdv.PP]);
+            tpp[GameEnums.TeamAdvantage.SH].IncG(p.Goals[_TeamType.ToPossessionTeam(), PossessionTeamAdv.SH]);
+            tpp.Total.IncG(tpp[GameEnums.TeamAdvantage.EQ].G + tpp[GameEnums.TeamAdvantage.PP].G + tpp[GameEnums.TeamAdvantage.SH].G);
 
-            tpp[GameEnums.TeamAdvantage.EvenStrenth].IncSOGs(p.SOGs[_TeamType.ToPossessionTeam(), PossessionTeamAdv.EQ]);
-            tpp[GameEnums.TeamAdvantage.PowerPlay].IncSOGs(p.SOGs[_TeamType.ToPossessionTeam(), PossessionTeamAdv.PP]);
-            tpp[GameEnums.TeamAdvantage.ShortHanded].IncSOGs(p.SOGs[_TeamType.ToPossessionTeam(), PossessionTeamAdv.SH]);
-            tpp.Total.IncSOGs(tpp[GameEnums.TeamAdvantage.EvenStrenth].SOGs + tpp[GameEnums.TeamAdvantage.PowerPlay].SOGs + tpp[GameEnums.TeamAdvantage.ShortHanded].SOGs);
+            tpp[GameEnums.TeamAdvantage.EQ].IncSOGs(p.SOGs[_TeamType.ToPossessionTeam(), PossessionTeamAdv.EQ]);
+            tpp[GameEnums.TeamAdvantage.PP].IncSOGs(p.SOGs[_TeamType.ToPossessionTeam(), PossessionTeamAdv.PP]);
+            tpp[GameEnums.TeamAdvantage.SH].IncSOGs(p.SOGs[_TeamType.ToPossessionTeam(), PossessionTeamAdv.SH]);
+            tpp.Total.IncSOGs(tpp[GameEnums.TeamAdvantage.EQ].SOGs + tpp[GameEnums.TeamAdvantage.PP].SOGs + tpp[GameEnums.TeamAdvantage.SH].SOGs);
 
-            tpp[GameEnums.TeamAdvantage.EvenStrenth].IncShots(p.Shots[_TeamType.ToPossessionTeam(), PossessionTeamAdv.EQ]);
-            tpp[GameEnums.TeamAdvantage.PowerPlay].IncShots(p.Shots[_TeamType.ToPossessionTeam(), PossessionTeamAdv.PP]);
-            tpp[GameEnums.TeamAdvantage.ShortHanded].IncShots(p.Shots[_TeamType.ToPossessionTeam(), PossessionTeamAdv.SH]);
-            tpp.Total.IncShots(tpp[GameEnums.TeamAdvantage.EvenStrenth].Shots + tpp[GameEnums.TeamAdvantage.PowerPlay].Shots + tpp[GameEnums.TeamAdvantage.ShortHanded].Shots);
+            tpp[GameEnums.TeamAdvantage.EQ].IncShots(p.Shots[_TeamType.ToPossessionTeam(), PossessionTeamAdv.EQ]);
+            tpp[GameEnums.TeamAdvantage.PP].IncShots(p.Shots[_TeamType.ToPossessionTeam(), PossessionTeamAdv.PP]);
+            tpp[GameEnums.TeamAdvantage.SH].IncShots(p.Shots[_TeamType.ToPossessionTeam(), PossessionTeamAdv.SH]);
+            tpp.Total.IncShots(tpp[GameEnums.TeamAdvantage.EQ].Shots + tpp[GameEnums.TeamAdvantage.PP].Shots + tpp[GameEnums.TeamAdvantage.SH].Shots);
         }
 
        

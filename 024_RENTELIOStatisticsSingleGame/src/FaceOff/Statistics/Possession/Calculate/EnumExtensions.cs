@@ -19,9 +19,9 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
         {
             switch (adv)
             {
-                case GameEnums.TeamAdvantage.PowerPlay:
+                case GameEnums.TeamAdvantage.PP:
                     return PossessionTeamAdv.PP;
-                case GameEnums.TeamAdvantage.ShortHanded:
+                case GameEnums.TeamAdvantage.SH:
                     return PossessionTeamAdv.SH;
                 default:
                     return PossessionTeamAdv.EQ;
@@ -53,7 +53,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
             {
                 case GameEnums.Zone.Neutral:
                     return PossessionZone.Neutral;
-                case GameEnums.Zone.Offensive:
+                case GameEnums.Zone.OZ:
                     return PossessionZone.Offensive;
                 default:
                     return PossessionZone.Deffensive;
@@ -68,9 +68,9 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
                 case PossessionZone.Neutral:
                     return GameEnums.Zone.Neutral;
                 case PossessionZone.Offensive:
-                    return GameEnums.Zone.Offensive;
+                    return GameEnums.Zone.OZ;
                 default:
-                    return GameEnums.Zone.Deffensive;
+                    return GameEnums.Zone.DZ;
             }
         }
 

@@ -38,7 +38,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
             this.Second = second;
             this.TeamInPossession = GameEnums.HomeGuest.Guest;
             this.Zone = GameEnums.Zone.Neutral;
-            this.TeamAdvantage = GameEnums.TeamAdvantage.EvenStrenth;
+            this.TeamAdvantage = GameEnums.TeamAdvantage.EQ;
             this.TeamStanding = GameEnums.TeamStandingType.Tied;
             this.ZoneEntrySequence = 0;
         }

@@ -368,7 +368,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
             {
                 foreach (ActionBase ab in team.ActionsFor
                                                .Where(x => x.PeriodNumber == p.PeriodNumber)
-                                               .Where(x => x.Type == GameEnums.ActionType.Shot || x.Type == GameEnums.ActionType.Goal || x.Type == GameEnums.ActionType.Penaltyshot))
+                                               .Where(x => x.Type == GameEnums.ActionType.Shot || x.Type == GameEnums.ActionType.G || x.Type == GameEnums.ActionType.Penaltyshot))
                 {
                     if (!(ab.TimeInPeriod > p.PeriodLength))
                     {

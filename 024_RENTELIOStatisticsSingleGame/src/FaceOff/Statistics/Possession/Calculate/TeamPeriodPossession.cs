@@ -110,9 +110,9 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
         {
             switch (adv)
             {
-                case FO.TeamAdvantage.EvenStrenth: return MaxPossessionTimeEQ;
-                case FO.TeamAdvantage.PowerPlay: return MaxPossessionTimePP;
-                case FO.TeamAdvantage.ShortHanded: return MaxPossessionTimeSH;
+                case FO.TeamAdvantage.EQ: return MaxPossessionTimeEQ;
+                case FO.TeamAdvantage.PP: return MaxPossessionTimePP;
+                case FO.TeamAdvantage.SH: return MaxPossessionTimeSH;
                 default: return MaxPossessionTimeEQ;
             }
         }
@@ -124,9 +124,9 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
         {
             switch (adv)
             {
-                case FO.TeamAdvantage.EvenStrenth: MaxPossessionTimeEQ=value;break;
-                case FO.TeamAdvantage.PowerPlay:MaxPossessionTimePP = value;break;
-                case FO.TeamAdvantage.ShortHanded:MaxPossessionTimeSH = value; break;
+                case FO.TeamAdvantage.EQ: MaxPossessionTimeEQ=value;break;
+                case FO.TeamAdvantage.PP:MaxPossessionTimePP = value;break;
+                case FO.TeamAdvantage.SH:MaxPossessionTimeSH = value; break;
             }
         }
 

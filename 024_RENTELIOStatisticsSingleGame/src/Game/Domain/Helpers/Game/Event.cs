@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using RENTELIO.Base.Enums.GameEnums;
+using static RENTELIO.Base.Enums.GameEnums;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Statistics.SingleGame.Common.Domain;
 using RENTELIO.Statistics.SingleGame.Game.Domain.Events;
@@ -79,19 +79,19 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Game
         /// </summary>
         public EventBaseTeam GetOTGoal()
         {
-            var overtime = Game.HomeTeam.GoalFor.FirstOrDefault(x => x.Period.Type == PeriodType.Overtime);
+            var overtime = Game.HomeTeam.GoalFor.FirstOrDefault(x => x.Period.Type == PeriodType.OT);
             if (overtime != null)
                 return overtime;
 
-            overtime = Game.GuestTeam.GoalFor.FirstOrDefault(x => x.Period.Type == PeriodType.Overtime);
+            overtime = Game.GuestTeam.GoalFor.FirstOrDefault(x => x.Period.Type == PeriodType.OT);
             if (overtime != null)
                 return overtime;
             
-            var ot = Game.HomeTeam.PenaltyShotFor.FirstOrDefault(x => x.Scored && x.Period.Type == PeriodType.Overtime);
+            var ot = Game.HomeTeam.PenaltyShotFor.FirstOrDefault(x => x.Scored && x.Period.Type == PeriodType.OT);
             if (ot != null)
                 return ot;
 
-            ot = Game.GuestTeam.PenaltyShotFor.FirstOrDefault(x => x.Scored && x.Period.Type == PeriodType.Overtime);
+            ot = Game.GuestTeam.PenaltyShotFor.FirstOrDefault(x => x.Scored && x.Period.Type == PeriodType.OT);
             if (ot != null)
                 return ot;
 
@@ -182,7 +182,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Game
         {
             var result = new ValidEventResult{Valid=true};
             // Shootout goals are not checked here and are always accepted.
-            if (gf.Period.Type == PeriodType.SO)
+            if (gf.Period.Type == PeriodType.GWS)
                 return result;
 
             var team = gf.Team.IsHome ? Game.HomeTeam : Game.GuestTeam;
@@ -204,7 +204,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Game
 
             // In a shootout the save must match a missed GWS shot by the same shooter against the
             // same goalie.
-            if (ssg.Period.Type == PeriodType.SO)
+            if (ssg.Period.Type == PeriodType.GWS)
             {
                 if(ssg.Opposite == null)
                 {

@@ -21,7 +21,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Game
         {
             get
             {
-                return Game.Periods.Where(x => x.Type != GameEnums.PeriodType.Gws).OrderByDescending(x => x.Number).FirstOrDefault();
+                return Game.Periods.Where(x => x.Type != GameEnums.PeriodType.GWS).OrderByDescending(x => x.Number).FirstOrDefault();
             }
         }
 
@@ -53,7 +53,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Game
         {
             get
             {
-                return this.Game.Periods.Any(x => x.Status == GameEnums.PeriodStatus.Started);
+                return this.Game.Periods.Any(x => x.Status == GameEnums.PeriodStatus.InProgress);
             }
         }
 
@@ -61,7 +61,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Game
         {
             get
             {
-                return this.Game.Periods.Any(x => x.Type == GameEnums.PeriodType.Gws);
+                return this.Game.Periods.Any(x => x.Type == GameEnums.PeriodType.GWS);
             }
         }
 

@@ -44,7 +44,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Game
                 // The full sum is used only when an overtime period exists; otherwise it is the
                 // regular count times the regular length, which ignores any extra recorded period
                 // time.
-                if (Game.Periods.Any(x => x.Type == GameEnums.PeriodType.Overtime)) // OT or GWS
+                if (Game.Periods.Any(x => x.Type == GameEnums.PeriodType.OT)) // OT or GWS
                 {
                     return Game.Periods.Sum(x => x.ActualLength);
                 }

@@ -134,7 +134,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
 
             // An empty list is returned for games not yet started, for games with no periods set
             // up, and when no starting goalkeeper is marked.
-            if (Team.Game.Status < GameEnums.GameStatus.Started)
+            if (Team.Game.Status < GameEnums.GameStatus.InProgress)
                 return substitutions;
 
             if (Team.Game.Setup.Periods.Regular.Count == 0 && Team.Game.Setup.Periods.OT.Count == 0)

@@ -255,12 +255,12 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
             // skater.
             switch (diff)
             {
-                case 0: return GameEnums.GameSituation.EvenStrength;
-                case 1: return GameEnums.GameSituation.Shorthanded;
+                case 0: return GameEnums.GameSituation.EQ;
+                case 1: return GameEnums.GameSituation.SH1;
                 case int n when (n > 1): return GameEnums.GameSituation.OutnumberedShorthanded;
-                case -1: return GameEnums.GameSituation.PowerPlay;
+                case -1: return GameEnums.GameSituation.PP1;
                 case int n when (n < -1): return GameEnums.GameSituation.OutnumberPowerplay;
-                default: return GameEnums.GameSituation.EvenStrength;
+                default: return GameEnums.GameSituation.EQ;
             }
         }
 
@@ -291,7 +291,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
             }
 
             // In a shootout one shooter faces the goalkeeper, so penalties and setup do not apply.
-            if(period.Type == GameEnums.PeriodType.Gws)
+            if(period.Type == GameEnums.PeriodType.GWS)
             {
                 return 1;
             }
@@ -300,7 +300,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
 
             // Every non-regulation period that is not a shootout takes its skater count from the
             // OT setup.
-            int count = period.Type == GameEnums.PeriodType.Regulation ? Team.Game.Setup.Periods.Regular.SkaterCount : Team.Game.Setup.Periods.OT.SkaterCount;
+            int count = period.Type == GameEnums.PeriodType.Regular ? Team.Game.Setup.Periods.Regular.SkaterCount : Team.Game.Setup.Periods.OT.SkaterCount;
 
             // adjust for pk / 5-3 on the ice
             count -= countGSAffectingPenalties(gametime);
@@ -339,14 +339,14 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
                 throw new RENTELIO.Types.Infrastructure.Messages.MessageException("Period '{0}' not found - CountSkaters", periodno);
             }
 
-            if (period.Type == GameEnums.PeriodType.Gws)
+            if (period.Type == GameEnums.PeriodType.GWS)
             {
                 return 1;
             }
 
             int gametime = timeinperiod + Team.Game.Periods.Where(x => x.Number < periodno).Sum(x => x.ActualLength);
 
-            int count = period.Type == GameEnums.PeriodType.Regulation ? Team.Game.Setup.Periods.Regular.SkaterCount : Team.Game.Setup.Periods.OT.SkaterCount;
+            int count = period.Type == GameEnums.PeriodType.Regular ? Team.Game.Setup.Periods.Regular.SkaterCount : Team.Game.Setup.Periods.OT.SkaterCount;
 
             // adjust for pk / 5-3 on the ice
             count -= countGSAffectingPenalties(gametime);

@@ -19,12 +19,12 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Goals.Calculate
         private List<PenaltyShotFor> PenaltyShotsFor;
         private List<PenaltyShotAgainst> PenaltyShotsAgainst;
 
-        private Game.Domain.Game _Game;
+        private SingleGame.Game.Domain.Game _Game;
         private GameEnums.HomeGuest _CurrentTeam;
         public GoalsByPlayerCount For { get; set; }
         public GoalsByPlayerCount Against { get; set; }
 
-        public Calculate(List<GoalFor> goalsFor, List<GoalAgainst> goalsAgainst, List<PenaltyShotFor> pshotFor, List<PenaltyShotAgainst> pshotAgainst, Game.Domain.Game g, GameEnums.HomeGuest e)
+        public Calculate(List<GoalFor> goalsFor, List<GoalAgainst> goalsAgainst, List<PenaltyShotFor> pshotFor, List<PenaltyShotAgainst> pshotAgainst, SingleGame.Game.Domain.Game g, GameEnums.HomeGuest e)
         {
             GoalsFor = goalsFor;
             GoalsAgainst = goalsAgainst;
@@ -87,7 +87,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Goals.Calculate
             {
                 // Single throws if the game has no penalty-shots period or more than one, so a
                 // shootout result requires exactly one such period.
-                var pPeriodNo = _Game.Periods.Single(x => x.Type == GameEnums.PeriodType.PenaltyShots).Number;
+                var pPeriodNo = _Game.Periods.Single(x => x.Type == GameEnums.PeriodType.GWS).Number;
                 if(gws.Team.TeamType == _CurrentTeam)
                 {
                     For[pPeriodNo][TeamGoalsForAgainst.POICountEnum.GWS] += 1;
@@ -142,7 +142,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Goals.Calculate
         {
             // Overtime uses the configured skater count; every other period type, penalty shots
             // included, assumes five.
-            var stdskatercount = (g.Period.Type == GameEnums.PeriodType.Overtime) ?
+            var stdskatercount = (g.Period.Type == GameEnums.PeriodType.OT) ?
                                                                             _Game.Setup.Periods.OT.SkaterCount : 5;
 
             var homepenaltycount = _Game.HomeTeam.Helper.Penalty.GSAffectingPenaltiesAtTime(g.TotalTime);

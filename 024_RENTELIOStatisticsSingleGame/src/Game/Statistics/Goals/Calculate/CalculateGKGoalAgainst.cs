@@ -82,7 +82,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Goals.Calculate
         /// </summary>
         public Tuple<int, int> GetPlayersOnIce(Goal g)
         {
-            var stdskatercount = (g.Period.Type == GameEnums.PeriodType.Overtime) ?
+            var stdskatercount = (g.Period.Type == GameEnums.PeriodType.OT) ?
                                                                             Game.Setup.Periods.OT.SkaterCount : 5;
 
             var homepenaltycount = Game.HomeTeam.Helper.Penalty.GSAffectingPenaltiesAtTime(g.TotalTime);

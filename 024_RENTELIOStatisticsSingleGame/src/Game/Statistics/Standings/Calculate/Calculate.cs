@@ -30,10 +30,10 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Standings.Calculate
         }
 
         private GameEnums.HomeGuest teamType;
-        private Game.Domain.Game _Game;
+        private SingleGame.Game.Domain.Game _Game;
         private bool HasUnlimitedOT;
 
-        public Calculate(List<GoalFor> goalfor, List<PenaltyShotFor> penaltyShotFor, List<GoalAgainst> goalAgainsts, List<PenaltyShotAgainst> penaltyShotAgainst, GameEnums.HomeGuest team, Game.Domain.Game game, bool hasUnlimitedOT)
+        public Calculate(List<GoalFor> goalfor, List<PenaltyShotFor> penaltyShotFor, List<GoalAgainst> goalAgainsts, List<PenaltyShotAgainst> penaltyShotAgainst, GameEnums.HomeGuest team, SingleGame.Game.Domain.Game game, bool hasUnlimitedOT)
         {
             teamType = team;
 
@@ -143,11 +143,11 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Standings.Calculate
                 return;
             }
 
-            foreach (var period in _Game.Periods.Where(x => x.Type != GameEnums.PeriodType.Gws))
+            foreach (var period in _Game.Periods.Where(x => x.Type != GameEnums.PeriodType.GWS))
             {
                 // Overtime and later types collapse to column 0, so every period of one such type
                 // writes the same cell and the last one wins.
-                int? periodnumber = period.Type >= GameEnums.PeriodType.Overtime ? null : (int?)period.Number;
+                int? periodnumber = period.Type >= GameEnums.PeriodType.OT ? null : (int?)period.Number;
 
                 // Goals are matched by period number only, not by type, so each period number must
                 // be unique across types for these counts to be right.
@@ -182,7 +182,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Standings.Calculate
             {
                 // The shootout is stored as a single 1–0 result in column 0 with period number 5;
                 // the individual shootout attempts are not counted.
-                Standings.ByPeriodType[GameEnums.PeriodType.Gws.ToId(), 0] = new GamePeriodResult(teamType, 5, GameEnums.PeriodType.Gws);
+                Standings.ByPeriodType[GameEnums.PeriodType.GWS.ToId(), 0] = new GamePeriodResult(teamType, 5, GameEnums.PeriodType.GWS);
 
                 // These name the winner and loser from this team's view despite the home and guest
                 // names; the branch below maps them onto home and guest.
@@ -192,13 +192,13 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Standings.Calculate
 
                 if (teamType == GameEnums.HomeGuest.Home)
                 {
-                    Standings[GameEnums.PeriodType.Gws, null].SetHomeGoals(homegoal);
-                    Standings[GameEnums.PeriodType.Gws, null].SetGuestGoals(guestgoal);
+                    Standings[GameEnums.PeriodType.GWS, null].SetHomeGoals(homegoal);
+                    Standings[GameEnums.PeriodType.GWS, null].SetGuestGoals(guestgoal);
                 }
                 else
                 {
-                    Standings[GameEnums.PeriodType.Gws, null].SetHomeGoals(guestgoal);
-                    Standings[GameEnums.PeriodType.Gws, null].SetGuestGoals(homegoal);
+                    Standings[GameEnums.PeriodType.GWS, null].SetHomeGoals(guestgoal);
+                    Standings[GameEnums.PeriodType.GWS, null].SetGuestGoals(homegoal);
                 }
             }
         }

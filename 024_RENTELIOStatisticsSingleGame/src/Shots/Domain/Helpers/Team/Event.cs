@@ -8,7 +8,6 @@ using RENTELIO.Statistics.SingleGame.Common.Domain;
 using RENTELIO.Statistics.SingleGame.Common.Domain.Setup;
 using RENTELIO.Statistics.SingleGame.Game;
 using RENTELIO.Statistics.SingleGame.Shots.Domain;
-using Impleo;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Statistics.SingleGame.FaceOff;
 using RENTELIO.Statistics.SingleGame.FaceOff.Domain.Helpers.Team;
@@ -57,7 +56,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Helpers.Team
             {
                 return null;
             }
-            if (period.Type == GameEnums.PeriodType.GameWinningShootouts)
+            if (period.Type == GameEnums.PeriodType.GWS)
             {
                 // In a shootout period the count ignores gametime and counts every scored shootout
                 // attempt for the team.
@@ -67,7 +66,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Helpers.Team
             {
                 // Goals with no TimeInPeriod are never counted. A goal exactly at gametime counts,
                 // e.g. a goal at 300 in period 2 counts for time 300 of period 2.
-                return Team.ActionsFor.Count(x => x.Type == GameEnums.ActionType.Goal
+                return Team.ActionsFor.Count(x => x.Type == GameEnums.ActionType.G
                 && x.TimeInPeriod.HasValue
                 && (x.PeriodNumber < periodno || (x.PeriodNumber == periodno && x.TimeInPeriod.Value <= gametime)));
             }
@@ -77,13 +76,13 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Helpers.Team
         {
             var period = Team.Game.Periods.SingleOrDefault(x => x.Number == periodno);
             // Shot counts are undefined for shootouts, so this returns null there rather than 0.
-            if (period == null || period.Type == GameEnums.PeriodType.GameWinningShootouts)
+            if (period == null || period.Type == GameEnums.PeriodType.GWS)
             {
                 return null;
             }
             // Blocked shots, misses and shots on goal all count; goals are counted separately by
             // GoalsAtTime.
-            return Team.ActionsFor.Count(x => (x.Type == GameEnums.ActionType.BlockedShot || x.Type == GameEnums.ActionType.Miss || x.Type == GameEnums.ActionType.Shot)
+            return Team.ActionsFor.Count(x => (x.Type == GameEnums.ActionType.SBL || x.Type == GameEnums.ActionType.Miss || x.Type == GameEnums.ActionType.Shot)
                 && x.TimeInPeriod.HasValue && (x.PeriodNumber < periodno || (x.PeriodNumber == periodno && x.TimeInPeriod.Value <= timeinperiod)));
         }
 
@@ -106,12 +105,12 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Helpers.Team
             var i = 1;
             // Regular goals are numbered 1..n in period, time, then creation order. Shootout goals
             // restart at 1 in the second loop, so numbers are only unique within each group.
-            foreach (var e in Team.ActionsFor.Where(x => x is ActionGoalFor).OrderBy(x => x.PeriodNumber).ThenBy(x => x.TimeInPeriod).ThenBy(x => x.CreatedAt).Where(x => x.Period.Type != GameEnums.PeriodType.GameWinningShootouts))
+            foreach (var e in Team.ActionsFor.Where(x => x is ActionGoalFor).OrderBy(x => x.PeriodNumber).ThenBy(x => x.TimeInPeriod).ThenBy(x => x.CreatedAt).Where(x => x.Period.Type != GameEnums.PeriodType.GWS))
             {
                 goalinfolist.Add(new GoalInfo { GoalNumber = i++, Goal = (ActionGoalFor)e });
             }
             i = 1;
-            foreach (var e in Team.ActionsFor.Where(x => x is ActionGoalFor).OrderBy(x => x.PeriodNumber).ThenBy(x => x.TimeInPeriod).ThenBy(x => x.CreatedAt).Where(x => x.Period.Type == GameEnums.PeriodType.GameWinningShootouts))
+            foreach (var e in Team.ActionsFor.Where(x => x is ActionGoalFor).OrderBy(x => x.PeriodNumber).ThenBy(x => x.TimeInPeriod).ThenBy(x => x.CreatedAt).Where(x => x.Period.Type == GameEnums.PeriodType.GWS))
             {
                 goalinfolist.Add(new GoalInfo {GoalNumber = i++, Goal = (ActionGoalFor)e });
             }
@@ -235,7 +234,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Helpers.Team
             List<ValidEventResult> list = new List<ValidEventResult>();
             // Blocked shots are left out; only timed goals, shots and misses are checked against
             // possession.
-            Func<ActionBase, bool> filter = x => x.TimeInPeriod.HasValue && (x.Type == GameEnums.ActionType.Goal || x.Type == GameEnums.ActionType.Shot || x.Type == GameEnums.ActionType.Miss);
+            Func<ActionBase, bool> filter = x => x.TimeInPeriod.HasValue && (x.Type == GameEnums.ActionType.G || x.Type == GameEnums.ActionType.Shot || x.Type == GameEnums.ActionType.Miss);
             var actioneventlist = Team.ActionsFor.Where(filter);
             var possessionhelper = (Team.IsHome ? file.Game.HomeTeam : file.Game.GuestTeam).Helper.Possession;
             foreach (var actionevent in actioneventlist)

@@ -99,8 +99,8 @@ namespace RENTELIO.Selderex.Client.Infrastructure.Impl.Configuration
         /// <summary>
         /// Client kind is decided by asking for the Home side's type.
         /// </summary>
-        public bool IsGameClient { get { return GetClientType(GameEnums.HomeGuest.Home) == ClientEnums.Type.GameClient; } }
-        public bool IsFaceOffClient { get { return GetClientType(GameEnums.HomeGuest.Home) == ClientEnums.Type.FaceOffClient; } }
+        public bool IsGameClient { get { return GetClientType(GameEnums.HomeGuest.Home) == ClientEnums.Type.Game; } }
+        public bool IsFaceOffClient { get { return GetClientType(GameEnums.HomeGuest.Home) == ClientEnums.Type.FaceOff; } }
         public bool IsAdminToolClient { get { return GetClientType(GameEnums.HomeGuest.Home) == ClientEnums.Type.AdminTool; } }
         public string UsersFileName
         {

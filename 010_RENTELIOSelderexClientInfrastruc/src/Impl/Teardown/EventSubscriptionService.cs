@@ -16,6 +16,10 @@ namespace RENTELIO.Selderex.Client.Infrastructure.Impl.Teardown
         /// Keyed by the aggregator's event instance, which GetEvent returns for each event type.
         /// </summary>
         private Dictionary<EventBase, List<SubscriptionToken>> subscriptions = new Dictionary<EventBase, List<SubscriptionToken>>();
+        /// <summary>
+        /// Tokens recorded without their event; each unsubscribes itself when disposed.
+        /// </summary>
+        private List<SubscriptionToken> tokens = new List<SubscriptionToken>();
         public EventSubscriptionService(IEventAggregator eag)
         {
             _eventAggregator = eag;
@@ -31,11 +35,18 @@ namespace RENTELIO.Selderex.Client.Infrastructure.Impl.Teardown
             subscriptions[eve].Add(token);
         }
 
+        public void AddSubscription(SubscriptionToken token)
+        {
+            tokens.Add(token);
+        }
+
         /// <summary>
         /// Clears the map afterwards, so a second call does nothing.
         /// </summary>
         public void UnsubscribeAll()
         {
+            tokens.ForEach(x => x.Dispose());
+            tokens.Clear();
             foreach (var event_base in subscriptions.Keys)
             {
                 foreach (var token in subscriptions[event_base])
@@ -61,6 +72,15 @@ namespace RENTELIO.Selderex.Client.Infrastructure.Impl.Teardown
                     subscriptions.Remove(eve);
                 }
             }
+        }
+
+        /// <summary>
+        /// For tokens recorded without their event.
+        /// </summary>
+        public void Unsubscribe(SubscriptionToken token)
+        {
+            tokens.Remove(token);
+            token.Dispose();
         }
 
         /// <summary>

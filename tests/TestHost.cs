@@ -1,0 +1,22 @@
+using Prism.Regions;
+using RENTELIO.Selderex.Client.Infrastructure.Contracts.Configuration;
+using RENTELIO.Selderex.Proxy;
+
+namespace Selderex.Tests
+{
+    /// <summary>
+    /// What a program's start hands to the container before the configurators run: the region
+    /// manager of its shell, its start arguments and, from its own configurator, the proxy
+    /// configuration.
+    /// </summary>
+    public class TestHost : IRegionManager, IStartupArgumentsProvider, IProxyConfiguration
+    {
+        public IRegionCollection Regions { get; } = new RegionCollection();
+
+        public bool IsTestMode => true;
+
+        public string ArgsServerAddress { get; set; }
+
+        public string ServiceAddress => ArgsServerAddress ?? "net.tcp://127.0.0.1:52100";
+    }
+}

@@ -57,8 +57,9 @@ namespace RENTELIO.Selderex.Client.GameClock.Impl
             this._BroadcastService = brs;
             this._EventAggregator = eag;
             this._ClientConfiguration = cc;
-            // Only scoreboard and analysis clients also publish updates in-process.
-            InternalBroadcast = cc.GetClientType(GameEnums.HomeGuest.Home) == ClientEnums.Type.Scoreboard || cc.GetClientType(GameEnums.HomeGuest.Home) == ClientEnums.Type.Analysis;
+            // Only the game (scoreboard) and face-off (analysis) clients, which run this clock
+            // in-process, also publish updates in-process.
+            InternalBroadcast = cc.GetClientType(GameEnums.HomeGuest.Home) == ClientEnums.Type.Game || cc.GetClientType(GameEnums.HomeGuest.Home) == ClientEnums.Type.FaceOff;
             
             this._GameClockEvaluator = new GameClockEvaluator(this, cc.GameClockEvalDirectory);
 

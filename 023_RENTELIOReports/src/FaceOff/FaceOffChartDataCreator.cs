@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml;
-using DevExpress.Data.Filtering;
 using DevExpress.XtraReports.UI;
 using Impleo;
 using RENTELIO.Base.Enums;

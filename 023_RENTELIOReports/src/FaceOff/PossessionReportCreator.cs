@@ -8,7 +8,6 @@ using ShotsGame = RENTELIO.Statistics.SingleGame.Shots;
 using StatsGame = RENTELIO.Statistics.SingleGame.FaceOff;
 using DevExpress.XtraPrinting;
 using System.Data;
-using RENTELIO.Reports.DI;
 
 namespace RENTELIO.Reports.FaceOff
 {

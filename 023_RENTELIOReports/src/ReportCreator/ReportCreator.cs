@@ -9,7 +9,6 @@ using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Statistics.SingleGame.Game.Display;
 using RENTELIO.Statistics.SingleGame.ToI.Domain;
 using RENTELIO.Types.Enums;
-using RENTELIO.Types.Exceptions;
 using RENTELIO.Statistics.SingleGame.Shots.Domain;
 using RENTELIO.Reports.Game.TeamRoster;
 using RENTELIO.Statistics.SingleGame.FaceOff.Domain;
@@ -203,12 +202,12 @@ namespace RENTELIO.Reports.ReportCreator
     {
 
         /// <summary>
-        /// Only goals, penalties and scoring penalty shots are listed on a game sheet; all other
+        /// Only goals (scoring penalty shots among them) and penalties are listed on a game sheet; all other
         /// event types are excluded.
         /// </summary>
         public static bool IsGameSheetEvent(this DisplayEventBase de)
         {
-            return de.Type == DisplayEventType.Goal || de.Type == DisplayEventType.Penalty || de.Type == DisplayEventType.ScoringPenaltyShot;
+            return de.Type == DisplayEventType.Goal || de.Type == DisplayEventType.Penalty;
         }
 
 

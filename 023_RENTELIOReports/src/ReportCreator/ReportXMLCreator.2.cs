@@ -147,7 +147,7 @@ namespace RENTELIO.Reports.ReportCreator
                 // A player with no position is reported as a goalkeeper. The element is still
                 // written empty when GKStat is null, so every goalkeeper gets a
                 // GoalkeeperStatistics node.
-                if (p.Position == Base.Enums.PlayerEnums.Position.Goalkeeper || p.Position == Base.Enums.PlayerEnums.Position.None)
+                if (p.Position == Base.Enums.PlayerEnums.Position.GK || p.Position == Base.Enums.PlayerEnums.Position.None)
                 {
                     xw.WriteStartElement("GoalkeeperStatistics");
                     if (pstat.GKStat != null)
@@ -173,7 +173,7 @@ namespace RENTELIO.Reports.ReportCreator
             // Season goalkeeper figures are used when the player is a goalkeeper now or by
             // default, and only if the summary actually carries goalkeeper stats. Otherwise the
             // skater layout is written, even for a keeper.
-            if ((p.IsGK || p.DefaultPosition == Base.Enums.PlayerEnums.Position.Goalkeeper) && sum.HasGKStat)
+            if ((p.IsGK || p.DefaultPosition == Base.Enums.PlayerEnums.Position.GK) && sum.HasGKStat)
             {
                 xw.WriteAttribute("GP", sum.GP);
                 xw.WriteAttribute("GPI", sum.GKStat.TotalGamePlayedInDisplay);

@@ -5,11 +5,11 @@ using System.Xml;
 using RENTELIO.Base.Enums;
 using RENTELIO.Types.Enums;
 using RENTELIO.Types.Extensions;
-using RENTELIO.Types.Helpers;
-using RENTELIO.Types.Resources;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Statistics.SingleGame.Game.Display;
 using RENTELIO.Statistics.SingleGame.Game.Statistics;
+using Player = RENTELIO.Statistics.SingleGame.Game.Domain.Player;
+using Team = RENTELIO.Statistics.SingleGame.Game.Domain.Team;
 
 namespace RENTELIO.Reports.ReportCreator
 {
@@ -81,10 +81,10 @@ namespace RENTELIO.Reports.ReportCreator
                 case DisplayEventType.Penalty:
                     this.writeA4Penalty(xw, gameevent);
                     break;
-                case DisplayEventType.MissedPenaltyShot:
+                case DisplayEventType.MissedPS:
                     this.writeA4MissedPenaltyShot(xw, gameevent);
                     break;
-                case DisplayEventType.TimeOut:
+                case DisplayEventType.Timeout:
                     this.writeA4TimeOut(xw, gameevent);
                     break;
             }
@@ -107,7 +107,7 @@ namespace RENTELIO.Reports.ReportCreator
             }
             if (index < 2)
             {
-                return PlayerEnums.Line.GoalKeeper;
+                return PlayerEnums.Line.GK;
             }
             // Row 9 gives (9 - 2) / 5 + 1 = 2, the second line. Row 22 gives 5. This relies on the
             // Line enum values following the table order from 1 upward.
@@ -127,7 +127,7 @@ namespace RENTELIO.Reports.ReportCreator
             }
             if (index < 2)
             {   
-                return PlayerEnums.Position.GoalKeeper;
+                return PlayerEnums.Position.GK;
             }
             // Row 9 gives (9 - 2) % 5 + 1 = 3, the third position in its line. This relies on the
             // Position enum values being numbered from 1 in table order.
@@ -155,11 +155,11 @@ namespace RENTELIO.Reports.ReportCreator
                 xw.WriteStartElement("A4Row");
                 xw.WriteAttribute("Sort", i + 1);
                 PlayerEnums.Line line = this.a4IndexToLine(i);
-                if (line == PlayerEnums.Line.GoalKeeper || line == PlayerEnums.Line.FifthLine)
+                if (line == PlayerEnums.Line.GK || line == PlayerEnums.Line.Extra)
                 {
                     // Goalkeepers all share one position, so they are picked by their order within
                     // the line rather than by position.
-                    var pos = line == PlayerEnums.Line.GoalKeeper ? i : (i - 2) % 5;
+                    var pos = line == PlayerEnums.Line.GK ? i : (i - 2) % 5;
                     this.writeA4Row(xw, line, homeplayers.Where(x => x.Line == line).ElementAtOrDefault(pos), guestplayers.Where(x => x.Line == line).ElementAtOrDefault(pos));
                 }
                 else
@@ -201,11 +201,11 @@ namespace RENTELIO.Reports.ReportCreator
                 string bpc = string.Empty;
                 // C and A are mutually exclusive values, so at most one letter is added, and Trim
                 // drops the trailing space.
-                if (plr.Captain.HasValue && plr.Captain.Value == PlayerEnums.CaptainType.C)
+                if (plr.Captain.HasValue && plr.Captain.Value == PlayerEnums.CaptainType.Captain)
                 {
                     bpc += "C ";
                 }
-                if (plr.Captain.HasValue && plr.Captain.Value == PlayerEnums.CaptainType.A)
+                if (plr.Captain.HasValue && plr.Captain.Value == PlayerEnums.CaptainType.Assistant)
                 {
                     bpc += "A ";
                 }
@@ -277,10 +277,10 @@ namespace RENTELIO.Reports.ReportCreator
                             case DisplayEventType.Penalty:
                                 this.writeA4Penalty(xw, gameevents.ElementAtOrDefault(i), (i - 21).ToString());
                                 break;
-                            case DisplayEventType.MissedPenaltyShot:
+                            case DisplayEventType.MissedPS:
                                 this.writeA4MissedPenaltyShot(xw, gameevents.ElementAtOrDefault(i), (i - 21).ToString());
                                 break;
-                            case DisplayEventType.TimeOut:
+                            case DisplayEventType.Timeout:
                                 this.writeA4TimeOut(xw, gameevents.ElementAtOrDefault(i), (i - 21).ToString());
                                 break;
                         }
@@ -355,7 +355,7 @@ namespace RENTELIO.Reports.ReportCreator
         {
             switch(type)
             {
-                case GameEnums.PeriodType.P:
+                case GameEnums.PeriodType.Regular:
                     // Regular periods are labelled with their number, for example P2. Every other
                     // period type uses its enum name.
                     return string.Format("P{0}", (periodnumber));
@@ -470,10 +470,10 @@ namespace RENTELIO.Reports.ReportCreator
                         case DisplayEventType.Penalty:
                             this.writeA4Penalty(xw, gameevents.ElementAtOrDefault(row));
                             break;
-                        case DisplayEventType.MissedPenaltyShot:
+                        case DisplayEventType.MissedPS:
                             this.writeA4MissedPenaltyShot(xw, gameevents.ElementAtOrDefault(row));
                             break;
-                        case DisplayEventType.TimeOut:
+                        case DisplayEventType.Timeout:
                             this.writeA4TimeOut(xw, gameevents.ElementAtOrDefault(row));
                             break;
                     }

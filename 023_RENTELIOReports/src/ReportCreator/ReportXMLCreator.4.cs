@@ -1,12 +1,11 @@
 using DevExpress.XtraReports.UI;
 using Impleo;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using RENTELIO.Base.Enums;
-using RENTELIO.Base.Enums.GameEnums;
 using RENTELIO.Base.Extensions;
-using RENTELIO.Reports.Helper;
 using RENTELIO.Statistics.SingleGame.Common.Domain;
 using RENTELIO.Statistics.SingleGame.Game.Display;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
@@ -36,7 +35,7 @@ namespace RENTELIO.Reports.ReportCreator
             var players = team.Players.Where(x => x.Position != null)
                                             .OrderBy(x => x.Jerseynumber);
             var goals = _Game.DisplayList.Where(x => x.TeamIsHome == team.IsHome && x.IsGameSheetEvent())
-                                        .Where(x => x.Type == DisplayEventType.Goal || x.Type == DisplayEventType.MissedPenaltyShot)
+                                        .Where(x => x.Type == DisplayEventType.Goal || x.Type == DisplayEventType.MissedPS)
                                         .OrderBy(x => x.TotalTime);
             var penaltys = _Game.DisplayList.Where(x => x.TeamIsHome == team.IsHome && x.IsGameSheetEvent())
                                         .Where(x => x.Type == DisplayEventType.Penalty)
@@ -98,7 +97,7 @@ namespace RENTELIO.Reports.ReportCreator
             xw.WriteStartElement("TeamOfficials");
             // SingleOrDefault throws if two officials hold the same in-game type.
             var headCoach = team.Officials.SingleOrDefault(x => x.TypeInGame.HasValue && x.TypeInGame.Value == TeamEnums.OfficialType.HeadCoach);
-            var assistantCoach = team.Officials.SingleOrDefault(x => x.TypeInGame.HasValue && x.TypeInGame.Value == TeamEnums.OfficialType.AssistantCoach1);
+            var assistantCoach = team.Officials.SingleOrDefault(x => x.TypeInGame.HasValue && x.TypeInGame.Value == TeamEnums.OfficialType.AssistantCoach);
             xw.WriteAttribute("HeadCoachId", headCoach != null ? headCoach.Id.ToString() : string.Empty);
             xw.WriteAttribute("AssistantCoachId", assistantCoach != null ? assistantCoach.Id.ToString() : string.Empty);
             xw.WriteEndElement();
@@ -107,15 +106,14 @@ namespace RENTELIO.Reports.ReportCreator
         }
 
         /// <summary>
-        /// Only HeadCoach, AssistantCoach1 and AssistantCoach2 count as coaches.
+        /// Only HeadCoach and AssistantCoach count as coaches.
         /// </summary>
         private bool isCoach(RENTELIO.Statistics.SingleGame.Game.Domain.TeamOfficial official)
         {
             if (!official.TypeInGame.HasValue) return false;
 
             return official.TypeInGame.Value == TeamEnums.OfficialType.HeadCoach ||
-                official.TypeInGame.Value == TeamEnums.OfficialType.AssistantCoach1 ||
-                official.TypeInGame.Value == TeamEnums.OfficialType.AssistantCoach2;
+                official.TypeInGame.Value == TeamEnums.OfficialType.AssistantCoach;
         }
         private void writeOfficial(XmlWriter xw, RENTELIO.Statistics.SingleGame.Game.Domain.TeamOfficial official, bool writeDefaultType = false)
         {
@@ -152,7 +150,7 @@ namespace RENTELIO.Reports.ReportCreator
             // is HeadCoach or AssistantCoach1 is written, including duplicates.
             if(writeUnassignedOfficials())
 			{
-                team.Officials.Where(d => d.DefaultType == TeamEnums.OfficialType.HeadCoach || d.DefaultType == TeamEnums.OfficialType.AssistantCoach1).ForEach(it =>
+                team.Officials.Where(d => d.DefaultType == TeamEnums.OfficialType.HeadCoach || d.DefaultType == TeamEnums.OfficialType.AssistantCoach).ForEach(it =>
                 {
                     writeOfficial(xw, it, true);
                 });
@@ -162,7 +160,7 @@ namespace RENTELIO.Reports.ReportCreator
                 writeOfficial(xw, team.Officials.FirstOrDefault(x => x.TypeInGame.HasValue && x.TypeInGame.Value == TeamEnums.OfficialType.HeadCoach), false);
 
                 //Write AssisstantCoach
-                writeOfficial(xw, team.Officials.FirstOrDefault(x => x.TypeInGame.HasValue && x.TypeInGame.Value == TeamEnums.OfficialType.AssistantCoach1), false);
+                writeOfficial(xw, team.Officials.FirstOrDefault(x => x.TypeInGame.HasValue && x.TypeInGame.Value == TeamEnums.OfficialType.AssistantCoach), false);
 
                 //write second Team Assistent
                 writeOfficial(xw, team.Officials.FirstOrDefault(x => x.TypeInGame.HasValue && x.TypeInGame.Value == TeamEnums.OfficialType.TeamAssistant2), false);
@@ -192,7 +190,7 @@ namespace RENTELIO.Reports.ReportCreator
                 // Sort is one-based from the Line enum value.
                 xw.WriteAttribute("Sort", (int)line + 1);
                 // Goalie lines leave EGK empty and look up GK1 and GK2 by slot.
-                if (line == PlayerEnums.Line.Goalie)
+                if (line == PlayerEnums.Line.GK)
                 {
                     xw.WriteAttribute("EGK", "");
                     xw.WriteAttribute("GK1", getGKId(1, lineGroup.ToList()));
@@ -216,11 +214,11 @@ namespace RENTELIO.Reports.ReportCreator
                 }
                 else
                 {
-                    xw.WriteAttribute("RW", getPlayerId(PlayerEnums.Position.RightWing, lineGroup.ToList()));
-                    xw.WriteAttribute("CE", getPlayerId(PlayerEnums.Position.Center, lineGroup.ToList()));
-                    xw.WriteAttribute("LW", getPlayerId(PlayerEnums.Position.LeftWing, lineGroup.ToList()));
-                    xw.WriteAttribute("RD", getPlayerId(PlayerEnums.Position.RightDefense, lineGroup.ToList()));
-                    xw.WriteAttribute("LD", getPlayerId(PlayerEnums.Position.LeftDefense, lineGroup.ToList()));
+                    xw.WriteAttribute("RW", getPlayerId(PlayerEnums.Position.RW, lineGroup.ToList()));
+                    xw.WriteAttribute("CE", getPlayerId(PlayerEnums.Position.CE, lineGroup.ToList()));
+                    xw.WriteAttribute("LW", getPlayerId(PlayerEnums.Position.LW, lineGroup.ToList()));
+                    xw.WriteAttribute("RD", getPlayerId(PlayerEnums.Position.RD, lineGroup.ToList()));
+                    xw.WriteAttribute("LD", getPlayerId(PlayerEnums.Position.LD, lineGroup.ToList()));
                 }
 
                 xw.WriteEndElement();
@@ -299,13 +297,13 @@ namespace RENTELIO.Reports.ReportCreator
                 // "|=" does not short-circuit, so every slot is attempted even after one referee
                 // has been written. SingleOrDefault throws if two referees share the same type and
                 // sort.
-                refereeExists |= this.writeReferee(xw, _Game.Referees.SingleOrDefault(r => r.TypeInGame == RefereeEnums.Type.MAIN && r.SortInGame == 1), 1);
-                refereeExists |= this.writeReferee(xw, _Game.Referees.SingleOrDefault(r => r.TypeInGame == RefereeEnums.Type.MAIN && r.SortInGame == 2), 2);
+                refereeExists |= this.writeReferee(xw, _Game.Referees.SingleOrDefault(r => r.TypeInGame == RefereeEnums.Type.Referee && r.SortInGame == 1), 1);
+                refereeExists |= this.writeReferee(xw, _Game.Referees.SingleOrDefault(r => r.TypeInGame == RefereeEnums.Type.Referee && r.SortInGame == 2), 2);
                 // Sort numbers restart for each referee type, so Sort alone does not identify a
                 // row.
                 refereeExists |= this.writeReferee(xw, _Game.Referees.SingleOrDefault(r => r.TypeInGame == RefereeEnums.Type.BACKUP && r.SortInGame == 1), 1);
                 refereeExists |= this.writeReferee(xw, _Game.Referees.SingleOrDefault(r => r.TypeInGame == RefereeEnums.Type.BACKUP && r.SortInGame == 2), 2);
-                refereeExists |= this.writeReferee(xw, _Game.Referees.SingleOrDefault(r => r.TypeInGame == RefereeEnums.Type.OBSERVER && r.SortInGame == 1), 1);
+                refereeExists |= this.writeReferee(xw, _Game.Referees.SingleOrDefault(r => r.TypeInGame == RefereeEnums.Type.Supervisor && r.SortInGame == 1), 1);
             }
 
             // The placeholder keeps at least one Referee element in the output, with blank fields
@@ -319,7 +317,7 @@ namespace RENTELIO.Reports.ReportCreator
                 xw.WriteAttribute("Firstname", string.Empty);
                 xw.WriteAttribute("City", string.Empty);
                 xw.WriteAttribute("Country", string.Empty);
-                xw.WriteAttribute("RefereeType", RefereeEnums.Type.MAIN.ToString());
+                xw.WriteAttribute("RefereeType", RefereeEnums.Type.Referee.ToString());
                 xw.WriteEndElement();
             }
             xw.WriteEndElement();

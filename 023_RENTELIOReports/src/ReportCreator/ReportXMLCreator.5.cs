@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml;
 using RENTELIO.Base.Enums;
 using RENTELIO.Base.Extensions;
-using RENTELIO.Statistics.SingleGame.Common.Enums;
 using RENTELIO.Statistics.SingleGame.Shots.Statistics;
 using RENTELIO.Types.Enums;
 using RENTELIO.Types.Extensions;
@@ -216,7 +215,7 @@ namespace RENTELIO.Reports.ReportCreator
                 xw.WriteAttribute("GKBMIP", gkdata.TeamB.MIP);
                 xw.WriteAttribute("GKBGA", gkdata.TeamB.GA);
             }
-            else if (ptype == GameEnums.PeriodType.Overtime)
+            else if (ptype == GameEnums.PeriodType.OT)
             {
                 // The start of the game is the earliest period start time. If Periods is null, the
                 // attribute is written empty. If periods exist but none has started, First throws.
@@ -228,7 +227,7 @@ namespace RENTELIO.Reports.ReportCreator
                 xw.WriteAttribute("StartOfGame", start.HasValue ? new DateTime(start.Value.Ticks).ToRENTELIOTimeFormat() : string.Empty);
                 xw.WriteAttribute("EndOfGame", end.HasValue ? new DateTime(end.Value.Ticks).ToRENTELIOTimeFormat() : string.Empty);
             }
-            else if (ptype == GameEnums.PeriodType.Shootout)
+            else if (ptype == GameEnums.PeriodType.GWS)
             {
                 // Timeouts are written only on the shootout row, which is row 5.
                 xw.WriteAttribute("TimeoutA", getTimeout(true));
@@ -259,14 +258,14 @@ namespace RENTELIO.Reports.ReportCreator
             }
             else if (sort == 5)
             {
-                ptype = GameEnums.PeriodType.Shootout;
+                ptype = GameEnums.PeriodType.GWS;
                 periodlabel = "GWS";
                 writedata = true;
                 xw.WriteStartElement("SummaryRow3");
             }
             else if (sort == 4)
             {
-                ptype = GameEnums.PeriodType.Overtime;
+                ptype = GameEnums.PeriodType.OT;
                 periodlabel = "OT";
                 xw.WriteStartElement("SummaryRow2");
                 writedata = true;
@@ -338,8 +337,8 @@ namespace RENTELIO.Reports.ReportCreator
 
             // Referees are matched on both their sort slot and their type. A person stored in a
             // slot with the wrong type is not printed.
-            Statistics.SingleGame.Game.Domain.Referee ref1 = _Game.Referees.SingleOrDefault(r => r.SortInGame == (Int32)RefereeEnums.sortInGame.Ref1 && r.TypeInGame == RefereeEnums.Type.Referee);
-            Statistics.SingleGame.Game.Domain.Referee ref2 = _Game.Referees.SingleOrDefault(r => r.SortInGame == (Int32)RefereeEnums.sortInGame.Ref2 && r.TypeInGame == RefereeEnums.Type.Referee);
+            Statistics.SingleGame.Game.Domain.Referee ref1 = _Game.Referees.SingleOrDefault(r => r.SortInGame == 1 && r.TypeInGame == RefereeEnums.Type.Referee);
+            Statistics.SingleGame.Game.Domain.Referee ref2 = _Game.Referees.SingleOrDefault(r => r.SortInGame == 2 && r.TypeInGame == RefereeEnums.Type.Referee);
 
             xw.WriteStartElement("OfficialRow1");
             // Names are printed as "Lastname, Firstname".
@@ -354,8 +353,8 @@ namespace RENTELIO.Reports.ReportCreator
             writeGameOffical(xw, GameEnums.OfficialType.LinePersons);
             xw.WriteEndElement();
 
-            Statistics.SingleGame.Game.Domain.Referee line1 = _Game.Referees.SingleOrDefault(r => r.SortInGame == (Int32)RefereeEnums.sortInGame.Line1 && r.TypeInGame == RefereeEnums.Type.Linesman);
-            Statistics.SingleGame.Game.Domain.Referee line2 = _Game.Referees.SingleOrDefault(r => r.SortInGame == (Int32)RefereeEnums.sortInGame.Line2 && r.TypeInGame == RefereeEnums.Type.Linesman);
+            Statistics.SingleGame.Game.Domain.Referee line1 = _Game.Referees.SingleOrDefault(r => r.SortInGame == 1 && r.TypeInGame == RefereeEnums.Type.Linesman);
+            Statistics.SingleGame.Game.Domain.Referee line2 = _Game.Referees.SingleOrDefault(r => r.SortInGame == 2 && r.TypeInGame == RefereeEnums.Type.Linesman);
 
             xw.WriteStartElement("OfficialRow3");
             xw.WriteAttribute("Linesman1", line1 != null ? String.Format("{0}, {1}", line1.Lastname, line1.Firstname) : String.Empty);

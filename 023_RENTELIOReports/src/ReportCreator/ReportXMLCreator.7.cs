@@ -8,7 +8,6 @@ using RENTELIO.Base.Enums;
 using RENTELIO.Reports.Utility;
 using RENTELIO.Statistics.SingleGame.Game.Display;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
-using RENTELIO.Types.DataStructures;
 using RENTELIO.Types.Extensions;
 
 namespace RENTELIO.Reports.ReportCreator
@@ -109,10 +108,10 @@ namespace RENTELIO.Reports.ReportCreator
             switch (ge.Type)
             {
                 // Goalie in and goalie out share one writer.
-                case (DisplayEventType.GKInPR):
+                case (DisplayEventType.GKIn):
                     writeGKChangedEvent(xw, ge);
                     break;
-                case (DisplayEventType.GKOutPR):
+                case (DisplayEventType.GKOut):
                     writeGKChangedEvent(xw, ge);
                     break;
                 case (DisplayEventType.Goal):
@@ -130,7 +129,7 @@ namespace RENTELIO.Reports.ReportCreator
                 case (DisplayEventType.Penalty):
                     writePenaltyEvent(xw, ge as DisplayEventPenalty);
                     break;
-                case (DisplayEventType.MissedPenaltyShot):
+                case (DisplayEventType.MissedPS):
                     writeMissedPenaltyShotEvent(xw, ge as DisplayEventMissedPS);
                     break;
                 case (DisplayEventType.Timeout):

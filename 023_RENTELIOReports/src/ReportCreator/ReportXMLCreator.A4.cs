@@ -8,11 +8,9 @@ using RENTELIO.Statistics.SingleGame.Game.Display;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Types.Enums;
 using RENTELIO.Types.Extensions;
-using static RENTELIO.Base.Enums.ExtensionClassEnums;
 using static RENTELIO.Base.Enums.GameEnums;
 using static RENTELIO.Base.Enums.TeamEnums;
 
-using Action = RENTELIO.Base.Enums.ResourceEnums.Action;
 using Game = RENTELIO.Types.Enums.ReportEnums.Game;
 using Player = RENTELIO.Statistics.SingleGame.Game.Domain.Player;
 using Team = RENTELIO.Statistics.SingleGame.Game.Domain.Team;
@@ -40,7 +38,7 @@ namespace RENTELIO.Reports.ReportCreator
             }
             else
             {
-                writeA4BlankPeriodStats(xw, PeriodType.Period, 1);
+                writeA4BlankPeriodStats(xw, PeriodType.Regular, 1);
             }
             writeA4ActionAtRow(xw, 24, gameevents);
 
@@ -62,7 +60,7 @@ namespace RENTELIO.Reports.ReportCreator
             }
             else
             {
-                writeA4BlankPeriodStats(xw, PeriodType.Period, 2);
+                writeA4BlankPeriodStats(xw, PeriodType.Regular, 2);
             }
 
             writeA4ActionAtRow(xw, 25, gameevents);
@@ -89,7 +87,7 @@ namespace RENTELIO.Reports.ReportCreator
             }
             else
             {
-                writeA4BlankPeriodStats(xw, PeriodType.Period, 3);
+                writeA4BlankPeriodStats(xw, PeriodType.Regular, 3);
             }
             writeA4ActionAtRow(xw, 26, gameevents);
 
@@ -100,7 +98,7 @@ namespace RENTELIO.Reports.ReportCreator
         /// </summary>
         private void writeA4Row5(XmlWriter xw, List<DisplayEventBase> gameevents)
         {
-            var head = _Game.Referees.SingleOrDefault(x => (x.TypeInGame == RefereeEnums.Type.LinesMan && x.SortInGame == 1));
+            var head = _Game.Referees.SingleOrDefault(x => (x.TypeInGame == RefereeEnums.Type.Linesman && x.SortInGame == 1));
 
             string refereeName = string.Empty;
             if (head != null)
@@ -108,7 +106,7 @@ namespace RENTELIO.Reports.ReportCreator
 
             xw.WriteStartElement("A4Row5");
             xw.WriteAttribute("Referee", refereeName);
-            var firstPeridod = _Game.Periods.SingleOrDefault(x => x.Type == PeriodType.FirstOvertime);
+            var firstPeridod = _Game.Periods.SingleOrDefault(x => x.Type == PeriodType.OT);
             if (firstPeridod != null)
             {
                 writeA4PeriodStats(xw, firstPeridod);
@@ -116,17 +114,17 @@ namespace RENTELIO.Reports.ReportCreator
             else
             {
                 // Blank overtime and shootout use slots 4 and 5 after the three regular periods.
-                writeA4BlankPeriodStats(xw, PeriodType.FirstOvertime, 4);
+                writeA4BlankPeriodStats(xw, PeriodType.OT, 4);
             }
 
-            var shootout = _Game.Periods.SingleOrDefault(x => x.Type == PeriodType.ShootOut);
+            var shootout = _Game.Periods.SingleOrDefault(x => x.Type == PeriodType.GWS);
             if (shootout != null)
             {
                 writeA4PeriodStats(xw, shootout);
             }
             else
             {
-                writeA4BlankPeriodStats(xw, PeriodType.ShootOut, 5);
+                writeA4BlankPeriodStats(xw, PeriodType.GWS, 5);
             }
             writeA4ActionAtRow(xw, 27, gameevents);
 
@@ -137,7 +135,7 @@ namespace RENTELIO.Reports.ReportCreator
         /// </summary>
         private void writeA4Row6(XmlWriter xw, List<DisplayEventBase> gameevents)
         {
-            var head = _Game.Referees.SingleOrDefault(x => (x.TypeInGame == RefereeEnums.Type.LinesMan && x.SortInGame == 2));
+            var head = _Game.Referees.SingleOrDefault(x => (x.TypeInGame == RefereeEnums.Type.Linesman && x.SortInGame == 2));
 
             string refereeName = string.Empty;
             if (head != null)
@@ -199,7 +197,7 @@ namespace RENTELIO.Reports.ReportCreator
         {
             xw.WriteStartElement("A4Row9");
             writeGameOffical(xw, GameEnums.OfficialType.ScorerOobSupport);
-            writeGameOffical(xw, GameEnums.OfficialType.Timekeeper);
+            writeGameOffical(xw, GameEnums.OfficialType.TimeKeeper);
             WritePenalizedPlayerInfo(xw, 3);
             xw.WriteEndElement();
         }
@@ -261,8 +259,7 @@ namespace RENTELIO.Reports.ReportCreator
             var displayEvents = _Game.DisplayList.Where(x =>
                x.Type == DisplayEventType.Goal
                || x.Type == DisplayEventType.Penalty
-               || x.Type == DisplayEventType.MissedPenaltyShot
-               || x.Type == DisplayEventType.PenaltyShotGoal
+               || x.Type == DisplayEventType.MissedPS
             ).ToList();
 
             xw.WriteStartElement("A4Data");
@@ -313,7 +310,7 @@ namespace RENTELIO.Reports.ReportCreator
         {
             // The email report type blanks every penalty column, as it does goals and shot
             // statistics.
-            if (_ReportType != Game.GameEventReportEmail && penalty != null)
+            if (_ReportType != ReportEnums.Game.GameEventReportEmail && penalty != null)
             {
                 xw.WriteAttribute("PenaltyTime", penalty.TimeDisplay);
                 xw.WriteAttribute("PenaltyNo", penalty.PlayerNumberDisplay);
@@ -343,7 +340,7 @@ namespace RENTELIO.Reports.ReportCreator
         {
             // For email reports or a null goal the goal columns and all twelve on-ice slots are
             // written empty so every row keeps the same attributes.
-            if (_ReportType != Game.GameEventReportEmail && goal != null)
+            if (_ReportType != ReportEnums.Game.GameEventReportEmail && goal != null)
             {
                 xw.WriteAttribute("GoalNo", goal.GoalNumber);
                 xw.WriteAttribute("GoalTime", goal.TimeDisplay);
@@ -367,7 +364,7 @@ namespace RENTELIO.Reports.ReportCreator
         private void writeGameSheetMissedPS(XmlWriter xw,
             RENTELIO.Statistics.SingleGame.Game.Display.DisplayEventMissedPS ps)
         {
-            if (_ReportType != Game.GameEventReportEmail && ps != null)
+            if (_ReportType != ReportEnums.Game.GameEventReportEmail && ps != null)
             {
                 xw.WriteAttribute("GoalNo", string.Empty);
                 xw.WriteAttribute("GoalTime", ps.TimeDisplay);
@@ -432,8 +429,8 @@ namespace RENTELIO.Reports.ReportCreator
                 // Position must have a value, as Value throws on a player without one.
                 xw.WriteAttribute("Position", plr.Position.Value.ToString());
                 // Unknown line prints empty rather than a line label.
-                xw.WriteAttribute("Line", (plr.Line == PlayerEnums.Line.Unknown) ? string.Empty : getLine(plr));
-                if (_ReportType != Game.GameEventReportEmail)
+                xw.WriteAttribute("Line", (plr.Line == PlayerEnums.Line.Blank) ? string.Empty : getLine(plr));
+                if (_ReportType != ReportEnums.Game.GameEventReportEmail)
                 {
                     // Shots on goal come from the stat list of the player's own team;
                     // SingleOrDefault throws if a player Id appears twice there.

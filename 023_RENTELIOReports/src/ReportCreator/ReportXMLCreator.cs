@@ -4,7 +4,6 @@ using System.Linq;
 using RENTELIO.Types.Enums;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Statistics.SingleGame.Shots.Domain;
-using RENTELIO.Statistics.SingleGame.PlayByPlayComparison.Reader;
 using RENTELIO.Statistics.SingleGame.ToI.Domain;
 using RENTELIO.Statistics.SingleGame.FaceOff.Domain;
 using System.Xml;
@@ -16,7 +15,7 @@ using RENTELIO.Base.Enums;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Statistics.SingleGame.Game.Display;
 using RENTELIO.Statistics.SingleGame.Game.Statistics;
-using RENTELIO.Statistics.SingleGame.FaceOff.Events;
+using Period = RENTELIO.Statistics.SingleGame.Game.Domain.Period;
 
 namespace RENTELIO.Reports.ReportCreator
 {
@@ -116,16 +115,16 @@ namespace RENTELIO.Reports.ReportCreator
 
 			// The starting goalie is identified by the NA line, not by position. SingleOrDefault
 			// throws if more than one starting NA-line player is playing.
-			var gk1 = players.SingleOrDefault(x => x.Player.IsPlayingInGame && x.Player.Starting && x.Player.Line.Value == PlayerEnums.Line.NA);
+			var gk1 = players.SingleOrDefault(x => x.Player.IsPlayingInGame && x.Player.Starting && x.Player.Line.Value == PlayerEnums.Line.GK);
 			returnRow.GK1 = getGoaliePeriodSaves(gk1, p.Number);
 			
 			// FirstOrDefault takes the first non-starting goalkeeper in list order, so any further
 			// backup goalies get no saves column.
-			var gk2 = players.FirstOrDefault(x => x.Player.IsPlayingInGame && !x.Player.Starting && x.Player.Position.Value == PlayerEnums.Position.Goalkeeper);
+			var gk2 = players.FirstOrDefault(x => x.Player.IsPlayingInGame && !x.Player.Starting && x.Player.Position.Value == PlayerEnums.Position.GK);
 			returnRow.GK2 = getGoaliePeriodSaves(gk2, p.Number);
 
 			// SingleOrDefault throws if a team has two empty-goal goalies playing in the game.
-			var eg = players.SingleOrDefault(x => x.Player.IsPlayingInGame && !x.Player.Starting && x.Player.Position.Value == PlayerEnums.Position.EmptyGoalGoalie);
+			var eg = players.SingleOrDefault(x => x.Player.IsPlayingInGame && !x.Player.Starting && x.Player.Position.Value == PlayerEnums.Position.EG);
 			returnRow.EG = getGoaliePeriodSaves(eg, p.Number);
 
 			return returnRow;
@@ -149,7 +148,7 @@ namespace RENTELIO.Reports.ReportCreator
 			if (players == null)
 				return returnRow;
 
-			var p = players.Where(x => x.Player.IsPlayingInGame && x.Player.Starting == starting && x.Player.Line.Value == PlayerEnums.Line.NA);
+			var p = players.Where(x => x.Player.IsPlayingInGame && x.Player.Starting == starting && x.Player.Line.Value == PlayerEnums.Line.GK);
 			// The starting goalie ignores the position argument. Non-starters are matched among
 			// NA-line players by position, so a second goalkeeper and an empty-goal goalie each
 			// get their own record row.
@@ -186,9 +185,9 @@ namespace RENTELIO.Reports.ReportCreator
 			if (!_ReportIsGameSheet)
 				return returnList;
 
-			returnList.Add(getGoalieRecord(PlayerEnums.Position.Goalkeeper, true, 1));
-			returnList.Add(getGoalieRecord(PlayerEnums.Position.Goalkeeper, false, 2));
-			returnList.Add(getGoalieRecord(PlayerEnums.Position.EmptyGoalGoalie, false, 3));
+			returnList.Add(getGoalieRecord(PlayerEnums.Position.GK, true, 1));
+			returnList.Add(getGoalieRecord(PlayerEnums.Position.GK, false, 2));
+			returnList.Add(getGoalieRecord(PlayerEnums.Position.EG, false, 3));
 
 			return returnList;
 		}
@@ -213,7 +212,7 @@ namespace RENTELIO.Reports.ReportCreator
 			if (!_ReportIsGameSheet)
 				return returnList;
 
-			var gkevents = _Game.DisplayList.Where(x => x.Type == DisplayEventType.GoalieChangeIn || x.Type == DisplayEventType.GoalieChangeOut);
+			var gkevents = _Game.DisplayList.Where(x => x.Type == DisplayEventType.GKIn || x.Type == DisplayEventType.GKOut);
 			// Distinct on time and display text gives one row per moment. Home and guest changes
 			// at the same total time share that row.
 			var gkList = gkevents.Select(x => new { t = x.TotalTime, d = x.TimeDisplay }).Distinct().OrderBy(x => x.t);
@@ -222,10 +221,10 @@ namespace RENTELIO.Reports.ReportCreator
 			{
 				// The SingleOrDefault lookups here throw if one team has two events of the same
 				// type at the same time.
-				var gkin = gkevents.SingleOrDefault(x => x.TotalTime == g.t && x.Type == DisplayEventType.GoalieChangeIn && x.TeamIsHome == true) as DisplayEventGKIn;
-				var gkout = gkevents.SingleOrDefault(x => x.TotalTime == g.t && x.Type == DisplayEventType.GoalieChangeOut && x.TeamIsHome == true) as DisplayEventGKOut;
-				var awgkin = gkevents.SingleOrDefault(x => x.TotalTime == g.t && x.Type == DisplayEventType.GoalieChangeIn && x.TeamIsHome == false) as DisplayEventGKIn;
-				var awgkout = gkevents.SingleOrDefault(x => x.TotalTime == g.t && x.Type == DisplayEventType.GoalieChangeOut && x.TeamIsHome == false) as DisplayEventGKOut;
+				var gkin = gkevents.SingleOrDefault(x => x.TotalTime == g.t && x.Type == DisplayEventType.GKIn && x.TeamIsHome == true) as DisplayEventGKIn;
+				var gkout = gkevents.SingleOrDefault(x => x.TotalTime == g.t && x.Type == DisplayEventType.GKOut && x.TeamIsHome == true) as DisplayEventGKOut;
+				var awgkin = gkevents.SingleOrDefault(x => x.TotalTime == g.t && x.Type == DisplayEventType.GKIn && x.TeamIsHome == false) as DisplayEventGKIn;
+				var awgkout = gkevents.SingleOrDefault(x => x.TotalTime == g.t && x.Type == DisplayEventType.GKOut && x.TeamIsHome == false) as DisplayEventGKOut;
 				// If a goalie comes in, the row shows the jersey, or empty when no goalkeeper is
 				// attached. An out event with no matching in event shows "-".
 				var hometext = gkin != null ? gkin.Goalkeeper != null ? gkin.Goalkeeper.Jerseynumber.ToString() : string.Empty : gkout != null ? "-" : string.Empty;
@@ -315,7 +314,7 @@ namespace RENTELIO.Reports.ReportCreator
 			xw.WriteStartDocument();
 
 			xw.WriteStartElement("GameData");
-			xw.WriteAttribute("CreatedAt", _CreatedAt.HasValue ? _CreatedAt.Value.ToTSMDateTimeFormat() : System.DateTime.Now.ToTSMDateTimeFormat());
+			xw.WriteAttribute("CreatedAt", _CreatedAt.HasValue ? _CreatedAt.Value.ToRENTELIODateTimeFormat() : System.DateTime.Now.ToRENTELIODateTimeFormat());
 			xw.WriteAttribute("CreatedBy", createdBy);
 
 			xw.WriteStartElement("GameInformation");
@@ -369,7 +368,7 @@ namespace RENTELIO.Reports.ReportCreator
 				return string.Empty;
 			}
 			// NA is written by name, and every other line is written by its numeric enum value.
-			if (line == PlayerEnums.Line.NA)
+			if (line == PlayerEnums.Line.GK)
 			{
 				return line.ToString();
 			}
@@ -430,9 +429,9 @@ namespace RENTELIO.Reports.ReportCreator
 		{
 			switch (p.Type)
 			{
-				case GameEnums.PeriodType.Period:
+				case GameEnums.PeriodType.Regular:
 					return $"{p.Number.ToNumberText()} {"period"}";
-				case GameEnums.PeriodType.Overtime:
+				case GameEnums.PeriodType.OT:
 					if (_Game.Setup.Periods.OT.Unlimited)
 					{
 						// Unlimited overtimes are numbered from after the regulation periods. For
@@ -445,7 +444,7 @@ namespace RENTELIO.Reports.ReportCreator
 					{
 						return "overtime";
 					}
-				case GameEnums.PeriodType.Shootout:
+				case GameEnums.PeriodType.GWS:
 					return $"{"Game Winning Shots"}";
 				default:
 					return string.Empty;
@@ -461,8 +460,8 @@ namespace RENTELIO.Reports.ReportCreator
 			xw.WriteAttribute("GroupNumber", _Game.Information.Group.Number);
 			xw.WriteAttribute("GroupDisplayName", _Game.Information.Group.DisplayName);
 			xw.WriteAttribute("GameNumber", _Game.Information.GameNumber);
-			xw.WriteAttribute("GameDate", _Game.Information.GameDateTime.ToTSMDateFormat());
-			xw.WriteAttribute("GameTime", _Game.Information.GameDateTime.ToTSMTimeFormat());
+			xw.WriteAttribute("GameDate", _Game.Information.GameDateTime.ToRENTELIODateFormat());
+			xw.WriteAttribute("GameTime", _Game.Information.GameDateTime.ToRENTELIOTimeFormat());
 			xw.WriteAttribute("HomeTeamName", _Game.HomeTeam.Name);
 			xw.WriteAttribute("HomeTeamId", _Game.HomeTeam.Id);
 			xw.WriteAttribute("HomeTeamShortname", _Game.HomeTeam.Shortname);

@@ -6,7 +6,6 @@ using DevExpress.XtraReports.UI;
 using RENTELIO.Reports.Game.Shots;
 using RENTELIO.Reports.Utility;
 using RENTELIO.Statistics.SingleGame.Shots.Domain;
-using RENTELIO.Types.DataStructures;
 
 namespace RENTELIO.Reports.ReportCreator
 {

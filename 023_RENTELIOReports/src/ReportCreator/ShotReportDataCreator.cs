@@ -166,7 +166,7 @@ namespace RENTELIO.Reports.ReportCreator
             int sort = 1;
             // Goalies and players of unknown position are left out. Skaters are ordered by jersey
             // number, and Sort is the 1-based position in that order.
-            foreach (RENTELIO.Statistics.SingleGame.Shots.Statistics.Player player in stat.PlayerStat.Where(x => x.Player.Position != PlayerEnums.Position.Unknown && x.Player.Position != PlayerEnums.Position.Goalie).OrderBy(x => x.Player.Jerseynumber).ToList())
+            foreach (RENTELIO.Statistics.SingleGame.Shots.Statistics.Player player in stat.PlayerStat.Where(x => x.Player.Position != PlayerEnums.Position.None && x.Player.Position != PlayerEnums.Position.GK).OrderBy(x => x.Player.Jerseynumber).ToList())
             {
                 int gameWinningShot = 0;
                 if (this.Game != null && this.Game.HasGWS)
@@ -231,7 +231,7 @@ namespace RENTELIO.Reports.ReportCreator
 
             // Unknown positions count as goalies here, the complement of the skater filter in
             // writePlayerAnalysis.
-            var goalies = MyShotGame.HomeTeam.Players.Where(x => x.Position == PlayerEnums.Position.Unknown || x.Position == PlayerEnums.Position.Goalie);
+            var goalies = MyShotGame.HomeTeam.Players.Where(x => x.Position == PlayerEnums.Position.None || x.Position == PlayerEnums.Position.GK);
             int sort = 1;
             foreach (var goalie in goalies)
             {
@@ -368,7 +368,7 @@ namespace RENTELIO.Reports.ReportCreator
 
             // The penalty-shot period uses the GWS counters, and its zones are fixed with home on
             // the left and guest on the right.
-            if (period.Type == GameEnums.PeriodType.GameWinningShot)
+            if (period.Type == GameEnums.PeriodType.GWS)
             {
                 Writer.WriteAttribute("PeriodResult", string.Format("{0} - {1}", perstat != null ? perstat.GWSG.ToString() : string.Empty, guestperstat != null ? guestperstat.GWSG.ToString() : string.Empty));
                 Writer.WriteAttribute("PeriodShots", string.Format("{0} - {1}", perstat != null ? perstat.GWSTotal.ToString() : string.Empty, guestperstat != null ? guestperstat.GWSTotal.ToString() : string.Empty));
@@ -422,7 +422,7 @@ namespace RENTELIO.Reports.ReportCreator
 
             // Blocked shots, body checks and power-play shots are not counted for the penalty-shot
             // period, so they are written empty.
-            if (teamperstat != null && period.Type == GameEnums.PeriodType.GameWinningShot)
+            if (teamperstat != null && period.Type == GameEnums.PeriodType.GWS)
             {
                 Writer.WriteAttribute("SSG", teamperstat.GWSSSG);
                 Writer.WriteAttribute("G", teamperstat.GWSG);
@@ -497,7 +497,7 @@ namespace RENTELIO.Reports.ReportCreator
             }
 
             // Penalty-shot goals have no game time, so Time is empty for them.
-            if (goal.Goal.Period.Type != GameEnums.PeriodType.GameWinningShot)
+            if (goal.Goal.Period.Type != GameEnums.PeriodType.GWS)
             {
                 Writer.WriteAttribute("Time", goal.Goal.TimeInPeriod.ToRENTELIOGameTimeFormat(true));
             }
@@ -550,7 +550,7 @@ namespace RENTELIO.Reports.ReportCreator
                 referee |= writeReferee(game.Referees.SingleOrDefault(r => r.TypeInGame == RefereeEnums.Type.Linesman && r.SortInGame == 1), 1);
                 referee |= writeReferee(game.Referees.SingleOrDefault(r => r.TypeInGame == RefereeEnums.Type.Linesman && r.SortInGame == 2), 2);
 
-                referee |= writeReferee(game.Referees.SingleOrDefault(r => r.TypeInGame == RefereeEnums.Type.Main && r.SortInGame == 1), 1);
+                referee |= writeReferee(game.Referees.SingleOrDefault(r => r.TypeInGame == RefereeEnums.Type.Referee && r.SortInGame == 1), 1);
             }
 
             //Add a referee if not set to avoid creating a problem during shot analysis import.

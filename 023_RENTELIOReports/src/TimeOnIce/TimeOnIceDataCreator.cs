@@ -2,15 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml;
-using Impleo.ExtensionServices.Requests;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Statistics.SingleGame.Common.Domain;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Statistics.SingleGame.ToI.Domain;
-using RENTELIO.Statistics.SingleGame.ToI.Enums;
 using RENTELIO.Statistics.SingleGame.ToI.Statistics;
 using RENTELIO.Types.Extensions;
-using ToiEnums = RENTELIO.Statistics.SingleGame.ToI.Enums;
 
 namespace RENTELIO.Reports.TimeOnIce
 {

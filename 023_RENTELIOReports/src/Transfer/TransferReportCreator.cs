@@ -4,10 +4,8 @@ using System.IO;
 using System.Xml;
 using RENTELIO.Reports.Utility;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Export.Pdf;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
-using RENTELIO.Types.Utilities;
 
 namespace RENTELIO.Reports.Transfer
 {

@@ -28,9 +28,9 @@ namespace RENTELIO.Statistics.SingleGame.FOLight
         {
             switch (e)
             {
-                case FOLightEvent.EventNULL:
-                case FOLightEvent.ModePeriodLength:
-                case FOLightEvent.ModPeriod:
+                case FOLightEvent.Players:
+                case FOLightEvent.Period:
+                case FOLightEvent.DeletePeriod:
                     return false;
                 case FOLightEvent.FaceOff:
                     return true;

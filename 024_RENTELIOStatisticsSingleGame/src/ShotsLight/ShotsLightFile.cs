@@ -182,9 +182,9 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight
             {
                 case ShotLightFileEvent.Action:
                     return true;
-                case ShotLightFileEvent.GameControl:
-                case ShotLightFileEvent.Log:
-                case ShotLightFileEvent.Setup:
+                case ShotLightFileEvent.Players:
+                case ShotLightFileEvent.Period:
+                case ShotLightFileEvent.DeletePeriod:
                     return false;
                 default:
                     throw new ArgumentOutOfRangeException("e");

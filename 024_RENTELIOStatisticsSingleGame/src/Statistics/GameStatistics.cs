@@ -69,7 +69,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             switch (type)
             {
                 case Type.Game:
-                    _Files.Game = Game.GameFile.Create(filedata);
+                    _Files.Game = SingleGame.Game.GameFile.Create(filedata);
                     break;
                 case Type.ShotsHome:
                     _Files.ShotsHome = Shots.ShotFile.Create(filedata);

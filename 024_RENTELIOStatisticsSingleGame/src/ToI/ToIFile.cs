@@ -1,4 +1,5 @@
 using RENTELIO.Statistics.SingleGame.Common;
+using RENTELIO.Statistics.SingleGame.Common.Domain;
 using System;
 using System.IO;
 using System.Xml.Linq;

@@ -162,7 +162,17 @@ namespace RENTELIO.Base.Enums
             [Description("Video Goaljudge")]
             VideoGoalJudge = 8,
             [Description("Game Referee Coach")]
-            GameSupervisor = 9
+            GameSupervisor = 9,
+            ScorerGbgMain = 10,
+            ScorerGbgSupport = 11,
+            ScorerOobMain = 12,
+            ScorerOobSupport = 13,
+            Statistics = 14,
+            Referees = 15,
+            Commissioner = 16,
+            GameObservers = 17,
+            LinePersons = 18,
+            EventStatisticsOperator = 19
         }
 
         public enum TeamZone

@@ -99,7 +99,8 @@ public static class PlayerEnums
         Four = 4,
         [Description("Extra players")]
         Extra = 5,
-        Blank = 6
+        Blank = 6,
+        Powerplay1 = 7
     }
 
     public enum PlayerExemptionApplicationStatus
@@ -131,7 +132,8 @@ public static class PlayerEnums
         AltGOalie = 7,
         FP_GK = 8,
         GC = 9,
-        GoalkeeperShooter = 10
+        GoalkeeperShooter = 10,
+        None = 11
     }
 
     /// <summary>

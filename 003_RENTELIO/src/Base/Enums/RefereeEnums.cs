@@ -100,6 +100,10 @@ public static class RefereeEnums
         [Description("Referee Coach")]
         Supervisor = 4,
         [Description("Administrator")]
-        Administrator = 5
+        Administrator = 5,
+        Additional = 6,
+        OnIceOfficial = 7,
+        BACKUP = 8,
+        OfficialInPenaltyBox = 9
     }
 }

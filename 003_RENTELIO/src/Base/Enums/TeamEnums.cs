@@ -51,6 +51,7 @@ public static class TeamEnums
         Coach = 5910,
 
         [Description("Goalie Coach")]
-        GoalieCoach = 5909
+        GoalieCoach = 5909,
+        TeamAssistant2 = 5912
     }
 }

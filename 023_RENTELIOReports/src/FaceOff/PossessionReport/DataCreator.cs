@@ -12,14 +12,14 @@ namespace RENTELIO.Reports.FaceOff.PossessionReport
 {
   public class DataCreator
   {
-    private Game MyFaceOffGame { get; set; }
+    private Statistics.SingleGame.FaceOff.Domain.Game MyFaceOffGame { get; set; }
     private RENTELIO.Statistics.SingleGame.Game.Domain.Game Game { get; set; }
     private RENTELIO.Statistics.SingleGame.Shots.Domain.Game ShotsHome { get; set; }
     private RENTELIO.Statistics.SingleGame.Shots.Domain.Game ShotsGuest { get; set; }
     private XmlTextWriter Writer { get; set; }
     private bool ShotsHomeAndGuestExists { get; set; }
 
-    public DataCreator(Game me, Statistics.SingleGame.Game.Domain.Game game, Statistics.SingleGame.Shots.Domain.Game home, Statistics.SingleGame.Shots.Domain.Game guest)
+    public DataCreator(Statistics.SingleGame.FaceOff.Domain.Game me, Statistics.SingleGame.Game.Domain.Game game, Statistics.SingleGame.Shots.Domain.Game home, Statistics.SingleGame.Shots.Domain.Game guest)
     {
       MyFaceOffGame = me;
       Game    = game;
@@ -80,7 +80,7 @@ namespace RENTELIO.Reports.FaceOff.PossessionReport
 
     private void writeGameInformation()
     {
-      Game game = MyFaceOffGame;
+      Statistics.SingleGame.FaceOff.Domain.Game game = MyFaceOffGame;
 
       Writer.WriteAttribute("Id", game.Id);
 
@@ -114,8 +114,8 @@ namespace RENTELIO.Reports.FaceOff.PossessionReport
       {
         // SingleOrDefault throws if two referees share the same type and SortInGame. A missing
         // referee returns null and is skipped by writeReferee.
-        exists |= writeReferee(game.Referees.SingleOrDefault(r => r.TypeInGame == Base.Enums.RefereeEnums.Type.Main && r.SortInGame == 1), 1);
-        exists |= writeReferee(game.Referees.SingleOrDefault(r => r.TypeInGame == Base.Enums.RefereeEnums.Type.Main && r.SortInGame == 2), 2);
+        exists |= writeReferee(game.Referees.SingleOrDefault(r => r.TypeInGame == Base.Enums.RefereeEnums.Type.Referee && r.SortInGame == 1), 1);
+        exists |= writeReferee(game.Referees.SingleOrDefault(r => r.TypeInGame == Base.Enums.RefereeEnums.Type.Referee && r.SortInGame == 2), 2);
         exists |= writeReferee(game.Referees.SingleOrDefault(r => r.TypeInGame == Base.Enums.RefereeEnums.Type.Additional && r.SortInGame == 1), 1);
         exists |= writeReferee(game.Referees.SingleOrDefault(r => r.TypeInGame == Base.Enums.RefereeEnums.Type.Additional && r.SortInGame == 2), 2);
         exists |= writeReferee(game.Referees.SingleOrDefault(r => r.TypeInGame == Base.Enums.RefereeEnums.Type.OnIceOfficial && r.SortInGame == 1), 1);
@@ -132,7 +132,7 @@ namespace RENTELIO.Reports.FaceOff.PossessionReport
         Writer.WriteAttribute("Firstname", string.Empty);
         Writer.WriteAttribute("City", string.Empty);
         Writer.WriteAttribute("Country", string.Empty);
-        Writer.WriteAttribute("RefereeType", Base.Enums.RefereeEnums.Type.Main.ToString());
+        Writer.WriteAttribute("RefereeType", Base.Enums.RefereeEnums.Type.Referee.ToString());
         Writer.WriteEndElement();
       }
       Writer.WriteEndElement();
@@ -264,7 +264,7 @@ namespace RENTELIO.Reports.FaceOff.PossessionReport
     }
 
     /// <summary>
-    /// Writes nine rows: Sort 1 to 4 are Home (Total, n55, n45, n44), Sort 5 to 8 are Guest in the
+    /// Writes nine rows: Sort 1 to 4 are Home (Total, EQ, PP, SH), Sort 5 to 8 are Guest in the
     /// same order, and Sort 9 is the combined Total. The same layout is used for ByZone and
     /// GainingByZone.
     /// </summary>
@@ -272,14 +272,14 @@ namespace RENTELIO.Reports.FaceOff.PossessionReport
     {
       Writer.WriteStartElement("ByTeam");
       writePossessionByTeamRow(pid, 1, PossessionTeam.Home, PossessionTeamAdv.Total);
-      writePossessionByTeamRow(pid, 2, PossessionTeam.Home, PossessionTeamAdv.n55);
-      writePossessionByTeamRow(pid, 3, PossessionTeam.Home, PossessionTeamAdv.n45);
-      writePossessionByTeamRow(pid, 4, PossessionTeam.Home, PossessionTeamAdv.n44);
+      writePossessionByTeamRow(pid, 2, PossessionTeam.Home, PossessionTeamAdv.EQ);
+      writePossessionByTeamRow(pid, 3, PossessionTeam.Home, PossessionTeamAdv.PP);
+      writePossessionByTeamRow(pid, 4, PossessionTeam.Home, PossessionTeamAdv.SH);
 
       writePossessionByTeamRow(pid, 5, PossessionTeam.Guest, PossessionTeamAdv.Total);
-      writePossessionByTeamRow(pid, 6, PossessionTeam.Guest, PossessionTeamAdv.n55);
-      writePossessionByTeamRow(pid, 7, PossessionTeam.Guest, PossessionTeamAdv.n45);
-      writePossessionByTeamRow(pid, 8, PossessionTeam.Guest, PossessionTeamAdv.n44);
+      writePossessionByTeamRow(pid, 6, PossessionTeam.Guest, PossessionTeamAdv.EQ);
+      writePossessionByTeamRow(pid, 7, PossessionTeam.Guest, PossessionTeamAdv.PP);
+      writePossessionByTeamRow(pid, 8, PossessionTeam.Guest, PossessionTeamAdv.SH);
 
       writePossessionByTeamRow(pid, 9, PossessionTeam.Total, PossessionTeamAdv.Total);
       Writer.WriteEndElement();
@@ -290,14 +290,14 @@ namespace RENTELIO.Reports.FaceOff.PossessionReport
 
       Writer.WriteStartElement("ByZone");
       writePossessionByZoneRow(pid, 1, PossessionTeam.Home, PossessionTeamAdv.Total);
-      writePossessionByZoneRow(pid, 2, PossessionTeam.Home, PossessionTeamAdv.n55);
-      writePossessionByZoneRow(pid, 3, PossessionTeam.Home, PossessionTeamAdv.n45);
-      writePossessionByZoneRow(pid, 4, PossessionTeam.Home, PossessionTeamAdv.n44);
+      writePossessionByZoneRow(pid, 2, PossessionTeam.Home, PossessionTeamAdv.EQ);
+      writePossessionByZoneRow(pid, 3, PossessionTeam.Home, PossessionTeamAdv.PP);
+      writePossessionByZoneRow(pid, 4, PossessionTeam.Home, PossessionTeamAdv.SH);
 
       writePossessionByZoneRow(pid, 5, PossessionTeam.Guest, PossessionTeamAdv.Total);
-      writePossessionByZoneRow(pid, 6, PossessionTeam.Guest, PossessionTeamAdv.n55);
-      writePossessionByZoneRow(pid, 7, PossessionTeam.Guest, PossessionTeamAdv.n45);
-      writePossessionByZoneRow(pid, 8, PossessionTeam.Guest, PossessionTeamAdv.n44);
+      writePossessionByZoneRow(pid, 6, PossessionTeam.Guest, PossessionTeamAdv.EQ);
+      writePossessionByZoneRow(pid, 7, PossessionTeam.Guest, PossessionTeamAdv.PP);
+      writePossessionByZoneRow(pid, 8, PossessionTeam.Guest, PossessionTeamAdv.SH);
 
       writePossessionByZoneRow(pid, 9, PossessionTeam.Total, PossessionTeamAdv.Total);
       Writer.WriteEndElement();
@@ -307,14 +307,14 @@ namespace RENTELIO.Reports.FaceOff.PossessionReport
     {
       Writer.WriteStartElement("GainingByZone");
       writeGainingByTeamRow(pid, 1, PossessionTeam.Home, PossessionTeamAdv.Total);
-      writeGainingByTeamRow(pid, 2, PossessionTeam.Home, PossessionTeamAdv.n55);
-      writeGainingByTeamRow(pid, 3, PossessionTeam.Home, PossessionTeamAdv.n45);
-      writeGainingByTeamRow(pid, 4, PossessionTeam.Home, PossessionTeamAdv.n44);
+      writeGainingByTeamRow(pid, 2, PossessionTeam.Home, PossessionTeamAdv.EQ);
+      writeGainingByTeamRow(pid, 3, PossessionTeam.Home, PossessionTeamAdv.PP);
+      writeGainingByTeamRow(pid, 4, PossessionTeam.Home, PossessionTeamAdv.SH);
 
       writeGainingByTeamRow(pid, 5, PossessionTeam.Guest, PossessionTeamAdv.Total);
-      writeGainingByTeamRow(pid, 6, PossessionTeam.Guest, PossessionTeamAdv.n55);
-      writeGainingByTeamRow(pid, 7, PossessionTeam.Guest, PossessionTeamAdv.n45);
-      writeGainingByTeamRow(pid, 8, PossessionTeam.Guest, PossessionTeamAdv.n44);
+      writeGainingByTeamRow(pid, 6, PossessionTeam.Guest, PossessionTeamAdv.EQ);
+      writeGainingByTeamRow(pid, 7, PossessionTeam.Guest, PossessionTeamAdv.PP);
+      writeGainingByTeamRow(pid, 8, PossessionTeam.Guest, PossessionTeamAdv.SH);
 
       writeGainingByTeamRow(pid, 9, PossessionTeam.Total, PossessionTeamAdv.Total);
       Writer.WriteEndElement();
@@ -328,26 +328,26 @@ namespace RENTELIO.Reports.FaceOff.PossessionReport
     {
       Writer.WriteStartElement("EfficiencyByTeam");
       writeEffiecencyRow(1, PossessionTeam.Home, PossessionTeamAdv.Total);
-      writeEffiecencyRow(2, PossessionTeam.Home, PossessionTeamAdv.n55);
-      writeEffiecencyRow(3, PossessionTeam.Home, PossessionTeamAdv.n45);
-      writeEffiecencyRow(4, PossessionTeam.Home, PossessionTeamAdv.n44);
+      writeEffiecencyRow(2, PossessionTeam.Home, PossessionTeamAdv.EQ);
+      writeEffiecencyRow(3, PossessionTeam.Home, PossessionTeamAdv.PP);
+      writeEffiecencyRow(4, PossessionTeam.Home, PossessionTeamAdv.SH);
 
       writeEffiecencyRow(5, PossessionTeam.Guest, PossessionTeamAdv.Total);
-      writeEffiecencyRow(6, PossessionTeam.Guest, PossessionTeamAdv.n55);
-      writeEffiecencyRow(7, PossessionTeam.Guest, PossessionTeamAdv.n45);
-      writeEffiecencyRow(8, PossessionTeam.Guest, PossessionTeamAdv.n44);
+      writeEffiecencyRow(6, PossessionTeam.Guest, PossessionTeamAdv.EQ);
+      writeEffiecencyRow(7, PossessionTeam.Guest, PossessionTeamAdv.PP);
+      writeEffiecencyRow(8, PossessionTeam.Guest, PossessionTeamAdv.SH);
       Writer.WriteEndElement();
     }
 
     private void writePossessionByTeamRow(int periodid, int sort, PossessionTeam team, PossessionTeamAdv adv)
     {
       ByTeam pos = MyFaceOffGame.Statistics.PossessionByTeam;
-      // Zones are AZ, NZ and DZ from the possessing team's point of view. PossessionZoneType.None
+      // Zones are AZ, NZ and DZ from the possessing team's point of view. PossessionZoneType.Total
       // is read as the all-zones figure and written as the Total attributes.
-      TimeInfo AZ =  pos[periodid, team, PossessionZoneType.AZ, adv];
-      TimeInfo NZ =  pos[periodid, team, PossessionZoneType.NZ, adv];
-      TimeInfo DZ =  pos[periodid, team, PossessionZoneType.DZ, adv];
-      TimeInfo TO =  pos[periodid, team, PossessionZoneType.None, adv];
+      TimeInfo AZ =  pos[periodid, team, PossessionZoneType.Offensive, adv];
+      TimeInfo NZ =  pos[periodid, team, PossessionZoneType.Neutral, adv];
+      TimeInfo DZ =  pos[periodid, team, PossessionZoneType.Defensive, adv];
+      TimeInfo TO =  pos[periodid, team, PossessionZoneType.Total, adv];
 
       // GS carries the manpower situation name only on situation rows. It is empty on a team's
       // Total row and on the combined Total row.
@@ -397,11 +397,11 @@ namespace RENTELIO.Reports.FaceOff.PossessionReport
     {
       ByZone pos = MyFaceOffGame.Statistics.PossessionByZone;
       // Unlike ByTeam, these zones are the rink zones named after the home and guest teams rather
-      // than the possessing team's view. PossessionZoneTeam.None is the all-zones figure.
+      // than the possessing team's view. PossessionZoneTeam.Total is the all-zones figure.
       TimeInfo HZ = pos[periodid, team, PossessionZoneTeam.Home, adv];
       TimeInfo NZ = pos[periodid, team, PossessionZoneTeam.Neutral, adv];
       TimeInfo GZ = pos[periodid, team, PossessionZoneTeam.Guest, adv];
-      TimeInfo TO = pos[periodid, team, PossessionZoneTeam.None, adv];
+      TimeInfo TO = pos[periodid, team, PossessionZoneTeam.Total, adv];
 
       string gs = adv == PossessionTeamAdv.Total ? string.Empty : (team == PossessionTeam.Total ? string.Empty : adv.ToString());
 
@@ -449,10 +449,10 @@ namespace RENTELIO.Reports.FaceOff.PossessionReport
 
       // Gaining is indexed by the same possessing-team zones as ByTeam. None again supplies the
       // Total columns.
-      GainingInfo AZ = gai[periodid, team, PossessionZoneType.AZ, adv];
-      GainingInfo NZ = gai[periodid, team, PossessionZoneType.NZ, adv];
-      GainingInfo DZ = gai[periodid, team, PossessionZoneType.DZ, adv];
-      GainingInfo TO = gai[periodid, team, PossessionZoneType.None, adv];
+      GainingInfo AZ = gai[periodid, team, PossessionZoneType.Offensive, adv];
+      GainingInfo NZ = gai[periodid, team, PossessionZoneType.Neutral, adv];
+      GainingInfo DZ = gai[periodid, team, PossessionZoneType.Defensive, adv];
+      GainingInfo TO = gai[periodid, team, PossessionZoneType.Total, adv];
 
       string gs = adv == PossessionTeamAdv.Total ? string.Empty : (team == PossessionTeam.Total ? string.Empty : adv.ToString());
 
@@ -500,7 +500,7 @@ namespace RENTELIO.Reports.FaceOff.PossessionReport
       // opposite situation (the same on-ice state seen from the other bench); comp is the opponent
       // in the same situation adv.
       EfficiencyInfo home = MyFaceOffGame.Statistics.Efficiency[team, adv];
-      // Example: for the Home n45 row, guest is Guest at n45.ToOpposite(). Its steals, goals,
+      // Example: for the Home PP row, guest is Guest at PP.ToOpposite(). Its steals, goals,
       // icings, attempts and shots become this row's Turnovers and Against figures.
       EfficiencyInfo guest = MyFaceOffGame.Statistics.Efficiency[team.ToOpposite(), adv.ToOpposite()];
       // comp supplies the Against averages, so those compare this team with the opponent when the

@@ -12,10 +12,10 @@ namespace RENTELIO.Reports.FaceOff.PossessionReport
         {
             // Any value without a label gives an empty string rather than throwing.
             return adv switch {
-                PossessionTeamAdv.EvenStrength => "--Equal Strength",
-                PossessionTeamAdv.Powerplay => "--Powerplay",
-                PossessionTeamAdv.Shorthanded => "--Shorthanded",
-                PossessionTeamAdv.All => "Total",
+                PossessionTeamAdv.EQ => "--Equal Strength",
+                PossessionTeamAdv.PP => "--Powerplay",
+                PossessionTeamAdv.SH => "--Shorthanded",
+                PossessionTeamAdv.Total => "Total",
                 _ => string.Empty
             };
         }

@@ -4,7 +4,7 @@ using DevExpress.XtraReports.UI;
 
 namespace RENTELIO.Reports.Game.Common;
 
-public class GameHeader : Impleo.DeskEd.RENTELIO.Reports.ImageReportBase
+public class GameHeader : ImageReportBase
 {
     private DetailBand Detail;
     private TopMarginBand TopMargin;

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using DevExpress.XtraReports.UI;
-using RENTELIO.Reports.Shared;
 
 namespace RENTELIO.Reports.Media.Common
 {

@@ -39,6 +39,15 @@ namespace RENTELIO.Reports.Models.Referee {
         public GameEvaluationModel OfficialEvaluation { get; set; } = null;
     }
 
+    /// <summary>
+    /// One referee or linesman of the evaluated game.
+    /// </summary>
+    public class OfficialEvaluationGameRefereeModel {
+        public int Id { get; set; } = 0;
+        public string RefereeType { get; set; } = null;
+        public string Name { get; set; } = null;
+    }
+
     public class OfficialEvaluationRefereePenaltyModel {
         /// <summary>
         /// Orders the penalty rows on the report; rows that leave it at zero tie.

@@ -2,7 +2,6 @@ namespace RENTELIO.Reports.Tournament.Common {
     using DevExpress.XtraPrinting;
     using DevExpress.XtraReports.UI;
     using DevExpress.XtraReports.Parameters;
-    using DevExpress.XtraPrinting.BarCode;
     
     /// <summary>
     /// Header variant without the tournament display name. Its bands, controls, parameter and

@@ -2,7 +2,6 @@ namespace RENTELIO.Reports.Tournament.Common {
     using DevExpress.XtraPrinting;
     using DevExpress.XtraReports.UI;
     using DevExpress.XtraReports.Parameters;
-    using DevExpress.XtraPrinting.BarCode;
     
     /// <summary>
     /// Same layout fields as OverviewHeader plus TournamentDisplayName. It loads its own .repx, so

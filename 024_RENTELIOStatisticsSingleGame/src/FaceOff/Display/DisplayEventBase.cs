@@ -1,3 +1,4 @@
+using System;
 using RENTELIO.Base.Enums;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Statistics.SingleGame.Common.Domain;

@@ -9,12 +9,12 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics
     /// </summary>
     public class TeamBase
     { 
-        public Team Team { get; private set; }
+        public Domain.Team Team { get; private set; }
         public PossessionSummary PossessionSummary { get; private set; } 
         public PossessionEffiency PossessionEffiency { get; private set; }
         public ZoneEntryStats ZoneEntryStats { get; private set; }
 
-        public TeamBase(Team team)
+        public TeamBase(Domain.Team team)
         {
             this.Team = team;
             this.PossessionSummary = new PossessionSummary(team.TeamType);

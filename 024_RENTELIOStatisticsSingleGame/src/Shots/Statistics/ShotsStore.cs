@@ -18,12 +18,12 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
     {
         private const string NAString = "N/A";
 
-        public Team _Team;
+        public Domain.Team _Team;
 
         private bool forCalculated;
         private bool againstCalculated;
 
-        public ShotsStore(Team team)
+        public ShotsStore(Domain.Team team)
         {
             _Team = team;
 

@@ -462,13 +462,13 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
 
         public ShotsStore ShotsStore { get; private set; }
 
-        public Team Team { get; private set; }
+        public Domain.Team Team { get; private set; }
 
         /// <summary>
         /// Builds a fresh ShotsStore for the team. Its Apply methods must still be called before
         /// the store holds any counts.
         /// </summary>
-        public TeamBase(Team team)
+        public TeamBase(Domain.Team team)
         {
             ScoringChanceFor = new ScoringChance();
             ScoringChanceAgainst = new ScoringChance();

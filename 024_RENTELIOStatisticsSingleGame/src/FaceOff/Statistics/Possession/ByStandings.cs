@@ -54,7 +54,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
 		/// Rebuilds everything from scratch. The array is reallocated, so calling this again does
 		/// not double the accumulated totals.
 		/// </summary>
-		internal void SetData(Game domaingame,
+		internal void SetData(Domain.Game domaingame,
 			List<TeamPeriodPossession> homelist,
 			List<TeamPeriodPossession> guestlist)
 		{

@@ -48,7 +48,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
         /// up sums. Each list may hold at most one entry per period, because SingleOrDefault throws
         /// on duplicates. A period with no entry for a team is skipped for that team.
         /// </summary>
-        internal void SetData(Game domaingame, List<TeamPeriodPossession> homelist, List<TeamPeriodPossession> guestlist)
+        internal void SetData(Domain.Game domaingame, List<TeamPeriodPossession> homelist, List<TeamPeriodPossession> guestlist)
         {
             var maxperiod = domaingame.Periods.Count;
             // The first dimension is sized Periods.Count + 1 because index 0 holds the game totals

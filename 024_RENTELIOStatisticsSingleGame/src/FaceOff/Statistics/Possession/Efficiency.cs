@@ -65,7 +65,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
         /// Both teams are filled in the same way; the home list must belong to the home team and
         /// the guest list to the guest team.
         /// </summary>
-        internal void SetData(Game game, List<TeamPeriodPossession> homelist, List<TeamPeriodPossession> guestlist)
+        internal void SetData(Domain.Game game, List<TeamPeriodPossession> homelist, List<TeamPeriodPossession> guestlist)
         {
             setTimes(PossessionTeam.Home, homelist);
             setTimes(PossessionTeam.Guest, guestlist);
@@ -109,7 +109,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
             this[team, PossessionTeamAdv.Total].GFPT = grosstfers == 0 ? 0 : (int)Math.Round((double)lostpossession / (double)grosstfers, 0);
         }
 
-        private void setSteals(PossessionTeam team, List<TeamPeriodPossession> list, Game game)
+        private void setSteals(PossessionTeam team, List<TeamPeriodPossession> list, Domain.Game game)
         {
             foreach (TeamPeriodPossession p in list)
             {

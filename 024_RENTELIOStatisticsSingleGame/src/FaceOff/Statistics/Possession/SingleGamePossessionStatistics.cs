@@ -49,7 +49,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
         /// doubled. A period with no entry in a list is skipped, and period numbers must not exceed
         /// the period count.
         /// </summary>
-        internal void SetData(Game domaingame, List<TeamPeriodPossession> homelist, List< TeamPeriodPossession> guestlist)
+        internal void SetData(Domain.Game domaingame, List<TeamPeriodPossession> homelist, List< TeamPeriodPossession> guestlist)
         {
             // Index 0 holds the totals over all periods.
             var nrofperiods = domaingame.Periods.Count;

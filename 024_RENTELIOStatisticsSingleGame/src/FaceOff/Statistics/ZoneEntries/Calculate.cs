@@ -18,13 +18,13 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.ZoneEntries
 
         private Possession.Calculate.SecondStoreList _SecondStoreList;
 
-        private Game _Game;
+        private Domain.Game _Game;
 
         public int ZoneEntryTypeCount;
 
         public ZoneEntryTeamStatistics _TeamStatistics { get; set; }
 
-        public Calculate(Game game, Possession.Calculate.SecondStoreList list, Base.Enums.GameEnums.HomeGuest team)
+        public Calculate(Domain.Game game, Possession.Calculate.SecondStoreList list, Base.Enums.GameEnums.HomeGuest team)
         {
             _SecondStoreList = list;
             _Game = game;

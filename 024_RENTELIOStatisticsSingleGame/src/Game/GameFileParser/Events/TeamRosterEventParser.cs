@@ -57,7 +57,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Events
 					int? typeid = official.ReadAIntNull("TypeId");
 					// The type id is cast to the enum without any range check, and no id clears
 					// the type.
-					teamofficial.TypeInGame = (OfficialType?)typeid;
+					teamofficial.TypeInGame = (TeamEnums.OfficialType?)typeid;
 				}
 			}
 		}

@@ -23,7 +23,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Summary
             // SingleOrDefault throws if two summaries share the same player id.
             var PlayerStat = Team.PlayerSummaries.SingleOrDefault(x => x.Player.Id == Id);
 
-            Player Player = null;
+            Domain.Player Player = null;
             // A summary is created and added to the team only when no summary exists yet; a player
             // id not found in the team is skipped silently.
             if (PlayerStat == null)

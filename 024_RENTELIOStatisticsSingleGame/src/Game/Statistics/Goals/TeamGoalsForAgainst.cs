@@ -12,9 +12,9 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Goals
     /// </summary>
     public class TeamGKGoalsAgainst
     {
-        public Player GK { get; set; }
+        public Domain.Player GK { get; set; }
         public int[] _GoalsAgainst = new int[12];
-        public TeamGKGoalsAgainst(Player player)
+        public TeamGKGoalsAgainst(Domain.Player player)
         {
             GK = player;
         }
@@ -112,7 +112,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Goals
         /// <summary>
         /// Getting by player adds a new empty entry when none exists, so reading changes the list.
         /// </summary>
-        public TeamGKGoalsAgainst this[Player player]
+        public TeamGKGoalsAgainst this[Domain.Player player]
         {
             get
             {
@@ -192,6 +192,14 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Goals
                         throw new System.ArgumentOutOfRangeException("gs");
                 }
             }
+        }
+        /// <summary>
+        /// One slot: a manpower split such as FiveOnFour, or the special goal types ENG, PS and
+        /// GWS.
+        /// </summary>
+        public int this[bool forTeam, POICountEnum key]
+        {
+            get { return GetValue(forTeam, new List<POICountEnum>() { key }); }
         }
         /// <summary>
         /// Throws a NullReferenceException if ApplyData has never been called.

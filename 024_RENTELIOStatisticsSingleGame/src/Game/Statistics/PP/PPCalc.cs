@@ -11,10 +11,10 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.PP
     /// </summary>
     class PPCalc
     {
-        public Domain.Game GameStat { get; private set; }
+        public Game GameStat { get; private set; }
         public int? period { get; private set; }
 
-        public PPCalc(Domain.Game game)
+        public PPCalc(Game game)
             : this(game, null)
         {
         }
@@ -31,7 +31,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.PP
         private List<TPP> tpphome = new List<TPP>();
         private List<TPP> tppguest = new List<TPP>();
 
-        public PPCalc(Domain.Game game, int? period)
+        public PPCalc(Game game, int? period)
         {
             GameStat = game;
             this.period = period;

@@ -46,12 +46,12 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
                 return;
 
             playerstat.GKStat.IncShotsOnGoalAgainst();
-            // Situations other than 5v5, 5v4 or 5v3 add a shot against but no save.
-            if (GameSituation == GameSituation.GameSituation5v5)
+            // Situations other than EQ, PP1 or PP2 add a shot against but no save.
+            if (GameSituation == GameSituation.EQ)
             {
                 playerstat.GKStat.IncEQSaves(1);
             }
-            else if (GameSituation == GameSituation.GameSituation5v4 || GameSituation == GameSituation.GameSituation5v3)
+            else if (GameSituation == GameSituation.PP1 || GameSituation == GameSituation.PP2)
             {
                 playerstat.GKStat.IncPPSaves(1);
             }

@@ -31,7 +31,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
             else
             {
                 stat.IncShotsOnGoal(1);
-                if (GameSituation == GameSituation.GameSituation5v4 || GameSituation == GameSituation.GameSituation5v3)
+                if (GameSituation == GameSituation.PP1 || GameSituation == GameSituation.PP2)
                     stat.IncPPSOG(1);
             }
         }

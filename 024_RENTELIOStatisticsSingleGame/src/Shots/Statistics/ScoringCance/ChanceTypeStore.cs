@@ -14,7 +14,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics.ScoringCance
     internal class ChanceTypeStore
     {
         public Dictionary<ScoringChanceType, List<ChanceStore>> store;
-        public Team Team { get; set; }
+        public Domain.Team Team { get; set; }
 
         public bool IsHome { get; set; }
 
@@ -22,7 +22,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics.ScoringCance
         /// IsHome is copied from the team here. Changing IsHome later does not rebuild entries that
         /// were already stored.
         /// </summary>
-        public ChanceTypeStore(Team team)
+        public ChanceTypeStore(Domain.Team team)
         {
             store = new Dictionary<ScoringChanceType, List<ChanceStore>>();
             Team = team;

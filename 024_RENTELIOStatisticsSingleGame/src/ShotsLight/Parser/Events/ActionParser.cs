@@ -151,8 +151,8 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
             actionTakeawayFor.ParseTWYFor(this.actionelement);
             ActionTakeawayAgainst opposite = new ActionTakeawayAgainst(team.Opponent, newid, this.Period.Value);
             opposite.ParseTWYAgainst(this.actionelement);
-            actionTakeawayFor.Opposite = (ActionBase)opposite;
-            opposite.Opposite = (ActionBase)actionTakeawayFor;
+            actionTakeawayFor.Opposite = opposite;
+            opposite.Opposite = actionTakeawayFor;
             return new Tuple<ActionBase, ActionBase>((ActionBase)actionTakeawayFor, (ActionBase)opposite);
         }
 
@@ -164,8 +164,8 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
             actionGiveawayFor.ParseGWYFor(this.actionelement);
             ActionGiveawayAgainst opposite = new ActionGiveawayAgainst(team.Opponent, newid, this.Period.Value);
             opposite.ParseGWYAgainst(this.actionelement);
-            actionGiveawayFor.Opposite = (ActionBase)opposite;
-            opposite.Opposite = (ActionBase)actionGiveawayFor;
+            actionGiveawayFor.Opposite = opposite;
+            opposite.Opposite = actionGiveawayFor;
             return new Tuple<ActionBase, ActionBase>((ActionBase)actionGiveawayFor, (ActionBase)opposite);
         }
 
@@ -177,8 +177,8 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
             actionGoalFor.ParseGoalFor(this.actionelement);
             ActionGoalAgainst opposite = new ActionGoalAgainst(team.Opponent, newid, this.Period.Value);
             opposite.ParseGoalAgainst(this.actionelement);
-            actionGoalFor.Opposite = (ActionBase)opposite;
-            opposite.Opposite = (ActionBase)actionGoalFor;
+            actionGoalFor.Opposite = opposite;
+            opposite.Opposite = actionGoalFor;
             return new Tuple<ActionBase, ActionBase>((ActionBase)actionGoalFor, (ActionBase)opposite);
         }
 
@@ -190,8 +190,8 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
             actionSsgFor.ParseSSGFor(this.actionelement);
             ActionSSGAgainst opposite = new ActionSSGAgainst(team.Opponent, newid, this.Period.Value);
             opposite.ParseSSGAgainst(this.actionelement);
-            actionSsgFor.Opposite = (ActionBase)opposite;
-            opposite.Opposite = (ActionBase)actionSsgFor;
+            actionSsgFor.Opposite = opposite;
+            opposite.Opposite = actionSsgFor;
             return new Tuple<ActionBase, ActionBase>((ActionBase)actionSsgFor, (ActionBase)opposite);
         }
 
@@ -203,8 +203,8 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
             opposite1.ParseSBPFor(this.actionelement);
             ActionSBPAgainst opposite2 = new ActionSBPAgainst(team.Opponent, newid, this.Period.Value);
             opposite2.ParseSBPAgainst(this.actionelement);
-            opposite1.Opposite = (ActionBase)opposite2;
-            opposite2.Opposite = (ActionBase)opposite1;
+            opposite1.Opposite = opposite2;
+            opposite2.Opposite = opposite1;
             return new Tuple<ActionBase, ActionBase>((ActionBase)opposite1, (ActionBase)opposite2);
         }
 
@@ -216,8 +216,8 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
             actionSblaFor.ParseSBLAFor(this.actionelement);
             ActionSBLAAgainst opposite = new ActionSBLAAgainst(team.Opponent, newid, this.Period.Value);
             opposite.ParseSBLAAgainst(this.actionelement);
-            actionSblaFor.Opposite = (ActionBase)opposite;
-            opposite.Opposite = (ActionBase)actionSblaFor;
+            actionSblaFor.Opposite = opposite;
+            opposite.Opposite = actionSblaFor;
             return new Tuple<ActionBase, ActionBase>((ActionBase)actionSblaFor, (ActionBase)opposite);
         }
 
@@ -229,8 +229,8 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
             actionSpgFor.ParseSPGFor(this.actionelement);
             ActionSPGAgainst opposite = new ActionSPGAgainst(team.Opponent, newid, this.Period.Value);
             opposite.ParseSPGAgainst(this.actionelement);
-            actionSpgFor.Opposite = (ActionBase)opposite;
-            opposite.Opposite = (ActionBase)actionSpgFor;
+            actionSpgFor.Opposite = opposite;
+            opposite.Opposite = actionSpgFor;
             return new Tuple<ActionBase, ActionBase>((ActionBase)actionSpgFor, (ActionBase)opposite);
         }
 
@@ -245,8 +245,8 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
             bodyCheckFor.Parse(this.actionelement);
             ActionBodyCheckAgainst opposite = new ActionBodyCheckAgainst(team.Opponent, newid, this.Period.Value);
             opposite.Parse(this.actionelement);
-            bodyCheckFor.Opposite = (ActionBase)opposite;
-            opposite.Opposite = (ActionBase)bodyCheckFor;
+            bodyCheckFor.Opposite = opposite;
+            opposite.Opposite = bodyCheckFor;
             return new Tuple<ActionBase, ActionBase>((ActionBase)bodyCheckFor, (ActionBase)opposite);
         }
 
@@ -258,8 +258,8 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
             actionBdckaFor.Parse(this.actionelement);
             ActionBDCKAAgainst opposite = new ActionBDCKAAgainst(team.Opponent, newid, this.Period.Value);
             opposite.Parse(this.actionelement);
-            actionBdckaFor.Opposite = (ActionBase)opposite;
-            opposite.Opposite = (ActionBase)actionBdckaFor;
+            actionBdckaFor.Opposite = opposite;
+            opposite.Opposite = actionBdckaFor;
             return new Tuple<ActionBase, ActionBase>((ActionBase)actionBdckaFor, (ActionBase)opposite);
         }
     }

@@ -143,7 +143,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Helpers.Team
             playermaximum = includegk ? playermaximum : playermaximum - 1;
 
             var penalizedplayercount = Team.Helper.Player.GetUnEndedGSAffectingOutOfGames(period.Number, timeinperiod)
-                .Count(x => x.GSAffecting && x.TypeId == (int) OutOfGameEnums.OutOfGameType.Penalty);
+                .Count(x => x.GSAffecting && x.TypeId == (int) GameEnums.OutOfGameType.Penalty);
 
             var playerminimum = GameConstants.OnIceMinimumPlayerCount;
             playerminimum = includegk ? playerminimum : playerminimum - 1;
@@ -189,7 +189,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Helpers.Team
         {
             var unendedpenaltycount =
                 Team.Opponent.Helper.Player.GetUnEndedGSAffectingOutOfGames(periodNumber, timeInPeriod)
-                    .Count(x => x.GSAffecting && x.TypeId == (int) OutOfGameEnums.OutOfGameType.Penalty);
+                    .Count(x => x.GSAffecting && x.TypeId == (int) GameEnums.OutOfGameType.Penalty);
             return unendedpenaltycount;
         }
     }

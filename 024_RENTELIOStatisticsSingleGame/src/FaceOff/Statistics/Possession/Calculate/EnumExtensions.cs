@@ -44,8 +44,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
         }
 
         /// <summary>
-        /// Any zone other than Neutral or Offensive, including the defensive zone, maps to
-        /// Deffensive.
+        /// Any zone other than Left or Neutral maps to Right.
         /// </summary>
         public static PossessionZone ToPossessionZone(this GameEnums.Zone zone)
         {
@@ -53,10 +52,10 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
             {
                 case GameEnums.Zone.Neutral:
                     return PossessionZone.Neutral;
-                case GameEnums.Zone.OZ:
-                    return PossessionZone.Offensive;
+                case GameEnums.Zone.Left:
+                    return PossessionZone.Left;
                 default:
-                    return PossessionZone.Deffensive;
+                    return PossessionZone.Right;
             }
         }
 
@@ -67,10 +66,10 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
             {
                 case PossessionZone.Neutral:
                     return GameEnums.Zone.Neutral;
-                case PossessionZone.Offensive:
-                    return GameEnums.Zone.OZ;
+                case PossessionZone.Left:
+                    return GameEnums.Zone.Left;
                 default:
-                    return GameEnums.Zone.DZ;
+                    return GameEnums.Zone.Right;
             }
         }
 

@@ -63,6 +63,25 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
             return Team.GoalFor.Any(x => !x.Positive.Any());
         }
 
+        /// <summary>
+        /// The team's standing at this second of this period, from the goals and scored penalty
+        /// shots before it. A goal at the same second counts only from the next second on.
+        /// </summary>
+        public RENTELIO.Base.Enums.GameEnums.TeamStandingType GetStanding(int periodnumber, int timeinperiod)
+        {
+            int goalsfor = Team.GoalFor.Count(x => isBefore(x, timeinperiod, periodnumber))
+                + Team.PenaltyShotFor.Count(x => x.Scored && isBefore(x, timeinperiod, periodnumber));
+            int goalsagainst = Team.GoalAgainst.Count(x => isBefore(x, timeinperiod, periodnumber))
+                + Team.PenaltyShotAgainst.Count(x => x.Scored && isBefore(x, timeinperiod, periodnumber));
+            if (goalsfor == goalsagainst) { return RENTELIO.Base.Enums.GameEnums.TeamStandingType.Tied; }
+            return goalsfor > goalsagainst ? RENTELIO.Base.Enums.GameEnums.TeamStandingType.Leading : RENTELIO.Base.Enums.GameEnums.TeamStandingType.Trailing;
+        }
+
+        private static bool isBefore(Events.EventBase e, int timeinperiod, int periodnumber)
+        {
+            return e.PeriodNumber < periodnumber || (e.PeriodNumber == periodnumber && e.TimeInPeriod < timeinperiod);
+        }
+
         private static bool isAfter(Events.EventBase e, int timeinperiod, int periodnumber)
         {
             return e.PeriodNumber > periodnumber || (e.PeriodNumber == periodnumber && e.TimeInPeriod > timeinperiod);

@@ -309,7 +309,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
             return Team.GoalAgainst.Where(x => x.PeriodNumber == periodnumber.Value).Count(x => x.IsENG);
         }
 
-        public int GetGKSip(int gkid, int? periodnumber)
+        public int GetGKSip(int gkid, int? periodnumber = null)
         {
             int timestart = periodnumber.HasValue
                 ? Team.Game.Helper.Time.GetTotalTime(periodnumber.Value, 0)

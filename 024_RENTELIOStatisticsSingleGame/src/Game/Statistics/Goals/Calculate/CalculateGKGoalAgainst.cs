@@ -18,9 +18,9 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Goals.Calculate
         public TeamGKGoalAgainstList Result { get; set; }
         public GameEnums.HomeGuest _CurrentTeam;
         private Domain.Game Game;
-        private Team Team { get; set; }
+        private Domain.Team Team { get; set; }
 
-        public CalculateGKGoalAgainst(Domain.Game game, Team team, List<GoalAgainst> data)
+        public CalculateGKGoalAgainst(Domain.Game game, Domain.Team team, List<GoalAgainst> data)
         {
             GoalAgainst = data; this.Game = game; this.Team = team;
             // Side is derived from the team itself, since strength is computed relative to home or

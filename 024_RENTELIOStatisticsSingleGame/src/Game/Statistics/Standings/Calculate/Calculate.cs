@@ -118,7 +118,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Standings.Calculate
 
 
             Standings.Result = gforcount > gagainstcount ? TeamResult.TeamGameResult.Win :
-                                                   gforcount == gagainstcount ? TeamResult.TeamGameResult.Tie : TeamResult.TeamGameResult.Loss;
+                                                   gforcount == gagainstcount ? TeamResult.TeamGameResult.Tied : TeamResult.TeamGameResult.Lost;
             
             // Running scores use the filtered lists, while the per-type breakdown below gets the
             // unfiltered lists, so overtime appears there even without unlimited overtime.

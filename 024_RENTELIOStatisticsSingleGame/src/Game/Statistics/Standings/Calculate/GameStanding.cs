@@ -1,3 +1,4 @@
+using System;
 using RENTELIO.Base.Enums;
 
 namespace RENTELIO.Statistics.SingleGame.Game.Statistics.Standings.Calculate

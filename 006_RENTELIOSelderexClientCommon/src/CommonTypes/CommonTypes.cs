@@ -22,7 +22,7 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes
 {
     public static class CausingSituationTypeExtension
     {
-        public static CausingSituationType Translate(this SituationType type)
+        public static CausingSituationType Translate(this Statistics.SingleGame.Common.Domain.Setup.SituationType type)
         {
             return new CausingSituationType
             {
@@ -357,8 +357,8 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes
             acurPlr.ExemptionPlayer = plr.ExemptionPlayer;
             acurPlr.Firstname = plr.Firstname;
             acurPlr.PreferredName = plr.PreferredName;
-            // Falls back to Handed.Left when the source gives no handedness.
-            acurPlr.Handed = plr.Handed.HasValue() ? plr.Handed.ToEnum<Handed>() : Handed.Left;
+            // Falls back to Handed.L when the source gives no handedness.
+            acurPlr.Handed = plr.Handed.HasValue() ? plr.Handed.ToEnum<Handed>() : Handed.L;
             acurPlr.Height = plr.Height;
             acurPlr.Id = plr.Id;
             // A missing jersey number is filled with the next number after maxJersey, and
@@ -550,13 +550,13 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes
         /// <summary>
         /// FieldGoalie counts as a goalkeeper here but not in IsAssignedGKNotEG.
         /// </summary>
-        public bool IsAssignedGK => PositionInGame != null && (PositionInGame.Enum == PlayerEnums.Position.Goalie || PositionInGame.Enum == PlayerEnums.Position.FieldGoalie);
-        public bool IsAssignedGKNotEG => PositionInGame != null && (PositionInGame.Enum == PlayerEnums.Position.Goalie);
+        public bool IsAssignedGK => PositionInGame != null && (PositionInGame.Enum == PlayerEnums.Position.GK || PositionInGame.Enum == PlayerEnums.Position.EG);
+        public bool IsAssignedGKNotEG => PositionInGame != null && (PositionInGame.Enum == PlayerEnums.Position.GK);
         /// <summary>
         /// False when there is no position in game, so an unassigned player is neither a goalkeeper
         /// nor a skater.
         /// </summary>
-        public bool IsAssignedPlayer => PositionInGame != null && (PositionInGame.Enum != PlayerEnums.Position.Goalie && PositionInGame.Enum != PlayerEnums.Position.FieldGoalie);
+        public bool IsAssignedPlayer => PositionInGame != null && (PositionInGame.Enum != PlayerEnums.Position.GK && PositionInGame.Enum != PlayerEnums.Position.EG);
         public Dictionary<int, int> AccumulatedPenalties { get; internal set; }
         /// <summary>
         /// Null when no penalty data exists, so "unknown" stays distinct from a total of zero.
@@ -655,7 +655,8 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes
         /// is null.
         /// </summary>
         public static SelectedPlayer Translate(this Statistics.SingleGame.Shots.Domain.Player x,
-            int? jerseyno = null, PlayerEnums.Position pos = PlayerEnums.Position.Forward)
+            int? jerseyno = null, PlayerEnums.Position pos = PlayerEnums.Position.None)
+
         {
             if (x == null)
             {
@@ -880,8 +881,8 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes
         /// <summary>
         /// IsPlayer is always the negation of IsGK, because PositionInGame cannot be null here.
         /// </summary>
-        public bool IsGK => PositionInGame == PlayerEnums.Position.Goalie || PositionInGame == PlayerEnums.Position.FieldGoalie;
-        public bool IsPlayer => PositionInGame != PlayerEnums.Position.Goalie && PositionInGame != PlayerEnums.Position.FieldGoalie;
+        public bool IsGK => PositionInGame == PlayerEnums.Position.GK || PositionInGame == PlayerEnums.Position.EG;
+        public bool IsPlayer => PositionInGame != PlayerEnums.Position.GK && PositionInGame != PlayerEnums.Position.EG;
 
         /// <summary>
         /// New players start as in play and off the ice.
@@ -903,7 +904,7 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes
                 Firstname = "",
                 Lastname = "N/A",
                 JerseyNumber = jerseyno,
-                Line = pos == PlayerEnums.Position.Goalie ? PlayerEnums.Line.Zero : (Line?)(line ?? 1),
+                Line = pos == PlayerEnums.Position.GK ? PlayerEnums.Line.GK : (Line?)(line ?? 1),
                 PositionInGame = pos
             };
         }

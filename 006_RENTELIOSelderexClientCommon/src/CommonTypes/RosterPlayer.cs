@@ -1,7 +1,5 @@
 using System;
 using RENTELIO.Base.Enums;
-using RENTELIO.Selderex.Client.Common.CommonTypes.ComboBoxItems;
-using RENTELIO.Selderex.Client.Common.CommonTypes.SituationBridge;
 
 namespace RENTELIO.Selderex.Client.Common.CommonTypes
 {

@@ -43,8 +43,8 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes
 		public string Name { get; set; }
 		public string ShortName { get; internal set; }
 		public GameEnums.HomeGuest Type { get; internal set; }
-		public bool IsHome { get { return this.Type == GameEnums.HomeGuest.HOME; } }
-		public bool IsGuest { get { return this.Type == GameEnums.HomeGuest.GUEST; } }
+		public bool IsHome { get { return this.Type == GameEnums.HomeGuest.Home; } }
+		public bool IsGuest { get { return this.Type == GameEnums.HomeGuest.Guest; } }
 		public string DisplayNameMaxLength
 		{
 			get

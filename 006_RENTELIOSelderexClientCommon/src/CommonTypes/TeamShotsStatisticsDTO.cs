@@ -25,7 +25,7 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes
 			{
 				RENTELIO.Types.Enums.ConnectionEnums.ConnectionStatus? connectionStatusGame = this.ConnectionStatusGame;
 				RENTELIO.Types.Enums.ConnectionEnums.ConnectionStatus? connectionStatus;
-				connectionStatus = (RENTELIO.Types.Enums.ConnectionEnums.ConnectionStatus?)RENTELIO.Types.Enums.ConnectionEnums.ConnectionStatus.CONNECTED;
+				connectionStatus = (RENTELIO.Types.Enums.ConnectionEnums.ConnectionStatus?)RENTELIO.Types.Enums.ConnectionEnums.ConnectionStatus.Remote;
 				// A null status counts as not connected, because HasValue must also be true beyond
 				// the equality.
 				return ((connectionStatusGame.GetValueOrDefault() == connectionStatus.GetValueOrDefault()) && connectionStatusGame.HasValue);

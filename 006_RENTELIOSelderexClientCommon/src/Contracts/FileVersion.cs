@@ -17,5 +17,15 @@ namespace RENTELIO.Selderex.Client.Common.Contracts
         /// Fetches server backup
         /// </summary>
         Server,
+        /// <summary>
+        /// The names the select-game screens use for the same choices: Last is the latest active
+        /// version; the compare dialog's left file (FileOne) is always the local or current file,
+        /// its right file (FileTwo) the server or imported (New) file.
+        /// </summary>
+        Last = Default,
+        FileOne = Local,
+        FileTwo = Server,
+        New = FileTwo,
     }
+
 }

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using RENTELIO.Base.Enums;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Selderex.Client.Common.Contracts.LocalGameFile;
-using RENTELIO.Selderex.Proxy.Files;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
 using RENTELIO.Types.Extensions;
-using RENTELIO.Types.Infrastructure.Locking;
 
 namespace RENTELIO.Selderex.Client.Common.Contracts
 {

@@ -3,6 +3,9 @@ using RENTELIO.Statistics.SingleGame.Shots.Domain;
 
 namespace RENTELIO.Selderex.Client.Common.Contracts
 {
+    using Game = RENTELIO.Statistics.SingleGame.Shots.Domain.Game;
+
+
     public interface IShotImageResolverFactory
     {
         /// <summary>

@@ -36,7 +36,7 @@ namespace RENTELIO.Selderex.Client.Common.Contracts
 
         public bool CanEdit(GameEnums.GameStatus gs)
         {
-            if (gs == GameEnums.GameStatus.COMPLETED)
+            if (gs == GameEnums.GameStatus.Ended)
             {
                 if (HasAdminAccess)
                 {

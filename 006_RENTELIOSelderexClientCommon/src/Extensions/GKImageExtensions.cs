@@ -6,11 +6,11 @@ namespace RENTELIO.Selderex.Client.Common.Extensions
     public static class GKImageExtensions
     {
         /// <summary>
-        /// Only the Mirrored value returns true; every other handedness returns false.
+        /// Only R (the keeper image drawn mirrored) returns true; every other handedness returns false.
         /// </summary>
         public static bool IsMirrored(this PlayerEnums.Handed handed)
         {
-            return handed == PlayerEnums.Handed.Mirrored;
+            return handed == PlayerEnums.Handed.R;
         }
 
     }

@@ -34,7 +34,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl
                         return new GameClientInfo
                         {
                             CurrentPeriodFull = string.Format( "Period {0} {1}", currentPeriod.Name, currentPeriod.Status.ToEnumDescription() ),
-                            GameStatus = g.Status == GameEnums.GameStatus.Signed ? g.Status.ToEnumDescription() : string.Format( "Game {0}", g.Status.ToEnumDescription() ),
+                            GameStatus = g.Status == GameEnums.GameStatus.Official ? g.Status.ToEnumDescription() : string.Format( "Game {0}", g.Status.ToEnumDescription() ),
                             PeriodResult = string.Format( "({0})", g.Statistics.PeriodResultDisplay ),
                             Result = g.Statistics.ResultDisplay,
                             TeamsShort = string.Format( "{0} - {1}", g.HomeTeam.Shortname, g.GuestTeam.Shortname ),

@@ -42,7 +42,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots
             return new ShotFile(XDocument.Load(new MemoryStream(gfbytes)), ishome);
         }
 
-        public ShotFile(XDocument gamefile, bool? ishome)
+        public ShotFile(XDocument gamefile, bool? ishome = null)
         {
             var gamexml = gamefile.Element("GameData");
             CreatedAt = gamexml.ReadADateTimeNull("CreatedAt");

@@ -47,7 +47,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI {
             return new ToIFile(XDocument.Load(new MemoryStream(gfbytes)), ishome);
         }
 
-        public ToIFile(XDocument gamefile, bool? ishome) {
+        public ToIFile(XDocument gamefile, bool? ishome = null) {
             //Handle GameData
             var gamedata = gamefile.Element("GameData");
             CreatedAt = gamedata.ReadADateTimeNull("CreatedAt");

@@ -79,7 +79,15 @@ public static class ClientEnums
         /// Has no Description, unlike the other members.
         /// </summary>
         None = 0,
-        Ticker = 23
+        Ticker = 23,
+        GuestLive = 24,
+        SpareLive = 25,
+        MonitorLive = 26,
+        CameraLive = 27,
+        AnnouncerLive = 28,
+        Industrial = 29,
+        ExtControl = 30,
+        Preview = 31
 
     }
 

@@ -126,21 +126,7 @@ namespace RENTELIO.Base.Enums
             GWY = 8,
             [Description("Takeaways")]
             TWY = 9,
-            ActionAgainst = 10,
-            ActionFor = 11,
-            ActionTwoMinWithoutAgainst = 12,
-            AssumptionOfAshot = 13,
-            DeleteBodyCheck = 14,
-            Endgame = 15,
-            FailedShootingAttempt = 16,
-            Miss = 17,
-            MissedSot = 18,
-            Penalty = 19,
-            Penaltyshot = 20,
-            SSS = 21,
-            ShootOut = 22,
-            Shot = 23,
-            WastedAssumtionOfAshot = 24
+            Penaltyshot = 10
         }
 
         public enum OfficialType
@@ -191,10 +177,6 @@ namespace RENTELIO.Base.Enums
             B = 2,
             C = 3,
             D = 4,
-            High = 5,
-            Low = 6,
-            Med = 7,
-            Misc = 8,
             Unset = 0
         }
 
@@ -289,26 +271,7 @@ namespace RENTELIO.Base.Enums
             SH2,
             PS,
             GWS,
-            Goal_On_Penaltyshot = 8,
-            GuestDefaults = 9,
-            GuestInPenaltyShot = 10,
-            HomeDefaults = 11,
-            HomeInPenaltyShot = 12,
-            IceEmpty = 13,
-            NatPPC = 14,
-            NatSHC = 15,
-            Normal = 16,
-            OT = 17,
-            OutnumberPowerplay = 18,
-            OutnumberedShorthanded = 19,
-            PPMD = 20,
-            PPND = 21,
-            Power2 = 22,
-            Power5 = 23,
-            SHMD = 24,
-            SHND = 25,
-            SHPP = 26,
-            ShootoutGoal = 27
+            IceEmpty = 8
         }
 
         public enum GameSituationType

@@ -2,7 +2,7 @@ using System;
 using RENTELIO.Base.Enums;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Selderex.Client.Infrastructure.Base;
-using RENTELIO.Types.Enums.Base;
+using static RENTELIO.Types.Enums.Base;
 
 namespace RENTELIO.Selderex.Client.Common.CommonTypes.Chat
 {
@@ -18,9 +18,10 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes.Chat
         public int ChatMessageTypeId { get; set; }
         /// <summary>
         /// Derived on every read from ChatMessageTypeId, so it raises no change notification of its
-        /// own; a message counts as system only when its type id equals the Control chat type.
+        /// own; a message counts as system only when its type id equals the System chat type.
+
         /// </summary>
-        public bool IsSystem => ChatMessageTypeId == ChatMessageType.Control.ToId();
+        public bool IsSystem => ChatMessageTypeId == ChatMessageType.System.ToId();
         public bool IsNew
         {
             get => _IsNew;

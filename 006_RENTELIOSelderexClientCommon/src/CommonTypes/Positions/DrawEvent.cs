@@ -1,6 +1,7 @@
-using Types = RENTELIO.Selderex.Client.Common.CommonTypes;
 namespace RENTELIO.Selderex.Client.Common.CommonTypes.Positions
 {
+	using Types = RENTELIO.Selderex.Client.Common.CommonTypes;
+
 	public static class DrawEventExtensions
 	{
 		/// <summary>

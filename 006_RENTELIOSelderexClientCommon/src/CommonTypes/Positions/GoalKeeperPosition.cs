@@ -19,14 +19,14 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes.Positions
 				TeamSide = action.Period.GuestSide;
 			}
 			// action.Position must be non-null, or the angle calculation would dereference null.
-			GoalKeeperPosition ret = new GoalKeeperPosition(action.Position.Translate(), TeamSide == Base.Enums.TeamEnums.Side.LEFT);
+			GoalKeeperPosition ret = new GoalKeeperPosition(action.Position.Translate(), TeamSide == Base.Enums.TeamEnums.Side.Left);
 			// Without stored keeper data, the computed defaults from the constructor remain.
 			// ShotAngle is always computed and is not overwritten.
 			if (x != null)
 			{
-				ret.GKAngle = x.Angle;
+				ret.GKAngle = (GoalAngle)x.Angle;
 				ret.Show = x.Show;
-				ret.Style = x.Style;
+				ret.Style = (GKStyle)x.Style;
 				ret.XPos = x.X;
 				ret.ZPos = x.Z;
 			}

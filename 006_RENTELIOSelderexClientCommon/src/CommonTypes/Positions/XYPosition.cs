@@ -49,7 +49,7 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes.Positions
 			// width of 1024 gives 368 and puts red at 656.
 			var blue = (int)(0.359375D * (double)rinkWidth);
 			var red = (int)(rinkWidth - 0.359375D * rinkWidth);
-			if (zone == Base.Enums.GameEnums.Zone.ONE)
+			if (zone == Base.Enums.GameEnums.Zone.Left)
 			{
 				return new XYCoordinates
 				{
@@ -57,7 +57,7 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes.Positions
 					End = new XYPosition { XPos = (double)blue, YPos = rinkHeight }
 				};
 			}
-			if (zone == Base.Enums.GameEnums.Zone.NTRL)
+			if (zone == Base.Enums.GameEnums.Zone.Neutral)
 			{
 				return new XYCoordinates
 				{
@@ -65,7 +65,7 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes.Positions
 					End = new XYPosition { XPos = (double)red, YPos = rinkHeight }
 				};
 			}
-			if (zone == Base.Enums.GameEnums.Zone.THREE)
+			if (zone == Base.Enums.GameEnums.Zone.Right)
 			{
 				return new XYCoordinates
 				{
@@ -79,15 +79,15 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes.Positions
 		/// <summary>
 		/// This uses a different ratio, 0.35546875, than GetStartEndCoordinates, so zone boundaries
 		/// for hit testing and drawing differ slightly. For example, a width of 1024 gives blue at
-		/// 364 and red at 660. X values exactly on blue fall in ONE.
+		/// 364 and red at 660. X values exactly on blue fall in Left.
 		/// </summary>
 		public static Base.Enums.GameEnums.Zone GetZone(XYPosition pos, double rinkWidth, double rinkHeight)
 		{
 			var blue = (int)(0.35546875D * rinkWidth);
 			var red = (int)(rinkWidth - blue);
-			if (pos.XPos <= blue) { return Base.Enums.GameEnums.Zone.ONE; }
-			else if (pos.XPos >= blue && pos.XPos <= red) { return Base.Enums.GameEnums.Zone.NTRL; }
-			else { return Base.Enums.GameEnums.Zone.THREE; }
+			if (pos.XPos <= blue) { return Base.Enums.GameEnums.Zone.Left; }
+			else if (pos.XPos >= blue && pos.XPos <= red) { return Base.Enums.GameEnums.Zone.Neutral; }
+			else { return Base.Enums.GameEnums.Zone.Right; }
 		}
 
 		public static XYPosition GetCenter(this XYCoordinates coordinates)

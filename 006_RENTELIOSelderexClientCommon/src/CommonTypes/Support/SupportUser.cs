@@ -24,9 +24,9 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes.Support
             var res = new ContactInfo();
 
             if (su.Email.HasValue())
-                res.AddOrUpdate(ContactInfoEnums.Type.Email, su.Email);
+                res[ContactInfoEnums.Type.EMail] = su.Email;
             if (su.Mobile.HasValue())
-                res.AddOrUpdate(ContactInfoEnums.Type.Phone, su.Mobile);
+                res[ContactInfoEnums.Type.Phone] = su.Mobile;
 
             return res;
         }

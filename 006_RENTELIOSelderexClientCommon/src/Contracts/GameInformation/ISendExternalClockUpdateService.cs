@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using RENTELIO.Selderex.Types.ClockInfo;
+using RENTELIO.Selderex.Proxy.Services.GameClock;
 
 namespace RENTELIO.Selderex.Client.Common.Contracts.GameInformation
 {

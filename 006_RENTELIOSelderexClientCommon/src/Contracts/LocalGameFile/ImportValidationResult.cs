@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using RENTELIO.Base.Enums;
 using RENTELIO.Base.Types;
 using RENTELIO.Selderex.Client.Common.Contracts.LocalGameFile;
-using RENTELIO.Selderex.Proxy.Files;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
-using RENTELIO.Types.Infrastructure.Locking;
 
 namespace RENTELIO.Selderex.Client.Common.Contracts.LocalGameFile
 {

@@ -1,5 +1,4 @@
 using RENTELIO.Selderex.Client.Common.Contracts;
-using RENTELIO.Selderex.Client.Common.Contracts.DataReader;
 
 using RENTELIO.Base.Types;
 

@@ -10,9 +10,8 @@ using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Types.Common;
 using System.Threading;
 using RENTELIO.Selderex.Types.Utility.Threading;
-using RENTELIO.Base.Extensions.Serialization;
+using static RENTELIO.Base.Extensions.Serialization;
 using System;
-using RENTELIO.Selderex.Proxy.Client.GameClock;
 namespace RENTELIO.Selderex.Client.Common.Impl.GameClock
 {
     /// <summary>

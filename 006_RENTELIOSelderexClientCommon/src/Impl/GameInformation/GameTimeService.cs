@@ -5,7 +5,7 @@ using System.Timers;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Configuration;
 using RENTELIO.Selderex.Client.Common.Contracts;
 
-using RENTELIO.Base.Extensions.Serialization;
+using static RENTELIO.Base.Extensions.Serialization;
 using RENTELIO.Base.Types;
 using RENTELIO.Types.Common;
 using System.Threading;
@@ -188,7 +188,8 @@ namespace RENTELIO.Selderex.Client.Common.Impl.GameInformation
             while (run)
             {
                 string gameSeconds = _TcpBroadcastService.Receive();
-                var cl = gameSeconds.DeSerializeXml<ClockUpdateInfo>();
+                var cl = System.Text.Encoding.UTF8.GetBytes(gameSeconds ?? string.Empty).DeSerializeXml<ClockUpdateInfo>();
+
 
                 if (cl != null && GameInformationService.GameNumber == cl.GameNumber)
                 {

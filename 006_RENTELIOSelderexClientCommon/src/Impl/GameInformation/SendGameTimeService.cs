@@ -83,15 +83,15 @@ namespace RENTELIO.Selderex.Client.Common.Impl.GameInformation
         }
 
         /// <summary>
-        /// Lower numbers mean higher priority: FaceLive is 1, ExtControl is 9. Preview and None are
+        /// Lower numbers mean higher priority: FaceOff is 1, ExtControl is 9. Preview and None are
         /// set to 998 and 999 so they rank after every live client.
         /// </summary>
         private Dictionary<ClientEnums.Type, int> getPriorityList()
         {
             var ans = new Dictionary<ClientEnums.Type, int>();
             int x = 1;
-            ans.Add(ClientEnums.Type.FaceLive, x++);
-            ans.Add(ClientEnums.Type.HomeLive, x++);
+            ans.Add(ClientEnums.Type.FaceOff, x++);
+            ans.Add(ClientEnums.Type.Game, x++);
             ans.Add(ClientEnums.Type.GuestLive, x++);
             ans.Add(ClientEnums.Type.SpareLive, x++);
             ans.Add(ClientEnums.Type.MonitorLive, x++);
@@ -181,19 +181,19 @@ namespace RENTELIO.Selderex.Client.Common.Impl.GameInformation
 
             if (_InfoClient.GameFile != null)
             {
-                // When a home live client is connected, only a started game is reported. Otherwise
-                // any status up to and including Started is reported.
-                if (_InfoClient.ConnectedClients.Contains(ClientEnums.Type.HomeLive))
-                    return (_InfoClient.GameFile.Game.Status == GameEnums.GameStatus.Started);
+                // When a Game client is connected, only a started game is reported. Otherwise
+                // any status up to and including InProgress is reported.
+                if (_InfoClient.ConnectedClients.Contains(ClientEnums.Type.Game))
+                    return (_InfoClient.GameFile.Game.Status == GameEnums.GameStatus.InProgress);
                 else
-                    return (_InfoClient.GameFile.Game.Status <= GameEnums.GameStatus.Started);
+                    return (_InfoClient.GameFile.Game.Status <= GameEnums.GameStatus.InProgress);
             }
 
             return true;
         }
 
         /// <summary>
-        /// FaceLive always owns the game time. HomeLive owns it only when no FaceLive client is
+        /// The FaceOff client always owns the game time. The Game client owns it only when no FaceOff client is
         /// known to be connected, and a null list counts as none connected.
         /// </summary>
         public bool IsGameTimeResponsible
@@ -202,11 +202,11 @@ namespace RENTELIO.Selderex.Client.Common.Impl.GameInformation
             {
                 if (!_ClientType.HasValue)
                     return false;
-                if (_ClientType.Value == ClientEnums.Type.FaceLive)
+                if (_ClientType.Value == ClientEnums.Type.FaceOff)
                     return true;
-                if (_ClientType.Value == ClientEnums.Type.HomeLive)
+                if (_ClientType.Value == ClientEnums.Type.Game)
                 {
-                    if (_ConnectedClients == null || !_ConnectedClients.Contains(ClientEnums.Type.FaceLive))
+                    if (_ConnectedClients == null || !_ConnectedClients.Contains(ClientEnums.Type.FaceOff))
                         return true;
                 }
 

@@ -9,6 +9,9 @@ using RENTELIO.Statistics.SingleGame.Shots.Domain.Helpers;
 
 namespace RENTELIO.Selderex.Client.Common.Impl.ImageCreator
 {
+    using Game = RENTELIO.Statistics.SingleGame.Shots.Domain.Game;
+
+
     /// <summary>
     /// Fills the image resolver with one rink image per period and with goal images for one or both
     /// teams.
@@ -37,10 +40,10 @@ namespace RENTELIO.Selderex.Client.Common.Impl.ImageCreator
             foreach (var goalinfo in team.Helper.Event.GoalInfoList())
             {
                 // The goalkeeper is taken from the team opposite the goal. Without one, the keeper
-                // image is skipped and handedness is Undefined.
+                // image is skipped and handedness is None.
                 var goalkeeper = goalinfo.Goal.Opposite.GoalKeeperOrNull;
 
-                var gkdto = new GKImageDTO(goalkeeper != null ? goalkeeper.Handed : RENTELIO.Base.Enums.PlayerEnums.Handed.Undefined)
+                var gkdto = new GKImageDTO(goalkeeper != null ? goalkeeper.Handed : RENTELIO.Base.Enums.PlayerEnums.Handed.None)
                 {
                     PuckPosition = goalinfo.Goal.PuckPosition.Translate(),
                     GKPosition = goalinfo.Goal.GKPosition.Translate(goalinfo.Goal),
@@ -68,9 +71,9 @@ namespace RENTELIO.Selderex.Client.Common.Impl.ImageCreator
 
             var shotperiod = shotgame.Periods.SingleOrDefault(x => x.Number == periodno);
 
-            if (shotperiod != null && shotperiod.Type == Base.Enums.GameEnums.PeriodType.OverTime)
+            if (shotperiod != null && shotperiod.Type == Base.Enums.GameEnums.PeriodType.OT)
             {
-                mirrorhome = mirrorhome | (shotgame.IsHomeClient && shotperiod.HomeSide != Base.Enums.TeamEnums.Side.NotLeft);
+                mirrorhome = mirrorhome | (shotgame.IsHomeClient && shotperiod.HomeSide != Base.Enums.TeamEnums.Side.Right);
                 mirrorguest = mirrorguest | (shotgame.IsGuestClient && shotperiod.GuestSide != Base.Enums.TeamEnums.Side.Left);
             }
         }

@@ -37,7 +37,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.InfoClient
             this.eventaggregator = evagg;
             this.config = config;
             this._loginContext = lc;
-            this.CurrentClientEnum = ClientEnums.Type.Unknown;
+            this.CurrentClientEnum = ClientEnums.Type.None;
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.InfoClient
             this.OpenWithName(gameid, clientName, type);
         }
 
-        public void OpenWithName(int gameid, string username, ClientEnums.Type type = ClientEnums.Type.Unknown)
+        public void OpenWithName(int gameid, string username, ClientEnums.Type type = ClientEnums.Type.None)
         {
             // A second open throws until Close has run. Open has already set CurrentClientEnum and
             // GameId before this check.
@@ -78,7 +78,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.InfoClient
 
             // GameId keeps its last value after Close.
             this.worker = null;
-            this.CurrentClientEnum = ClientEnums.Type.Unknown;
+            this.CurrentClientEnum = ClientEnums.Type.None;
             this.clearAllFiles();
         }
 

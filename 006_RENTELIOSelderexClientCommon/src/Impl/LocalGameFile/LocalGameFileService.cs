@@ -171,8 +171,8 @@ namespace RENTELIO.Selderex.Client.Common.Impl.LocalGameFile
             try
             {
                 var gameDataElement = doc.Element("GameData");
-                // A file without ClientType counts as SELDEREX.
-                eventData.Type = (ClientEnums.Type?)gameDataElement.ReadAIntNull("ClientType") ?? ClientEnums.Type.SELDEREX;
+                // A file without ClientType counts as a Game client file.
+                eventData.Type = (ClientEnums.Type?)gameDataElement.ReadAIntNull("ClientType") ?? ClientEnums.Type.Game;
                 eventData.CreatedAt = gameDataElement.ReadADateTime("CreatedAt");
                 eventData.CreatedBy = gameDataElement.ReadAString("CreatedBy");
 

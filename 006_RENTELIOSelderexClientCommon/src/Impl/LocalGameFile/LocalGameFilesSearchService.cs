@@ -9,10 +9,12 @@ using RENTELIO.Selderex.Client.Infrastructure.Contracts.Configuration;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
 using RENTELIO.Selderex.Types.Base;
 using RENTELIO.Types.Extensions;
-using Game = RENTELIO.Selderex.Server.Types.ClientService.Common.Game;
 
 namespace RENTELIO.Selderex.Client.Common.Impl.LocalGameFile
 {
+    using Game = RENTELIO.Selderex.Server.Types.ClientService.Common.Game;
+
+
     /// <summary>
     /// Lists local game files by season and caches the parsed result for each season until Clear is
     /// called.
@@ -188,7 +190,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.LocalGameFile
 
                     var gameData = xDocument.SelectSingleNode("GameData");
                     var clientType = (RENTELIO.Base.Enums.ClientEnums.Type?)gameData.ReadAttributeInt("ClientType") ??
-                                     Base.Enums.ClientEnums.Type.SELDEREX;
+                                     Base.Enums.ClientEnums.Type.Game;
 
                     var gameInformation = xDocument.SelectSingleNode("GameData/GameInformation");
 

@@ -5,7 +5,6 @@ using RENTELIO.Types.Infrastructure.Messages;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Contracts.Logging;
-using RENTELIO.Selderex.Types.Extensions;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Logging;
 
 namespace RENTELIO.Selderex.Client.Common.Impl.Logging

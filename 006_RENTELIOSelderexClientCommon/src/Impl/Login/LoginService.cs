@@ -159,23 +159,23 @@ namespace RENTELIO.Selderex.Client.Common.Impl.Login
             return _UserStore.GetAll();
         }
 
-        public LoginContext LoginUser(SELDEREXUser usr, string pwd, Version clientversion, OperatingSystem osVersion, ConnectionEnums.ConnectionType type = ConnectionEnums.ConnectionType.SERVER)
+        public LoginContext LoginUser(SELDEREXUser usr, string pwd, Version clientversion, OperatingSystem osVersion, ConnectionEnums.ConnectionType type = ConnectionEnums.ConnectionType.Remote)
         {
             return loginUser(usr, pwd, clientversion, osVersion, type);
         }
 
-        public LoginContext LoginUser(SELDEREXUser usr, string pwd, Version clientversion, ConnectionEnums.ConnectionType connectiontype = ConnectionEnums.ConnectionType.SERVER)
+        public LoginContext LoginUser(SELDEREXUser usr, string pwd, Version clientversion, ConnectionEnums.ConnectionType connectiontype = ConnectionEnums.ConnectionType.Remote)
         {
             return loginUser(usr, pwd, clientversion, null, connectiontype);
         }
 
-        LoginContext loginUser(SELDEREXUser usr, string pwd, Version clientversion, OperatingSystem osVersion, ConnectionEnums.ConnectionType connectiontype = ConnectionEnums.ConnectionType.SERVER)
+        LoginContext loginUser(SELDEREXUser usr, string pwd, Version clientversion, OperatingSystem osVersion, ConnectionEnums.ConnectionType connectiontype = ConnectionEnums.ConnectionType.Remote)
         {
             if (usr == null)
                 throw new ArgumentNullException(nameof(usr));
 
             // Offline login needs a user id from an earlier server login.
-            if (connectiontype == ConnectionEnums.ConnectionType.OFFLINE)
+            if (connectiontype == ConnectionEnums.ConnectionType.Local)
             {
                 if (!usr.Id.HasValue)
                     throw new MessageException("New users must not login offline");
@@ -194,10 +194,11 @@ namespace RENTELIO.Selderex.Client.Common.Impl.Login
             // The logged-in event goes out before the connected event.
             sendUserLoggedIn(usr);
 
-            // Only offline login reports CONNECTED here; for server login, this method publishes
+            // Only offline login reports the Local status here; for server login, this method publishes
             // no status.
-            if (connectiontype == ConnectionEnums.ConnectionType.OFFLINE)
-                sendConnectedEvent(ConnectionEnums.ConnectionStatus.CONNECTED);
+            if (connectiontype == ConnectionEnums.ConnectionType.Local)
+                sendConnectedEvent(ConnectionEnums.ConnectionStatus.Local);
+
 
             return _CurrentContext;
         }
@@ -206,7 +207,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.Login
         {
             // Only server sessions talk to the server; any failure is swallowed so local logout
             // always finishes.
-            if (_CurrentContext != null && CurrentContext.Type == ConnectionEnums.ConnectionType.SERVER)
+            if (_CurrentContext != null && CurrentContext.Type == ConnectionEnums.ConnectionType.Remote)
             {
                 try
                 {
@@ -223,11 +224,11 @@ namespace RENTELIO.Selderex.Client.Common.Impl.Login
 
                 }
             }
-            // Runs even when nobody is logged in, so DISCONNECTED is always published.
+            // Runs even when nobody is logged in, so NotConnected is always published.
             this.destroyContext();
             var lgfsearch = _Container.Resolve<CommonContracts.LocalGameFile.ILocalGameFilesSearchService>();
             lgfsearch.Clear();
-            this.sendConnectedEvent(ConnectionEnums.ConnectionStatus.DISCONNECTED);
+            this.sendConnectedEvent(ConnectionEnums.ConnectionStatus.NotConnected);
         }
 
         /// <summary>
@@ -235,7 +236,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.Login
         /// </summary>
         void ThrowOut()
         {
-            if (_CurrentContext != null && CurrentContext.Type == ConnectionEnums.ConnectionType.SERVER)
+            if (_CurrentContext != null && CurrentContext.Type == ConnectionEnums.ConnectionType.Remote)
             {
                 try
                 {
@@ -252,7 +253,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.Login
             this.destroyContext();
             var lgfsearch = _Container.Resolve<CommonContracts.LocalGameFile.ILocalGameFilesSearchService>();
             lgfsearch.Clear();
-            this.sendConnectedEvent(ConnectionEnums.ConnectionStatus.DISCONNECTED);
+            this.sendConnectedEvent(ConnectionEnums.ConnectionStatus.NotConnected);
         }
     }
 }

@@ -8,12 +8,15 @@ using RENTELIO.Selderex.Client.Common.CommonTypes.ReportManager;
 using RENTELIO.Selderex.Client.Infrastructure;
 using RENTELIO.Reports;
 using RENTELIO.Statistics.SingleGame.Common.Domain.Setup;
-using RENTELIO.Types.Enums.ReportEnums;
+using static RENTELIO.Types.Enums.ReportEnums;
 using RENTELIO.Types.Infrastructure.Messages;
 using Unity;
 
 namespace RENTELIO.Selderex.Client.Common.Impl.ReportManager
 {
+    using Game = RENTELIO.Types.Enums.ReportEnums.Game;
+
+
     /// <summary>
     /// Base service for report-handling in the client.
     /// </summary>

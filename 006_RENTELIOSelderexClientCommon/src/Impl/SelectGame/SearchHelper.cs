@@ -6,9 +6,7 @@ using RENTELIO.Selderex.Types.Base;
 using RENTELIO.Selderex.Client.Common.Contracts.LocalGameFile;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Configuration;
-using RENTELIO.Selderex.Types.Extensions;
 using RENTELIO.Base.Enums;
-using RENTELIO.Selderex.Types.Types;
 using RENTELIO.Selderex.Client.Common.Impl.SelectGame;
 using RENTELIO.Types.Infrastructure.Messages;
 

@@ -72,7 +72,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.ServerConnection
 
             // Connected is published before Start(), so listeners see the status before any ping
             // or update runs.
-            SetConnectionStatus(ConnectionEnums.ConnectionStatus.Connected);
+            SetConnectionStatus(ConnectionEnums.ConnectionStatus.Remote);
 
             Start();
         }
@@ -118,7 +118,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.ServerConnection
             // Context.
             OnReconnect();
 
-            SetConnectionStatus(ConnectionEnums.ConnectionStatus.Connected);
+            SetConnectionStatus(ConnectionEnums.ConnectionStatus.Remote);
         }
 
         protected void OnReconnect()
@@ -154,7 +154,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.ServerConnection
                     _CommonClientProxy.Ping(Context);
                 }
 
-                SetConnectionStatus(ConnectionEnums.ConnectionStatus.Connected);
+                SetConnectionStatus(ConnectionEnums.ConnectionStatus.Remote);
             }
             catch (NotLoggedOnException)
             {

@@ -29,6 +29,7 @@ namespace RENTELIO.Selderex.Client.Infrastructure.Contracts.Configuration
         string GameFileDirectory { get; }
         string GameFileDirectorySeason(int seasonid);
         string GameFileName(int seasonid, int gamenumber, GameEnums.HomeGuest? homeguest);
+        string GameFileName(int seasonid, int gamenumber, ClientEnums.Type type);
         string TournamentLogoFileName(int tgId, ReportEnums.ReportLogoType logotype);
         string LogFileName();
         string LogFileUploaded(DateTime now);

@@ -387,14 +387,13 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain
             }
 
             var powerPlayBaseString = "Powerplay ({0} on {1}) for {2}";
-            // A penalty shot is reported as a powerplay for the team given the shot, the same as a
-            // default.
-            if (gsHome == GameEnums.GameSituation.HomeDefaults || gsHome == GameEnums.GameSituation.HomeInPenaltyShot)
+            // Home on a powerplay, by one skater or by two.
+            if (gsHome == GameEnums.GameSituation.PP1 || gsHome == GameEnums.GameSituation.PP2)
             {
                 return string.Format(powerPlayBaseString, skaterHome, skaterGuest, HomeTeam.Shortname);
             }
 
-            if (gsHome == GameEnums.GameSituation.GuestDefaults || gsHome == GameEnums.GameSituation.GuestInPenaltyShot)
+            if (gsHome == GameEnums.GameSituation.SH1 || gsHome == GameEnums.GameSituation.SH2)
             {
                 // The advantaged team's count comes first, so the argument order is swapped
                 // compared with the home case.
@@ -579,12 +578,12 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain
 
             int homeSkaters = HomeTeam.Helper.Penalty.CountSkaters(gclockFW, periodno);
             int guestSkaters = GuestTeam.Helper.Penalty.CountSkaters(gclockFW, periodno);
-            if (gsHome == GameEnums.GameSituation.HomeDefaults || gsHome == GameEnums.GameSituation.HomeInPenaltyShot)
+            if (gsHome == GameEnums.GameSituation.PP1 || gsHome == GameEnums.GameSituation.PP2)
             {
                 return new Message("@GTR8", homeSkaters, guestSkaters, HomeTeam.Shortname);
             }
 
-            if (gsHome == GameEnums.GameSituation.GuestDefaults || gsHome == GameEnums.GameSituation.GuestInPenaltyShot)
+            if (gsHome == GameEnums.GameSituation.SH1 || gsHome == GameEnums.GameSituation.SH2)
             {
                 return new Message("@GTR8", guestSkaters, homeSkaters, GuestTeam.Shortname);
             }

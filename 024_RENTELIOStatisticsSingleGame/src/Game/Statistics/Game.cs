@@ -491,7 +491,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics {
 
 			Player winGkStat = null;
 
-			if (gwg.GameSituation == GameEnums.GameSituation.ShootoutGoal) {
+			if (gwg.GameSituation == GameEnums.GameSituation.GWS) {
 				winGkStat = winTeam.MostPlayingGK;
 			} else {
 				var lastCurrGKID = winTeam.Team.Helper.Goalkeeper.GetLastGKAt(gwg.PeriodNumber, gwg.TimeInPeriod);

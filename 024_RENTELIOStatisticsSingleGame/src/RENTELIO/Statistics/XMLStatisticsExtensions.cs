@@ -59,11 +59,11 @@ namespace RENTELIO.Statistics
         {
             switch (etype)
             {
-                case GameEnums.ActionType.Shot:
+                case GameEnums.ActionType.G:
                     return true;
                 case GameEnums.ActionType.BDCK:
                     return true;
-                case GameEnums.ActionType.Penalty:
+                case GameEnums.ActionType.SPG:
                     return true;
                 case GameEnums.ActionType.SSG:
                     return true;
@@ -71,7 +71,7 @@ namespace RENTELIO.Statistics
                     return true;
                 case GameEnums.ActionType.TWY:
                     return true;
-                case GameEnums.ActionType.ShootOut:
+                case GameEnums.ActionType.SBL:
                     return true;
                 default:
                     return false;

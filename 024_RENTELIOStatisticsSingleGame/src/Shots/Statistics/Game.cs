@@ -85,8 +85,8 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics {
             // The "as" casts assume every Goal action is an ActionGoalFor. Any other type would
             // become null, and reading Opposite on it would throw.
             var gfGoals = gwsShots.Where(x => x.Type == GameEnums.ActionType.G).Select(x => x as ActionGoalFor).OrderByDescending(x => x.Opposite.GoalsFor).FirstOrDefault();
-            var ssgGoals = gwsShots.Where(x => x.Type == GameEnums.ActionType.Endgame).Select(x => x as ActionSSGFor).OrderByDescending(x => x.Opposite.GoalsFor).FirstOrDefault();
-            var spgGoals = gwsShots.Where(x => x.Type == GameEnums.ActionType.Penalty).Select(x => x as ActionSPGFor).OrderByDescending(x => x.Opposite.GoalsFor).FirstOrDefault();
+            var ssgGoals = gwsShots.Where(x => x.Type == GameEnums.ActionType.SSG).Select(x => x as ActionSSGFor).OrderByDescending(x => x.Opposite.GoalsFor).FirstOrDefault();
+            var spgGoals = gwsShots.Where(x => x.Type == GameEnums.ActionType.SPG).Select(x => x as ActionSPGFor).OrderByDescending(x => x.Opposite.GoalsFor).FirstOrDefault();
             var listCount = new List<int>();
             if (gfGoals != null)
                 listCount.Add(gfGoals.Opposite.GoalsFor);

@@ -131,10 +131,10 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                // Adds exactly the Normal and OT buckets. The SPG and SOG PP getters, and their
+                // Adds exactly the PP1 and PP2 buckets. The SPG and SOG PP getters, and their
                 // Against counterparts, use the same pairing, so any change must be made in all of
                 // them.
-                return _DataFor[GameEnums.GameSituation.Normal].SBL + _DataFor[GameEnums.GameSituation.OT].SBL;
+                return _DataFor[GameEnums.GameSituation.PP1].SBL + _DataFor[GameEnums.GameSituation.PP2].SBL;
             }
         }
 
@@ -189,7 +189,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.Normal].SPG + _DataFor[GameEnums.GameSituation.OT].SPG;
+                return _DataFor[GameEnums.GameSituation.PP1].SPG + _DataFor[GameEnums.GameSituation.PP2].SPG;
             }
         }
 
@@ -239,7 +239,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.Normal].SOG + _DataFor[GameEnums.GameSituation.OT].SOG;
+                return _DataFor[GameEnums.GameSituation.PP1].SOG + _DataFor[GameEnums.GameSituation.PP2].SOG;
             }
         }
 
@@ -301,7 +301,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.Normal].SBL + _DataAgainst[GameEnums.GameSituation.OT].SBL;
+                return _DataAgainst[GameEnums.GameSituation.PP1].SBL + _DataAgainst[GameEnums.GameSituation.PP2].SBL;
             }
         }
 
@@ -351,7 +351,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.Normal].SPG + _DataAgainst[GameEnums.GameSituation.OT].SPG;
+                return _DataAgainst[GameEnums.GameSituation.PP1].SPG + _DataAgainst[GameEnums.GameSituation.PP2].SPG;
             }
         }
 
@@ -401,7 +401,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.Normal].SOG + _DataAgainst[GameEnums.GameSituation.OT].SOG;
+                return _DataAgainst[GameEnums.GameSituation.PP1].SOG + _DataAgainst[GameEnums.GameSituation.PP2].SOG;
             }
         }
 

@@ -128,25 +128,25 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         }
 
         /// <summary>
-        /// Power play is the sum of the PPMD and PPND entries; a situation outside these two and
+        /// Power play is the sum of the PP1 and PP2 entries; a situation outside these two and
         /// EvenStrength shows up only in the all-situation totals.
         /// </summary>
         public int SBLForPP
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.PPMD].SBL + _DataFor[GameEnums.GameSituation.PPND].SBL;
+                return _DataFor[GameEnums.GameSituation.PP1].SBL + _DataFor[GameEnums.GameSituation.PP2].SBL;
             }
         }
 
         /// <summary>
-        /// Shorthanded is the sum of the SHMD and SHND entries.
+        /// Shorthanded is the sum of the SH1 and SH2 entries.
         /// </summary>
         public int SBLForSH
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.SHMD].SBL + _DataFor[GameEnums.GameSituation.SHND].SBL;
+                return _DataFor[GameEnums.GameSituation.SH1].SBL + _DataFor[GameEnums.GameSituation.SH2].SBL;
             }
         }
 
@@ -199,7 +199,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.PPMD].SPG + _DataFor[GameEnums.GameSituation.PPND].SPG;
+                return _DataFor[GameEnums.GameSituation.PP1].SPG + _DataFor[GameEnums.GameSituation.PP2].SPG;
             }
         }
 
@@ -207,7 +207,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.SHMD].SPG + _DataFor[GameEnums.GameSituation.SHND].SPG;
+                return _DataFor[GameEnums.GameSituation.SH1].SPG + _DataFor[GameEnums.GameSituation.SH2].SPG;
             }
         }
 
@@ -256,7 +256,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.PPMD].SOG + _DataFor[GameEnums.GameSituation.PPND].SOG;
+                return _DataFor[GameEnums.GameSituation.PP1].SOG + _DataFor[GameEnums.GameSituation.PP2].SOG;
             }
         }
 
@@ -264,7 +264,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.SHMD].SOG + _DataFor[GameEnums.GameSituation.SHND].SOG;
+                return _DataFor[GameEnums.GameSituation.SH1].SOG + _DataFor[GameEnums.GameSituation.SH2].SOG;
             }
         }
 
@@ -321,7 +321,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.PPMD].SBL + _DataAgainst[GameEnums.GameSituation.PPND].SBL;
+                return _DataAgainst[GameEnums.GameSituation.PP1].SBL + _DataAgainst[GameEnums.GameSituation.PP2].SBL;
             }
         }
 
@@ -329,7 +329,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.SHMD].SBL + _DataAgainst[GameEnums.GameSituation.SHND].SBL;
+                return _DataAgainst[GameEnums.GameSituation.SH1].SBL + _DataAgainst[GameEnums.GameSituation.SH2].SBL;
             }
         }
 
@@ -378,7 +378,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.PPMD].SPG + _DataAgainst[GameEnums.GameSituation.PPND].SPG;
+                return _DataAgainst[GameEnums.GameSituation.PP1].SPG + _DataAgainst[GameEnums.GameSituation.PP2].SPG;
             }
         }
 
@@ -386,7 +386,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.SHMD].SPG + _DataAgainst[GameEnums.GameSituation.SHND].SPG;
+                return _DataAgainst[GameEnums.GameSituation.SH1].SPG + _DataAgainst[GameEnums.GameSituation.SH2].SPG;
             }
         }
 
@@ -432,7 +432,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.PPMD].SOG + _DataAgainst[GameEnums.GameSituation.PPND].SOG;
+                return _DataAgainst[GameEnums.GameSituation.PP1].SOG + _DataAgainst[GameEnums.GameSituation.PP2].SOG;
             }
         }
 
@@ -440,7 +440,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.SHMD].SOG + _DataAgainst[GameEnums.GameSituation.SHND].SOG;
+                return _DataAgainst[GameEnums.GameSituation.SH1].SOG + _DataAgainst[GameEnums.GameSituation.SH2].SOG;
             }
         }
 

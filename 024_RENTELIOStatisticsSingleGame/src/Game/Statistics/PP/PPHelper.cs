@@ -131,8 +131,8 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.PP
 
         private void addPPGoal(GoalFor goal, int stop)
         {
-            if (goal.GameSituation != GameEnums.GameSituation.Power2 &&
-                goal.GameSituation != GameEnums.GameSituation.Power5)
+            if (goal.GameSituation != GameEnums.GameSituation.PP1 &&
+                goal.GameSituation != GameEnums.GameSituation.PP2)
             {
                 return;
             }

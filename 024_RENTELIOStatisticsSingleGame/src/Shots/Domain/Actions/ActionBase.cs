@@ -39,7 +39,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
             get
             {
                 if (this.Period.Type != GameEnums.PeriodType.GWS) return false;
-                if (this.Type == GameEnums.ActionType.MissedSot) return true;
+                if (this.Type == GameEnums.ActionType.SPG) return true;
                 if (this.Type == GameEnums.ActionType.SSG) return true;
                 return false;
             }

@@ -43,8 +43,8 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
             stat.IncGoalFor();
             stat.IncShotsOnGoal(1);
 
-            // Both NatPPC and NatSHC count as power-play goals here.
-            if (this.GameSituation == GameEnums.GameSituation.NatPPC || this.GameSituation == GameEnums.GameSituation.NatSHC)
+            // Both PP1 and PP2 count as power-play goals here.
+            if (this.GameSituation == GameEnums.GameSituation.PP1 || this.GameSituation == GameEnums.GameSituation.PP2)
             {
                 stat.IncPPSOG(1);
                 stat.IncPPG(1);
@@ -129,7 +129,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
             {
                 playerstat.GKStat.IncEQGoalsAgainst(1);
             }
-            else if (this.GameSituation == GameEnums.GameSituation.NatPPC || this.GameSituation == GameEnums.GameSituation.NatSHC)
+            else if (this.GameSituation == GameEnums.GameSituation.PP1 || this.GameSituation == GameEnums.GameSituation.PP2)
             {
                 playerstat.GKStat.IncPPGoalsAgainst(1);
             }

@@ -101,8 +101,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Parser.Events
         }
 
         /// <summary>
-        /// Each case returns a For/Against pair for the same event id and period. Note that
-        /// DeleteBodyCheck is mapped to the body check parser.
+        /// Each case returns a For/Against pair for the same event id and period.
         /// </summary>
         private Tuple<ActionBase, ActionBase> parseAction(GameEnums.ActionType typeenum, int newid, Domain.Team team )
         {
@@ -114,7 +113,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Parser.Events
                     return parseSSG(newid, team);
                 case GameEnums.ActionType.Todo:
                     return parseTodo(newid, team);
-                case GameEnums.ActionType.DeleteBodyCheck:
+                case GameEnums.ActionType.BDCK:
                     return parseBodyCheck(newid, team);
                 case GameEnums.ActionType.BDCKA:
                     return parseBodyCheckAgainst(newid, team);
@@ -241,7 +240,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Parser.Events
         }
 
         /// <summary>
-        /// Reached through the DeleteBodyCheck enum value, not through a separate delete event.
+        /// Reached through the BDCK action type.
         /// </summary>
         private Tuple<ActionBase, ActionBase> parseBodyCheck(int newid, Domain.Team team)
         {

@@ -156,17 +156,17 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics.ScoringCance
             {
                 // The 5-unit margin widens the High and Med zones slightly toward the left.
                 if (x >= (midHighDangerWidthDist - 5))
-                    return GameEnums.ScoringChanceZone.High;
+                    return GameEnums.ScoringChanceZone.A;
 
                 if (x >= lowHighDangerWidthDist - 5)
-                    return GameEnums.ScoringChanceZone.Med;
+                    return GameEnums.ScoringChanceZone.B;
 
                 if (x >= goalLineWidthDist)
-                    return GameEnums.ScoringChanceZone.Low;
+                    return GameEnums.ScoringChanceZone.C;
             }
 
 
-            return GameEnums.ScoringChanceZone.Misc;
+            return GameEnums.ScoringChanceZone.D;
         }
 
         /// <summary>

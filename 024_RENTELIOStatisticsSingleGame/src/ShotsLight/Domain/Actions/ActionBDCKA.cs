@@ -33,7 +33,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
     /// </summary>
     public class ActionBDCKAFor : ActionBase
     {
-        public ActionBDCKAFor(Team team, int evid, int period) : base(GameEnums.ActionType.ActionAgainst, team, evid, period)
+        public ActionBDCKAFor(Team team, int evid, int period) : base(GameEnums.ActionType.BDCKA, team, evid, period)
         {
         }
         public int PlayerJersey { get; internal set; }
@@ -73,7 +73,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
     /// </summary>
     public class ActionBDCKAAgainst : ActionBase
     {
-        public ActionBDCKAAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.ActionAgainst, team, evid, period)
+        public ActionBDCKAAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.BDCKA, team, evid, period)
         {
         }
 

@@ -22,7 +22,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         {
             get
             {
-                return Type == GameEnums.ActionType.ActionFor || Type == GameEnums.ActionType.ActionTwoMinWithoutAgainst;
+                return Type == GameEnums.ActionType.TWY || Type == GameEnums.ActionType.BDCK;
             }
         }
 
@@ -33,7 +33,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
         {
             get
             {
-                return Type == GameEnums.ActionType.AssumptionOfAshot || Type == GameEnums.ActionType.ActionAgainst;
+                return Type == GameEnums.ActionType.GWY || Type == GameEnums.ActionType.BDCKA;
             }
         }
 
@@ -55,8 +55,8 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
                 // then null.
                 if (Period.Type != GameEnums.PeriodType.GWS) return false;
 
-                if (Type == GameEnums.ActionType.FailedShootingAttempt) return true;
-                if (Type == GameEnums.ActionType.WastedAssumtionOfAshot) return true;
+                if (Type == GameEnums.ActionType.SPG) return true;
+                if (Type == GameEnums.ActionType.SSG) return true;
 
                 return false;
             }

@@ -38,9 +38,9 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
     public class ActionBodyCheckFor : ActionBase
     {
         /// <summary>
-        /// Created with ActionTwoMinWithoutAgainst, so it counts as a one-sided action for.
+        /// Created with BDCK, so it counts as a one-sided action for.
         /// </summary>
-        public ActionBodyCheckFor(Team team, int evid, int period) : base(GameEnums.ActionType.ActionTwoMinWithoutAgainst, team, evid, period)
+        public ActionBodyCheckFor(Team team, int evid, int period) : base(GameEnums.ActionType.BDCK, team, evid, period)
         {
         }
 
@@ -84,7 +84,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
     /// </summary>
     public class ActionBodyCheckAgainst : ActionBase
     {
-        public ActionBodyCheckAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.ActionTwoMinWithoutAgainst, team, evid, period)
+        public ActionBodyCheckAgainst(Team team, int evid, int period) : base(GameEnums.ActionType.BDCK, team, evid, period)
         {
         }
 

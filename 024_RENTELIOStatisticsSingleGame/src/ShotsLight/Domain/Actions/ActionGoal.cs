@@ -69,8 +69,8 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
             stat.IncGoalFor();
             stat.IncShotsOnGoal();
 
-            // Both PP and SHPP count as power play here, for the shot and for the goal.
-            if (GameSituation == GameEnums.GameSituation.PP1 || GameSituation == GameEnums.GameSituation.SHPP)
+            // Both PP1 and PP2 count as power play here, for the shot and for the goal.
+            if (GameSituation == GameEnums.GameSituation.PP1 || GameSituation == GameEnums.GameSituation.PP2)
             {
                 stat.IncPPSOG();
                 stat.IncPPG();
@@ -175,14 +175,14 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
             playerstat.GKStat.IncGoalAgainst();
             playerstat.GKStat.IncShotsOnGoalAgainst();
 
-            // Situations other than EQ, PP and SHPP only add to the totals above.
+            // Situations other than EQ, PP1 and PP2 only add to the totals above.
             if (GameSituation == GameEnums.GameSituation.EQ)
             {
                 playerstat.GKStat.IncEQGoalsAgainst();
                 return;
             }
 
-            if (GameSituation == GameEnums.GameSituation.PP1 || GameSituation == GameEnums.GameSituation.SHPP)
+            if (GameSituation == GameEnums.GameSituation.PP1 || GameSituation == GameEnums.GameSituation.PP2)
             {
                 playerstat.GKStat.IncPPGoalsAgainst();
                 return;

@@ -55,8 +55,8 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
             // goals.
             stat.IncShotsOnGoal();
 
-            // Both PP and SHPP count as power play for shots on goal.
-            if (GameSituation == GameEnums.GameSituation.PP1 || GameSituation == GameEnums.GameSituation.SHPP)
+            // Both PP1 and PP2 count as power play for shots on goal.
+            if (GameSituation == GameEnums.GameSituation.PP1 || GameSituation == GameEnums.GameSituation.PP2)
             {
                 stat.IncPPSOG();
             }
@@ -154,14 +154,14 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Domain.Actions
             playerstat.GKStat.IncShotsOnGoalAgainst();
 
 
-            // EQ and PP/SHPP saves are kept apart, and any other situation adds to the total only.
+            // EQ and PP1/PP2 saves are kept apart, and any other situation adds to the total only.
             if (GameSituation == GameEnums.GameSituation.EQ)
             {
                 playerstat.GKStat.IncEQSaves();
                 return;
             }
 
-            if (GameSituation == GameEnums.GameSituation.PP1 || GameSituation == GameEnums.GameSituation.SHPP)
+            if (GameSituation == GameEnums.GameSituation.PP1 || GameSituation == GameEnums.GameSituation.PP2)
             {
                 playerstat.GKStat.IncPPSaves();
                 return;

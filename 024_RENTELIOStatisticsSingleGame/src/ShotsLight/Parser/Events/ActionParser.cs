@@ -116,7 +116,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Parser.Events
         {
             switch (typeenum)
             {
-                case GameActionType.SSS:
+                case GameActionType.G:
                     return this.parseGoal(newid, team);
                 case GameActionType.SSG:
                     return this.parseSSG(newid, team);

@@ -125,7 +125,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Helpers.Team
         public List<PoIInfo> GetOnIcePoI(int periodNo, int? timeInPeriod, GameEnums.ActionType aType)
         {
             var clockRunning = false;
-            if (aType == GameEnums.ActionType.Shot) clockRunning = true;
+            if (aType == GameEnums.ActionType.SSG) clockRunning = true;
             return GetOnIcePoI(periodNo, timeInPeriod, clockRunning);
         }
 

@@ -368,11 +368,11 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
             {
                 foreach (ActionBase ab in team.ActionsFor
                                                .Where(x => x.PeriodNumber == p.PeriodNumber)
-                                               .Where(x => x.Type == GameEnums.ActionType.Shot || x.Type == GameEnums.ActionType.G || x.Type == GameEnums.ActionType.Penaltyshot))
+                                               .Where(x => x.Type == GameEnums.ActionType.SSG || x.Type == GameEnums.ActionType.G || x.Type == GameEnums.ActionType.Penaltyshot))
                 {
                     if (!(ab.TimeInPeriod > p.PeriodLength))
                     {
-                        if (ab.Type == GameEnums.ActionType.Shot)
+                        if (ab.Type == GameEnums.ActionType.SSG)
                         {
                             // A plain shot is counted in Shots and SOGs using the action's own
                             // game situation, whether or not a possession second is found.
@@ -395,7 +395,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
                             // Goals and penalty shots are counted in Shots only when a possession
                             // second for the team is found, and they use that second's advantage
                             // rather than the action's situation.
-                            if (ab.Type != GameEnums.ActionType.Shot)
+                            if (ab.Type != GameEnums.ActionType.SSG)
                             {
                                 p.Shots[ht.ToPossessionTeam(), ss.TeamAdvantage.ToPossessionTeamAdv()]++;
                             }

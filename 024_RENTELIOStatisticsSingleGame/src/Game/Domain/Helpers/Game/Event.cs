@@ -147,7 +147,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Game
         /// </summary>
         private ValidEventResult penaltyShotScoredExists(ValidEventResult result, Domain.Team team, ActionGoalFor gf)
         {
-            if (gf.GameSituation != GameSituation.Goal_On_Penaltyshot)
+            if (gf.GameSituation != GameSituation.PS)
                 return result;
 
             var penalties = team.PenaltyShotFor.Where(x => x.PeriodNumber == gf.PeriodNumber && x.TimeInPeriod == gf.TimeInPeriod && x.Scored);

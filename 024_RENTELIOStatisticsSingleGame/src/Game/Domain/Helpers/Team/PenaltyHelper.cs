@@ -257,9 +257,9 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
             {
                 case 0: return GameEnums.GameSituation.EQ;
                 case 1: return GameEnums.GameSituation.SH1;
-                case int n when (n > 1): return GameEnums.GameSituation.OutnumberedShorthanded;
+                case int n when (n > 1): return GameEnums.GameSituation.SH2;
                 case -1: return GameEnums.GameSituation.PP1;
-                case int n when (n < -1): return GameEnums.GameSituation.OutnumberPowerplay;
+                case int n when (n < -1): return GameEnums.GameSituation.PP2;
                 default: return GameEnums.GameSituation.EQ;
             }
         }

@@ -82,7 +82,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Helpers.Team
             }
             // Blocked shots, misses and shots on goal all count; goals are counted separately by
             // GoalsAtTime.
-            return Team.ActionsFor.Count(x => (x.Type == GameEnums.ActionType.SBL || x.Type == GameEnums.ActionType.Miss || x.Type == GameEnums.ActionType.Shot)
+            return Team.ActionsFor.Count(x => (x.Type == GameEnums.ActionType.SBL || x.Type == GameEnums.ActionType.SPG || x.Type == GameEnums.ActionType.SSG)
                 && x.TimeInPeriod.HasValue && (x.PeriodNumber < periodno || (x.PeriodNumber == periodno && x.TimeInPeriod.Value <= timeinperiod)));
         }
 
@@ -234,7 +234,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Helpers.Team
             List<ValidEventResult> list = new List<ValidEventResult>();
             // Blocked shots are left out; only timed goals, shots and misses are checked against
             // possession.
-            Func<ActionBase, bool> filter = x => x.TimeInPeriod.HasValue && (x.Type == GameEnums.ActionType.G || x.Type == GameEnums.ActionType.Shot || x.Type == GameEnums.ActionType.Miss);
+            Func<ActionBase, bool> filter = x => x.TimeInPeriod.HasValue && (x.Type == GameEnums.ActionType.G || x.Type == GameEnums.ActionType.SSG || x.Type == GameEnums.ActionType.SPG);
             var actioneventlist = Team.ActionsFor.Where(filter);
             var possessionhelper = (Team.IsHome ? file.Game.HomeTeam : file.Game.GuestTeam).Helper.Possession;
             foreach (var actionevent in actioneventlist)

@@ -1,0 +1,51 @@
+using RENTELIO.Statistics.SingleGame.FaceOff;
+using RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession;
+using Xunit;
+
+namespace Selderex.Tests.Statistics
+{
+    /// <summary>
+    /// The FaceOff client's file (004 UpdateGameFileScript: new FaceOffFile(doc); 006 reads
+    /// FaceOffFile.Game).
+    /// </summary>
+    public class FaceOffFileTests
+    {
+        public const int FaceOffClient = 4;
+
+        public static string FaceOff(int team, int time, string zone, int won, int lost) =>
+            $"""FaceOff|TeamId="{team}" Period="1" Time="{time}"|<FaceOff Zone="{zone}" WonByJerseyNo="{won}" LostByJerseyNo="{lost}" />""";
+
+        public static string TeamChange(int team, int time) => $"""TeamChange|TeamId="{team}" Period="1" Time="{time}"|""";
+
+        /// <summary>Home has the puck from 0 to 40, the guest from 40 to 100.</summary>
+        public static readonly string[] TwoFaceOffsAndPossession =
+        {
+            GameXml.SidePeriod1,
+            TeamChange(1, 0),
+            FaceOff(1, 0, "N", 10, 20),
+            TeamChange(2, 40),
+            FaceOff(2, 60, "L", 20, 10),
+            TeamChange(1, 100),
+        };
+
+        [Fact]
+        public void AFaceOffFileGivesFaceOffsWonPerTeamAndPossession()
+        {
+            var stat = new FaceOffFile(GameXml.Doc(FaceOffClient, TwoFaceOffsAndPossession)).Game.Statistics;
+
+            Assert.Equal(1, stat.HomeStat.TotalFO.Won);
+            Assert.Equal(1, stat.HomeStat.TotalFO.Lost);
+            Assert.Equal("1-1", stat.PeriodResultDisplay);
+            Assert.Equal(40, stat.PossessionByTeam[0, PossessionTeam.Home, PossessionZoneType.Total, PossessionTeamAdv.Total].Time);
+            Assert.Equal(60, stat.PossessionByTeam[0, PossessionTeam.Guest, PossessionZoneType.Total, PossessionTeamAdv.Total].Time);
+        }
+
+        [Fact]
+        public void AFaceOffInAZoneTheSetupLacksIsRefused()
+        {
+            var ex = Assert.Throws<RENTELIO.Types.Infrastructure.Messages.ValidationException>(
+                () => new FaceOffFile(GameXml.Doc(FaceOffClient, GameXml.SidePeriod1, FaceOff(1, 0, "X", 10, 20))));
+            Assert.Contains("Could not handle Zone", ex.Message);
+        }
+    }
+}

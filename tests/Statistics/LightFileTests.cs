@@ -1,0 +1,44 @@
+using RENTELIO.Statistics.SingleGame.FOLight;
+using RENTELIO.Statistics.SingleGame.ShotsLight;
+using Xunit;
+
+namespace Selderex.Tests.Statistics
+{
+    /// <summary>
+    /// The light files that 006 InfoClient holds (ShotLightFileHome/Guest, FOLightFile) and
+    /// reads through their Game.
+    /// </summary>
+    public class LightFileTests
+    {
+        public const int ShotsHomeLight = 9;
+        public const int FaceOffLight = 11;
+
+        static string Action(int typeId, int team, int jersey, int goalie) =>
+            $"""Action|TeamId="{team}" Period="1" Time="100"|<Action ActionTypeId="{typeId}" PlayerJersey="{jersey}" OpponentJersey="{goalie}" OpponentGoals="0" CreatedAt="{GameXml.Created}" />""";
+
+        /// <summary>Action type ids are the setup's: 1 goal, 2 shot on goal.</summary>
+        [Fact]
+        public void AShotLightFileCountsShotsOnGoalAndGoals()
+        {
+            var file = ShotLightFile.Create(GameXml.Bytes(ShotsHomeLight,
+                Action(2, 1, 10, 30), Action(1, 1, 10, 30), Action(2, 2, 20, 1)));
+
+            var stat = file.Game.Statistics;
+            Assert.Equal(2, stat.HomeStat.ShotsOnGoal);
+            Assert.Equal(1, stat.HomeStat.GoalFor);
+            Assert.Equal(1, stat.GuestStat.ShotsOnGoal);
+        }
+
+        [Fact]
+        public void AFaceOffLightFileCountsFaceOffsWonPerTeam()
+        {
+            var file = FOLightFile.Create(GameXml.Bytes(FaceOffLight,
+                FaceOffFileTests.FaceOff(1, 0, "N", 10, 20), FaceOffFileTests.FaceOff(1, 30, "L", 10, 20), FaceOffFileTests.FaceOff(2, 60, "R", 20, 10)));
+
+            var stat = file.Game.Statistics;
+            Assert.Equal(2, stat.HomeStats.TotalFO.Won);
+            Assert.Equal(1, stat.GuestStats.TotalFO.Won);
+            Assert.Equal("2-1", stat.PeriodResultDisplay);
+        }
+    }
+}

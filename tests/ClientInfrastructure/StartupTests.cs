@@ -21,7 +21,7 @@ namespace Selderex.Tests.ClientInfrastructure
             var container = Resolver.SetAndConfigure(new UnityContainer(), "RENTELIOSelderex.unity");
 
             var configured = container.Registrations
-                .Where(r => r.RegisteredType.Assembly.GetName().Name is "RENTELIOSelderexClientInfrastruc" or "RENTELIOSelderexProxy")
+                .Where(r => r.MappedToType.Assembly.GetName().Name is "RENTELIOSelderexClientInfrastruc" or "RENTELIOSelderexProxy")
                 .ToList();
             Assert.Contains(configured, r => r.RegisteredType == typeof(IEventSubscriptionsService));
             Assert.Contains(configured, r => r.RegisteredType == typeof(RENTELIO.Selderex.Proxy.Contracts.ICommonClientProxy));

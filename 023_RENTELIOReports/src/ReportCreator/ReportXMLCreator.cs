@@ -45,9 +45,9 @@ namespace RENTELIO.Reports.ReportCreator
 			_Game = game;
 			_ReportType = type;
 
-			// Goalie changes, saves and records are built only for GameSheetWithStats. Each
-			// builder also returns an empty list when the type is not a game sheet.
-			if (type == ReportEnums.Game.GameSheetWithStats)
+			// Goalie changes, saves and records are built for the game sheets, whose summary reads
+			// them. Each builder also returns an empty list when the type is not a game sheet.
+			if (_ReportIsGameSheet)
 			{
 				_GoalieChangeList = createGKChanges();
 				_GoalieSavesList = createGKSaves();

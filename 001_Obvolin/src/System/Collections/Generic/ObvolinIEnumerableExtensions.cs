@@ -203,6 +203,19 @@ namespace System.Collections.Generic
         }
 
         /// <summary>
+        /// Adds the entry only when the value is not null; a key already present throws, as Add does.
+        /// </summary>
+        public static Dictionary<TKey, TValue> AddIfNotNull<TKey, TValue>(this Dictionary<TKey, TValue> source, TKey key, TValue value)
+        {
+            if (value == null)
+            {
+                return source;
+            }
+            source.Add(key, value);
+            return source;
+        }
+
+        /// <summary>
         /// NotNullWhen lets callers use the list without a null check after a true result.
         /// </summary>
         public static bool HasValue<T> ([NotNullWhen(true)] this IList<T>? source)

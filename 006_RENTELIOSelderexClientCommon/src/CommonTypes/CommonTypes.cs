@@ -655,7 +655,7 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes
         /// is null.
         /// </summary>
         public static SelectedPlayer Translate(this Statistics.SingleGame.Shots.Domain.Player x,
-            int? jerseyno = null, PlayerEnums.Position pos = PlayerEnums.Position.None)
+            int? jerseyno = null, PlayerEnums.Position pos = PlayerEnums.Position.Forward)
 
         {
             if (x == null)

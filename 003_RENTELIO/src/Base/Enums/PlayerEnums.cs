@@ -133,7 +133,8 @@ public static class PlayerEnums
         FP_GK = 8,
         GC = 9,
         GoalkeeperShooter = 10,
-        None = 11
+        None = 11,
+        Forward = 12
     }
 
     /// <summary>

@@ -10,12 +10,13 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
 
         /// <summary>
         /// A player stays in play until a penalty that sends him out of the game (game misconduct
-        /// or match penalty) is given at or before the given game time.
+        /// or match penalty) is given at or before the given game time; without a game time every
+        /// such penalty counts.
         /// </summary>
-        public bool PlayerIsInPlay(int playerid, int gametime)
+        public bool PlayerIsInPlay(int playerid, int? gametime)
         {
             return !Team.Penalties.Any(x => x.PenalizedPlayer != null && x.PenalizedPlayer.Id == playerid
-                                            && (x.OutOfGame || x.HasMatchPenalty) && x.TotalTime <= gametime);
+                                            && (x.OutOfGame || x.HasMatchPenalty) && (!gametime.HasValue || x.TotalTime <= gametime.Value));
         }
     }
 }

@@ -11,7 +11,7 @@ namespace RENTELIO.Selderex.Client.ToI
 		/// <summary>
 		/// Gets the current game
 		/// </summary>
-		Game Game { get; }
+		RENTELIO.Statistics.SingleGame.ToI.Domain.Game Game { get; }
 
 		/// <summary>
 		/// Period and time of the latest event, or null when none can be given.

@@ -18,11 +18,11 @@ namespace RENTELIO.Selderex.Client.ToI
 		/// <summary>
 		/// Gets the players 
 		/// </summary>
-		/// <param name="plrs">Indicates which players should be included in the search</param>
+		/// <param name="enabledsel">Indicates which players should be included in the search</param>
 		/// <param name="period">Period (optional)</param>
-		/// <param name="timeinperiod">Time in period (always with period)</param>
+		/// <param name="timeInPeriod">Time in period (always with period)</param>
 		/// <returns>List of players</returns>
-		List<SelectedPlayer> GetAllPlayers(EnabledSelectPlayers plrs, int? period, int? timeinperiod);
+		List<SelectedPlayer> GetAllPlayers(EnabledSelectPlayers enabledsel = EnabledSelectPlayers.All, int? period = null, int? timeInPeriod = null);
 
 		/// <summary>
 		/// Gets all the goalkeepers for the given time
@@ -45,7 +45,7 @@ namespace RENTELIO.Selderex.Client.ToI
 		/// </summary>
 		/// <param name="plrs">List of players</param>
 		/// <param name="addAsOverrided">If these players are to be added as overrided</param>
-		void Save(List<ChangedPlayer> plrs, bool addAsOverrided);
+		void Save(List<ChangedPlayer> plrs, bool addAsOverrided = false);
 
 		/// <summary>
 		/// Creates a changeplayer object
@@ -63,10 +63,10 @@ namespace RENTELIO.Selderex.Client.ToI
 		/// <summary>
 		/// Adds player
 		/// </summary>
-		/// <param name="jerseynumber">Jersey number</param>
-		/// <param name="pos">Position</param>
-		/// <param name="line">Line</param>
-		void AddPlayer(int jerseynumber, PlayerEnums.Position pos, int? line);
+		/// <param name="Jersey">Jersey number</param>
+		/// <param name="Position">Position</param>
+		/// <param name="LineNumber">Line</param>
+		void AddPlayer(int Jersey, PlayerEnums.Position Position, int? LineNumber);
 
 		/// <summary>
 		/// Deletes player

@@ -23,7 +23,7 @@ namespace RENTELIO.Selderex.Client.ToI
 		/// <param name="includegk">Include goalkeepers</param>
 		/// <param name="includeeg">Include extra goalkeepers</param>
 		/// <returns>Available positions</returns>
-		List<PlayerEnums.Position> GetAllPositions(bool includegk, bool includeeg);
+		List<PlayerEnums.Position> GetAllPositions(bool includegk = true, bool includeeg = true);
 		
 		/// <summary>
 		/// Gets position types
@@ -43,12 +43,12 @@ namespace RENTELIO.Selderex.Client.ToI
 		/// <summary>
 		/// Gets on ice count
 		/// </summary>
-		/// <param name="t">Type</param>
-		/// <param name="includegks">Includes goalkeeper blank players</param>
+		/// <param name="playertype">Type</param>
+		/// <param name="isSkatingAffecting">Includes goalkeeper blank players</param>
 		/// <param name="period">Period</param>
 		/// <param name="timeinperiod">Time in period</param>
 		/// <returns>Count of players on ice</returns>
-		int GetOnIceCount(PlayerEnums.Type? t, bool includegks, int period, int? timeinperiod);
+		int GetOnIceCount(PlayerEnums.Type? playertype, bool isSkatingAffecting, int period, int? timeinperiod);
 
 		/// <summary>
 		/// Gets the shift belongs to the given id
@@ -100,15 +100,15 @@ namespace RENTELIO.Selderex.Client.ToI
 		/// <summary>
 		/// Announces a change in the event list; clearList is passed on to subscribers.
 		/// </summary>
-		void NotifyChange(bool clearList);
+		void NotifyChange(bool clearList = false);
 
 		/// <summary>
-		/// Each overload writes the given event or events. Notify controls whether a change
+		/// Each overload writes the given event or events. Addecho controls whether a change
 		/// notification follows, so batch callers can pass false and notify once at the end.
 		/// </summary>
-		void Save(Shift[] shifts, bool notify = true);
-		void Save(PositionSwitch pswitch, bool notify = true);
-		void Save(Shift shift, bool notify = true);
+		void Save(Shift[] shifts, bool addecho = true);
+		void Save(PositionSwitch pswitch, bool addecho = true);
+		void Save(Shift shift, bool addecho = true);
 
 		/// <summary>
 		/// Deletes an event by the given id

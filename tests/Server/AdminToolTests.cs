@@ -10,6 +10,7 @@ using Xunit;
 
 namespace Selderex.Tests.Server
 {
+    [Collection(StandInServer.Collection)]
     public class AdminToolTests
     {
         [Fact]

@@ -4,6 +4,7 @@ using Xunit;
 
 namespace Selderex.Tests.Server
 {
+    [Collection(StandInServer.Collection)]
     public class BroadcastTests
     {
         [Fact]

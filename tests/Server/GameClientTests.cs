@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Selderex.Tests.Server
 {
+    [Collection(StandInServer.Collection)]
     public class GameClientTests
     {
         [Fact]

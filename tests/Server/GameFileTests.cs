@@ -9,6 +9,7 @@ using Xunit;
 
 namespace Selderex.Tests.Server
 {
+    [Collection(StandInServer.Collection)]
     public class GameFileTests
     {
         [Fact]

@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Selderex.Tests.Server
 {
+    [Collection(StandInServer.Collection)]
     public class LoginTests
     {
         [Fact]

@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Selderex.Tests.Server
 {
+    [Collection(StandInServer.Collection)]
     public class ReportTests
     {
         [Fact]

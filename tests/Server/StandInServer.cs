@@ -15,6 +15,12 @@ namespace Selderex.Tests.Server
     /// </summary>
     public sealed class StandInServer : IDisposable, IProxyConfiguration
     {
+        /// <summary>
+        /// The server tests run one after another: each starts a Mono process, and several at once
+        /// can keep a connection from opening within the proxies' timeout on a small machine.
+        /// </summary>
+        public const string Collection = "Server stand-in";
+
         readonly Process _Process;
         readonly IUnityContainer _Container = new UnityContainer();
 

@@ -1,14 +1,12 @@
 using System.Collections.Generic;
-using RENTELIO.Base.Enums.OutputEnums;
-using RENTELIO.Base.Enums.StatEntityEnums;
-using RENTELIO.Base.Enums.StatEntityEnums.ReportToolEntityEnums;
+using static RENTELIO.Base.Enums.OutputEnums;
+using static RENTELIO.Base.Enums.StatEntityEnums;
 using RENTELIO.Selderex.Client.Common.CommonTypes.ReportManager;
-using RENTELIO.Selderex.Types.Base;
+using RENTELIO.Types.Infrastructure.Messages;
 using RENTELIO.Statistics.SingleGame.FaceOff;
 using RENTELIO.Statistics.SingleGame.Game;
 using RENTELIO.Statistics.SingleGame.Shots;
 using RENTELIO.Statistics.SingleGame.ToI;
-using RENTELIO.Statistics.SingleGame.Utilities.PPTool;
 
 namespace RENTELIO.Selderex.Client.AdminTool.Reports.Contracts
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Xml.Linq;
 using RENTELIO.Selderex.Client.AdminTool.Reports.Types;
-using RENTELIO.Selderex.Types.Base;
+using RENTELIO.Types.Infrastructure.Messages;
 
 namespace RENTELIO.Selderex.Client.AdminTool.Reports.Contracts
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Linq;
-using RENTELIO.Selderex.Types.Base;
+using RENTELIO.Types.Infrastructure.Messages;
 
 namespace RENTELIO.Selderex.Client.AdminTool.Reports.Contracts
 {

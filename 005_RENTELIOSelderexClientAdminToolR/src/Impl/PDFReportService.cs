@@ -7,10 +7,11 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using DevExpress.XtraReports.UI;
-using RENTELIO.Base.Enums.OutputEnums.OutputFormatEnums;
-using RENTELIO.Base.Enums.StatEntityEnums;
+using static RENTELIO.Base.Enums.OutputEnums.OutputFormatEnums;
+using XmlDocumentType = RENTELIO.Base.Enums.StatEntityEnums.XmlDocumentType;
 using RENTELIO.Selderex.Client.AdminTool.Reports.Contracts;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
+using ReportManager = RENTELIO.Selderex.Client.Common.CommonTypes.ReportManager;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Types.Base;
 using RENTELIO.Reports;
@@ -22,7 +23,7 @@ using RENTELIO.Reports.Utility;
 using RENTELIO.Statistics.SingleGame.FaceOff;
 using RENTELIO.Statistics.SingleGame.Game;
 using RENTELIO.Statistics.SingleGame.Shots;
-using RENTELIO.Types.Enums.ReportEnums;
+using static RENTELIO.Types.Enums.ReportEnums;
 using RENTELIO.Types.Infrastructure.Messages;
 
 #nullable disable
@@ -240,9 +241,9 @@ internal class PDFReportService : IPDFReportService
   {
     switch (doctype)
     {
-      case XmlDocumentType.LineUp:
+      case XmlDocumentType.TeamRosters:
         XElement xelement = XElement.Load(doc.CreateReader());
-        if (doctype == XmlDocumentType.LineUp)
+        if (doctype == XmlDocumentType.TeamRosters)
         {
           foreach (XElement item in xelement.Element((XName) "Codes").Element((XName) "Venues").Elements((XName) "Venue").Elements((XName) "Contact"))
           {

@@ -12,7 +12,7 @@ using RENTELIO.Statistics.SingleGame.FaceOff;
 using RENTELIO.Statistics.SingleGame.Game;
 using RENTELIO.Statistics.SingleGame.ToI;
 using RENTELIO.Statistics.SingleGame.Shots;
-using RENTELIO.Types.Enums.ReportEnums;
+using static RENTELIO.Types.Enums.ReportEnums;
 using RENTELIO.Types.Infrastructure.Messages;
 
 #nullable disable

@@ -5,7 +5,7 @@ using System.Xml.Linq;
 using RENTELIO.Selderex.Client.AdminTool.Reports.Contracts;
 using RENTELIO.Selderex.Client.AdminTool.Reports.ReportCreator;
 using RENTELIO.Selderex.Client.AdminTool.Reports.Types;
-using RENTELIO.Selderex.Types.Base;
+using RENTELIO.Types.Infrastructure.Messages;
 using Unity;
 
 #nullable disable

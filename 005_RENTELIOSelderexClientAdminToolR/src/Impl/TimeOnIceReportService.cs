@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using RENTELIO.Base.Constant;
-using RENTELIO.Base.Language;
 using RENTELIO.Selderex.Client.AdminTool.Reports.Contracts;
 using RENTELIO.Selderex.Client.AdminTool.Reports.ReportCreator;
-using RENTELIO.Selderex.Client.Common.CompletionService;
-using RENTELIO.Selderex.Types.Base;
+using RENTELIO.Types.Infrastructure.Messages;
 using RENTELIO.Statistics.SingleGame.ToI;
 using RENTELIO.Statistics.SingleGame.ToI.Display;
 using RENTELIO.Statistics.SingleGame.ToI.Domain;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using Impleo;
+using System;
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.AdminTool.Reports.Types;
 using RENTELIO.Statistics.SingleGame.Shots;
@@ -17,13 +17,13 @@ public class SummaryReportDataScript
     }
 
     /// <summary>
-    /// True when the team's side for this goal's period is anything but WestLeft. That includes the
+    /// True when the team's side for this goal's period is anything but Left. That includes the
     /// guest team, which reads GuestSide.
     /// </summary>
     private bool invertPos(ActionBase g)
     {
         var side = g.Team.IsHome ? g.Period.HomeSide : g.Period.GuestSide;
-        return side != TeamEnums.Side.WestLeft;
+        return side != TeamEnums.Side.Left;
     }
 
     /// <summary>
@@ -38,7 +38,7 @@ public class SummaryReportDataScript
 
     /// <summary>
     /// Y is flipped in the opposite case to X: it is kept when inverted and mirrored across 30
-    /// otherwise. For example, Y = 10 on a WestLeft side gives 20.
+    /// otherwise. For example, Y = 10 on a Left side gives 20.
     /// </summary>
     private double? getFixedSideYPos(ActionBase g)
     {
@@ -55,7 +55,7 @@ public class SummaryReportDataScript
         if (sfdoc == null) return;
         var shots = new ShotFile(sfdoc);
 
-        foreach (var evt in shots.Game.DisplayList.Where(x => x.ActionType == GameEnums.ActionType.ShotOnGoalNormal))
+        foreach (var evt in shots.Game.DisplayList.Where(x => x.ActionType == GameEnums.ActionType.G))
         {
             var goal = shots.Game.GetActionById(evt.EventId) as ActionGoalFor;
             var data = new GoalSummaryData
@@ -101,7 +101,7 @@ public class SummaryReportDataScript
     {
         if (sfdoc == null) return;
         var shots = new ShotFile(sfdoc);
-        foreach (var evt in shots.Game.DisplayList.Where(x => x.ActionType == GameEnums.ActionType.ShotOnGoalNormal || x.ActionType == GameEnums.ActionType.ShotPenEmpty || x.ActionType == GameEnums.ActionType.ShotWide || x.ActionType == GameEnums.ActionType.ShotWideEmpty))
+        foreach (var evt in shots.Game.DisplayList.Where(x => x.ActionType == GameEnums.ActionType.G || x.ActionType == GameEnums.ActionType.SSG || x.ActionType == GameEnums.ActionType.SPG || x.ActionType == GameEnums.ActionType.SBL))
         {
             var ch = new ScoringChance { ChanceType = evt.ActionType.Value };
             var e = shots.Game.GetActionById(evt.EventId);
@@ -110,7 +110,7 @@ public class SummaryReportDataScript
             ch.YPosRink = getFixedSideYPos(e);
             // Goals without a shot type are left out of the chances. Wide and empty-net shots are
             // always kept.
-            if (ch.ChanceType == GameEnums.ActionType.ShotOnGoalNormal)
+            if (ch.ChanceType == GameEnums.ActionType.G)
             {
                 var g = e as ActionGoalFor;
                 ch.IsEng = g.Opposite.GoalKeeperOrNull == null;
@@ -141,10 +141,10 @@ public class SummaryReportDataScript
                 var at = actionType.Id.ToEnum<GameEnums.ActionType>();
                 switch (at)
                 {
-                    case GameEnums.ActionType.ShotOnGoalNormal:
-                    case GameEnums.ActionType.ShotPenEmpty:
-                    case GameEnums.ActionType.ShotWideEmpty:
-                    case GameEnums.ActionType.ShotWide:
+                    case GameEnums.ActionType.G:
+                    case GameEnums.ActionType.SSG:
+                    case GameEnums.ActionType.SBL:
+                    case GameEnums.ActionType.SPG:
                         result.ActionTypes.Add(actionType);
                         break;
                     default:

@@ -43,12 +43,12 @@ internal class ToIShiftReportExcel : XlsBase
         var col = 1;
         col++;
         sheet.Range[row, col, row, col + 3].Merge();
-        sheet.Range[row, col].Text = $"Shifts by {ClientEnums.Type.Organization}";
+        sheet.Range[row, col].Text = $"Shifts by {ClientEnums.Type.ToIHome}";
         sheet.Range[row, col].CellStyle.Font.Bold = true;
         sheet.Range[row, col].CellStyle.HorizontalAlignment = ExcelHAlign.HAlignCenter;
         col += 4;
         sheet.Range[row, col, row, col + 3].Merge();
-        sheet.Range[row, col].Text = $"Shifts by {ClientEnums.Type.Scout}";
+        sheet.Range[row, col].Text = $"Shifts by {ClientEnums.Type.ToIGuest}";
         sheet.Range[row, col].CellStyle.Font.Bold = true;
         sheet.Range[row, col].CellStyle.HorizontalAlignment = ExcelHAlign.HAlignCenter;
         row++;

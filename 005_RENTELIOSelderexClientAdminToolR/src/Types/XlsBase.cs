@@ -1,6 +1,6 @@
 using Syncfusion.XlsIO;
 using System.IO;
-using RENTELIO.Selderex.Types.Base;
+using RENTELIO.Types.Infrastructure.Messages;
 using RENTELIO.Types.Contracts;
 
 namespace RENTELIO.Selderex.Client.AdminTool.Reports.Types
@@ -65,7 +65,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Reports.Types
             ExportContainer container = new ExportContainer
             {
                 Data = excelData,
-                Format = ExportFormat.Excel2003,
+                Format = ExportFormat.Excel,
                 Filename = string.Format("{0}.{1}", GetName(), getExtension())
             };
 

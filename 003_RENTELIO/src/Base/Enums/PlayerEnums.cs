@@ -129,12 +129,8 @@ public static class PlayerEnums
         RW = 5,
         
         EG = 6,
-        AltGOalie = 7,
-        FP_GK = 8,
-        GC = 9,
-        GoalkeeperShooter = 10,
-        None = 11,
-        Forward = 12
+        None = 7,
+        Forward = 8
     }
 
     /// <summary>

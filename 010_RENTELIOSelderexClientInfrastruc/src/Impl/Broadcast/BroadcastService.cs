@@ -108,15 +108,23 @@ namespace RENTELIO.Selderex.Client.Infrastructure.Impl.Broadcast
 
         /// <summary>
         /// Binds the port with address reuse, so several programs on one computer can listen to
-        /// the same broadcast.
+        /// the same broadcast. A configured address that is no multicast group (this computer's,
+        /// for one computer alone) has no group to join.
         /// </summary>
         UdpClient createReceiver()
         {
             var r = new UdpClient(AddressFamily.InterNetwork);
             r.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             r.Client.Bind(new IPEndPoint(IPAddress.Any, Port));
-            r.JoinMulticastGroup(multicastaddress);
+            if (IsMulticast(multicastaddress))
+                r.JoinMulticastGroup(multicastaddress);
             return r;
+        }
+
+        static bool IsMulticast(IPAddress address)
+        {
+            var first = address.GetAddressBytes()[0];
+            return first >= 224 && first <= 239;
         }
     }
 }

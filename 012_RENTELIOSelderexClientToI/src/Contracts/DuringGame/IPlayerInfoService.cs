@@ -15,7 +15,7 @@ namespace RENTELIO.Selderex.Client.ToI.Contracts.DuringGame
         /// the matching value.
         /// </summary>
         List<ToIPlayer> GetPlayersOnIce(int period, int? gametime);
-        List<ToIPlayer> GetPlayerInfoByLine(int? linenr, int period, int? timeinperiod);
+        List<ToIPlayer> GetPlayerInfoByLine(int? linenumber, int period, int? timeinperiod = null);
 
         List<ToIPlayer> TranslateToToIPlayers(List<SelectedPlayer> plrs, int period, int? timeinperiod);
         /// <summary>
@@ -25,7 +25,7 @@ namespace RENTELIO.Selderex.Client.ToI.Contracts.DuringGame
         List<T> UpdateToIPlayer<T>(List<T> plrs, int period, int? timeinperiod, EnabledSelectPlayers enablplrs = EnabledSelectPlayers.All) where T : ToIPlayer;
 
         List<ToIPlayer> GetStartingPlayers(int period);
-        ToIPlayer GetPlayerOnIceInfo(int jersey, int period, int? timeinperiod);
+        ToIPlayer GetPlayerOnIceInfo(int jerseyNumber, int period, int? gametime);
         OutOfGame GetPlayerOutOfGame(int jersey, int period, int? timeinperiod);
     }
 }

@@ -2,12 +2,9 @@ using System.Linq;
 
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
-using RENTELIO.Selderex.Client.Common.Contracts.QueueingCommands;
 using RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
-using RENTELIO.Selderex.Client.ToI.Contracts.IOC;
 using RENTELIO.Selderex.Client.ToI.Types.Display;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
-using RENTELIO.Selderex.Server.Types.CommandGame.Game;
 using RENTELIO.Types.Enums;
 using RENTELIO.Types.Infrastructure;
 using RENTELIO.Types.Infrastructure.Messages;
@@ -52,7 +49,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
             var data =
                 LocalGameFile.Game.DisplayListDescending
                     .AsEnumerable()
-                    .Where(x => x.EventType != GameEnums.EventTypeTOI.Clock);
+                    .Where(x => x.EventType != GameEnums.EventTypeTOI.GameClock);
             if (periodNo != null)
                 data = data.Where(x => x.PeriodNumber == periodNo.Value);
 
@@ -73,15 +70,10 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
         }
         public bool EventTypeIsDeleteable(RENTELIO.Base.Enums.GameEnums.EventTypeTOI type)
         {
-            // Only goals, comments and clock events may be deleted, and every other type is
-            // protected.
+            // Only clock events may be deleted, and every other type is protected.
             switch (type)
             {
-                case GameEnums.EventTypeTOI.GoalFor:
-                    return true;
-                case GameEnums.EventTypeTOI.Comment:
-                    return true;
-                case GameEnums.EventTypeTOI.Clock:
+                case GameEnums.EventTypeTOI.GameClock:
                     return true;
                 default:
                     return false;

@@ -6,8 +6,6 @@ using RENTELIO.Selderex.Client.ToI.Contracts;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
 using RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.ToI.Types;
-using RENTELIO.Selderex.Client.ToI.Types.Translations;
-using RENTELIO.Selderex.Client.ToI.Types.Events.Statistics;
 using RENTELIO.Selderex.Client.ToI.Events;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 

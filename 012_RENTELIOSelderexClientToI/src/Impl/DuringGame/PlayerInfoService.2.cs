@@ -5,14 +5,10 @@ using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
 using RENTELIO.Selderex.Client.ToI.Types.Player;
-using RENTELIO.Selderex.Client.ToI.Types.Players;
-using RENTELIO.Selderex.Server.Contracts.Transfer;
-using RENTELIO.Selderex.Types.Games;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Statistics.SingleGame.ToI.Helpers.Team;
-using RENTELIO.Types.Infrastructure.API;
-using RENTELIO.Types.Infrastructure.Extensions;
 using RENTELIO.Types.Infrastructure.Messages;
+using PlayerInfo = RENTELIO.Selderex.Client.ToI.Types.Player.PlayerInfo;
 
 namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 {
@@ -34,7 +30,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 
         public List<ToIPlayer> GetPlayersOnIce(int period, int? timeInPeriod)
         {
-            var plrinfos = LocalGameFile.Game.TeamForClient.Helper.PoI.GetOnIcePoI(period: period, timeInPeriod: timeInPeriod).ToList();
+            var plrinfos = LocalGameFile.Game.TeamForClient.Helper.PoI.GetOnIcePoI(periodNo: period, timeInPeriod: timeInPeriod).ToList();
             var plrs = _PlayerSelectorService.GetAllPlayers(timeInPeriod: timeInPeriod, period: period);
             // Keeps only selected players whose jersey appears in the on-ice PoI list. PoI entries
             // without a matching selected player are dropped.
@@ -43,7 +39,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
         }
         public List<ToIPlayer> GetPlayerInfoByLine(int? linenr, int period, int? timeinperiod)
         {
-            var plrinfos = LocalGameFile.Game.TeamForClient.Helper.PoI.GetAllPoI(period: period, timeInPeriod: timeinperiod).ToList();
+            var plrinfos = LocalGameFile.Game.TeamForClient.Helper.PoI.GetAllPoI(periodNo: period, timeInPeriod: timeinperiod).ToList();
             var plrs = _PlayerSelectorService.GetAllPlayers(period: period, timeInPeriod: timeinperiod);
             // A null linenr returns players of all lines. Players with no line are then included
             // too.
@@ -57,12 +53,12 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
         public int GetPlayersOnIceCount(int period, int? timeinperiod)
         {
             // Counts only entries flagged IsOnIce within the on-ice PoI list.
-            return LocalGameFile.Game.TeamForClient.Helper.PoI.GetOnIcePoI(period: period, timeInPeriod: timeinperiod).Count(x => x.IsOnIce);
+            return LocalGameFile.Game.TeamForClient.Helper.PoI.GetOnIcePoI(periodNo: period, timeInPeriod: timeinperiod).Count(x => x.IsOnIce);
         }
         public ToIPlayer GetPlayerOnIceInfo(int jersey, int period, int? timeinperiod)
         {
             // SingleOrDefault here throws on a duplicate jersey in either source.
-            var info = LocalGameFile.Game.TeamForClient.Helper.PoI.GetAllPoI(period: period, timeInPeriod: timeinperiod).SingleOrDefault(x => x.PoI.JerseyNo == jersey);
+            var info = LocalGameFile.Game.TeamForClient.Helper.PoI.GetAllPoI(periodNo: period, timeInPeriod: timeinperiod).SingleOrDefault(x => x.PoI.JerseyNo == jersey);
             var plr = _PlayerSelectorService.GetAllPlayers(timeInPeriod: timeinperiod, period: period).SingleOrDefault(x => x.JerseyNumber == jersey); //so we know basic info about player like name / first name / Starting
             return internalToToIPlayer(plr: plr, info: info, period: period, timeinperiod: timeinperiod);
         }
@@ -70,20 +66,20 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
         public OutOfGame GetPlayerOutOfGame(int jersey, int period, int? timeinperiod)
         {
             // A null time is passed as 0, the start of the period.
-            var oog = LocalGameFile.Game.TeamForClient.Helper.Player.GetCurrentOutOfGame(jersey: jersey, period: period, time: timeinperiod ?? 0);
+            var oog = LocalGameFile.Game.TeamForClient.Helper.Player.GetCurrentOutOfGame(jerseyNo: jersey, periodNo: period, timeInPeriod: timeinperiod ?? 0, type: null);
             return oog?.Translate();
         }
 
         public List<ToIPlayer> TranslateToToIPlayers(List<SelectedPlayer> plrs, int period, int? timeinperiod)
         {
             // Only PoI entries for the given players are kept before matching.
-            var pois = LocalGameFile.Game.TeamForClient.Helper.PoI.GetAllPoI(period: period, timeInPeriod: timeinperiod).Where(x => plrs.Any(p => p.JerseyNumber == x.PoI.JerseyNo)).ToList();
+            var pois = LocalGameFile.Game.TeamForClient.Helper.PoI.GetAllPoI(periodNo: period, timeInPeriod: timeinperiod).Where(x => plrs.Any(p => p.JerseyNumber == x.PoI.JerseyNo)).ToList();
             return internalToToIPlayers(sps: plrs, pois: pois, period: period, timeinperiod: timeinperiod);
         }
 
         public List<T> UpdateToIPlayer<T>(List<T> plrs, int period, int? timeinperiod, EnabledSelectPlayers enablplrs = default(EnabledSelectPlayers)) where T : ToIPlayer
         {
-            var pois = LocalGameFile.Game.TeamForClient.Helper.PoI.GetAllPoI(period: period, timeInPeriod: timeinperiod).ToList();
+            var pois = LocalGameFile.Game.TeamForClient.Helper.PoI.GetAllPoI(periodNo: period, timeInPeriod: timeinperiod).ToList();
             var players = _PlayerSelectorService.GetAllPlayers(enabledsel: enablplrs, period: period, timeInPeriod: timeinperiod);
             // Limits PoI data to players allowed by enablplrs. Players outside that set end up
             // with empty info.

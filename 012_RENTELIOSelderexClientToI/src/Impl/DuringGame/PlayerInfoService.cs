@@ -4,7 +4,6 @@ using RENTELIO.Selderex.Client.ToI.Types.Player;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using Unity;
 using RENTELIO.Statistics.SingleGame.ToI.Domain;
-using RENTELIO.Selderex.Client.ToI.Types.Translations;
 using RENTELIO.Selderex.Client.Common;
 
 namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame

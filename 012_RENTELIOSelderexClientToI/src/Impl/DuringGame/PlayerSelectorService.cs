@@ -49,7 +49,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 
 		private void HandleEvent(InfoClientEventFilesChanged payload)
 		{
-			if (payload.ClientType == global::RENTELIO.Base.Enums.ClientEnums.Type.ClientTOI)
+			if (payload.ClientType == global::RENTELIO.Base.Enums.ClientEnums.Type.Game)
 			{
 				DiffPlayers();
 				this.FireEvent(new SelectedPlayersChangedEvent());
@@ -72,7 +72,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 				return;
 			}
 			var gameplrs = gamefuRes.Value.Select(x => x.TranslateSelectedPlayer());
-			var shotplrs = GetAllPlayers(EnabledSelectPlayers.AllPlayers, null, null);
+			var shotplrs = GetAllPlayers(EnabledSelectPlayers.All, null, null);
 
 			this._DiffPlayers = new List<ChangedPlayer>();
 
@@ -85,12 +85,12 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 				ShotP = x
 			}))
 			{
-				this._DiffPlayers.Add(new ChangedPlayer(p.ShotP, ChangeType.UpdatedPlayer, p.GameP.JerseyNumber));
+				this._DiffPlayers.Add(new ChangedPlayer(p.ShotP, ChangeType.Edit, p.GameP.JerseyNumber));
 			}
 			// Players in the game record that this roster lacks are reported as removals.
 			foreach (var nP in gameplrs.Where(x => !shotplrs.Any(sp => sp.Id == x.Id)).ToList())
 			{
-				this._DiffPlayers.Add(new ChangedPlayer(nP, ChangeType.Remove));
+				this._DiffPlayers.Add(new ChangedPlayer(nP, ChangeType.Delete));
 			}
 
 			// Players added locally have Id 0, so they are matched to the game record by jersey
@@ -114,13 +114,13 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 		{
 			List<SelectedPlayer> players = null;
 			// An unmatched filter leaves players null, and the OrderBy below then throws.
-			if (plrs == EnabledSelectPlayers.AllPlayers)
+			if (plrs == EnabledSelectPlayers.All)
 			{
 				// AllPlayers hands out the live list itself, so updatePlayers sets IsInPlay on the
 				// stored players rather than on copies.
 				players = this._PlayerList;
 			}
-			if (plrs == EnabledSelectPlayers.FromGoalie)
+			if (plrs == EnabledSelectPlayers.OnlyGK)
 			{
 				players = this._PlayerList.Where(x => x.IsGK).ToList();
 			}
@@ -152,7 +152,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 
 				// Players are copied first, so setting IsInPlay affects only the returned list and
 				// not _PlayerList.
-				var players = _PlayerList.Select(x => x.Copy()).Where(x => x.PositionInGame == Position.Goalie).ToList();
+				var players = _PlayerList.Select(x => x.Copy()).Where(x => x.PositionInGame == Position.GK).ToList();
 
 				return updatePlayers(players, period, timeinperiod);
 			}
@@ -178,7 +178,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 					return this._PlayerList;
 				}
 
-				var players = _PlayerList.Select(x => x.Copy()).Where(x => x.PositionInGame != Position.Goalie).ToList();
+				var players = _PlayerList.Select(x => x.Copy()).Where(x => x.PositionInGame != Position.GK).ToList();
 
 				return updatePlayers(players, periodNo, timeInPeriod);
 			}
@@ -244,7 +244,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 			}
 
 			// Goalkeepers are never counted toward the skater limit of 25.
-			if (pos != Position.Goalie && this._PlayerList.Count(x => x.IsPlayer) >= MaxSkaterCount)
+			if (pos != Position.GK && this._PlayerList.Count(x => x.IsPlayer) >= MaxSkaterCount)
 			{
 				throw new MessageException("Max number of players is {0}", MaxSkaterCount);
 			}
@@ -273,7 +273,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 		{
 			// Missing values keep the player's current ones. plr.Line.Value throws when the player
 			// has no line and newline is null.
-			return new ChangedPlayer(plr, ChangeType.UpdatedPlayer) { NewJerseyNumber = newjersey.HasValue ? newjersey.Value : plr.JerseyNumber, NewLine = newline ?? plr.Line.Value.ToId(), NewPosition = (Position?)newpos ?? plr.PositionInGame };
+			return new ChangedPlayer(plr, ChangeType.Edit) { NewJerseyNumber = newjersey.HasValue ? newjersey.Value : plr.JerseyNumber, NewLine = newline ?? plr.Line.Value.ToId(), NewPosition = (Position?)newpos ?? plr.PositionInGame };
 		}
 
 		public ExecutionResult GetDiffs(List<ChangedPlayer> plrs)

@@ -1,4 +1,3 @@
-using RENTELIO.Selderex.Client.Common.Enums;
 
 namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 {

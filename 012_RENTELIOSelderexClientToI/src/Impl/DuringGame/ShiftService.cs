@@ -2,7 +2,6 @@ using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.Events;
-using RENTELIO.Selderex.Client.Common.Utilities;
 using RENTELIO.Selderex.Client.ToI.Contracts;
 using RENTELIO.Selderex.Client.ToI.Events;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
@@ -14,7 +13,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security;
 using System.Security.Principal;
-using RENTELIO.Selderex.Client.ToI.Utilities.LastShift;
 using EventBase = RENTELIO.Selderex.Client.ToI.Types.Events.EventBase;
 
 namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
@@ -150,7 +148,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
             foreach (PlayerEnums.Position p in Enum.GetValues(typeof(PlayerEnums.Position)))
             {
                 // The empty-net position is never offered for selection.
-                if (p == PlayerEnums.Position.EN)
+                if (p == PlayerEnums.Position.EG)
                 {
                     continue;
                 }
@@ -171,7 +169,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
                     continue;
                 }
 
-                if (!includeeg && p == PlayerEnums.Position.EN)
+                if (!includeeg && p == PlayerEnums.Position.EG)
                 {
                     continue;
                 }
@@ -185,21 +183,21 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
         {
             List<PlayerEnums.Position> res = new List<PlayerEnums.Position>();
 
-            if (!t.HasValue || t == PlayerEnums.Type.Goaltender)
+            if (!t.HasValue || t == PlayerEnums.Type.GK)
             {
                 res.Add(PlayerEnums.Position.GK);
             }
 
-            if (!t.HasValue || t == PlayerEnums.Type.Defense)
+            if (!t.HasValue || t == PlayerEnums.Type.D)
             {
                 res.Add(PlayerEnums.Position.RD);
                 res.Add(PlayerEnums.Position.LD);
             }
 
-            if (!t.HasValue || t == PlayerEnums.Type.Forward)
+            if (!t.HasValue || t == PlayerEnums.Type.F)
             {
                 res.Add(PlayerEnums.Position.LW);
-                res.Add(PlayerEnums.Position.C);
+                res.Add(PlayerEnums.Position.CE);
                 res.Add(PlayerEnums.Position.RW);
             }
             return res;
@@ -236,16 +234,16 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
             {
                 switch (t.Value)
                 {
-                    case PlayerEnums.Type.Goaltender:
+                    case PlayerEnums.Type.GK:
                         f = x => x.PoI.CurrentPosition.Value == PlayerEnums.Position.GK;
                         break;
 
-                    case PlayerEnums.Type.Defense:
+                    case PlayerEnums.Type.D:
                         f = x => x.PoI.CurrentPosition.Value == PlayerEnums.Position.RD || x.PoI.CurrentPosition.Value == PlayerEnums.Position.LD;
                         break;
 
-                    case PlayerEnums.Type.Forward:
-                        f = x => x.PoI.CurrentPosition.Value == PlayerEnums.Position.RW || x.PoI.CurrentPosition.Value == PlayerEnums.Position.LW || x.PoI.CurrentPosition.Value == PlayerEnums.Position.C;
+                    case PlayerEnums.Type.F:
+                        f = x => x.PoI.CurrentPosition.Value == PlayerEnums.Position.RW || x.PoI.CurrentPosition.Value == PlayerEnums.Position.LW || x.PoI.CurrentPosition.Value == PlayerEnums.Position.CE;
                         break;
 
                     default:

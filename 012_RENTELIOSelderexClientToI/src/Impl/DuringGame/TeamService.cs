@@ -1,10 +1,8 @@
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.Contracts;
-using RENTELIO.Selderex.Client.Common.Enums;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.ToI.Events;
-using RENTELIO.Selderex.Client.ToI.Utilities;
 
 namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 {

@@ -16,6 +16,10 @@ using RENTELIO.Types.Constants;
 using RENTELIO.Types.Infrastructure.Messages;
 using Unity;
 using Period = RENTELIO.Statistics.SingleGame.ToI.Domain.Period;
+using Team = RENTELIO.Selderex.Client.Common.CommonTypes.Team;
+using static RENTELIO.Selderex.Client.ToI.Types.Events.ClockEventExtensions;
+using static RENTELIO.Selderex.Client.ToI.Types.Events.ShiftExtensions;
+using static RENTELIO.Selderex.Client.ToI.Types.Events.PositionSwitchExtensions;
 
 namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 {
@@ -368,14 +372,14 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 		    // goalkeeper position.
 		    PoIInfo goalie =
 				plrs.SingleOrDefault(x => x.PoI.CurrentPosition.HasValue &&(
-		            x.PoI.CurrentPosition.Value == PlayerEnums.Position.Goalkeeper ||
-				    x.PoI.CurrentPosition.Value == PlayerEnums.Position.ExtraGoalkeeper));
+		            x.PoI.CurrentPosition.Value == PlayerEnums.Position.GK ||
+				    x.PoI.CurrentPosition.Value == PlayerEnums.Position.EG));
 				// True when the goalie slot is held by a player whose registered position is not a
 				// goalkeeper. An empty slot or an unknown player gives false.
 				return goalie != null &&
 				    goalie.PoI.PlayerOrNull != null &&
-				    goalie.PoI.PlayerOrNull.Position != PlayerEnums.Position.Goalkeeper &&
-				    goalie.PoI.PlayerOrNull.Position != PlayerEnums.Position.ExtraGoalkeeper;
+				    goalie.PoI.PlayerOrNull.Position != PlayerEnums.Position.GK &&
+				    goalie.PoI.PlayerOrNull.Position != PlayerEnums.Position.EG;
 		}
 
 		/// <summary>

@@ -6,11 +6,7 @@ using Prism.Events;
 
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
-using RENTELIO.Selderex.Client.Common.Contracts.Shared;
 using RENTELIO.Selderex.Client.Common.Events;
-using RENTELIO.Selderex.Client.ToI.Contracts.GameInfo;
-using RENTELIO.Selderex.Client.ToI.Contracts.IOC;
-using RENTELIO.Selderex.Proxy.CallbackMessages.GameInfo;
 using RENTELIO.Statistics.SingleGame.Game;
 using RENTELIO.Types.Enums;
 using RENTELIO.Types.Infrastructure.Messages;
@@ -75,14 +71,14 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.GameInfo
             ref ConnectionEnums.ConnectionStatus connectionstatus)
         {
             bool includes = clientEnums.Contains(ctype);
-            if (includes && connectionstatus != ConnectionEnums.ConnectionStatus.Connected)
+            if (includes && connectionstatus != ConnectionEnums.ConnectionStatus.Remote)
             {
-                connectionstatus = ConnectionEnums.ConnectionStatus.Connected;
+                connectionstatus = ConnectionEnums.ConnectionStatus.Remote;
                 return true;
             }
-            else if (!includes && connectionstatus == ConnectionEnums.ConnectionStatus.Connected)
+            else if (!includes && connectionstatus == ConnectionEnums.ConnectionStatus.Remote)
             {
-                connectionstatus = ConnectionEnums.ConnectionStatus.Unknown;
+                connectionstatus = ConnectionEnums.ConnectionStatus.NotConnected;
                 return true;
             }
             return false;
@@ -131,12 +127,12 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.GameInfo
             var clres = getfunc();
             if (clres.HasError)
                 connectionstatus = 
-                    connectionstatus == ConnectionEnums.ConnectionStatus.Connected
-                        ? ConnectionEnums.ConnectionStatus.Unknown 
+                    connectionstatus == ConnectionEnums.ConnectionStatus.Remote
+                        ? ConnectionEnums.ConnectionStatus.NotConnected 
                         : connectionstatus;
             else
             {
-                connectionstatus = ConnectionEnums.ConnectionStatus.Connected;
+                connectionstatus = ConnectionEnums.ConnectionStatus.Remote;
                 return clres.Value;
             }
             return default(T);
@@ -335,6 +331,13 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.GameInfo
                 else
                     return setup.Id;
             }
+        }
+
+        /// <summary>
+        /// The period setup is owned by the game client; the ToI file follows it and does not change it here.
+        /// </summary>
+        public void UpdatePeriodSettings(GamePeriodParameter selectedPeriod)
+        {
         }
 
         public bool TimeOnIceAllowed => LocalGameFile.Game.Setup.TimeOnIce.Allow;

@@ -31,7 +31,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
                 // During regulation the total is the planned length, e.g. 3 periods of 20 gives
                 // 60, even before any period is played; once an overtime or final period is
                 // current it becomes the sum of the recorded actual lengths.
-                if (CurrentPeriod.Type == GameEnums.PeriodType.Regulation) return GamePeriodType.Periods*GamePeriodType.PeriodLength;
+                if (CurrentPeriod.Type == GameEnums.PeriodType.Regular) return GamePeriodType.Periods*GamePeriodType.PeriodLength;
                 return this.Periods.Sum(x => x.ActualLength);
             }
         }
@@ -43,12 +43,12 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
         {
             GamePeriodType = LocalGameFile.Game.Setup.Periods.Translate();
             // A new game file has no periods, so period 1 is written with the home team on the
-            // Home side; every later period takes its side from the one before it.
+            // left side; every later period takes its side from the one before it.
             if (LocalGameFile.Game.Periods.Count == 0)
             {
                 var firstPeriod = createPeriod(1);
-                var side = TeamEnums.Side.Home;
-                LocalGameFileWriter.WritePeriodEvent(firstPeriod, side, TeamEnums.SideOrigin.Manual);
+                var side = TeamEnums.Side.Left;
+                LocalGameFileWriter.WritePeriodEvent(firstPeriod, side, TeamEnums.SideOrigin.Override);
                 FirstTimeOpenGame = true;
             }
             else
@@ -64,7 +64,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
             // it can go out twice at start-up.
             this.SetCurrentPeriodStatus(this.PeriodHasEvents(this._CurrentPeriodNumber)
                 ? GameEnums.PeriodStatus.InProgress
-                : GameEnums.PeriodStatus.Unstarted, true);
+                : GameEnums.PeriodStatus.NotStarted, true);
 
             FireEvent<GameInformationChangedEvent>(null);
 
@@ -105,7 +105,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
         {
             var lastPeriodQuery =
                 from p in GetAvailablePeriods()
-                where p.Type != GameEnums.PeriodType.Final
+                where p.Type != GameEnums.PeriodType.GWS
                 orderby p.Number descending
                 select p;
             // Final periods are excluded, so the last one is the latest regulation or overtime
@@ -125,7 +125,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
         /// </summary>
         public List<Period> GetAvailablePeriods()
         {
-            if (CurrentPeriod.Type != GameEnums.PeriodType.Regulation) return Periods;
+            if (CurrentPeriod.Type != GameEnums.PeriodType.Regular) return Periods;
 
             var result = new List<Period>();
 
@@ -135,8 +135,8 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
                 {
                     Number = i,
                     ActualLength = GamePeriodType.PeriodLength,
-                    Status = GameEnums.PeriodStatus.Unstarted,
-                    Type = GameEnums.PeriodType.Regulation
+                    Status = GameEnums.PeriodStatus.NotStarted,
+                    Type = GameEnums.PeriodType.Regular
                 });
             }
 
@@ -154,13 +154,13 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
             // Setting the same status again is ignored, except for Final, which always runs again
             // so that the Final handling is repeated.
             if ((newstatus == oldstatus)
-                && (newstatus != GameEnums.PeriodStatus.Final))
+                && (newstatus != GameEnums.PeriodStatus.Ended))
             {
                 return;
             }
 
             // A period cannot be reset to Unstarted while it holds events.
-            if ((newstatus == GameEnums.PeriodStatus.Unstarted) && PeriodHasEvents(CurrentPeriod.Number))
+            if ((newstatus == GameEnums.PeriodStatus.NotStarted) && PeriodHasEvents(CurrentPeriod.Number))
             {
                 throw new MessageException("Please remove all events from period");
             }
@@ -189,7 +189,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
         public void SetNextPeriod(bool broadcast = true)
         {
             // A new period is only entered after the current one is marked Final.
-            if (_CurrentPeriodStatus != GameEnums.PeriodStatus.Final)
+            if (_CurrentPeriodStatus != GameEnums.PeriodStatus.Ended)
             {
                 throw new MessageException("Current period must be ended");
             }
@@ -205,7 +205,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
                 {
                     side = TeamEnums.OtherSide(side);
                 }
-                LocalGameFileWriter.WritePeriodEvent(toPeriod, side, TeamEnums.SideOrigin.Automatic);
+                LocalGameFileWriter.WritePeriodEvent(toPeriod, side, TeamEnums.SideOrigin.Auto);
             }
             _CurrentPeriodNumber = toPeriod.Number;
             // The status is worked out rather than set to Unstarted, since the next period may
@@ -230,7 +230,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
             var toPeriod = Periods.SingleOrDefault(x => x.Number == _CurrentPeriodNumber - 1);
             // Stepping back removes the current period only when it is unstarted, has no events
             // and is the last period, so no empty trailing period is left behind.
-            if ((_CurrentPeriodStatus == GameEnums.PeriodStatus.Unstarted)
+            if ((_CurrentPeriodStatus == GameEnums.PeriodStatus.NotStarted)
                 && !PeriodHasEvents(_CurrentPeriodNumber)
                 && !Periods.Any(x => x.Number > _CurrentPeriodNumber))
             {
@@ -238,7 +238,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
             }
             _CurrentPeriodNumber = toPeriod.Number;
             // Any period before the current one is treated as finished.
-            _CurrentPeriodStatus = GameEnums.PeriodStatus.Final;
+            _CurrentPeriodStatus = GameEnums.PeriodStatus.Ended;
 
             FireEvent<GameInformationChangedEvent>(null);
             FireEvent<EventsListChangedEvent>(null);
@@ -265,27 +265,27 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
             var type = getPeriodType(periodnumber);
             switch (type)
             {
-                case GameEnums.PeriodType.Regulation:
+                case GameEnums.PeriodType.Regular:
                     return new Period
                     {
                         Number = periodnumber,
                         ActualLength = GamePeriodType.PeriodLength,
-                        Type = GameEnums.PeriodType.Regulation,
-                        Status = GameEnums.PeriodStatus.Unstarted
+                        Type = GameEnums.PeriodType.Regular,
+                        Status = GameEnums.PeriodStatus.NotStarted
                     };
-                case GameEnums.PeriodType.Overtime:
+                case GameEnums.PeriodType.OT:
                     return new Period
                     {
                         Number = periodnumber,
                         ActualLength = GamePeriodType.OT.Length,
-                        Type = GameEnums.PeriodType.Overtime,
-                        Status = GameEnums.PeriodStatus.Unstarted
+                        Type = GameEnums.PeriodType.OT,
+                        Status = GameEnums.PeriodStatus.NotStarted
                     };
-                case GameEnums.PeriodType.Final:
+                case GameEnums.PeriodType.GWS:
                     return new Period
                     {
                         Number = periodnumber,
-                        Type = GameEnums.PeriodType.Final,
+                        Type = GameEnums.PeriodType.GWS,
                     };
                 default:
                     throw new MessageException("Invalid periodstatus!");
@@ -298,16 +298,16 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
             // Periods already in the file keep their stored type, whatever the setup says now.
             if (p != null) return p.Type;
 
-            if (periodnumber <= GamePeriodType.Periods) return GameEnums.PeriodType.Regulation;
-            if (GamePeriodType.OT.Unlimited) return GameEnums.PeriodType.Overtime;
+            if (periodnumber <= GamePeriodType.Periods) return GameEnums.PeriodType.Regular;
+            if (GamePeriodType.OT.Unlimited) return GameEnums.PeriodType.OT;
             // Overtime periods count from the end of regulation, e.g. with 3 periods and 2 OT
             // periods, periods 4 and 5 are overtime and period 6 goes on to the final check.
             var otcount = periodnumber - GamePeriodType.Periods;
-            if (GamePeriodType.OT.Allow && otcount <= GamePeriodType.OT.Count) return GameEnums.PeriodType.Overtime;
+            if (GamePeriodType.OT.Allow && otcount <= GamePeriodType.OT.Count) return GameEnums.PeriodType.OT;
             if (GamePeriodType.GWS.Allow)
             {
                 // Only one final period may exist, and only when the setup allows it.
-                if (!Periods.Any(x => x.Type == GameEnums.PeriodType.Final)) return GameEnums.PeriodType.Final;
+                if (!Periods.Any(x => x.Type == GameEnums.PeriodType.GWS)) return GameEnums.PeriodType.GWS;
                 throw new MessageException("No more periods allowed");
             }
             throw new MessageException("No more periods allowed");
@@ -316,15 +316,15 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
         private GameEnums.PeriodStatus calculateStatus(int periodno)
         {
             // A period that has a later period after it is taken as finished.
-            if (Periods.Any(x => x.Number == periodno + 1)) return GameEnums.PeriodStatus.Final;
+            if (Periods.Any(x => x.Number == periodno + 1)) return GameEnums.PeriodStatus.Ended;
             if (PeriodHasEvents(periodno)) return GameEnums.PeriodStatus.InProgress;
-            return GameEnums.PeriodStatus.Unstarted;
+            return GameEnums.PeriodStatus.NotStarted;
         }
 
         private bool shouldChangeSides(Period newPeriod)
         {
-            if (newPeriod.Type == GameEnums.PeriodType.Regulation) return true;
-            if ((newPeriod.Type == GameEnums.PeriodType.Overtime) && (GamePeriodType.OT.SwapSides)) return true;
+            if (newPeriod.Type == GameEnums.PeriodType.Regular) return true;
+            if ((newPeriod.Type == GameEnums.PeriodType.OT) && (GamePeriodType.OT.SwapSides)) return true;
             return false;
         }
 
@@ -347,7 +347,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
                 return false;
             }
 
-            if (CurrentPeriod.Status == GameEnums.PeriodStatus.Unstarted)
+            if (CurrentPeriod.Status == GameEnums.PeriodStatus.NotStarted)
             {
                 return false;
             }
@@ -401,7 +401,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
                     {
                         // Marks the period Final before moving on, because SetNextPeriod throws
                         // otherwise; it also writes shift-out events for players still on the ice.
-                        SetCurrentPeriodStatus(GameEnums.PeriodStatus.Final);
+                        SetCurrentPeriodStatus(GameEnums.PeriodStatus.Ended);
                         SetNextPeriod();
                         this.SetCurrentPeriodStatus(GameEnums.PeriodStatus.InProgress);
                     }
@@ -457,11 +457,11 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
             bool raiseChangedEvents = false;
             // Shift-outs are written only on the step from InProgress to Final, so finishing a
             // period that never started writes nothing.
-            if ((oldstatus == GameEnums.PeriodStatus.InProgress) && (newstatus == GameEnums.PeriodStatus.Final))
+            if ((oldstatus == GameEnums.PeriodStatus.InProgress) && (newstatus == GameEnums.PeriodStatus.Ended))
             {
                 // A regulation period ends at its full length; other periods end at the clock
                 // time, since overtime can stop early.
-                var time = this.CurrentPeriod.Type == GameEnums.PeriodType.Regulation ? CurrentPeriod.ActualLength : GameTimeService.TimeInPeriod;
+                var time = this.CurrentPeriod.Type == GameEnums.PeriodType.Regular ? CurrentPeriod.ActualLength : GameTimeService.TimeInPeriod;
                 raiseChangedEvents = addShiftOut(CurrentPeriod.Number, time);
             }
                 

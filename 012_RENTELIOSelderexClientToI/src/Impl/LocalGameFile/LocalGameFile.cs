@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using RENTELIO.Base.Enums;
-using RENTELIO.Base.Helper;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Impl.LocalGameFile;
@@ -14,8 +13,6 @@ using RENTELIO.Statistics.SingleGame.Common.Domain.Setup;
 using RENTELIO.Statistics.SingleGame.ToI;
 using RENTELIO.Statistics.SingleGame.ToI.Domain;
 using RENTELIO.Statistics.SingleGame.ToI.Domain.Setup;
-using RENTELIO.Statistics.SingleGame.ToI.Domain.Shifts;
-using RENTELIO.Types.Infrastructure.Exceptions;
 using RENTELIO.Types.Infrastructure.Messages;
 
 namespace RENTELIO.Selderex.Client.ToI.Impl.LocalGameFile
@@ -39,7 +36,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.LocalGameFile
         /// <summary>
         /// Returns the Game.
         /// </summary>
-        public Game Game => this.ToIFile.Game;
+        public RENTELIO.Statistics.SingleGame.ToI.Domain.Game Game => this.ToIFile.Game;
 
         /// <summary>
         /// Returns the current Period from the last Event. Only if there was one.

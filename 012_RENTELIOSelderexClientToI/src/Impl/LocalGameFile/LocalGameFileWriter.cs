@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using RENTELIO.Base.Enums;
-using RENTELIO.Base.Helper;
 using RENTELIO.Selderex.Client.Common;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.CommonTypes.ReportManager;
@@ -84,12 +83,12 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.LocalGameFile
 
         public void WritePeriodEvent(Period p, TeamEnums.Side hometeamSide, TeamEnums.SideOrigin origin)
         {
-            PerformAddEvent(ToIFileEvent.PeriodUpdate, new EventAttributes(), p.ToEditXml(hometeamSide, origin));
+            PerformAddEvent(ToIFileEvent.Period, new EventAttributes(), p.ToEditXml(hometeamSide, origin));
         }
 
         public void WritePeriodDeleteEvent(Period p)
         {
-            PerformAddEvent(ToIFileEvent.PeriodDelete, new EventAttributes(), p.ToDeleteXml());
+            PerformAddEvent(ToIFileEvent.DeletePeriod, new EventAttributes(), p.ToDeleteXml());
         }
 
         #endregion
@@ -99,7 +98,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.LocalGameFile
         public void WriteEvent(ClockEvent ev)
         {
             PerformAddEvent(
-                ToIFileEvent.Clock,
+                ToIFileEvent.GameClock,
                 ev.ToEventAttributes(),
                 ev.ToClockElement());
         }
@@ -110,7 +109,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.LocalGameFile
         public void WriteEvent(Shift ev)
         {
             PerformAddEvent(
-                ToIFileEvent.OwnShift,
+                ToIFileEvent.Shift,
                     ev.ToEventAttributes(),
                     ev.ToClockElement(),
                     ev.ToShiftElement());
@@ -154,20 +153,20 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.LocalGameFile
             switch (ev.Type)
             {
                 case GameEnums.EventTypeTOI.Shift:
-                    type = ToIFileEvent.OwnShift;
+                    type = ToIFileEvent.Shift;
                     break;
 
                 case GameEnums.EventTypeTOI.OutOfGame:
                     type = ToIFileEvent.OutOfGame;
                     break;
-                case GameEnums.EventTypeTOI.PositionChange:
+                case GameEnums.EventTypeTOI.PositionSwitch:
                     type = ToIFileEvent.PositionSwitch;
                     break;
                 case GameEnums.EventTypeTOI.Group:
                     type = ToIFileEvent.Group;
                     break;
-                case GameEnums.EventTypeTOI.Clock:
-                    type = ToIFileEvent.Clock;
+                case GameEnums.EventTypeTOI.GameClock:
+                    type = ToIFileEvent.GameClock;
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("type");
@@ -191,19 +190,19 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.LocalGameFile
             switch (type)
             {
                 case GameEnums.EventTypeTOI.Shift:
-                    tToIFileEvent = ToIFileEvent.OwnShift;
+                    tToIFileEvent = ToIFileEvent.Shift;
                     break;
                 case GameEnums.EventTypeTOI.OutOfGame:
                     tToIFileEvent = ToIFileEvent.OutOfGame;
                     break;
-                case GameEnums.EventTypeTOI.PositionChange:
+                case GameEnums.EventTypeTOI.PositionSwitch:
                     tToIFileEvent = ToIFileEvent.PositionSwitch;
                     break;
                 case GameEnums.EventTypeTOI.Group:
                     tToIFileEvent = ToIFileEvent.Group;
                     break;
-                case GameEnums.EventTypeTOI.Clock:
-                    tToIFileEvent = ToIFileEvent.Clock;
+                case GameEnums.EventTypeTOI.GameClock:
+                    tToIFileEvent = ToIFileEvent.GameClock;
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("type");
@@ -252,7 +251,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.LocalGameFile
             );
 
             PerformAddEvent(
-                  ToIFileEvent.Player, new EventAttributes { TeamId = teamid },
+                  ToIFileEvent.Players, new EventAttributes { TeamId = teamid },
              playersElements.ToArray());
         }
 
@@ -262,7 +261,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.LocalGameFile
 
         public void WritePublishReport(ReportEnums.Game type, DateTime createdAt)
         {
-            PerformAddEvent(ToIFileEvent.Report, new EventAttributes(), type.ToXml(createdAt));
+            PerformAddEvent(ToIFileEvent.PublishReport, new EventAttributes(), type.ToXml(createdAt));
         }
 
         #endregion

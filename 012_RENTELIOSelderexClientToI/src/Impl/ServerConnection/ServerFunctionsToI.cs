@@ -1,6 +1,5 @@
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Impl.ServerConnection;
-using RENTELIO.Selderex.Proxy.V2;
 
 namespace RENTELIO.Selderex.Client.ToI.Impl.ServerConnection
 {

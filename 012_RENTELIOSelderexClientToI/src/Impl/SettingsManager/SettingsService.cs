@@ -1,5 +1,4 @@
 using Prism.Events;
-using RENTELIO.Selderex.Infrastructure.Configuration;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Impl.SettingsManager;
 

@@ -49,11 +49,11 @@ namespace RENTELIO.Selderex.Client.ToI.Types.Display
         {
             switch (x.EventType)
             {
-                case Base.Enums.GameEnums.EventTypeTOI.SHIFT:
+                case Base.Enums.GameEnums.EventTypeTOI.Shift:
                     return (x as DisplayEventShift).Translate();
-                case Base.Enums.GameEnums.EventTypeTOI.CLOCK:
+                case Base.Enums.GameEnums.EventTypeTOI.GameClock:
                     return (x as DisplayEventClock).Translate();
-                case Base.Enums.GameEnums.EventTypeTOI.POSITIONSWITCH:
+                case Base.Enums.GameEnums.EventTypeTOI.PositionSwitch:
                     return (x as DisplayEventPositionSwitch).Translate();
                 default:
                     throw new System.NotImplementedException(string.Format("DisplayEvent of type {0}", x.EventType));

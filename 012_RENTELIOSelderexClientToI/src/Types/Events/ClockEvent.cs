@@ -39,7 +39,7 @@ namespace RENTELIO.Selderex.Client.ToI.Types.Events
     {
         public override GameEnums.EventTypeTOI Type
         {
-            get { return GameEnums.EventTypeTOI.Clock; }
+            get { return GameEnums.EventTypeTOI.GameClock; }
         }
 
         public bool IsRunning { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 using RENTELIO.Statistics.SingleGame.ToI.Domain.Events;
 
 namespace RENTELIO.Selderex.Client.ToI.Types.Events

@@ -4,6 +4,7 @@ using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.ToI.Types.Player;
 using RENTELIO.Statistics.SingleGame.ToI.Domain.Events;
+using Group = RENTELIO.Statistics.SingleGame.ToI.Domain.Events.Group;
 
 namespace RENTELIO.Selderex.Client.ToI.Types.Events
 {

@@ -1,6 +1,5 @@
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
-using RENTELIO.Selderex.Client.Common.CommonTypes.Extensions;
 using RENTELIO.Statistics.SingleGame.ToI.Domain.Events;
 using RENTELIO.Types.Extensions;
 using RENTELIO.Base.Extensions;
@@ -78,7 +77,7 @@ namespace RENTELIO.Selderex.Client.ToI.Types.Events
         }
         public override GameEnums.EventTypeTOI Type
         {
-            get { return GameEnums.EventTypeTOI.OUTOFGAME; }
+            get { return GameEnums.EventTypeTOI.OutOfGame; }
         }
         public SelectedPlayer Player { get; set; }
 

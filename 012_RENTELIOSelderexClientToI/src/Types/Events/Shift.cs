@@ -26,7 +26,7 @@ namespace RENTELIO.Selderex.Client.ToI.Types.Events
         public List<ShiftPlayer> PlayersOut { get; set; }
         public override GameEnums.EventTypeTOI Type
         {
-            get { return GameEnums.EventTypeTOI.SHIFT; }
+            get { return GameEnums.EventTypeTOI.Shift; }
         }
     }
 

@@ -635,7 +635,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics
         {
             this.Player = player;
             // Only G and GC positions get goalkeeper figures; all others keep GKStat null.
-            if (player.Position == PlayerEnums.Position.GK || player.Position == PlayerEnums.Position.GC)
+            if (player.Position == PlayerEnums.Position.GK || player.Position == PlayerEnums.Position.EG)
                 GKStat = new Goalkeeper(this);
         }
     }

@@ -136,7 +136,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics {
             ScoringChance = new ScoringChance();
             // Both goalie positions get goalkeeper statistics. All other positions keep GKStat
             // null.
-            if (player.Position == Position.GK || player.Position == Position.AltGOalie) {
+            if (player.Position == Position.GK || player.Position == Position.EG) {
                 // GKStat is always null at this point in the constructor, so this check only
                 // matters if a derived type sets it earlier.
                 if (GKStat == null)

@@ -15,7 +15,7 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
             // Only goalkeepers and goalkeeper-shooters get a goalkeeper object; HasGKStat is false
             // for everyone else.
             if ((player.Position == Base.Enums.PlayerEnums.Position.GK) ||
-                    (player.Position == Base.Enums.PlayerEnums.Position.GoalkeeperShooter))
+                    (player.Position == Base.Enums.PlayerEnums.Position.EG))
             {
                 if (this.GKStat == null)
                 {

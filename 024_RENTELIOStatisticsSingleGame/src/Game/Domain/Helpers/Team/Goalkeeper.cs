@@ -81,10 +81,10 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
         {
             var res = Team.Players.Where(x => x.Position == PlayerEnums.Position.GK).ToList();
 
-            // A FP_GK player is counted only when a goalkeeper record points at them: starting,
+            // An EG player is counted only when a goalkeeper record points at them: starting,
             // goalkeeper info, goals or penalty shots against, a substitution, or the decisive
             // shootout goal.
-            foreach (var gk in Team.Players.Where(x => x.Position == PlayerEnums.Position.FP_GK))
+            foreach (var gk in Team.Players.Where(x => x.Position == PlayerEnums.Position.EG))
             {
                 var wasGWS = Team.Game.HasGWS && Team.Game.GWS.GetDecisiveGoal() != null && Team.Game.GWS.GetDecisiveGoal().Goalie == gk;
                 if (gk.Starting || Team.GoalkeeperInfo.Any(x => x.Player == gk) || Team.GoalAgainst.Any(x => x.Goalkeeper == gk)
@@ -140,7 +140,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
             if (Team.Game.Setup.Periods.Regular.Count == 0 && Team.Game.Setup.Periods.OT.Count == 0)
                 return substitutions;
 
-            var gk = Team.Players.FirstOrDefault(x => x.Position.HasValue && x.Starting && (x.Position.Value == PlayerEnums.Position.GK || x.Position.Value == PlayerEnums.Position.FP_GK));
+            var gk = Team.Players.FirstOrDefault(x => x.Position.HasValue && x.Starting && (x.Position.Value == PlayerEnums.Position.GK || x.Position.Value == PlayerEnums.Position.EG));
             if (gk == null)
                 return substitutions;
 

@@ -114,7 +114,7 @@ namespace RENTELIO.Selderex.Client.Shots.Types
                 PassPosition = x.PassPosition.Translate(),
                 PuckGoalPosition = x.PuckPosition.Translate(),
                 Player = x.ScorerOrNull.Translate(x.ScorerJersey, PlayerEnums.Position.Forward),
-                OpponentPlayer = x.Opposite.GoalKeeperOrNull.Translate(x.Opposite.GoalKeeperJersey, PlayerEnums.Position.Goalkeeper)
+                OpponentPlayer = x.Opposite.GoalKeeperOrNull.Translate(x.Opposite.GoalKeeperJersey, PlayerEnums.Position.GK)
 
             };
 
@@ -152,7 +152,7 @@ namespace RENTELIO.Selderex.Client.Shots.Types
         {
             var res = new ActionSSG {
                 Player = x.ShooterOrNull.Translate(x.ShooterJersey, PlayerEnums.Position.Forward),
-                OpponentPlayer = x.Opposite.GoalKeeperOrNull.Translate(x.Opposite.GoalKeeperJersey, PlayerEnums.Position.Goalkeeper)
+                OpponentPlayer = x.Opposite.GoalKeeperOrNull.Translate(x.Opposite.GoalKeeperJersey, PlayerEnums.Position.GK)
             };
 
             return (ActionSSG)res.SetData(x);

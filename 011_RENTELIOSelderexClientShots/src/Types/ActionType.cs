@@ -1,7 +1,7 @@
 using System;
 using RENTELIO.Base.Enums;
 using Domain=RENTELIO.Statistics.SingleGame.Common.Domain;
-using RENTELIO.Base.Enums.GameEnums;
+using static RENTELIO.Base.Enums.GameEnums;
 
 namespace RENTELIO.Selderex.Client.Shots.Types
 {

@@ -53,8 +53,8 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
 
         private void handleEventFilesChanged(InfoClientEventFilesChanged payload)
         {
-            // Only file changes for the shot client trigger a new diff.
-            if (payload.ClientType != ClientEnums.Type.SHOT)
+            // Only file changes of the game client trigger a new diff, since the diff reads its roster.
+            if (payload.ClientType != ClientEnums.Type.Game)
             {
                 return;
             }
@@ -88,7 +88,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
 
             var gameplrs = er.Value.Select(x => x.TranslateSelectedPlayer());
 
-            var shotplrs = GetAllPlayers(EnabledSelectPlayers.None);
+            var shotplrs = GetAllPlayers(EnabledSelectPlayers.All);
 
             _DiffPlayers = new List<ChangedPlayer>();
 
@@ -97,21 +97,21 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
                          .Where(x => gameplrs.Any(sp => sp.Id == x.Id && sp.JerseyNumber != x.JerseyNumber))
                          .Select(x => new {ShotP = x, GameP = gameplrs.Single(gp => gp.Id == x.Id)}))
             {
-                _DiffPlayers.Add(new ChangedPlayer(p.ShotP, ChangeType.JERSE, p.GameP.JerseyNumber));
+                _DiffPlayers.Add(new ChangedPlayer(p.ShotP, ChangeType.Edit, p.GameP.JerseyNumber));
             }
 
 
             // Added gameplrs (They should be added to shotplrs)
             foreach (var p in gameplrs.Where(x => !shotplrs.Any(sp => sp.Id == x.Id)).ToList())
             {
-                _DiffPlayers.Add(new ChangedPlayer(p, ChangeType.ADD));
+                _DiffPlayers.Add(new ChangedPlayer(p, ChangeType.Add));
             }
 
             //Removed gameplrs (They should be removed from shotplrs)
             foreach (var p in shotplrs.Where(x => x.Id == 0 && gameplrs.Any(gp => gp.JerseyNumber == x.JerseyNumber) ||
                                                   x.Id != 0 && !gameplrs.Any(gp => gp.Id == x.Id)))
             {
-                _DiffPlayers.Add(new ChangedPlayer(p, ChangeType.DELETE));
+                _DiffPlayers.Add(new ChangedPlayer(p, ChangeType.Delete));
             }
 
 
@@ -191,7 +191,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
 
                 // IsOnIce is only ever set to true here, and only for the matching goalkeeper. It
                 // is never cleared.
-                if (gk.HasValue && sp.Id == gk.Value && sp.PositionInGame == PlayerEnums.Position.GOALKEEPER)
+                if (gk.HasValue && sp.Id == gk.Value && sp.PositionInGame == PlayerEnums.Position.GK)
                 {
                     sp.IsOnIce = true;
                 }
@@ -237,7 +237,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
                     sp.IsInPlay = inplay.Value;
                 }
 
-                if (gk.HasValue && sp.Id == gk.Value && sp.PositionInGame == PlayerEnums.Position.GOALKEEPER)
+                if (gk.HasValue && sp.Id == gk.Value && sp.PositionInGame == PlayerEnums.Position.GK)
                 {
                     sp.IsOnIce = true;
                 }
@@ -276,7 +276,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
                 throw new MessageException("Please enter a valid jersey number between 1-99");
             }
 
-            if (pos == PlayerEnums.Position.GOALKEEPER)
+            if (pos == PlayerEnums.Position.GK)
             {
                 // Goalkeepers and field players have separate limits: 5 goalkeepers and 25 field
                 // players.
@@ -286,7 +286,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
                 }
             }
 
-            if (pos != PlayerEnums.Position.GOALKEEPER)
+            if (pos != PlayerEnums.Position.GK)
             {
                 if (_PlayerList.Count(x => x.IsPlayer) >= 25)
                 {
@@ -315,12 +315,12 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
 
         public IList<SelectedPlayer> GetAllPlayers(EnabledSelectPlayers enabled)
         {
-            if (enabled == EnabledSelectPlayers.NonGoalkeepers)
+            if (enabled == EnabledSelectPlayers.OnlyPlayers)
             {
                 return _PlayerList.Where(x => x.IsPlayer).ToList();
             }
 
-            if (enabled == EnabledSelectPlayers.Goalkeepers)
+            if (enabled == EnabledSelectPlayers.OnlyGK)
             {
                 return _PlayerList.Where(x => x.IsGK).ToList();
             }
@@ -352,12 +352,12 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
                 ? getUpdatedPlayersInPlay(period, gametime.Value)
                 : getUpdatedPlayersInPlay(null);
 
-            if (enabled == EnabledSelectPlayers.NonGoalkeepers)
+            if (enabled == EnabledSelectPlayers.OnlyPlayers)
             {
                 return players.Where(x => x.IsPlayer).ToList();
             }
 
-            if (enabled == EnabledSelectPlayers.Goalkeepers)
+            if (enabled == EnabledSelectPlayers.OnlyGK)
             {
                 return players.Where(x => x.IsGK).ToList();
             }
@@ -369,12 +369,12 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
         {
             var players = getUpdatedPlayersInPlay(gametime);
 
-            if (enabled == EnabledSelectPlayers.NonGoalkeepers)
+            if (enabled == EnabledSelectPlayers.OnlyPlayers)
             {
                 return players.Where(x => x.IsPlayer).ToList();
             }
 
-            if (enabled == EnabledSelectPlayers.Goalkeepers)
+            if (enabled == EnabledSelectPlayers.OnlyGK)
             {
                 return players.Where(x => x.IsGK).ToList();
             }

@@ -2,10 +2,10 @@ using System.Linq;
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.Events;
-using RENTELIO.Selderex.Client.Infrastructure.Messages;
 using RENTELIO.Selderex.Client.Shots.Contracts;
 using RENTELIO.Selderex.Types;
 using RENTELIO.Statistics.SingleGame.Shots.Domain;
+using Team = RENTELIO.Selderex.Client.Common.CommonTypes.Team;
 
 namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
 {

@@ -39,9 +39,9 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
         private bool isOtherShotClient(ClientEnums.Type ct)
         {
             // A change to the opponent's event file is what counts as the other shot client: the
-            // guest client watches RENTELIOEvent and the home client watches RENTELIOEventGuest.
-            if (ct == ClientEnums.Type.RENTELIOEvent && LocalGameFile.Game.IsGuestClient) { return true; }
-            if (ct == ClientEnums.Type.RENTELIOEventGuest && LocalGameFile.Game.IsHomeClient) { return true; }
+            // guest client watches ShotsHome and the home client watches ShotsGuest.
+            if (ct == ClientEnums.Type.ShotsHome && LocalGameFile.Game.IsGuestClient) { return true; }
+            if (ct == ClientEnums.Type.ShotsGuest && LocalGameFile.Game.IsHomeClient) { return true; }
             return false;
         }
 
@@ -60,11 +60,11 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
                 compareAgainstEvents();
                 FireEvent<ShotsChangedEvent>(new ShotsChangedEvent());
             }
-            else if (ev.ClientType == ClientEnums.Type.RENTELIOShots)
+            else if (ev.ClientType == ClientEnums.Type.Game)
             {
                 FireEvent<ShotsChangedEvent>(new ShotsChangedEvent());
             }
-            else if (ev.ClientType == ClientEnums.Type.RENTELIOEventFaceOff)
+            else if (ev.ClientType == ClientEnums.Type.FaceOff)
             {
                 if (_settingsService.GetSettings().UsePossibleEvents)
                     handleTeamChanges();
@@ -85,9 +85,9 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
             bool ishome = LocalGameFile.Game.IsHomeClient;
             var team = ishome ? LocalGameFile.Game.HomeTeam.Translate() : LocalGameFile.Game.GuestTeam.Translate();
 
-            var e = this.CallFaceOff(g => g.DisplayList.Where(x => x.Type == GameEnums.EventTypeFO.TeamChange || x.Type == GameEnums.EventTypeFO.Faceoff));
+            var e = this.CallFaceOff(g => g.DisplayList.Where(x => x.Type == GameEnums.EventTypeFO.TeamChange || x.Type == GameEnums.EventTypeFO.FaceOff));
             if (e.HasError) return;
-            List<DisplayEventBase> faceOffs = e.Value.Where(x => x.Type == GameEnums.EventTypeFO.Faceoff).ToList();
+            List<DisplayEventBase> faceOffs = e.Value.Where(x => x.Type == GameEnums.EventTypeFO.FaceOff).ToList();
             // Only the last team change wins, and a team change at the same period, time and team
             // as a faceoff is skipped, so possession won at a faceoff never creates a possible
             // giveaway or takeaway.
@@ -105,7 +105,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
 
             List<RENTELIO.Statistics.SingleGame.Shots.Display.DisplayEvent> ea = LocalGameFile.Game.DisplayList.Where(x => x.Team.Id == team.Id &&
                                    x.ActionType != null &&
-                                  (x.ActionType.Value == GameEnums.ActionType.GiveAway || x.ActionType.Value == GameEnums.ActionType.TakeAway)).ToList();
+                                  (x.ActionType.Value == GameEnums.ActionType.GWY || x.ActionType.Value == GameEnums.ActionType.TWY)).ToList();
 
             //opponent possession the zone must be exactly the other zone from our offensive zone
             bool lostPossession = (iLostPossession && zone == GameEnums.ToOppositeZone(zoneOfTeamChange.Value));
@@ -117,7 +117,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
             // A possible event is written only when no giveaway (on lost possession) or takeaway
             // (on gained possession) of ours already sits at the exact period and time of the team
             // change, so repeated faceoff file changes do not add duplicates.
-            if (!ea.Any(x => (x.ActionType.Value == (iLostPossession ? GameEnums.ActionType.GiveAway : GameEnums.ActionType.TakeAway)) && x.PeriodNumber == teamChange.PeriodNumber && x.TimeInPeriod == teamChange.TimeInPeriod.Value))
+            if (!ea.Any(x => (x.ActionType.Value == (iLostPossession ? GameEnums.ActionType.GWY : GameEnums.ActionType.TWY)) && x.PeriodNumber == teamChange.PeriodNumber && x.TimeInPeriod == teamChange.TimeInPeriod.Value))
             {
                 if (lostPossession)
                     createGWY(teamChange, team, zone);
@@ -134,7 +134,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
         {
             ActionGiveaway gwy = new ActionGiveaway();
             gwy.Team = team;
-            gwy.ActionType = LocalGameFile.Game.Setup.ActionTypes.SingleOrDefault(x => x.Id == GameEnums.ActionType.GiveAway.ToId()).Translate();
+            gwy.ActionType = LocalGameFile.Game.Setup.ActionTypes.SingleOrDefault(x => x.Id == GameEnums.ActionType.GWY.ToId()).Translate();
             gwy.IsPossible = true;
             gwy.Period = new Period() { Number = pGwy.PeriodNumber, Type = pGwy.Period.Type };
             // Without a time on the team change the possible event is placed at game time zero.
@@ -149,7 +149,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
         {
             ActionTakeaway twy = new ActionTakeaway();
             twy.Team = team;
-            twy.ActionType = LocalGameFile.Game.Setup.ActionTypes.SingleOrDefault(x => x.Id == GameEnums.ActionType.TakeAway.ToId()).Translate();
+            twy.ActionType = LocalGameFile.Game.Setup.ActionTypes.SingleOrDefault(x => x.Id == GameEnums.ActionType.TWY.ToId()).Translate();
             twy.IsPossible = true;
             twy.Period = new Period() { Number = pTwy.PeriodNumber, Type = pTwy.Period.Type };
             twy.ShotInfo.GameTime = pTwy.TimeInPeriod.ToRENTELIOGameTimeFormat() ?? 0.ToRENTELIOGameTimeFormat();
@@ -187,17 +187,17 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
                         var act = ActionTypes(false).SingleOrDefault(x => x.Enum == GameEnums.GetAgainstEvent(opponentev.Type));
                         if (act != null)
                         {
-                            if (opponentev.Type == (GameEnums.ActionType.BreakdownKillAgainst))
+                            if (opponentev.Type == (GameEnums.ActionType.BDCK))
                             {
                                 ev = new ActionBDCKA(team, period, act, position);                           
                             }
-                            else if (opponentev.Type == (GameEnums.ActionType.ScoringBreakdownAgainst))
+                            else if (opponentev.Type == (GameEnums.ActionType.SBL))
                             {
                                 ev = new ActionSBLA(team, period, act, position);
                             }
                             else
                             {
-                                // Only the two breakdown types can be copied; any other type that
+                                // Only body checks and blocked shots can be copied; any other type that
                                 // maps to an action type stops the whole loop with this exception.
                                 throw new NotImplementedException(string.Format("AgainstEvent for {0}", opponentev.Type));
                             }
@@ -227,7 +227,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
             var invalidGoalresults = LocalGameFile.Game.Helper.Event.GetInvalidGoals(gameFile);
 
             // Only goals are marked; other events flagged by the goal check stay valid here.
-            foreach (var goalev in displaylist.Where(x => invalidGoalresults.Any(res => res.EventId == x.Id) && x.ActionType.HasValue && x.ActionType.Value == GameEnums.ActionType.Goal))
+            foreach (var goalev in displaylist.Where(x => invalidGoalresults.Any(res => res.EventId == x.Id) && x.ActionType.HasValue && x.ActionType.Value == GameEnums.ActionType.G))
             {
                 goalev.IsValid = false;
                 // Assumes one result per event id; two results for the same id make
@@ -245,7 +245,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
             if (gameFile == null) return;
             var invalidEvresults = LocalGameFile.Game.Helper.Event.GetInvalidSaves(gameFile);
 
-            foreach (var goalev in displaylist.Where(x => invalidEvresults.Any(res => res.EventId == x.Id) && x.ActionType.HasValue && x.ActionType.Value == GameEnums.ActionType.Save))
+            foreach (var goalev in displaylist.Where(x => invalidEvresults.Any(res => res.EventId == x.Id) && x.ActionType.HasValue && x.ActionType.Value == GameEnums.ActionType.SSG))
             {
                 goalev.IsValid = false;
                 goalev.ErrorInfo = invalidEvresults.SingleOrDefault(x => x.EventId == goalev.Id).ErrorInfo;
@@ -268,8 +268,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
             var invalidEvresults = e1.Union(e2);
 
             foreach (var ev in result.Where(x => invalidEvresults.Any(res => res.EventId == x.Id) && x.ActionType.HasValue &&
-                                                 (x.ActionType.Value == GameEnums.ActionType.OtherAgainst || x.ActionType.Value == GameEnums.ActionType.BreakdownKillAgainst ||
-                                                  x.ActionType.Value == GameEnums.ActionType.PenaltyAgainst || x.ActionType.Value == GameEnums.ActionType.PenaltyAgainst)))
+                                                 (x.ActionType.Value == GameEnums.ActionType.BDCKA || x.ActionType.Value == GameEnums.ActionType.SBLA)))
             {
                 ev.IsValid = false;
                 ev.ErrorInfo = invalidEvresults.SingleOrDefault(x => x.EventId == ev.Id).ErrorInfo;
@@ -289,7 +288,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
             var evResults = LocalGameFile.Game.Helper.Event.GetInvalidByPossession(facefile, CurrentRinkWidth, CurrentRinkHeight);
 
             // Unlike the other checks this only sets ErrorInfo and leaves IsValid unchanged.
-            foreach (var ev in result.Where(x => evResults.Any(res => res.EventId == x.Id) && x.ActionType.HasValue && (x.ActionType.Value == GameEnums.ActionType.Goal || x.ActionType.Value == GameEnums.ActionType.Save || x.ActionType.Value == GameEnums.ActionType.PossessionAgainst)))
+            foreach (var ev in result.Where(x => evResults.Any(res => res.EventId == x.Id) && x.ActionType.HasValue && (x.ActionType.Value == GameEnums.ActionType.G || x.ActionType.Value == GameEnums.ActionType.SSG || x.ActionType.Value == GameEnums.ActionType.SPG)))
             {
                 ev.ErrorInfo = evResults.SingleOrDefault(x => x.EventId == ev.Id).ErrorInfo;                
             }
@@ -308,10 +307,10 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
 
         public bool HasOpponentPlayer(GameEnums.ActionType at)
         {
-            if (at == GameEnums.ActionType.BreakdownKillAgainst || at == GameEnums.ActionType.OtherAgainst) { return false; }
-            if (at == GameEnums.ActionType.PossessionAgainst) { return false; }
-            if (at == GameEnums.ActionType.ScoringBreakdownAgainst || at == GameEnums.ActionType.PenaltyAgainst) { return false; }
-            if (at == GameEnums.ActionType.GiveAway || at == GameEnums.ActionType.TakeAway) { return false; }
+            if (at == GameEnums.ActionType.BDCKA) { return false; }
+            if (at == GameEnums.ActionType.SPG) { return false; }
+            if (at == GameEnums.ActionType.SBLA) { return false; }
+            if (at == GameEnums.ActionType.GWY || at == GameEnums.ActionType.TWY) { return false; }
             if (at == GameEnums.ActionType.Todo) { return false; }
 
             return true;
@@ -319,7 +318,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
 
         public bool HasOpponentGoalKeeper(GameEnums.ActionType st)
         {
-            if (st == GameEnums.ActionType.Goal || st == GameEnums.ActionType.Save)
+            if (st == GameEnums.ActionType.G || st == GameEnums.ActionType.SSG)
             {
                 return true;
             }
@@ -328,19 +327,19 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
 
         public bool HasShotInfo(GameEnums.ActionType st, PeriodLookup p)
         {
-            if (st == GameEnums.ActionType.Save) { return true; }
-            if (st == GameEnums.ActionType.Goal) { return true; }
-            // In a shootout period only a possession against carries shot info, besides saves and
+            if (st == GameEnums.ActionType.SSG) { return true; }
+            if (st == GameEnums.ActionType.G) { return true; }
+            // In a shootout period only a missed shot (SPG) carries shot info, besides saves and
             // goals.
-            if (st == GameEnums.ActionType.PossessionAgainst && p.Type == GameEnums.PeriodType.PeriodSH) { return true; }
+            if (st == GameEnums.ActionType.SPG && p.Type == GameEnums.PeriodType.GWS) { return true; }
             return false;
         }
 
         public bool HasPass(ActionBase action)
         {
             if (!LocalGameFile.Game.Setup.Passes.Use) { return false; }
-            if (action.Period.Type == GameEnums.PeriodType.PeriodSH) { return false; }
-            if (action.ShotInfo.GameSituation == GameEnums.GameSituation.ShootOut) { return false; }
+            if (action.Period.Type == GameEnums.PeriodType.GWS) { return false; }
+            if (action.ShotInfo.GameSituation == GameEnums.GameSituation.GWS) { return false; }
             if (action as ActionGoal != null)
             {
                 ActionGoal ag = action as ActionGoal;
@@ -360,16 +359,16 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
         public bool HasGoalShotTypes(GameEnums.ActionType st, PeriodLookup p)
         {
             if (!LocalGameFile.Game.Setup.GoalShotTypes.Use) { return false; }
-            if (p.Type == GameEnums.PeriodType.PeriodSH) { return false; }
-            if (st == GameEnums.ActionType.Goal) { return true; }
+            if (p.Type == GameEnums.PeriodType.GWS) { return false; }
+            if (st == GameEnums.ActionType.G) { return true; }
             return false;
         }
 
         public bool HasCausingSituations(GameEnums.ActionType st, PeriodLookup p)
         {
             if (!LocalGameFile.Game.Setup.CausingSituations.Use) { return false; }
-            if (p.Type == GameEnums.PeriodType.PeriodSH) { return false; }
-            if (st == GameEnums.ActionType.Goal) { return true; }
+            if (p.Type == GameEnums.PeriodType.GWS) { return false; }
+            if (st == GameEnums.ActionType.G) { return true; }
             return false;
         }
 
@@ -401,11 +400,11 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
 
         public GameEnums.GameSituation GetGameSituation()
         {
-            var defaultvalue = GameEnums.GameSituation.Regular;
+            var defaultvalue = GameEnums.GameSituation.EQ;
             var r = CallGame(g =>
             {
                 var th = LocalGameFile.Game.IsHomeClient ? g.HomeTeam.Helper : g.GuestTeam.Helper;
-                // Without a current game time the situation falls back to Regular.
+                // Without a current game time the situation falls back to even strength (EQ).
                 if (g.CurrentGameTime == null) return defaultvalue;
                 return th.Penalty.GameSituation(g.CurrentGameTime.TotalTime, false);
             });
@@ -567,7 +566,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
             // are needed too.
             if (action.OpponentPlayer == null)
                 throw new MessageException("You must select a goal keeper");
-            if (action.Period.Type == GameEnums.PeriodType.PeriodSH)
+            if (action.Period.Type == GameEnums.PeriodType.GWS)
             {
                 if (action.ShotInfo == null || action.ShotInfo.OpponentGoals == null)
                     throw new MessageException("Opponent goals are missing");
@@ -576,7 +575,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
 
         private void validateSave(ActionSPG action)
         {
-            if (action.Period.Type == GameEnums.PeriodType.PeriodSH)
+            if (action.Period.Type == GameEnums.PeriodType.GWS)
             {
                 if (action.ShotInfo == null || action.ShotInfo.OpponentGoals == null)
                     throw new MessageException("Opponent goals are missing");

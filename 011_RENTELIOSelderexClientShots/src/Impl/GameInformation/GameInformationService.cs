@@ -8,10 +8,8 @@ using RENTELIO.Selderex.Server;
 using RENTELIO.Types.Enums;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.Contracts;
-using RENTELIO.Selderex.Client.Common.Exceptions;
 using RENTELIO.Selderex.Client.Common.Extensions;
 using RENTELIO.Selderex.Server.Types.ClientService.Game;
-using RENTELIO.Statistics.SingleGame.Common.Io;
 using RENTELIO.Selderex.Client.Common.Events;
 
 namespace RENTELIO.Selderex.Client.Shots.Impl.GameInformation
@@ -74,21 +72,21 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.GameInformation
 		}
 
 		/// <summary>
-		/// Returns true only when the status flips. A null status becomes CONNECTED when the client
+		/// Returns true only when the status flips. A null status becomes Remote when the client
 		/// is listed, but stays null when it is absent.
 		/// </summary>
 		private static bool setConnectionStatus(IEnumerable<ClientEnums.Type> clientEnums, ClientEnums.Type ctype, ref ConnectionEnums.ConnectionStatus? connectionstatus)
 		{
 			bool clientExists = clientEnums.Contains(ctype);
 			if(clientExists == true && 
-				connectionstatus != ConnectionEnums.ConnectionStatus.CONNECTED)
+				connectionstatus != ConnectionEnums.ConnectionStatus.Remote)
 			{
-				connectionstatus = ConnectionEnums.ConnectionStatus.CONNECTED;
+				connectionstatus = ConnectionEnums.ConnectionStatus.Remote;
 				return true;
 			}
-			if(clientExists == false && connectionstatus == ConnectionEnums.ConnectionStatus.CONNECTED)
+			if(clientExists == false && connectionstatus == ConnectionEnums.ConnectionStatus.Remote)
 			{
-				connectionstatus = ConnectionEnums.ConnectionStatus.NOT_CONNECTED;
+				connectionstatus = ConnectionEnums.ConnectionStatus.NotConnected;
 				return true;
 			}
 			return false;
@@ -106,9 +104,9 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.GameInformation
 			{
 				// The non-short-circuit | makes all three statuses update even after the first one
 				// reports a change.
-				changed = changed | setConnectionStatus(clients, ClientEnums.Type.GAME, ref _GameConnection) 
-				| setConnectionStatus(clients, ClientEnums.Type.SHOTS_HOME, ref _ShotsHomeConnection) 
-				| setConnectionStatus(clients, ClientEnums.Type.SHOTS_GUEST, ref _ShotsGuestConnection);
+				changed = changed | setConnectionStatus(clients, ClientEnums.Type.Game, ref _GameConnection) 
+				| setConnectionStatus(clients, ClientEnums.Type.ShotsHome, ref _ShotsHomeConnection) 
+				| setConnectionStatus(clients, ClientEnums.Type.ShotsGuest, ref _ShotsGuestConnection);
 				if(changed && fireevent)
 				{
 					this.FireEvent(new GameInformationChangedEvent());
@@ -134,9 +132,9 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.GameInformation
 			{
 				var previousperiod = this.LocalGameFile.Game.Periods.OrderByDescending(x => x.Number).FirstOrDefault();
 				
-				// A last period of type SO means a shootout; the score then comes from the game
+				// A last period of type GWS means a shootout; the score then comes from the game
 				// client, and if that call fails it falls back to the per-team source below.
-				if(previousperiod != null && previousperiod.Type == RENTELIO.Base.Enums.GameEnums.PeriodType.SO)
+				if(previousperiod != null && previousperiod.Type == RENTELIO.Base.Enums.GameEnums.PeriodType.GWS)
 				{
 					// Read from game to determine who scored.
 					var gres = this.CallGame((x) => x.Statistics.HomeStat.GoalFor);
@@ -166,7 +164,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.GameInformation
 			{
 				var previousperiod = this.LocalGameFile.Game.Periods.OrderByDescending(x => x.Number).FirstOrDefault();
 				
-				if(previousperiod != null && previousperiod.Type == RENTELIO.Base.Enums.GameEnums.PeriodType.SO)
+				if(previousperiod != null && previousperiod.Type == RENTELIO.Base.Enums.GameEnums.PeriodType.GWS)
 				{
 					// Read from game to determine who scored.
 					var gres = this.CallGame((x) => x.Statistics.GuestStat.GoalFor);
@@ -251,12 +249,12 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.GameInformation
 		}
 		/// <summary>
 		/// Reads the other team's shots and saves from the other shots station while it is marked
-		/// connected. A failed call marks it NOT_CONNECTED through the ref and falls back to the
+		/// connected. A failed call marks it NotConnected through the ref and falls back to the
 		/// game client.
 		/// </summary>
 		private Tuple<string, string> getOtherTeamShots(ref ConnectionEnums.ConnectionStatus? connectionstatus)
 		{
-			if(connectionstatus == ConnectionEnums.ConnectionStatus.CONNECTED)
+			if(connectionstatus == ConnectionEnums.ConnectionStatus.Remote)
 			{
 				var isHome = this.LocalGameFile.Game.IsHomeClient;			
 				var t = this.CallOtherShotsClient(g => 
@@ -267,7 +265,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.GameInformation
 				});
 				if(t.HasError)
 				{
-					connectionstatus = ConnectionEnums.ConnectionStatus.NOT_CONNECTED;
+					connectionstatus = ConnectionEnums.ConnectionStatus.NotConnected;
 					return this.getOtherTeamShotsFromGame();
 									
 				}
@@ -295,7 +293,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.GameInformation
 				{					
 					// The local station counts as connected to itself whatever the info client
 					// lists.
-					this._ShotsHomeConnection = ConnectionEnums.ConnectionStatus.CONNECTED;
+					this._ShotsHomeConnection = ConnectionEnums.ConnectionStatus.Remote;
 					// A team's saves are made by the opposing goalie, so the home entry pairs home
 					// shots with guest saves.
 					home = new Tuple<string, string>(this.LocalGameFile.Game.Statistics.HomeStat.SOGFullDisplay, this.LocalGameFile.Game.Statistics.GuestStat.SavesFullDisplay);
@@ -303,21 +301,21 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.GameInformation
 				}
 				else
 				{
-					this._ShotsGuestConnection = ConnectionEnums.ConnectionStatus.CONNECTED;
+					this._ShotsGuestConnection = ConnectionEnums.ConnectionStatus.Remote;
 					home = this.getOtherTeamShots(ref this._ShotsHomeConnection);
 					guest = new Tuple<string, string>(this.LocalGameFile.Game.Statistics.GuestStat.SOGFullDisplay, this.LocalGameFile.Game.Statistics.HomeStat.SavesFullDisplay);
 				}
 
 				var pim = new Tuple<string, string>(string.Empty, string.Empty);
 				// Penalty minutes come only from the game client. A failed call marks it
-				// NOT_CONNECTED, so later reads skip it until a connection event sets it back.
-				if(this._GameConnection == ConnectionEnums.ConnectionStatus.CONNECTED)
+				// NotConnected, so later reads skip it until a connection event sets it back.
+				if(this._GameConnection == ConnectionEnums.ConnectionStatus.Remote)
 				{
 					var gamepims = this.CallGame(g =>
 					new Tuple<string, string>(g.Statistics.HomeStat.PIMFullDisplay, g.Statistics.GuestStat.PIMFullDisplay));
 					if(gamepims.HasError)
 					{
-						this._GameConnection = ConnectionEnums.ConnectionStatus.NOT_CONNECTED;
+						this._GameConnection = ConnectionEnums.ConnectionStatus.NotConnected;
 					}
 					else
 					{
@@ -413,8 +411,8 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.GameInformation
 				var gs = this.CurrentGameStatus;
 				if(gs != null)
 				{
-					// Final is shown on its own; every other status gets a "Game " prefix.
-					if(gs == GameEnums.GameStatus.Final)
+					// Official is shown on its own; every other status gets a "Game " prefix.
+					if(gs == GameEnums.GameStatus.Official)
 					{
 						return gs.Value.ToEnumDescription();
 					}

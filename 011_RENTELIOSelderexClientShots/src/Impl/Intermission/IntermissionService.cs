@@ -35,12 +35,12 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.Intermission
         {
             switch (getPeriodType( periodnumber ))
             {
-                case RENTELIO.Base.Enums.GameEnums.PeriodType.Period:
+                case RENTELIO.Base.Enums.GameEnums.PeriodType.Regular:
                     {
                         return new Period
                         {
                             ActualLength = GamePeriodType.PeriodLength,
-                            Type = RENTELIO.Base.Enums.GameEnums.PeriodType.Period,
+                            Type = RENTELIO.Base.Enums.GameEnums.PeriodType.Regular,
                             Status = GameEnums.PeriodStatus.NotStarted,
                             Number = periodnumber
                         };
@@ -80,10 +80,10 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.Intermission
             {
                 //Create a first period
                 Period newperiod = createPeriod( 1 );
-                RENTELIO.Base.Enums.TeamEnums.Side side = RENTELIO.Base.Enums.TeamEnums.Side.Home;
-                LocalGameFileWriter.WritePeriodEvent( newperiod, side, RENTELIO.Base.Enums.TeamEnums.SideOrigin.Undetermined );
-                // The first period starts with the home team on the Home side, with an
-                // undetermined origin. Listeners are told the sides are known.
+                RENTELIO.Base.Enums.TeamEnums.Side side = RENTELIO.Base.Enums.TeamEnums.Side.Left;
+                LocalGameFileWriter.WritePeriodEvent( newperiod, side, RENTELIO.Base.Enums.TeamEnums.SideOrigin.Auto );
+                // The first period starts with the home team on the Left side, with an
+                // automatic origin. Listeners are told the sides are known.
                 FireEvent( new TeamSidesChangedEvent() );
                 FirstTimeOpenGame = true;
             }
@@ -208,7 +208,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.Intermission
         private ExecutionResult checkMyGoalsAgainstOther()
         {
             ExecutionResult result = new ExecutionResult();
-            if (_InfoClient.ConnectedClients.Any(x => x == (LocalGameFile.Game.IsHomeClient ? RENTELIO.Base.Enums.ClientEnums.Type.Guest : RENTELIO.Base.Enums.ClientEnums.Type.Home)))
+            if (_InfoClient.ConnectedClients.Any(x => x == (LocalGameFile.Game.IsHomeClient ? RENTELIO.Base.Enums.ClientEnums.Type.ShotsGuest : RENTELIO.Base.Enums.ClientEnums.Type.ShotsHome)))
             {
                 //Kolla mot andra shotclienten
                 int mygoals = LocalGameFile.Game.IsHomeClient
@@ -255,7 +255,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.Intermission
                 // While regular periods are played, the total comes from the setup, for example 3
                 // periods of 20 gives 60. After that it is the sum of the actual lengths, and GWS
                 // adds 0.
-                if (CurrentPeriod.Type == RENTELIO.Base.Enums.GameEnums.PeriodType.Period)
+                if (CurrentPeriod.Type == RENTELIO.Base.Enums.GameEnums.PeriodType.Regular)
                 {
                     return GamePeriodType.Periods*GamePeriodType.PeriodLength;
                 }
@@ -315,14 +315,14 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.Intermission
         public List<Period> GetAvailablePeriods()
         {
             //Om vi jobbar i kvalitetenheten så är alla perioder av typen Period.
-            if (CurrentPeriod.Type == RENTELIO.Base.Enums.GameEnums.PeriodType.Period)
+            if (CurrentPeriod.Type == RENTELIO.Base.Enums.GameEnums.PeriodType.Regular)
             {
                 // During regular periods the list is built from the setup, not the file. All
                 // entries are NotStarted with the regular length.
                 List<Period> periods = new List<Period>();
                 for (int i = 1; i <= GamePeriodType.Periods; i++)
                 {
-                    periods.Add(new Period{ Number = i, ActualLength = GamePeriodType.PeriodLength, Status = GameEnums.PeriodStatus.NotStarted, Type = RENTELIO.Base.Enums.GameEnums.PeriodType.Period });
+                    periods.Add(new Period{ Number = i, ActualLength = GamePeriodType.PeriodLength, Status = GameEnums.PeriodStatus.NotStarted, Type = RENTELIO.Base.Enums.GameEnums.PeriodType.Regular });
                 }
                 return periods;
             }
@@ -388,7 +388,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.Intermission
 
         private int getEstimatedPeriodLength(RENTELIO.Base.Enums.GameEnums.PeriodType type)
         {
-            if (type == RENTELIO.Base.Enums.GameEnums.PeriodType.Period)
+            if (type == RENTELIO.Base.Enums.GameEnums.PeriodType.Regular)
             {
                 return GamePeriodType.PeriodLength;
             }
@@ -414,7 +414,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.Intermission
             }
             if(periodnumber <= GamePeriodType.Periods)
             {
-                return RENTELIO.Base.Enums.GameEnums.PeriodType.Period;
+                return RENTELIO.Base.Enums.GameEnums.PeriodType.Regular;
             }
             // With unlimited overtime, every number past the regular periods is OT, so a shootout
             // is never chosen.
@@ -469,7 +469,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.Intermission
 
         private bool shouldChangeSides(Period newPeriod)
         {
-            return newPeriod.Type == RENTELIO.Base.Enums.GameEnums.PeriodType.Period ||
+            return newPeriod.Type == RENTELIO.Base.Enums.GameEnums.PeriodType.Regular ||
                 (newPeriod.Type == RENTELIO.Base.Enums.GameEnums.PeriodType.OT && GamePeriodType.OT.SwapSides);
 
         }
@@ -501,7 +501,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.Intermission
                 {
                     oldside = RENTELIO.Base.Enums.TeamEnums.OtherSide(oldside);
                 }
-                LocalGameFileWriter.WritePeriodEvent(nextPeriod, oldside, RENTELIO.Base.Enums.TeamEnums.SideOrigin.Calculated);
+                LocalGameFileWriter.WritePeriodEvent(nextPeriod, oldside, RENTELIO.Base.Enums.TeamEnums.SideOrigin.Auto);
             }
             // Moving into an OT or GWS period that already exists in the file also requires the
             // goals to agree with the other shot client.

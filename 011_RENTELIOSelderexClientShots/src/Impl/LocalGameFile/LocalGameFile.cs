@@ -25,7 +25,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.LocalGameFile
 		{
 			return ShotFile.Game.Setup.GameReports;
 		}
-		public Game Game
+		public Statistics.SingleGame.Shots.Domain.Game Game
 		{
 			get
 			{

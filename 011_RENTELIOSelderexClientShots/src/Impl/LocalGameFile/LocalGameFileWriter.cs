@@ -95,11 +95,11 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.LocalGameFile
 
 		public void WritePeriodEvent(Period p, TeamEnums.Side hometeamSide, TeamEnums.SideOrigin origin)
 		{
-			addEvent(ShotFileEvent.Auswertungsstart, new EventAttributes(), p.ToEditXml(hometeamSide, origin));
+			addEvent(ShotFileEvent.Period, new EventAttributes(), p.ToEditXml(hometeamSide, origin));
 		}
 		public void WritePeriodDeleteEvent(Period p)
 		{
-			addEvent(ShotFileEvent.Auswertungsloeschung, new EventAttributes(), p.ToDeleteXml());
+			addEvent(ShotFileEvent.DeletePeriod, new EventAttributes(), p.ToDeleteXml());
 		}
 
 		public void WriteActionEvent(ActionBase action)
@@ -110,10 +110,10 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.LocalGameFile
 				TeamId = action.Team.Id,
 				EditEventId = action.Id
 			};
-			addEvent(ShotFileEvent.EditGameEvent, attribs, action.ToXml());
+			addEvent(ShotFileEvent.Action, attribs, action.ToXml());
 		}
 		/// <summary>
-		/// Deleting uses the EditGameEvent type with only DeleteEventId set, without period or
+		/// Deleting uses the Action type with only DeleteEventId set, without period or
 		/// team.
 		/// </summary>
 		public void WriteDeleteActionEvent(int shotId)
@@ -122,7 +122,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.LocalGameFile
 			{
 				DeleteEventId = shotId
 			};
-			addEvent(ShotFileEvent.EditGameEvent, attribs);
+			addEvent(ShotFileEvent.Action, attribs);
 		}
 
 		public void WritePlayers(int teamid, List<ChangedPlayer> playerdiffs)
@@ -131,9 +131,9 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.LocalGameFile
 
 			// A changed player is written as a delete followed by an edit. All deletes come before
 			// all edits, so the re-add is applied after the removal.
-			list.AddRange(playerdiffs.Where(x => x.ChangeType == ChangeType.Deleted || x.ChangeType == ChangeType.Changed).Select(x => x.Player.ToShotsDeleteXml()));
+			list.AddRange(playerdiffs.Where(x => x.ChangeType == ChangeType.Delete || x.ChangeType == ChangeType.Edit).Select(x => x.Player.ToShotsDeleteXml()));
 			// Edits are written with NewJerseyNumber from each ChangedPlayer.
-			list.AddRange(playerdiffs.Where(x => x.ChangeType == ChangeType.Changed || x.ChangeType == ChangeType.New).Select(x => x.Player.ToShotsEditXml(x.NewJerseyNumber)));
+			list.AddRange(playerdiffs.Where(x => x.ChangeType == ChangeType.Edit || x.ChangeType == ChangeType.Add).Select(x => x.Player.ToShotsEditXml(x.NewJerseyNumber)));
 
 			var attribs = new EventAttributes()
 			{
@@ -144,7 +144,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.LocalGameFile
 
 		public void WritePublishReport(ReportEnums.Game type, DateTime createdAt)
 		{
-			addEvent(ShotFileEvent.Publish, new EventAttributes(), type.ToXml(createdAt));
+			addEvent(ShotFileEvent.PublishReport, new EventAttributes(), type.ToXml(createdAt));
 		}
 
 	}

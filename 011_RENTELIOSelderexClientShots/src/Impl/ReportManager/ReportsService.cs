@@ -36,7 +36,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.ReportManager
 			// Picks the opponent's shot file, the guest file on the home client and the home file
 			// otherwise. It may be null, and shotFileGame then becomes null.
 			ShotFile f = _LocalGameFile.Game.IsHomeClient ? _InfoClient.ShotFileGuest : _InfoClient.ShotFileHome;
-			Game shotFileGame = f?.Game;
+			Statistics.SingleGame.Shots.Domain.Game shotFileGame = f?.Game;
 
 			// Only the game shot list is supported. Any other report raises MessageException after
 			// the shot file lookup.
@@ -75,7 +75,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.ReportManager
 		}
 
 		/// <summary>
-		/// Records the publication as a Publish event in the local game file.
+		/// Records the publication as a PublishReport event in the local game file.
 		/// </summary>
 		protected override void WriteGameFileEvent(ReportData reportdata)
 		{

@@ -20,6 +20,11 @@ namespace RENTELIO.Types.Common
         public List<PenaltyClock> Penalties { get; set; }
         public int HomeGoals { get; set; }
         public int GuestGoals { get; set; }
+        public int GameId { get; set; }
+        /// <summary>
+        /// Local time at which the update was sent.
+        /// </summary>
+        public System.DateTime CreatedAt { get; set; }
         /// <summary>
         /// Kept out of JSON output; the goal is only carried in memory alongside the clock update.
         /// </summary>

@@ -101,7 +101,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Types
 
         public ZoneType Zone { get; set; }
         public override bool IsEditable => false;
-        public override GameEnums.EventTypeFO EventType => GameEnums.EventTypeFO.NeutralZoneChange;
+        public override GameEnums.EventTypeFO EventType => GameEnums.EventTypeFO.ZoneChange;
 
         public PossZoneChanged() : base()
         {
@@ -119,7 +119,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Types
 
     public class PossTeamChanged : PossessionEventBase
     {
-        public override GameEnums.EventTypeFO EventType => GameEnums.EventTypeFO.TeamChanged;
+        public override GameEnums.EventTypeFO EventType => GameEnums.EventTypeFO.TeamChange;
         public override bool IsEditable => false;
         /// <summary>
         /// Records whether the team taking possession is home or guest; null until set.

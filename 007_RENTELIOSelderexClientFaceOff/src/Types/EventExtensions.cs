@@ -21,8 +21,8 @@ namespace RENTELIO.Selderex.Client.FaceOff.Types
             {
                 case GameEnums.EventTypeFO.FaceOff: base1 = (ev as FaceOffEvent).Copy(); break;
                 case GameEnums.EventTypeFO.Icing: base1 = (ev as IcingEvent).Copy(); break;
-                case GameEnums.EventTypeFO.TeamChanged: base1 = (ev as PossTeamChanged).Copy(); break;
-                case GameEnums.EventTypeFO.NeutralZoneChange: base1 = (ev as PossZoneChanged).Copy(); break;
+                case GameEnums.EventTypeFO.TeamChange: base1 = (ev as PossTeamChanged).Copy(); break;
+                case GameEnums.EventTypeFO.ZoneChange: base1 = (ev as PossZoneChanged).Copy(); break;
                 case GameEnums.EventTypeFO.ZoneEntry: base1 = (ev as ZoneEntryEvent).Copy(); break;
                 // Unknown event types fall back to the faceoff copy, which throws a
                 // NullReferenceException when the event is not a FaceOffEvent.
@@ -137,9 +137,23 @@ namespace RENTELIO.Selderex.Client.FaceOff.Types
             ev.CreatedAt = e.CreatedAt;
             ev.GameTime = e.TimeInPeriod;
             ev.Id = e.EventId;
-            ev.Period = e.Period.Translate();
+            ev.Period = e.Period.Translate(periodLength(e));
             ev.IsSteppedThrough = e.IsSteppedThrough;
             return ev;
+        }
+
+        /// <summary>
+        /// The planned length of the event's period from the game setup: regular and overtime
+        /// periods have their own length, a shootout has none.
+        /// </summary>
+        private static int periodLength(RENTELIO.Statistics.SingleGame.FaceOff.Domain.Events.EventBase e)
+        {
+            switch (e.Period.Type)
+            {
+                case GameEnums.PeriodType.Regular: return e.Game.Setup.Periods.Regular.Length;
+                case GameEnums.PeriodType.OT: return e.Game.Setup.Periods.OT.Length;
+                default: return 0;
+            }
         }
 
         /// <summary>
@@ -212,7 +226,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Types
                 e.Add(new XAttribute("LostByJerseyNo", losePlayer.JerseyNumber));
             }
             // The zone is written only when it is set and defined.
-            if ((fo.Zone != null) && (fo.Zone.Enum != GameEnums.Zone.NotDefined))
+            if ((fo.Zone != null) && (fo.Zone.Enum != GameEnums.Zone.None))
             {
                 e.Add(new XAttribute("Zone", fo.Zone.Code));
             }

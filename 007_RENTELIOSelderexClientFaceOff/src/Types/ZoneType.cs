@@ -5,7 +5,7 @@ using RENTELIO.Selderex.Client.Infrastructure.Base;
 namespace RENTELIO.Selderex.Client.FaceOff.Types
 {
     /// <summary>
-    /// Zone description whose Enum defaults to NotDefined; only Enum raises change notifications.
+    /// Zone description whose Enum defaults to None; only Enum raises change notifications.
     /// </summary>
     public class ZoneType : NotificationObject
     {
@@ -29,7 +29,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Types
 
         public ZoneType() : base()
         {
-            Enum = GameEnums.Zone.NotDefined;
+            Enum = GameEnums.Zone.None;
         }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.FaceOff.Types;
+using SettingsManager = RENTELIO.Selderex.Client.Common.CommonTypes.SettingsManager;
 
 namespace RENTELIO.Selderex.Client.FaceOff.Contracts.DuringGame
 {

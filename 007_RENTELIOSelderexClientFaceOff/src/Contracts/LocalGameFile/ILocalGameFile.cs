@@ -8,6 +8,6 @@ namespace RENTELIO.Selderex.Client.FaceOff.Contracts.LocalGameFile
     /// </summary>
     internal interface ILocalGameFile : ILocalGameFileBase
     {
-        Game Game { get; }
+        RENTELIO.Statistics.SingleGame.FaceOff.Domain.Game Game { get; }
     }
 }

@@ -25,7 +25,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.Configuration
 
         public override ClientEnums.Type GetClientType(GameEnums.HomeGuest? homeguest)
         {
-            return ClientEnums.Type.FACEOFF;
+            return ClientEnums.Type.FaceOff;
         }
 
         public override string GetClientName(GameEnums.HomeGuest? homeguest = null)
@@ -37,7 +37,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.Configuration
         {
             switch (type)
             {
-                case ClientEnums.Type.FACEOFF:
+                case ClientEnums.Type.FaceOff:
                     return ClientName;
                 default:
                     // Any type other than FACEOFF is rejected, because this client has no name for

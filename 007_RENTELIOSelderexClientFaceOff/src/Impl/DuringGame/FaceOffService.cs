@@ -9,9 +9,9 @@ using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.FaceOff.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.FaceOff.Events;
 using RENTELIO.Selderex.Client.FaceOff.Types;
-using RENTELIO.Selderex.Infrastructure.BaseTypes;
 using RENTELIO.Statistics.SingleGame.FaceOff.Display;
 using Unity;
+using EventBase = RENTELIO.Selderex.Client.FaceOff.Types.EventBase;
 using EventTypeFO = RENTELIO.Base.Enums.GameEnums.EventTypeFO;
 using PeriodStatus = RENTELIO.Base.Enums.GameEnums.PeriodStatus;
 
@@ -127,7 +127,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.DuringGame
             var lastEventInPeriod =
                 LocalGameFile.Game.DisplayListDescending.Where(x =>
                         x.PeriodNumber == evZoneChange.Period.Number)
-                    .FirstOrDefault(x => x.Type == EventTypeFO.ZoneChanged);
+                    .FirstOrDefault(x => x.Type == EventTypeFO.ZoneChange);
             if (lastEventInPeriod == null)
             {
                 return false;
@@ -160,12 +160,12 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.DuringGame
 
             if (!settings.ShowTeamChanges)
             {
-                l = l.Where(x => x.Type != EventTypeFO.TeamChanged).ToList();
+                l = l.Where(x => x.Type != EventTypeFO.TeamChange).ToList();
             }
 
             if (!settings.ShowZoneChanges)
             {
-                l = l.Where(x => x.Type != EventTypeFO.ZoneChanged).ToList();
+                l = l.Where(x => x.Type != EventTypeFO.ZoneChange).ToList();
             }
 
             if (!settings.ShowZoneEntries)
@@ -179,17 +179,17 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.DuringGame
         private void startPeriodIfNotStarted()
         {
             var viewModel = _Container.Resolve<IIntermissionService>();
-            if (viewModel.CurrentPeriod.Status == PeriodStatus.INTERMISSION)
+            if (viewModel.CurrentPeriod.Status == PeriodStatus.NotStarted)
             {
-                viewModel.SetCurrentPeriodStatus(PeriodStatus.IN_PROGRESS, true);
+                viewModel.SetCurrentPeriodStatus(PeriodStatus.InProgress, true);
                 _GameTimeService.StartReinitTimer();
             }
         }
 
         public EventBase Save(EventBase ev, bool notify = true)
         {
-            // Saving a face-off during intermission sets the period to in progress and restarts
-            // the timer. The period status is set before the event is written.
+            // Saving a face-off while the period has not started sets the period to in progress
+            // and restarts the timer. The period status is set before the event is written.
             if (ev is FaceOffEvent) //If its a faceoff you should start the clock
             {
                 startPeriodIfNotStarted();
@@ -233,11 +233,11 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.DuringGame
             // still be fired afterwards.
             LocalGameFileWriter.WriteDeleteActionEvent(id, e.EventType);
 
-            if (e.EventType == EventTypeFO.TeamChanged)
+            if (e.EventType == EventTypeFO.TeamChange)
             {
                 FireEvent<TeamChangedEvent>(null);
             }
-            else if (e.EventType == EventTypeFO.ZoneChanged)
+            else if (e.EventType == EventTypeFO.ZoneChange)
             {
                 FireEvent<ZoneChangedEvent>(null);
             }

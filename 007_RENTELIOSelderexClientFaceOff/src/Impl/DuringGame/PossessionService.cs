@@ -1,13 +1,11 @@
 using System;
 using System.Linq;
-using Impleo.Library14.ExtensionMethods;
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.FaceOff.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.FaceOff.Events;
 using RENTELIO.Selderex.Client.FaceOff.Types;
-using RENTELIO.Statistics.SingleGame.Common.Interface;
 using RENTELIO.Statistics.SingleGame.FaceOff.Domain;
 using Unity;
 using GameEnums = RENTELIO.Base.Enums.GameEnums;
@@ -259,7 +257,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.DuringGame
         }
 
         /// <summary>
-        /// Only neutral borders the two end zones: Neutral and West are neighbours, West and East
+        /// Only neutral borders the two end zones: Neutral and Left are neighbours, Left and Right
         /// are not, and a zone is never its own neighbour.
         /// </summary>
         public bool ZonesAreNeighbours(GameEnums.Zone z1, GameEnums.Zone z2)

@@ -46,14 +46,14 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.DuringGame
         }
 
         /// <summary>
-        /// A team on the West side attacks toward East, and any other side maps to West.
+        /// A team on the Left side attacks toward the Right zone, and any other side maps to Left.
         /// </summary>
         public GameEnums.Zone GetOppositeZoneOfTeam(GameEnums.HomeGuest t, int perno)
         {
             TeamEnums.Side s = GetSide(t, perno);
-            if (s == TeamEnums.Side.West)
-                return GameEnums.Zone.East;
-            return GameEnums.Zone.West;
+            if (s == TeamEnums.Side.Left)
+                return GameEnums.Zone.Right;
+            return GameEnums.Zone.Left;
         }
 
         public Team GetTeam(GameEnums.HomeGuest type)

@@ -8,7 +8,7 @@ using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Server.Types.ClientService.Game;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Statistics.SingleGame.Game.Statistics;
-using RENTELIO.Types.Enums.ConnectionEnums;
+using static RENTELIO.Types.Enums.ConnectionEnums;
 using RENTELIO.Types.Infrastructure.Messages;
 
 namespace RENTELIO.Selderex.Client.FaceOff.Impl.GameInformation
@@ -82,14 +82,14 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.GameInformation
             // while Connected becomes ConnectionError, never Disconnected.
             bool isconnected = clientEnums.Contains(ctype);
 
-            if (isconnected && connectionstatus != ConnectionStatus.Connected)
+            if (isconnected && connectionstatus != ConnectionStatus.Remote)
             {
-                connectionstatus = ConnectionStatus.Connected;
+                connectionstatus = ConnectionStatus.Remote;
                 return true;
             }
-            if (!isconnected && connectionstatus == ConnectionStatus.Connected)
+            if (!isconnected && connectionstatus == ConnectionStatus.Remote)
             {
-                connectionstatus = ConnectionStatus.ConnectionError;
+                connectionstatus = ConnectionStatus.Error;
                 return true;
             }
 
@@ -138,12 +138,12 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.GameInformation
             {
                 // A failed call only downgrades Connected to ConnectionError; any other status
                 // stays as it is, and the caller gets default(TResult), null for reference types.
-                connectionstatus = connectionstatus == ConnectionStatus.Connected ? ConnectionStatus.ConnectionError : connectionstatus;
+                connectionstatus = connectionstatus == ConnectionStatus.Remote ? ConnectionStatus.Error : connectionstatus;
             }
             else
             {
                 // Any successful call marks the station connected again, even after an error.
-                connectionstatus = ConnectionStatus.Connected;
+                connectionstatus = ConnectionStatus.Remote;
                 return data.Value;
             }
             return default(TResult);
@@ -318,6 +318,14 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.GameInformation
             {
                 return LocalGameFile.GetEditedUsers().Select(x => x.Translate()).ToList();
             }
+        }
+
+        /// <summary>
+        /// The period setup is owned by the game client; the face-off file follows it and does not
+        /// change it here.
+        /// </summary>
+        public void UpdatePeriodSettings(GamePeriodParameter selectedPeriod)
+        {
         }
 
         public bool TimeOnIceAllowed { get { return LocalGameFile.Game.Setup.TimeOnIce.Allow; } }

@@ -35,7 +35,7 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
         {
             var period = createPeriod(1);
             var homeSidle = TeamEnums.Side.Left;
-            LocalGameFileWriter.WritePeriodEvent(period, homeSidle, TeamEnums.SideOrigin.Program);
+            LocalGameFileWriter.WritePeriodEvent(period, homeSidle, TeamEnums.SideOrigin.Auto);
             FireEvent<TeamSidesChangedEvent>(new TeamSidesChangedEvent());
             FirstTimeOpenGame = true;
         }
@@ -44,10 +44,10 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
             FirstTimeOpenGame = false;
         }
 
-        // Resumes at the highest stored period; Ongoing if it already has events, otherwise
-        // Scheduled.
+        // Resumes at the highest stored period; InProgress if it already has events, otherwise
+        // NotStarted.
         this._CurrentPeriodNumber = this.LocalGameFile.Game.Periods.OrderByDescending(x => x.Number).First().Number;
-        this.SetCurrentPeriodStatus(PeriodHasEvents(this._CurrentPeriodNumber) ? GameEnums.PeriodStatus.Ongoing : GameEnums.PeriodStatus.Scheduled, true);
+        this.SetCurrentPeriodStatus(PeriodHasEvents(this._CurrentPeriodNumber) ? GameEnums.PeriodStatus.InProgress : GameEnums.PeriodStatus.NotStarted, true);
         this.FireEvent<GameInformationChangedEvent>(null);
         this._eventSubscriptionsService.Subscribe<InfoClientEventFilesChanged>(
             x => this.handleInfoClientGameFiles(x));
@@ -93,7 +93,7 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
 
         if (GamePeriodType.OT.Unlimited)
         {
-            return GameEnums.PeriodType.Extra;
+            return GameEnums.PeriodType.OT;
         }
 
         // With 3 regular periods and 2 allowed overtimes, period 5 is overtime 2 and allowed,
@@ -101,7 +101,7 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
         var otno = periodnumber - GamePeriodType.Periods;
         if (GamePeriodType.OT.Allow && otno <= GamePeriodType.OT.Count)
         {
-            return GameEnums.PeriodType.Extra;
+            return GameEnums.PeriodType.OT;
         }
 
         // Shootout is never returned here, so createPeriod only builds regular or extra periods
@@ -118,22 +118,22 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
                 {
                     ActualLength = GamePeriodType.PeriodLength,
                     Type = GameEnums.PeriodType.Regular,
-                    Status = GameEnums.PeriodStatus.Scheduled,
+                    Status = GameEnums.PeriodStatus.NotStarted,
                     Number = periodnumber
                 };
-            case GameEnums.PeriodType.Extra:
+            case GameEnums.PeriodType.OT:
                 return new Period
                 {
                     Number = periodnumber,
                     ActualLength = GamePeriodType.OT.Length,
-                    Type = GameEnums.PeriodType.Extra,
-                    Status = GameEnums.PeriodStatus.Scheduled
+                    Type = GameEnums.PeriodType.OT,
+                    Status = GameEnums.PeriodStatus.NotStarted
                 };
-            case GameEnums.PeriodType.Shootout:
+            case GameEnums.PeriodType.GWS:
                 return new Period
                 {
                     Number = periodnumber,
-                    Type = GameEnums.PeriodType.Shootout
+                    Type = GameEnums.PeriodType.GWS
                 };
             default:
                 throw new MessageException("Invalid periodstatus!");
@@ -147,12 +147,12 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
             return GamePeriodType.PeriodLength;
         }
 
-        if (type == GameEnums.PeriodType.Extra)
+        if (type == GameEnums.PeriodType.OT)
         {
             return GamePeriodType.OT.Length;
         }
 
-        if (type == GameEnums.PeriodType.Shootout)
+        if (type == GameEnums.PeriodType.GWS)
         {
             return 0;
         }
@@ -229,7 +229,7 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
 
     public Period GetLastAvailablePeriod()
     {
-        return this.GetAvailablePeriods().Where(x => x.Type != GameEnums.PeriodType.Shootout).OrderByDescending(x => x.Number).First();
+        return this.GetAvailablePeriods().Where(x => x.Type != GameEnums.PeriodType.GWS).OrderByDescending(x => x.Number).First();
     }
 
     public List<Period> Periods
@@ -242,7 +242,7 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
     public List<Period> GetAvailablePeriods()
     {
         // During regulation every regular period is offered even if not yet created, each marked
-        // Scheduled; after regulation only stored periods are returned.
+        // NotStarted; after regulation only stored periods are returned.
         if (this.CurrentPeriod.Type == GameEnums.PeriodType.Regular)
         {
             var p = new List<Period>();
@@ -252,7 +252,7 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
                 {
                     Number = i,
                     ActualLength = GamePeriodType.PeriodLength,
-                    Status = GameEnums.PeriodStatus.Scheduled,
+                    Status = GameEnums.PeriodStatus.NotStarted,
                     Type = GameEnums.PeriodType.Regular
                 });
             }
@@ -327,12 +327,12 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
                 homeSidle = TeamEnums.OtherSide(homeSidle);
             }
 
-            LocalGameFileWriter.WritePeriodEvent(p, homeSidle, TeamEnums.SideOrigin.Calculated);
+            LocalGameFileWriter.WritePeriodEvent(p, homeSidle, TeamEnums.SideOrigin.Auto);
         }
 
         this._CurrentPeriodNumber = p.Number;
-        // A revisited period that already has a successor counts as Ended, otherwise Ongoing if it
-        // has events, else Scheduled.
+        // A revisited period that already has a successor counts as Ended, otherwise InProgress if
+        // it has events, else NotStarted.
         this._CurrentPeriodStatus = this.calculateStatus(p.Number);
 
         if (broadcast)
@@ -353,7 +353,7 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
         var p = this.Periods.SingleOrDefault(x => x.Number == this._CurrentPeriodNumber - 1);
         // The current period is deleted only if it is an untouched, scheduled, last period, so
         // going back removes an empty trailing period but never one with history.
-        if (this._CurrentPeriodStatus == GameEnums.PeriodStatus.Scheduled &&
+        if (this._CurrentPeriodStatus == GameEnums.PeriodStatus.NotStarted &&
             !this.PeriodHasEvents(this._CurrentPeriodNumber) &&
             !this.Periods.Any(x => x.Number > this._CurrentPeriodNumber))
         {
@@ -380,17 +380,17 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
         var hasevents = PeriodHasEvents(periodno);
         if (hasevents)
         {
-            return GameEnums.PeriodStatus.Ongoing;
+            return GameEnums.PeriodStatus.InProgress;
         }
 
-        return GameEnums.PeriodStatus.Scheduled;
+        return GameEnums.PeriodStatus.NotStarted;
     }
 
     private bool shouldChangeSides(Period newPeriod)
     {
         // Regular periods always swap sides; overtime swaps only if the setup allows it. The &&
         // binds tighter than ||.
-        return newPeriod.Type == GameEnums.PeriodType.Regular || newPeriod.Type == GameEnums.PeriodType.Extra && this.GamePeriodType.OT.SwapSides;
+        return newPeriod.Type == GameEnums.PeriodType.Regular || newPeriod.Type == GameEnums.PeriodType.OT && this.GamePeriodType.OT.SwapSides;
     }
 
     private RENTELIO.Statistics.SingleGame.Game.Domain.Period getCurrentGamePeriod()
@@ -403,7 +403,7 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
     {
         // Comparing against the game is done only while an info station is connected.
         if (this._InfoClient == null || this._InfoClient.ConnectedClients == null ||
-            !this._InfoClient.ConnectedClients.Contains(ClientEnums.Type.InfoClient))
+            !this._InfoClient.ConnectedClients.Contains(ClientEnums.Type.Game))
         {
             return;
         }
@@ -414,7 +414,7 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
         {
             // Only on file changes, when the game reports our ongoing period as ended, is it ended
             // locally too.
-            if (checkstatus && gameperiod.Number == this.CurrentPeriod.Number && gameperiod.Status == GameEnums.PeriodStatus.Ended && this.CurrentPeriod.Status == GameEnums.PeriodStatus.Ongoing)
+            if (checkstatus && gameperiod.Number == this.CurrentPeriod.Number && gameperiod.Status == GameEnums.PeriodStatus.Ended && this.CurrentPeriod.Status == GameEnums.PeriodStatus.InProgress)
             {
                 this.SetCurrentPeriodStatus(GameEnums.PeriodStatus.Ended);
             }
@@ -442,7 +442,7 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
     {
         if (ev.Clients != null)
         {
-            if (ev.Clients.Contains(ClientEnums.Type.InfoClient.ToString()))
+            if (ev.Clients.Contains(ClientEnums.Type.Game.ToString()))
             {
                 this.checkPeriodAgainstGame();
             }
@@ -451,7 +451,7 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
 
     private void handleInfoClientGameFiles(InfoClientEventFilesChanged ev)
     {
-        if (ev.ClientType == ClientEnums.Type.InfoClient)
+        if (ev.ClientType == ClientEnums.Type.Game)
         {
             this.checkPeriodAgainstGame(true);
         }
@@ -493,12 +493,12 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
         var newstatus = this._CurrentPeriodStatus;
 
         var shouldnotify = false;
-        if (oldstatus == GameEnums.PeriodStatus.Scheduled && newstatus == GameEnums.PeriodStatus.Ongoing)
+        if (oldstatus == GameEnums.PeriodStatus.NotStarted && newstatus == GameEnums.PeriodStatus.InProgress)
         {
             // Starting a period logs a neutral-zone event at time 0.
             shouldnotify = this.addNeutralZoneEvent(0);
         }
-        else if (oldstatus == GameEnums.PeriodStatus.Ongoing && newstatus == GameEnums.PeriodStatus.Ended)
+        else if (oldstatus == GameEnums.PeriodStatus.InProgress && newstatus == GameEnums.PeriodStatus.Ended)
         {
             // Regular periods end at full length; other periods end at the clock's time in period,
             // since overtime can stop early.

@@ -4,6 +4,7 @@ using System.Xml.Linq;
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.CommonTypes.ReportManager;
+using RENTELIO.Selderex.Client.Common.Impl.LocalGameFile;
 using RENTELIO.Selderex.Client.FaceOff.Contracts.LocalGameFile;
 using RENTELIO.Selderex.Client.FaceOff.Types;
 using RENTELIO.Statistics.SingleGame.FaceOff;
@@ -51,7 +52,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.LocalGameFile
 
         private void WriteFaceOffEvent(Types.FaceOffEvent fo)
         {
-            addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.PlayerChange,
+            addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.FaceOff,
                 new EventAttributes()
                 {
                     PeriodNumber = fo.Period.Number,
@@ -60,7 +61,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.LocalGameFile
                     EditEventId = fo.Id,
                     IsSteppedThrough = fo.IsSteppedThrough
                 },
-                fo.ToXml(Statistics.SingleGame.FaceOff.FaceOffEvent.PlayerChange));
+                fo.ToXml(Statistics.SingleGame.FaceOff.FaceOffEvent.FaceOff));
         }
 
         private void WriteIcingEvent(IcingEvent fo)
@@ -79,9 +80,9 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.LocalGameFile
 
         private void WriteTeamChangeEvent(PossTeamChanged fo)
         {
-            // Possession team changes are recorded under the Offside type. The delete path uses
+            // Possession team changes are recorded under the TeamChange type. The delete path uses
             // the same type, so both must change together.
-            addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.Offside,
+            addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.TeamChange,
                 new EventAttributes()
                 {
                     PeriodNumber = fo.Period.Number,
@@ -94,7 +95,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.LocalGameFile
 
         private void WriteZoneChangeEvent(PossZoneChanged fo)
         {
-            addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.PzoneChange,
+            addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.ZoneChange,
                 new EventAttributes()
                 {
                     PeriodNumber = fo.Period.Number,
@@ -102,7 +103,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.LocalGameFile
                     EditEventId = fo.Id,
                     IsSteppedThrough = fo.IsSteppedThrough
                 },
-                fo.ToXml(Statistics.SingleGame.FaceOff.FaceOffEvent.PzoneChange));
+                fo.ToXml(Statistics.SingleGame.FaceOff.FaceOffEvent.ZoneChange));
         }
 
         private void WriteZoneEntryEvent(ZoneEntryEvent ev)
@@ -151,21 +152,21 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.LocalGameFile
             // removes. Values not listed write nothing.
             switch (e)
             {
-                case Base.Enums.GameEnums.EventTypeFO.PlayerFO:
+                case Base.Enums.GameEnums.EventTypeFO.FaceOff:
                     // A delete record carries only DeleteEventId, with no period, time or team.
-                    addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.PlayerChange,
+                    addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.FaceOff,
                         new EventAttributes() { DeleteEventId = evId });
                     break;
-                case Base.Enums.GameEnums.EventTypeFO.IcingFO:
+                case Base.Enums.GameEnums.EventTypeFO.Icing:
                     addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.Icing,
                         new EventAttributes() { DeleteEventId = evId });
                     break;
-                case Base.Enums.GameEnums.EventTypeFO.PossessionWithTeam:
-                    addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.Offside,
+                case Base.Enums.GameEnums.EventTypeFO.TeamChange:
+                    addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.TeamChange,
                         new EventAttributes() { DeleteEventId = evId });
                     break;
-                case Base.Enums.GameEnums.EventTypeFO.PossessionWithZone:
-                    addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.PzoneChange,
+                case Base.Enums.GameEnums.EventTypeFO.ZoneChange:
+                    addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.ZoneChange,
                         new EventAttributes() { DeleteEventId = evId });
                     break;
                 case Base.Enums.GameEnums.EventTypeFO.ZoneEntry:
@@ -183,9 +184,14 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.LocalGameFile
         }
 
         /// <summary>
-        /// Period deletions write nothing to the file.
+        /// Removes an empty last period; the file refuses it when the period holds events.
         /// </summary>
-        public void WritePeriodDeleteEvent(Common.CommonTypes.Period p) { }
+        public void WritePeriodDeleteEvent(Common.CommonTypes.Period p)
+        {
+            addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.DeletePeriod,
+                new EventAttributes(),
+                p.ToDeleteXml());
+        }
 
         public void WritePlayers(int teamid, System.Collections.Generic.List<Common.CommonTypes.ChangedPlayer> playerdiffs)
         {
@@ -193,17 +199,17 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.LocalGameFile
             System.Collections.Generic.List<XElement> inner = new System.Collections.Generic.List<XElement>();
 
             // Deletes go before edits so that an edited player is first removed and then written
-            // again with its new jersey number. For example, one Editted and one Added player give
+            // again with its new jersey number. For example, one edited and one added player give
             // two delete elements and then two edit elements. Removed players get only a delete
             // and Added players only an edit.
-            inner.AddRange(playerdiffs.Where(x => x.ChangeType == Common.CommonTypes.ChangeType.Editted || x.ChangeType == Common.CommonTypes.ChangeType.Removed)
+            inner.AddRange(playerdiffs.Where(x => x.ChangeType == Common.CommonTypes.ChangeType.Edit || x.ChangeType == Common.CommonTypes.ChangeType.Delete)
                 .Select(x => x.Player.ToShotsDeleteXml()));
-            inner.AddRange(playerdiffs.Where(x => x.ChangeType == Common.CommonTypes.ChangeType.Editted || x.ChangeType == Common.CommonTypes.ChangeType.Added)
+            inner.AddRange(playerdiffs.Where(x => x.ChangeType == Common.CommonTypes.ChangeType.Edit || x.ChangeType == Common.CommonTypes.ChangeType.Add)
                 .Select(x => x.Player.ToShotsEditXml(x.NewJerseyNumber)));
 
-            // A record is written even when there are no diffs. The PlayerList event then has no
+            // A record is written even when there are no diffs. The Players event then has no
             // children.
-            addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.PlayerList,
+            addEvent(Statistics.SingleGame.FaceOff.FaceOffEvent.Players,
                 new EventAttributes() { TeamId = teamid },
                 inner.ToArray());
         }

@@ -1,0 +1,10 @@
+namespace RENTELIO.Selderex.Client.FaceOff.Contracts.DuringGame
+{
+    /// <summary>
+    /// The player selector of the home team; it adds nothing, so the two teams can be registered
+    /// and resolved separately.
+    /// </summary>
+    public interface IHomePlayerSelectorService : IPlayerSelectorService
+    {
+    }
+}

@@ -30,4 +30,16 @@ namespace RENTELIO.Selderex.Client.Game.Contracts {
         void EnableAllPlayers(List<int> PlayerIds = null, int? gametime = null);
         bool PlayerHasGM(int jerseyNumber, int gametime);
     }
+
+    /// <summary>
+    /// The player selector of the home side.
+    /// </summary>
+    public interface IHomePlayerSelectorService : IPlayerSelectorService {
+    }
+
+    /// <summary>
+    /// The player selector of the guest side.
+    /// </summary>
+    public interface IGuestPlayerSelectorService : IPlayerSelectorService {
+    }
 }

@@ -24,4 +24,16 @@ namespace RENTELIO.Selderex.Client.Game.Contracts {
         void Save(List<TeamOfficial> saveList);
         void UpdateSetupValid();
     }
+
+    /// <summary>
+    /// The team official service of the home side.
+    /// </summary>
+    public interface IHomeTeamOfficialService : ITeamOfficialService {
+    }
+
+    /// <summary>
+    /// The team official service of the guest side.
+    /// </summary>
+    public interface IGuestTeamOfficialService : ITeamOfficialService {
+    }
 }

@@ -3,7 +3,7 @@ using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Game.Types;
 using RENTELIO.Types.Infrastructure.Messages;
-using RENTELIO.Selderex.Types.Base;
+using RENTELIO.Types.Base;
 
 namespace RENTELIO.Selderex.Client.Game.Contracts
 {
@@ -20,7 +20,7 @@ namespace RENTELIO.Selderex.Client.Game.Contracts
         List<Tag> GetAvailableTags(bool updatefromserver);
         ExecutionResult ValidateTags(List<PlayerDTO> savelist);
         bool PlayerHasFutureEvents(int plrid, int timeinperiod, int periodno);
-        (List<ChangedRosterPlayer> change_player, List<ChangedRosterOfficial> change_official)? GetPreliminaryTeamRoster();
+        (List<ChangedRosterPlayer> players, List<ChangedRosterOfficial> officials)? GetPreliminaryTeamRoster();
         void AcceptTeamPreliminaryRosterDiff();
         bool JerseyIsTaken(PlayerDTO player);
         void AddPlayer(PlayerDTO player, int jerseyNumber);
@@ -44,7 +44,7 @@ namespace RENTELIO.Selderex.Client.Game.Contracts
         /// <summary>
         /// Each tuple is an unnamed pair of ints, so callers must agree on which element is which.
         /// </summary>
-        void ChangeJerseys(List<(int, int)> players);
+        void ChangeJerseys(List<(int playerId, int newJersey)> players);
         PlayerDTO SetCaptain(PlayerDTO player, PlayerEnums.CaptainType? type);
         PlayerDTO SetStarting(PlayerDTO player, bool isStarting);
         
@@ -73,5 +73,19 @@ namespace RENTELIO.Selderex.Client.Game.Contracts
         List<PlayerDTO> GetPlayersWithSuspensionOrAccumulations();
         bool HasPreliminaryDiffs();
         bool AllowPreliminaryRoster();
+    }
+
+    /// <summary>
+    /// The team service of the home side; HomeTeamService fixes IsHomeTeam to true.
+    /// </summary>
+    public interface IHomeTeamService : ITeamService
+    {
+    }
+
+    /// <summary>
+    /// The team service of the guest side.
+    /// </summary>
+    public interface IGuestTeamService : ITeamService
+    {
     }
 }

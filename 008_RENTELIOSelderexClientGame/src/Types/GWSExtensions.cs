@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Statistics.SingleGame.Game.Domain.Events;
+using GWS = RENTELIO.Statistics.SingleGame.Game.Domain.Events.GWS;
 
 namespace RENTELIO.Selderex.Client.Game.Types
 {

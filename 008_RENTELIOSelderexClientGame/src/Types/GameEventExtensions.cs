@@ -142,7 +142,7 @@ public static class GameEventExtensions {
             GameSituation = display.GameSituationDisplay,
             GoalScoredBy = display.GoalScoredByDisplay,
             Id = display.EventId,
-            IsGKIn = display.Type == DisplayEventType.GoalieIn,
+            IsGKIn = display.Type == DisplayEventType.GKIn,
             IsGoal = display.Type == DisplayEventType.Goal,
             IsHomeTeam = display.TeamIsHome, 
             Minutes = display.MinutesDisplay,

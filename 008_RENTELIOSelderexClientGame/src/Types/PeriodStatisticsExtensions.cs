@@ -9,7 +9,7 @@ public static class PeriodStatisticsExtensions {
     /// Enabled is true only for a completed period, so earlier periods stay disabled in the view.
     /// </summary>
     public static PeriodStatisticsDTO TranslatePeriodStatistics(this PeriodStat x) => new PeriodStatisticsDTO {
-            Enabled = x.Period.Status == GameEnums.PeriodStatus.Completed,
+            Enabled = x.Period.Status == GameEnums.PeriodStatus.Ended,
             PeriodEndTime = x.Period.Endtime,
             PeriodNumber = x.Period.Number,
             PeriodStartTime = x.Period.Starttime,

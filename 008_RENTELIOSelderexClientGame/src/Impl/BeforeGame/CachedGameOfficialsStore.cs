@@ -133,7 +133,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
 
       // Goal judges share one name pool: a name already stored under any goal judge type is not
       // added again under another.
-      if (go.Type == GameEnums.OfficialType.GoalJudgeHome || go.Type == GameEnums.OfficialType.GoalJudgeGuest || go.Type == GameEnums.OfficialType.GoalJudgeNeutral)
+      if (go.Type == GameEnums.OfficialType.GoalJudge1 || go.Type == GameEnums.OfficialType.GoalJudge2 || go.Type == GameEnums.OfficialType.VideoGoalJudge)
       {
         AddAsGoalJudge(go);
         return;
@@ -152,7 +152,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
 
     void AddAsGoalJudge(GameOfficialDTO gof)
     {
-      var exists = GetAll().Any(x => x.Name == gof.Name && (x.Type == GameEnums.OfficialType.GoalJudgeGuest || x.Type == GameEnums.OfficialType.GoalJudgeNeutral || x.Type == GameEnums.OfficialType.GoalJudgeHome));
+      var exists = GetAll().Any(x => x.Name == gof.Name && (x.Type == GameEnums.OfficialType.GoalJudge2 || x.Type == GameEnums.OfficialType.VideoGoalJudge || x.Type == GameEnums.OfficialType.GoalJudge1));
       if (!exists)
       {
         GetAll().Add(gof);

@@ -156,13 +156,13 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
     public void SetScoreKeeper(string sk)
     {
       var gameEvent = new XElement("GameEvent",
-        new XAttribute("Type", GameFileEvent.Officials.ToString()),
+        new XAttribute("Type", GameFileEvent.GameOfficials.ToString()),
         new XElement("GameOfficials",
           new XElement("GameOfficial",
-            new XAttribute("Type", GameEnums.OfficialType.Scorekeeper.ToString()),
+            new XAttribute("Type", GameEnums.OfficialType.ScoreKeeper.ToString()),
             new XAttribute("Name", sk))));
 
-      // The change is recorded as an Officials event in the match file rather than by editing a
+      // The change is recorded as a GameOfficials event in the match file rather than by editing a
       // stored value.
       LocalGameFile.AddEvent(gameEvent, true);
       
@@ -174,10 +174,10 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
       ExecutionResult ret = new ExecutionResult();
 
       // Check if at least a mainreferee has been assigned.
-      if (!refSavelist.Where(x => x != null && x.TypeInGame == RENTELIO.Base.Enums.RefereeEnums.Type.MainReferee)
+      if (!refSavelist.Where(x => x != null && x.TypeInGame == RENTELIO.Base.Enums.RefereeEnums.Type.Referee)
                                       .Select(y => y != null).Any())
       {
-        ret.Messages.Add(new Message(string.Format($@"At least one referee is required"), new object[] {Severity.Warn}));
+        ret.Messages.Add(new Message(string.Format($@"At least one referee is required"), new object[] {Severity.Warning}));
       }
 
       // Check for referees that were added multiple times.
@@ -293,7 +293,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
         var current = GetGameOfficial(off.Type);
         // Only types whose name differs from the match file are written, so saving an unchanged
         // form writes no officials.
-        if (current == null && !ImpleoStringExtensions.IsNullOrEmpty(off.Name))
+        if (current == null && !ObvolinStringExtensions.IsNullOrEmpty(off.Name))
           ret.Add(off);
         else if (current != null && current.Name != off.Name)
           ret.Add(off);

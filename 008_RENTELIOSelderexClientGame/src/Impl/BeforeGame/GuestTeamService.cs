@@ -1,5 +1,4 @@
 using RENTELIO.Selderex.Client.Game.Contracts;
-using RENTELIO.Selderex.Server.Types.ClientService.Roster;
 using Unity;
 
 namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame

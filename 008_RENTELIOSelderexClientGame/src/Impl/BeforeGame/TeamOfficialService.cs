@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Impleo;
 using RENTELIO.Base.Enums;
-using RENTELIO.Selderex.Client.Common.Manager.Messages;
-using RENTELIO.Selderex.Client.Common.Services.Messages;
 using RENTELIO.Selderex.Client.Game.Contracts;
 using RENTELIO.Selderex.Client.Game.Events;
 using RENTELIO.Selderex.Client.Game.Types;
 using RENTELIO.Selderex.Client.Infrastructure.Events;
 using RENTELIO.Selderex.Server.Types.ClientService.Game;
-using RENTELIO.Selderex.Server.Types.ClientService.Roster;
 using RENTELIO.Statistics.SingleGame.Common.Domain;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Types.Infrastructure.Messages;
@@ -104,7 +101,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
         public ExecutionResult ValidateSave(List<global::RENTELIO.Selderex.Client.Game.Types.TeamOfficial> saveList)
         {
             // A missing head coach is a warning before the game is closed and an error once it is.
-            var severityToUse = _Container.Resolve<IGameStatusService>().CurrentGameStatus < GameStatus.Closed ? Severity.Warning : Severity.Error;
+            var severityToUse = _Container.Resolve<IGameStatusService>().CurrentGameStatus < GameEnums.GameStatus.Official ? Severity.Warning : Severity.Error;
             var result = new ExecutionResult();
 
             // Two head coaches are always an error, whatever the game status.

@@ -1,4 +1,3 @@
-using Obvolin.DotNet.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,9 +10,8 @@ using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Game.Types;
 using RENTELIO.Selderex.Client.Game.Contracts;
 using RENTELIO.Selderex.Client.Game.Events;
-using RENTELIO.Selderex.Server.Types.ClientService.Common.CommonTypes;
 using RENTELIO.Selderex.Server.Types.ClientService.Game;
-using RENTELIO.Selderex.Types.Base;
+using RENTELIO.Types.Base;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Selderex.Client.Game.Impl.BeforeGame;
 using Unity;
@@ -428,7 +426,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
                 throw new MessageException("Player must have an assigned position");
 
             // Check if goalkeeper and game is not allready started
-            if (player.IsAssignedGK && (int)_Container.Resolve<IGameStatusService>().CurrentGameStatus >= (int)RENTELIO.Selderex.Client.Game.Types.GameStatus.Enum.Started)
+            if (player.IsAssignedGK && (int)_Container.Resolve<IGameStatusService>().CurrentGameStatus >= (int)GameEnums.GameStatus.InProgress)
                 throw new MessageException("Game is started. Not Allowed.");
 
         }
@@ -520,7 +518,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
             // Missing starting goalkeeper, captain, assistant, jersey colour and duplicate jerseys
             // are only warnings until the game status reaches Started, and errors from then on;
             // the same severity applies to all of them, not just the goalkeeper rule.
-            Severity goalkeeperSeverity = _Container.Resolve<IGameStatusService>().CurrentGameStatus < GameStatus.Enum.Started ? Severity.Warning : Severity.Error;
+            Severity goalkeeperSeverity = _Container.Resolve<IGameStatusService>().CurrentGameStatus < GameEnums.GameStatus.InProgress ? Severity.Warning : Severity.Error;
 
             var rval = new ExecutionResult();
 

@@ -110,14 +110,14 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
             var contains = clientEnums.Contains(ctype);
             // A missing or non-connected status becomes Connect as soon as the client type appears
             // in the list; the method returns true only when the status actually changed.
-            if (connectionstatus != ConnectionEnums.ConnectionStatus.Connect && contains)
+            if (connectionstatus != ConnectionEnums.ConnectionStatus.Remote && contains)
             {
-                connectionstatus = ConnectionEnums.ConnectionStatus.Connect;
+                connectionstatus = ConnectionEnums.ConnectionStatus.Remote;
                 return true;
             }
             // After the game is ended, a station that drops out keeps its Connect status, so its
             // last statistics stay in use. A null status is never set to NotConnected here.
-            if (connectionstatus == ConnectionEnums.ConnectionStatus.Connect && !contains && !isGameEnded)
+            if (connectionstatus == ConnectionEnums.ConnectionStatus.Remote && !contains && !isGameEnded)
             {
                 connectionstatus = ConnectionEnums.ConnectionStatus.NotConnected;
                 return true;
@@ -130,7 +130,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
             var updated = false;
             // Any status at or above TempStop counts as ended here, which relies on the numeric
             // order of GameStatus values.
-            var gameIsEnded = (int)LocalGameFile.Game.Status >= (int)GameEnums.GameStatus.TempStop;
+            var gameIsEnded = (int)LocalGameFile.Game.Status >= (int)GameEnums.GameStatus.Ended;
 
             var connectedClients = _InfoClient?.ConnectedClients;
             // Non-short-circuit "|" is required so every one of the four setConnectionStatus calls
@@ -259,7 +259,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
                 // A failed remote call marks that station NotConnected and keeps the local values.
                 // The status is set to Connect again the next time the client appears in the
                 // connected list.
-                if (_ShotsHomeStatus == ConnectionEnums.ConnectionStatus.Connect)
+                if (_ShotsHomeStatus == ConnectionEnums.ConnectionStatus.Remote)
                 {
                     var callHomeShot = CallShotsHome(g => new Tuple<string, string>(g.Statistics.HomeStat.SOGFullDisplay, g.Statistics.GuestStat.SavesFullDisplay));
                     if (callHomeShot.HasError)
@@ -272,7 +272,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
                     }
                 }
 
-                if (_ShotsGuestStatus == ConnectionEnums.ConnectionStatus.Connect)
+                if (_ShotsGuestStatus == ConnectionEnums.ConnectionStatus.Remote)
                 {
                     var callGuestShot = CallShotsGuest(g => new Tuple<string, string>(g.Statistics.GuestStat.SOGFullDisplay, g.Statistics.HomeStat.SavesFullDisplay));
                     if (callGuestShot.HasError)
@@ -287,7 +287,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
 
                 // Light stations are checked after full stations, so a connected light station
                 // overrides values already taken from the full station for the same side.
-                if (_ShotsHomeLightStatus == ConnectionEnums.ConnectionStatus.Connect)
+                if (_ShotsHomeLightStatus == ConnectionEnums.ConnectionStatus.Remote)
                 {
                     var callHome = CallShotsLightHome(g => new Tuple<string, string>(g.Statistics.HomeStat.SOGFullDisplay, g.Statistics.GuestStat.SavesFullDisplay));
                     if (callHome.HasError)
@@ -300,7 +300,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
                     }
                 }
 
-                if (_ShotsGuestLightStatus == ConnectionEnums.ConnectionStatus.Connect)
+                if (_ShotsGuestLightStatus == ConnectionEnums.ConnectionStatus.Remote)
                 {
                     var callGuest = CallShotsLightGuest(g => new Tuple<string, string>(g.Statistics.GuestStat.SOGFullDisplay, g.Statistics.HomeStat.SavesFullDisplay));
                     if (callGuest.HasError)
@@ -314,18 +314,18 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
                 }
 
 
-                var teamStatistics = new TeamShotsStatisticsDTO(ConnectionEnums.ConnectionStatus.Connect);
+                var teamStatistics = new TeamShotsStatisticsDTO(ConnectionEnums.ConnectionStatus.Remote);
 
                 teamStatistics.HomeStats.TeamName = LocalGameFile.Game.HomeTeam.Name;
                 // The full station's status is shown while it is connected; otherwise the light
                 // station's status is shown, which may be null.
-                teamStatistics.HomeStats.ConnectionStatusShots = _ShotsHomeStatus == ConnectionEnums.ConnectionStatus.Connect ? _ShotsHomeStatus : _ShotsHomeLightStatus;
+                teamStatistics.HomeStats.ConnectionStatusShots = _ShotsHomeStatus == ConnectionEnums.ConnectionStatus.Remote ? _ShotsHomeStatus : _ShotsHomeLightStatus;
                 teamStatistics.HomeStats.SOGDisplay = String.Format("Shots: {0}", localStats.Item1);
                 teamStatistics.HomeStats.SavesDisplay = String.Format("Saves: {0}", localStats.Item2);
                 teamStatistics.HomeStats.PIMDisplay = String.Format("PIM: {0}", LocalGameFile.Game.Statistics.HomeStat.PIMFullDisplay);
 
                 teamStatistics.GuestStats.TeamName = LocalGameFile.Game.GuestTeam.Name;
-                teamStatistics.GuestStats.ConnectionStatusShots = _ShotsGuestStatus == ConnectionEnums.ConnectionStatus.Connect ? _ShotsGuestStatus : _ShotsGuestLightStatus;
+                teamStatistics.GuestStats.ConnectionStatusShots = _ShotsGuestStatus == ConnectionEnums.ConnectionStatus.Remote ? _ShotsGuestStatus : _ShotsGuestLightStatus;
                 teamStatistics.GuestStats.SOGDisplay = String.Format("Shots: {0}", away.Item1);
                 teamStatistics.GuestStats.SavesDisplay = String.Format("Saves: {0}", away.Item2);
                 teamStatistics.GuestStats.PIMDisplay = String.Format("PIM: {0}", LocalGameFile.Game.Statistics.GuestStat.PIMFullDisplay);
@@ -482,7 +482,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
             {
                 // The overtime limit is the new regular count plus the new overtime count.
                 // Example: 3 regular periods and 1 overtime make period 5 out of range.
-                if (currentPeriod.Type > GameEnums.PeriodType.Overtime || currentPeriod.Number > (newPeriod.RegularPeriods + newPeriod.OvertimeCount))
+                if (currentPeriod.Type > GameEnums.PeriodType.OT || currentPeriod.Number > (newPeriod.RegularPeriods + newPeriod.OvertimeCount))
                 {
 
                     var outOfRangePeriods = string.Join(",", illegalPeriods.Where(x => x.Number > (newPeriod.RegularPeriods + newPeriod.OvertimeCount)).Select(x => x.Number));

@@ -1,3 +1,4 @@
+using System;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Configuration;
 using RENTELIO.Selderex.Proxy;
 using RENTELIO.Selderex.Types.Infrastructure;

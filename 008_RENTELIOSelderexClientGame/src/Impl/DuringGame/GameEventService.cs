@@ -8,13 +8,14 @@ using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.Game.Contracts;
 using RENTELIO.Selderex.Client.Game.Events;
-using RENTELIO.Selderex.Client.Game.Serialize;
 using RENTELIO.Selderex.Client.Game.Types;
 using RENTELIO.Selderex.Client.Game.Types.GameEvents;
 using RENTELIO.Selderex.Client.Game.Utility;
 using RENTELIO.Statistics.SingleGame.Common.Domain.Setup;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Types.Enums;
+using CausingSituation = RENTELIO.Selderex.Client.Common.CommonTypes.CausingSituation;
+using GoalShotType = RENTELIO.Selderex.Client.Common.CommonTypes.GoalShotType;
 
 namespace RENTELIO.Selderex.Client.Game.Impl.DuringGame
 {
@@ -168,7 +169,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.DuringGame
                 throw new ArgumentNullException("gameevent");
             // The event period may not be later than the highest period number in the game. Max
             // throws if the game has no periods.
-            if (gameevent.PeriodNumber > this.LocalGameFile.Game.Periods.Max<Period>(x => x.Number))
+            if (gameevent.PeriodNumber > this.LocalGameFile.Game.Periods.Max(x => x.Number))
                 throw new RENTELIO.Types.Infrastructure.Messages.MessageException("You cannot register events in a later period than current");
             RENTELIO.Selderex.Client.Game.Types.EventType? type = gameevent.Type;
             if (!type.HasValue)

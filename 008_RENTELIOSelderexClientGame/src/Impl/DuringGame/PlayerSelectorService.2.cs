@@ -100,7 +100,7 @@ public class PlayerSelectorService : GameImplementationBase, IPlayerSelectorServ
     /// <summary>
     /// This is true while a time-on-ice clock client for this team's side is connected.
     /// </summary>
-    public bool UseTimeOnIce => _InfoClient.ConnectedClients.Any(x => IsHomeTeam ? x == ClientEnums.Type.TimeOnIceClockHome : x == ClientEnums.Type.TimeOnIceClockGuest);
+    public bool UseTimeOnIce => _InfoClient.ConnectedClients.Any(x => IsHomeTeam ? x == ClientEnums.Type.ToIHome : x == ClientEnums.Type.ToIGuest);
     public Team Team => _CurrentTeam.Translate();
 
     /// <summary>

@@ -9,7 +9,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
     using System;
 
     using RENTELIO.Base.Enums;
-    using RENTELIO.Base.Enums.GameEnums;
+    using static RENTELIO.Base.Enums.GameEnums;
     using RENTELIO.Selderex.Client.Common.Contracts;
     using RENTELIO.Selderex.Client.Common.Events;
     using RENTELIO.Selderex.Client.Common;
@@ -19,7 +19,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
     using RENTELIO.Selderex.Client.Game.Types;
     using RENTELIO.Types.Infrastructure.Messages;
     using RENTELIO.Types.Enums;
-    using RENTELIO.Types.Enums.ConnectionEnums;
+    using static RENTELIO.Types.Enums.ConnectionEnums;
     using System.ComponentModel;
 
     public class IntermissionService : GameImplementationBase, IIntermissionService, IGameStatusService
@@ -49,13 +49,13 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
         }
 
         /// <summary>
-        /// Game files always start with period 1 written as NOTSTARTED. When no regular periods are
+        /// Game files always start with period 1 written as NotStarted. When no regular periods are
         /// configured, the game opens straight in OT, or in GWS with length 0. Setups that allow
         /// none of these are rejected.
         /// </summary>
         private void createFirstPeriod()
         {
-            PeriodType type = PeriodType.REG;
+            PeriodType type = PeriodType.Regular;
             Int32 length = this.GamePeriodType.PeriodLength;
 
             if (this.GamePeriodType.Periods == 0)
@@ -76,7 +76,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
 				}
             }
 
-            this.LocalGameFileWriter.WritePeriodEvent(1, type, PeriodStatus.NOTSTARTED, length);
+            this.LocalGameFileWriter.WritePeriodEvent(1, type, PeriodStatus.NotStarted, length, null, null);
         }
 
         #region Event
@@ -95,12 +95,12 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
         #region IGameStatusService
 
         /// <summary>
-        /// Setup validity can only move the game between BeforeGame and Ready. Once the game has
-        /// reached Halftime or later, setup changes no longer affect its status.
+        /// Setup validity can only move the game between NotStarted and ReadyToStart. Once the game has
+        /// reached InProgress or later, setup changes no longer affect its status.
         /// </summary>
         private void beforeGameValidChanged()
         {
-            if (this.CurrentGameStatus >= GameStatus.Halftime)
+            if (this.CurrentGameStatus >= GameStatus.InProgress)
             {
                 return;
             }
@@ -113,11 +113,11 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
 
             if (valid)
             {
-                this.SetGameStatus(GameStatus.Ready);
+                this.SetGameStatus(GameStatus.ReadyToStart);
             }
             else
             {
-                this.SetGameStatus(GameStatus.BeforeGame);
+                this.SetGameStatus(GameStatus.NotStarted);
             }
         }
 
@@ -125,7 +125,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
         {
             if (this.getGameIsEnded())
             {
-                this.SetCurrentPeriodStatus(PeriodStatus.ENDED, true);
+                this.SetCurrentPeriodStatus(PeriodStatus.Ended, true);
             }
         }
 
@@ -140,7 +140,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
             // This is read before the early return, but it only matters for the REG and OT
             // branches. In OT or GWS, a goal that breaks the tie ends the game even if the period
             // is still running.
-            bool lastperiod = this.CurrentPeriod.Status == PeriodStatus.ENDED;
+            bool lastperiod = this.CurrentPeriod.Status == PeriodStatus.Ended;
 
             if (this.CurrentPeriod.Number != this.GetLastAvailablePeriod().Number)
             {
@@ -150,7 +150,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
             int hometotal = LocalGameFile.Game.Statistics.HomeStat.GoalFor;
             int guesttotal = LocalGameFile.Game.Statistics.GuestStat.GoalFor;
 
-            if (this.CurrentPeriod.Type == PeriodType.REG)
+            if (this.CurrentPeriod.Type == PeriodType.Regular)
             {
                 if (lastperiod && hometotal != guesttotal)
                 {
@@ -174,7 +174,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
 
                 // This counts only ended OT periods. With OT.Count = 2, the game ends at a tie
                 // only once both are ended, and only if shootouts are not allowed.
-                int otnumber = this.Periods.Count(x => x.Type == PeriodType.OT && x.Status == PeriodStatus.ENDED);
+                int otnumber = this.Periods.Count(x => x.Type == PeriodType.OT && x.Status == PeriodStatus.Ended);
 
                 if (lastperiod && otnumber >= this.GamePeriodType.OT.Count && !this.GamePeriodType.GWS.Allow)
                 {
@@ -198,7 +198,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
         {
             if (periodnumber <= this.GamePeriodType.Periods)
             {
-                return PeriodType.REG;
+                return PeriodType.Regular;
             }
 
             if (this.GamePeriodType.OT.Allow &&
@@ -246,9 +246,9 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
         }
 
         /// <summary>
-        /// Game status follows the period transitions. Starting a period while the game is Ready
-        /// starts the game, shown as Halftime. Ending the deciding period finishes the game.
-        /// Resetting the first period to NOTSTARTED returns the game to Ready. A broadcast is
+        /// Game status follows the period transitions. Starting a period while the game is ReadyToStart
+        /// starts the game, shown as InProgress. Ending the deciding period finishes the game.
+        /// Resetting the first period to NotStarted returns the game to ReadyToStart. A broadcast is
         /// skipped when SetGameStatus has already fired one.
         /// </summary>
         private void updateGameStatus(PeriodStatus oldStatus, bool broadcast = true)
@@ -257,35 +257,35 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
 
             // REG/OT/GWS -> Pause
 
-            if (oldStatus == PeriodStatus.NOTSTARTED &&
-                this.CurrentPeriod.Status == PeriodStatus.PAUSE)
+            if (oldStatus == PeriodStatus.NotStarted &&
+                this.CurrentPeriod.Status == PeriodStatus.InProgress)
             {
                 // Loading file / Go in Pause
 
-                if (this.CurrentGameStatus == GameStatus.Ready)
+                if (this.CurrentGameStatus == GameStatus.ReadyToStart)
                 {
-                    status = GameStatus.Halftime;
+                    status = GameStatus.InProgress;
                 }
             }
 
-            if (oldStatus == PeriodStatus.PAUSE &&
-                this.CurrentPeriod.Status == PeriodStatus.ENDED)
+            if (oldStatus == PeriodStatus.InProgress &&
+                this.CurrentPeriod.Status == PeriodStatus.Ended)
             {
                 // Pause -> End
 
                 if (this.getGameIsEnded())
                 {
-                    status = GameStatus.Finished;
+                    status = GameStatus.Ended;
                 }
             }
 
-            if (oldStatus == PeriodStatus.PAUSE &&
-                this.CurrentPeriod.Status == PeriodStatus.NOTSTARTED &&
+            if (oldStatus == PeriodStatus.InProgress &&
+                this.CurrentPeriod.Status == PeriodStatus.NotStarted &&
                 this.CurrentPeriod.IsFirstPeriod)
             {
                 // Pause -> End (deleted)
 
-                status = GameStatus.Ready;
+                status = GameStatus.ReadyToStart;
             }
 
             // SetGameStatus fires GameInformationChangedEvent itself, so returning here avoids
@@ -304,7 +304,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
 
         private Int32 getEstimatedPeriodLength(PeriodType type)
         {
-            if (type == PeriodType.REG)
+            if (type == PeriodType.Regular)
             {
                 return this.GamePeriodType.PeriodLength;
             }
@@ -327,7 +327,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
         /// </summary>
         private Int32 getActualPeriodLength()
         {
-            if (this.CurrentPeriod.Type == PeriodType.REG)
+            if (this.CurrentPeriod.Type == PeriodType.Regular)
             {
                 return this.CurrentPeriod.ActualLength;
             }
@@ -372,7 +372,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
         {
             get
             {
-                if (this.CurrentPeriod.Type == PeriodType.REG)
+                if (this.CurrentPeriod.Type == PeriodType.Regular)
                 {
                     return this.GamePeriodType.Periods * this.GamePeriodType.PeriodLength;
                 }
@@ -410,10 +410,10 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
             int messageCount = 0;
             ExecutionResult result = new ExecutionResult();
 
-            // These checks apply only when making the game Completed; every other status returns
+            // These checks apply only when making the game Official; every other status returns
             // an empty result. Shot and faceoff figures are validated when intermission statistics
             // are mandatory or when any have been entered.
-            if (newstatusenum == GameStatus.Completed)
+            if (newstatusenum == GameStatus.Official)
             {
                 var gk = this.LocalGameFile.Game.Statistics.PeriodStat.Select(x => x.Value.TranslateGKPeriodStatistic()).ToList();
                 gk.ForEach(x =>
@@ -438,7 +438,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
                         result.AddError("Enter a valid number of spectators");
                     }
 
-                    if (!this.LocalGameFile.Game.BestPlayer.Translate(BestPlayerType.North).IsValid)
+                    if (!this.LocalGameFile.Game.BestPlayer.Translate(GameEnums.BestPlayerType.Single).IsValid)
                     {
                         var severity = messageCount == 0 ? Severity.Warning : Severity.Info;
                         result.Messages.Add(new Message("No best players has been selected", severity));
@@ -457,7 +457,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
                         }
                     }
 
-                    if (this._Container.Resolve<IConnectionService>().CurrentConnectionStatus != ConnectionStatus.Connected)
+                    if (this._Container.Resolve<IConnectionService>().CurrentConnectionStatus != ConnectionStatus.Remote)
                     {
                         result.AddWarning("You are not connected to server");
                     }
@@ -475,9 +475,9 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
             }
 
             // This is captured before the status is written, because the write changes
-            // CurrentGameStatus. Ready to Halftime is the moment the game starts, and the
+            // CurrentGameStatus. ReadyToStart to InProgress is the moment the game starts, and the
             // logged-in user's display name is then set as score keeper.
-            Boolean startgame = this.CurrentGameStatus == GameStatus.Ready && newStatus == GameStatus.Halftime;
+            Boolean startgame = this.CurrentGameStatus == GameStatus.ReadyToStart && newStatus == GameStatus.InProgress;
             this.LocalGameFileWriter.WriteGameStatusEvent(newStatus);
 
             if (startgame)
@@ -489,9 +489,9 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
 
             base.FireEvent<GameInformationChangedEvent>(new GameInformationChangedEvent());
 
-            // Completed is the official state. Listeners are told only after the status has been
+            // Official is the final state. Listeners are told only after the status has been
             // written and the general change has been broadcast.
-            if (newStatus == GameStatus.Completed)
+            if (newStatus == GameStatus.Official)
             {
                 base.FireEvent<GameIsOfficialEvent>(new GameIsOfficialEvent());
             }
@@ -559,13 +559,13 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
         }
 
         /// <summary>
-        /// During regulation, this returns a freshly built NOTSTARTED placeholder for each
+        /// During regulation, this returns a freshly built NotStarted placeholder for each
         /// configured regular period, not the written periods. After regulation, only the periods
         /// actually written are available.
         /// </summary>
         public List<Period> GetAvailablePeriods()
         {
-            if (this.CurrentPeriod.Type == PeriodType.REG)
+            if (this.CurrentPeriod.Type == PeriodType.Regular)
             {
                 List<Period> ret = new List<Period>();
 
@@ -575,8 +575,8 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
                     {
                         Number = p,
                         ActualLength = this.GamePeriodType.PeriodLength,
-                        Status = PeriodStatus.NOTSTARTED,
-                        Type = PeriodType.REG,
+                        Status = PeriodStatus.NotStarted,
+                        Type = PeriodType.Regular,
                     });
                 }
 
@@ -625,7 +625,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
         /// </summary>
         public void SetNextPeriod(Boolean broadcast = true)
         {
-            if (this.CurrentPeriod.Status != PeriodStatus.ENDED)
+            if (this.CurrentPeriod.Status != PeriodStatus.Ended)
             {
                 throw new MessageException("Current period must be ended");
             }
@@ -633,7 +633,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
             int number = this.CurrentPeriod.Number + 1;
 
             PeriodType type = this.getPeriodType(number);
-            PeriodStatus status = PeriodStatus.NOTSTARTED;
+            PeriodStatus status = PeriodStatus.NotStarted;
             Int32 len = this.getEstimatedPeriodLength(type);
 
             this.LocalGameFileWriter.WritePeriodEvent(number, type, status, len, null, null);
@@ -655,7 +655,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
                 throw new MessageException("Current period is the first");
             }
 
-            if (this.CurrentPeriod.Status != PeriodStatus.NOTSTARTED)
+            if (this.CurrentPeriod.Status != PeriodStatus.NotStarted)
             {
                 throw new MessageException("Current period must be Not Started");
             }
@@ -679,20 +679,20 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
 
         public void SetCurrentPeriodStatus(PeriodStatus newstatus, Boolean broadcast = true)
         {
-            // ENDED is let through even when unchanged, so ending an already ended period writes
+            // Ended is let through even when unchanged, so ending an already ended period writes
             // it again with a fresh end time and length. standingsChanged relies on this each time
             // a goal changes the score after the last period has ended.
             if (newstatus == this.CurrentPeriod.Status &&
-                newstatus != PeriodStatus.ENDED)
+                newstatus != PeriodStatus.Ended)
             {
                 // No change, jump out
 
                 return;
             }
 
-            // A period can be reset to NOTSTARTED only when it has no recorded events, so no event
+            // A period can be reset to NotStarted only when it has no recorded events, so no event
             // is left pointing at a period that has not begun.
-            if (newstatus == PeriodStatus.NOTSTARTED && this.PeriodHasEvents(this.CurrentPeriod.Number))
+            if (newstatus == PeriodStatus.NotStarted && this.PeriodHasEvents(this.CurrentPeriod.Number))
             {
                 throw new MessageException("Please remove all events from period");
             }
@@ -702,23 +702,23 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
 
             start = this.CurrentPeriod.StartTime;
             end = this.CurrentPeriod.EndTime;
-            // For PAUSE and NOTSTARTED, the configured length is written. Only ENDED replaces it
+            // For InProgress and NotStarted, the configured length is written. Only Ended replaces it
             // with the measured length.
             int len = this.getEstimatedPeriodLength(this.CurrentPeriod.Type);
 
-            if (newstatus == PeriodStatus.NOTSTARTED)
+            if (newstatus == PeriodStatus.NotStarted)
             {
                 // Status = Not Started
 
                 // Do nothing
             }
-            else if (newstatus == PeriodStatus.PAUSE)
+            else if (newstatus == PeriodStatus.InProgress)
             {
                 // Status = Start
 
                 start = DateTime.Now.TimeOfDay;
             }
-            else if (newstatus == PeriodStatus.ENDED)
+            else if (newstatus == PeriodStatus.Ended)
             {
                 // Status = End
 
@@ -726,17 +726,17 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
                 len = this.getActualPeriodLength();
             }
 
-            // Reopening an ended period in a Finished game must first move the game back to
-            // Halftime. Otherwise updateGameStatus would see no transition it handles and the game
-            // would stay Finished with a running period.
-            if (oldStatus == PeriodStatus.ENDED &&
-                newstatus == PeriodStatus.PAUSE &&
-                this.CurrentGameStatus == GameStatus.Finished)
+            // Reopening an ended period in an Ended game must first move the game back to
+            // InProgress. Otherwise updateGameStatus would see no transition it handles and the game
+            // would stay Ended with a running period.
+            if (oldStatus == PeriodStatus.Ended &&
+                newstatus == PeriodStatus.InProgress &&
+                this.CurrentGameStatus == GameStatus.Ended)
             {
                 // Game is officiated
                 // Rollback status to before finished
 
-                this.SetGameStatus(GameStatus.Halftime);
+                this.SetGameStatus(GameStatus.InProgress);
             }
 
             this.LocalGameFileWriter.WritePeriodEvent(this.CurrentPeriod.Number, this.CurrentPeriod.Type, newstatus, len, start, end);

@@ -11,6 +11,7 @@ using RENTELIO.Statistics.SingleGame.Game.Domain;
 using RENTELIO.Statistics.SingleGame.Game.Domain.Events;
 using RENTELIO.Types.Infrastructure.Messages;
 using Period = RENTELIO.Selderex.Client.Common.CommonTypes.Period;
+using GWSShot = RENTELIO.Statistics.SingleGame.Game.Domain.Events.GWSShot;
 
 namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
 {
@@ -45,7 +46,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
             BestPlayerType = new BestPlayerType()
             {
                 IsMandatory = false,
-                Type = GameEnums.BestPlayerType.Primary
+                Type = GameEnums.BestPlayerType.Single
             };
         }
         #endregion
@@ -116,7 +117,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
                         if (LocalGameFile.Game.Setup.IntermissionStatistics.ShotsFOByPeriod)
                         {
                             // Get gws period
-                            RENTELIO.Statistics.SingleGame.Game.Domain.Period gwsPeriod = LocalGameFile.Game.Periods.SingleOrDefault(x => x.Type == GameEnums.PeriodType.Shootout);
+                            RENTELIO.Statistics.SingleGame.Game.Domain.Period gwsPeriod = LocalGameFile.Game.Periods.SingleOrDefault(x => x.Type == GameEnums.PeriodType.GWS);
 
                             // Add player period if it doesn't exist
                             if (!player.PeriodStats.Any(p => p.Period.Number == gwsPeriod.Number))
@@ -161,7 +162,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
                         if (LocalGameFile.Game.Setup.IntermissionStatistics.ShotsFOByPeriod)
                         {
                             // Get gws period
-                            RENTELIO.Statistics.SingleGame.Game.Domain.Period gwsPeriod = LocalGameFile.Game.Periods.SingleOrDefault(x => x.Type == GameEnums.PeriodType.Shootout);
+                            RENTELIO.Statistics.SingleGame.Game.Domain.Period gwsPeriod = LocalGameFile.Game.Periods.SingleOrDefault(x => x.Type == GameEnums.PeriodType.GWS);
 
                             // Add player period if it doesn't exist
                             if (!player.PeriodStats.Any(p => p.Period.Number == gwsPeriod.Number))
@@ -393,7 +394,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.Intermission
             ExecutionResult<IntermissionDTO> shotClientStats = GetShotClientGKStats();
             if (!shotClientStats.HasError)
             {
-                saveDTO.GKPeriodStatistics.Where(x => x.PeriodType != GameEnums.PeriodType.Shootout)
+                saveDTO.GKPeriodStatistics.Where(x => x.PeriodType != GameEnums.PeriodType.GWS)
                     .ToList()
                     .GetDiffs(shotClientStats.Value.GKPeriodStatistics)
                     .ForEach(x => result.AddWarning("{0}: SOG in period {1} differs from SOG in shot client", x.DisplayName, x.PeriodNumber));

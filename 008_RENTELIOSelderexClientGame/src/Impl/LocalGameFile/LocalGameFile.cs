@@ -4,15 +4,10 @@ using RENTELIO.Selderex.Client.Common.Contracts.LocalGameFile;
 using RENTELIO.Selderex.Client.Common.Impl.LocalGameFile;
 using RENTELIO.Selderex.Client.Common.Impl.SelectGame;
 using RENTELIO.Selderex.Client.Game.Contracts;
-using RENTELIO.Selderex.Server.Contracts.Services.Login;
-using RENTELIO.Selderex.Server.Types.ClientService.Statistics;
 using RENTELIO.Statistics.SingleGame.Common;
 using RENTELIO.Statistics.SingleGame.Common.Domain;
 using RENTELIO.Statistics.SingleGame.Common.Domain.Setup;
-using RENTELIO.Statistics.SingleGame.Common.Domain.StartingLineups;
-using RENTELIO.Statistics.SingleGame.Common.Enums;
 using RENTELIO.Statistics.SingleGame.Game;
-using RENTELIO.Statistics.SingleGame.Game.Actions;
 using RENTELIO.Statistics.SingleGame.Game.Domain;
 
 namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile

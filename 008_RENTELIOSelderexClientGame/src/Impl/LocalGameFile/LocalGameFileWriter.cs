@@ -8,8 +8,6 @@ using RENTELIO.Selderex.Client.Game.Types.GameEvents;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.CommonTypes.ReportManager;
 using RENTELIO.Selderex.Client.Game.Contracts;
-using RENTELIO.Selderex.Client.Game.Contracts.GameControllers;
-using RENTELIO.Statistics.SingleGame.Game.XML;
 using RENTELIO.Base;
 using RENTELIO.Selderex.Server.Types.ClientService.Game;
 using RENTELIO.Selderex.Server.Types.ClientService;
@@ -278,11 +276,12 @@ namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile
                     new XAttribute("TypeId", gameevent.OffenceTypeId),
                     getPenaltyMinutesXML(gameevent));
 
+            var penalty = new XElement("Penalty", offence);
+
             if (gameevent.OffenceCategoryId != null)
             {
-                offence.Add(new XAttribute("CategoryId", gameevent.OffenceCategoryId));
+                penalty.Add(new XAttribute("CategoryId", gameevent.OffenceCategoryId));
             }
-            var penalty = new XElement("Penalty", offence);
 
             if (gameevent.PenalizedPlayer != null)
             {
@@ -349,7 +348,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile
               
             }
             var e = new XElement("GameEvent",
-                new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.PeriodConfig.ToString()));
+                new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.PeriodSetup.ToString()));
             e.Add(peroid);
 
             addEvent(e);
@@ -358,7 +357,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile
         public void WriteJerseyChanged(PlayerDTO player, int teamid)
         {
             var e = new XElement("GameEvent",
-                new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.JerseyChanged.ToString()),
+                new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.JerseyNumber.ToString()),
                 new XAttribute("TeamId", teamid),
                 new XElement("JerseyNumber",
                     new XAttribute("PlayerId", player.Id),
@@ -370,7 +369,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile
         public void WriteJerseyChanged(int playerId, int jersey, int teamid)
         {
             var e = new XElement("GameEvent",
-                new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.JerseyChanged.ToString()),
+                new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.JerseyNumber.ToString()),
                 new XAttribute("TeamId", teamid),
                 new XElement("JerseyNumber",
                     new XAttribute("PlayerId", playerId),
@@ -397,7 +396,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile
                     new XAttribute("Id", player.Id),
                     new XAttribute("Birthdate", player.Birthdate.ToRENTELIODateFormat()),
                     new XAttribute("JerseyNumber", jerseyNumber),
-                    new XAttribute("Position", player.DefaultPosition != null ? player.DefaultPosition.Code : PlayerEnums.Position.NOT_SET.ToString()),
+                    new XAttribute("Position", player.DefaultPosition != null ? player.DefaultPosition.Code : PlayerEnums.Position.None.ToString()),
                     new XAttribute("Lastname", player.Lastname),
                     new XAttribute("Firstname", player.Firstname),
                     new XAttribute("Handed", player.Handed));
@@ -421,7 +420,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile
             }
 
             var e = new XElement("GameEvent",
-                new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.AddPlayer.ToString()),
+                new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.Player.ToString()),
                 new XAttribute("TeamId", teamid),
                 p);
 
@@ -471,7 +470,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile
         public void WriteAddTeamOfficials(List<AvailableTeamOfficial> saveList,  int teamid)
         {
             var e = new XElement("GameEvent",
-                    new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.AddOfficial.ToString()),
+                    new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.TeamOfficial.ToString()),
                     new XAttribute("TeamId", teamid));
             foreach (AvailableTeamOfficial to in saveList)
             {
@@ -518,7 +517,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile
                 return;
             }
             var e = new XElement("GameEvent",
-                    new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.GameRoster.ToString()));
+                    new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.GameOfficials.ToString()));
             var ggam = new XElement("GameOfficials");
 
             foreach (var o in offDiffList)
@@ -545,7 +544,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile
                 return;
 
             var e = new XElement("GameEvent",
-                    new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.AddReferee.ToString()));
+                    new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.Referee.ToString()));
 
             foreach (var referee in refDiffList)
             {
@@ -636,7 +635,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile
             }
 
             var e = new XElement("GameEvent",
-                new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.PeriodChanged.ToString()),
+                new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.Period.ToString()),
                 new XElement("Period", periodAttrList
                    ));
             addEvent(e);
@@ -756,7 +755,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile
 
         public void WriteBestPlayers(BestPlayerBaseDTO bestplayers)
         {
-            var e = new XElement("GameEvent", new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.Scout.ToString()));
+            var e = new XElement("GameEvent", new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.BestPlayer.ToString()));
             var b = new XElement("BP", new XAttribute("Type", (int)bestplayers.Type));
             // Only the Single best-player type is handled. Any other type throws
             // NotImplementedException before anything is written. An element for Home and for
@@ -788,7 +787,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile
 
         public void WriteGKStatistics(List<GKStatisticsDTO> gkStats)
         {
-            var e = new XElement("GameEvent", new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.GKSaves.ToString()));
+            var e = new XElement("GameEvent", new XAttribute("Type", RENTELIO.Statistics.SingleGame.Game.GameFileEvent.GKStat.ToString()));
             // Goalkeeper entries are written in order of period number. SoGA is left out when it
             // is zero or less.
             foreach(var st in gkStats.OrderBy(x => x.PeriodNumber))
@@ -819,13 +818,13 @@ namespace RENTELIO.Selderex.Client.Game.Impl.LocalGameFile
         public void WritePublishReport(RENTELIO.Types.Enums.ReportEnums.Game type, DateTime createdAt)
         {
             // The report element is built from the report type and the time it was created, then
-            // wrapped in a ReportCreated event.
-            addElement(RENTELIO.Statistics.SingleGame.Game.GameFileEvent.ReportCreated, type.ToXml(createdAt));
+            // wrapped in a PublishReport event.
+            addElement(RENTELIO.Statistics.SingleGame.Game.GameFileEvent.PublishReport, type.ToXml(createdAt));
         }
 
         public void WriteShotsFO(List<PlayerShotsFODTO> shotsFO)
         {
-            var e = getGameEventBaseElement(RENTELIO.Statistics.SingleGame.Game.GameFileEvent.GameTotalPerPlayer.ToString());
+            var e = getGameEventBaseElement(RENTELIO.Statistics.SingleGame.Game.GameFileEvent.PlayerStat.ToString());
             foreach(var st in shotsFO)
             {
                 // Players whose statistics are stored by period get one Player element for each

@@ -1,9 +1,6 @@
 using System;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Impl.SelectGame;
-using RENTELIO.Selderex.Server.Contracts.Services.Login;
-using RENTELIO.Selderex.Server.Types.ClientService.Statistics;
-using RENTELIO.Selderex.Server.Types.ServerService.Statistics;
 using RENTELIO.Statistics.SingleGame.Game;
 using RENTELIO.Selderex.Proxy.Contracts;
 using RENTELIO.Statistics.SingleGame.Common.Domain;

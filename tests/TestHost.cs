@@ -1,6 +1,11 @@
 using Prism.Regions;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Configuration;
 using RENTELIO.Selderex.Proxy;
+using Xunit;
+
+// The tests share the clock's broadcast port, the ApplicationData folder (XDG_CONFIG_HOME) and the
+// process-wide Resolver, so they run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Selderex.Tests
 {

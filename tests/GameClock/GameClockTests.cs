@@ -19,11 +19,15 @@ namespace Selderex.Tests.GameClock
     public class GameClockTests : IDisposable
     {
         const int InternalPort = 52110;
-        readonly UdpClient _Receiver = new UdpClient(new IPEndPoint(IPAddress.Loopback, InternalPort));
+        readonly UdpClient _Receiver = new UdpClient(AddressFamily.InterNetwork);
         readonly IGameClockService _Clock;
 
         public GameClockTests()
         {
+            // The clients of other tests keep listening on the port (on any address); this receiver
+            // shares it and, bound to this machine's address, gets the datagrams sent there.
+            _Receiver.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            _Receiver.Client.Bind(new IPEndPoint(IPAddress.Loopback, InternalPort));
             var container = Resolver.SetAndConfigure(new UnityContainer(), "RENTELIOSelderex.unity");
             _Clock = container.Resolve<IGameClockService>();
         }

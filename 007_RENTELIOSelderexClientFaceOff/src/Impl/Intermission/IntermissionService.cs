@@ -84,14 +84,14 @@ public class IntermissionService : FaceOffImplementationBase, IIntermissionServi
             return p.Type;
         }
 
-        // Numbers up to the configured regular count are regular; beyond that, unlimited overtime
-        // makes any higher number Extra.
+        // Numbers up to the configured regular count are regular; beyond that, allowed unlimited
+        // overtime makes any higher number overtime.
         if (periodnumber <= GamePeriodType.Periods)
         {
             return GameEnums.PeriodType.Regular;
         }
 
-        if (GamePeriodType.OT.Unlimited)
+        if (GamePeriodType.OT.Allow && GamePeriodType.OT.Unlimited)
         {
             return GameEnums.PeriodType.OT;
         }

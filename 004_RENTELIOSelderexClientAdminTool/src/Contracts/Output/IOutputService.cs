@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
 using RENTELIO.Selderex.Types.Base;
+using RENTELIO.Types.Infrastructure.Messages;
 using Format = RENTELIO.Selderex.Client.AdminTool.Types.OutputFormat.OutputFormat;
 
 namespace RENTELIO.Selderex.Client.AdminTool.Contracts.Output

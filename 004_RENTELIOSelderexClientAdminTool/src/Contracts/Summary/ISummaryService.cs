@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using RENTELIO.Selderex.Client.AdminTool.Types;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Types.Base;
+using RENTELIO.Types.Infrastructure.Messages;
 
 namespace RENTELIO.Selderex.Client.AdminTool.Contracts.Summary
 {

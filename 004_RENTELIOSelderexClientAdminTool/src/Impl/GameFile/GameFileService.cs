@@ -15,7 +15,7 @@ using RENTELIO.Types.Enums;
 using RENTELIO.Types.Infrastructure.Messages;
 
 
-namespace RENTELIO.Selderex.Client.AdminTool.Impl.GameFile
+namespace RENTELIO.Selderex.Client.AdminTool.Impl.GameFiles
 {
     /// <summary>
     /// Opens and fetches game files from the server, tracks the connection contexts opened, and
@@ -32,9 +32,9 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.GameFile
         public GameFileService(ICommonClientProxy proxy, ILoginContext context, IAdminToolServerFunctions sf)
         {
             _CommonProxy = proxy;
-            // Only a LAN client passes its server connection context; any other login opens files
+            // Only a server login passes its connection context; an offline login opens files
             // with a null context.
-            _Context = context.Type == ConnectionEnums.ConnectionType.LANClient ? context.ServerConnection.Context : null;
+            _Context = context.Type == ConnectionEnums.ConnectionType.Remote ? context.ServerConnection.Context : null;
             _serverFunctions = sf;
         }
 
@@ -55,7 +55,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.GameFile
 
         public Tuple<XDocument, ConnectionContext> TryLoadFaceOffFile(int gameid)
         {
-            return internalLoadFile(gameid, ClientEnums.Type.Faceoff);
+            return internalLoadFile(gameid, ClientEnums.Type.FaceOff);
         }
 
         public Tuple<XDocument, ConnectionContext> TryLoadShotsFile(int gameid, GameEnums.HomeGuest clienttype)

@@ -58,8 +58,8 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.InfoClient {
       }
 
       public List<ActionDisplay> GetTimeOnIceDisplays(bool onlyinvalid = false) {
-         // Only on-ice and off-ice changes are listed for both teams.
-         Func<Statistics.SingleGame.ToI.Display.DisplayEventBase, bool> filter = (x => x.EventType == GameEnums.EventTypeTOI.OnIce || x.EventType == GameEnums.EventTypeTOI.OffIce);
+         // Only the shifts (on ice to off ice) are listed for both teams.
+         Func<Statistics.SingleGame.ToI.Display.DisplayEventBase, bool> filter = (x => x.EventType == GameEnums.EventTypeTOI.Shift);
          List<ActionDisplay> hometoi = _InfoClient.ToIFileHome == null ? new List<ActionDisplay>() : _InfoClient.ToIFileHome.Game.DisplayList.Where(filter).Select(x => x.Translate()).ToList();
          List<ActionDisplay> guesttoi = _InfoClient.ToIFileGuest == null ? new List<ActionDisplay>() : _InfoClient.ToIFileGuest.Game.DisplayList.Where(filter).Select(x => x.Translate()).ToList();
          var result = hometoi.Union(guesttoi).ToList();
@@ -98,7 +98,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.InfoClient {
             return;
 
          // Only goals are marked. A save with an invalid id is left to setValidSaves.
-         foreach (var goalev in displaylist.Where(x => invalids.Any(res => res.EventId == x.Id) && x.ActionType.HasValue && x.ActionType.Value == GameEnums.ActionType.Goal)) {
+         foreach (var goalev in displaylist.Where(x => invalids.Any(res => res.EventId == x.Id) && x.ActionType.HasValue && x.ActionType.Value == GameEnums.ActionType.G)) {
             goalev.IsValid = false;
             // Any in the filter guarantees a match, so SingleOrDefault only fails here when two
             // results carry the same id.
@@ -121,7 +121,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.InfoClient {
          if (invalids == null)
             return;
 
-         foreach (var goalev in displaylist.Where(x => invalids.Any(res => res.EventId == x.Id) && x.ActionType.HasValue && x.ActionType.Value == GameEnums.ActionType.Save)) {
+         foreach (var goalev in displaylist.Where(x => invalids.Any(res => res.EventId == x.Id) && x.ActionType.HasValue && x.ActionType.Value == GameEnums.ActionType.SSG)) {
             goalev.IsValid = false;
             goalev.ErrorInfo = invalids.SingleOrDefault(x => x.EventId == goalev.Id).ErrorInfo;
          }
@@ -145,9 +145,10 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.InfoClient {
          // is re-evaluated for every display tested in the loop below.
          var invalidEvresults = invalids1.Union(invalids2);
 
-         // Only passes, rebounds and shots taken are marked. Other action types keep their flag
+         // Only the against events shared with the other team's file (body checks against and
+         // blocked shots) are marked. Other action types keep their flag
          // even when their id is reported as shared-invalid.
-         foreach (var ev in result.Where(x => invalidEvresults.Any(res => res.EventId == x.Id) && x.ActionType.HasValue && (x.ActionType.Value == GameEnums.ActionType.Pass || x.ActionType.Value == GameEnums.ActionType.Rebound || x.ActionType.Value == GameEnums.ActionType.ShotTaken))) {
+         foreach (var ev in result.Where(x => invalidEvresults.Any(res => res.EventId == x.Id) && x.ActionType.HasValue && (x.ActionType.Value == GameEnums.ActionType.BDCKA || x.ActionType.Value == GameEnums.ActionType.SBLA))) {
             ev.IsValid = false;
             // SingleOrDefault throws if both lookups report the same event id with results that
             // are not equal, so Union must have collapsed any duplicates first.

@@ -170,7 +170,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.InfoClient
             // included.
             if (!type.HasValue || type.Value == ClientEnums.Type.Game)
                 list.AddRange(getReports(_InfoClient.GameFile));
-            if (!type.HasValue || type.Value == ClientEnums.Type.Faceoff)
+            if (!type.HasValue || type.Value == ClientEnums.Type.FaceOff)
                 list.AddRange(getReports(_InfoClient.FaceOffFile));
             if (!type.HasValue || type.Value == ClientEnums.Type.ShotsHome)
                 list.AddRange(getReports(_InfoClient.ShotFileHome));

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using RENTELIO.Base.Enums.OutputEnums;
-using RENTELIO.Base.Enums.StatEntityEnums;
+using static RENTELIO.Base.Enums.OutputEnums;
+using static RENTELIO.Base.Enums.StatEntityEnums;
 using RENTELIO.Selderex.Client.AdminTool.Contracts;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.Output;
 using RENTELIO.Selderex.Client.AdminTool.Reports.Contracts;
@@ -90,7 +90,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.Output
             ExportContainer output = new ExportContainer();
             output.Data = ServerFunctions.GetAnalysisReport(groupId);
             output.Filename = "Statistics analyze " + groupName + ".xlsx";
-            output.Format = ExportFormat.excel;
+            output.Format = ExportFormat.Excel;
 
             return output;
         }
@@ -152,7 +152,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.Output
 
             // The overview document type has its own server call. Every other type uses the
             // tournament statistics XML.
-            if (format.XMLDocumentTypeId == (int)XmlDocumentType.overview)
+            if (format.XMLDocumentTypeId == (int)XmlDocumentType.Overview)
                 data = ServerFunctions.GetOverviewXML(sc);
             else
                 data = ServerFunctions.GetTournamentStatisticsXML(sc);

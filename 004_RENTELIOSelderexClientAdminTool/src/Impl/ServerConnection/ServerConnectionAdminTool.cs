@@ -8,7 +8,7 @@ using RENTELIO.Selderex.Server.Types.ClientService;
 using RENTELIO.Selderex.Server.Types.ClientService.AdminTool;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
 using RENTELIO.Selderex.Types.Base;
-using RENTELIO.Types.Enums.ConnectionEnums;
+using static RENTELIO.Types.Enums.ConnectionEnums;
 using RENTELIO.Types.Infrastructure.Messages;
 using RENTELIO.Base.Enums;
 
@@ -49,7 +49,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.ServerConnection
                 {
                     _CommonClientProxy.Ping(Context);
                 }
-                SetConnectionStatus(ConnectionStatus.Connected);
+                SetConnectionStatus(ConnectionStatus.Remote);
             }
             catch (NotLoggedOnException) // Session expired
             {
@@ -120,7 +120,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.ServerConnection
                 Context = loginresult.Context;
             }
             OnReconnect();
-            SetConnectionStatus(ConnectionStatus.Connected);
+            SetConnectionStatus(ConnectionStatus.Remote);
         }
 
         /// <summary>

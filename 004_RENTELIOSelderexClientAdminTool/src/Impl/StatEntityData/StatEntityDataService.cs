@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.StatEntityData;
 using RENTELIO.Selderex.Client.AdminTool.Types.DataExport;
 using RENTELIO.Selderex.Client.AdminTool.Types.OutputFormat;
@@ -20,6 +21,11 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.StatEntityData
         #endregion ctor
 
         #region public methods
+
+        public byte[] GetStatEntityData(int groupId)
+        {
+            return ServerFunctions.GetOutputXml(groupId, StatEntityEnums.XmlDocumentType.OfficialStatistics);
+        }
 
         public byte[] GetTournamentStatisticsXML(GameSearchCriteria sc)
         {

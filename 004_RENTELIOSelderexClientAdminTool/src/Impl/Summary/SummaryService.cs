@@ -88,7 +88,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.Summary
 
             if (CancelOperation) throw new MessageException("Operation was cancelled by user");
 
-            return _summaryReportService.GoalSummary(xdocs, ShotSummaryType.PlotChart, includeENG);
+            return _summaryReportService.GoalSummary(xdocs, ShotSummaryType.Plot, includeENG);
         }
 
         /// <summary>
@@ -123,8 +123,8 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.Summary
                 // finishes.
                 if (CancelOperation) return null;
 
-                var res = _gameFileService.TryLoadFile(gi.GameId, ClientEnums.Type.shot_0);
-                var res2 = _gameFileService.TryLoadFile(gi.GameId, ClientEnums.Type.shot_1);
+                var res = _gameFileService.TryLoadFile(gi.GameId, ClientEnums.Type.ShotsHome);
+                var res2 = _gameFileService.TryLoadFile(gi.GameId, ClientEnums.Type.ShotsGuest);
                 XDocument docHome = res.Item1;
                 XDocument docGuest = res2.Item1;
                 

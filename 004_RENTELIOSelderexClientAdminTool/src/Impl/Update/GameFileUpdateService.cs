@@ -16,8 +16,6 @@ using RENTELIO.Selderex.Server.Contracts;
 using RENTELIO.Selderex.Server.Types.ClientService;
 using RENTELIO.Selderex.Server.Types.ClientService.AdminTool;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
-using RENTELIO.Selderex.Server.Types.InternalAPI;
-using RENTELIO.Selderex.Types.ENums;
 using RENTELIO.Statistics.SingleGame.FaceOff;
 using RENTELIO.Statistics.SingleGame.Game;
 using RENTELIO.Statistics.SingleGame.Shots;
@@ -79,24 +77,24 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.Update
             // The order of this list is the order files are rewritten: game, shots home then
             // guest, time on ice home then guest, then the faceoff chart.
             if (updateparams.UpdateGameFiles)
-                loadtypes.Add(Type.game);
+                loadtypes.Add(Type.Game);
 
             if (updateparams.UpdateShotFiles)
             {
-                loadtypes.Add(Type.shot_0);
-                loadtypes.Add(Type.shot_1);
+                loadtypes.Add(Type.ShotsHome);
+                loadtypes.Add(Type.ShotsGuest);
             }
 
             if (updateparams.UpdateTOIFiles)
             {
-                loadtypes.Add(Type.toi_0);
-                loadtypes.Add(Type.toi_1);
+                loadtypes.Add(Type.ToIHome);
+                loadtypes.Add(Type.ToIGuest);
             }
 
             // The faceoff file is included by the publish-faceoff flag; there is no separate
             // update flag for it.
             if (updateparams.PublishFOReports)
-                loadtypes.Add(Type.faceoffchart);
+                loadtypes.Add(Type.FaceOff);
 
             foreach (Type t in loadtypes)
             {
@@ -107,7 +105,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.Update
                     var res = OpenGameFile(gameid, t);
                     XDocument doc = res.Item2;
                     var serverconnextion = res.Item1;
-                    _CommonClientProxy.UpdateGameFile(serverconnextion, XDocToBytes(doc));
+                    _CommonClientProxy.UpdateGameFile(serverconnextion, XDocToBytes(doc), null);
                     _CommonClientProxy.CloseGame(serverconnextion);
                 }
                 catch (Exception ex)

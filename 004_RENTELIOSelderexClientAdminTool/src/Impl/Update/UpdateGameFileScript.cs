@@ -10,13 +10,13 @@ using RENTELIO.Selderex.Client.AdminTool.Types;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Server.Types.ClientService;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
-using RENTELIO.Selderex.Types.ENums;
 using RENTELIO.Statistics.SingleGame.FaceOff;
 using RENTELIO.Statistics.SingleGame.Game;
 using RENTELIO.Statistics.SingleGame.Shots;
 using RENTELIO.Statistics.SingleGame.ToI;
 using RENTELIO.Types.Enums;
 using RENTELIO.Types.Infrastructure.Messages;
+using GameFile = RENTELIO.Statistics.SingleGame.Game.GameFile;
 
 namespace RENTELIO.Selderex.Client.AdminTool.Impl.Update
 {

@@ -8,5 +8,6 @@ namespace RENTELIO.Selderex.Types.Base
     {
         public int? Id { get; set; }
         public string Name { get; set; }
+        public string Description { get; set; }
     }
 }

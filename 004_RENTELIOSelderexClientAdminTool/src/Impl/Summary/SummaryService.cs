@@ -125,8 +125,8 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.Summary
 
                 var res = _gameFileService.TryLoadFile(gi.GameId, ClientEnums.Type.ShotsHome);
                 var res2 = _gameFileService.TryLoadFile(gi.GameId, ClientEnums.Type.ShotsGuest);
-                XDocument docHome = res.Item1;
-                XDocument docGuest = res2.Item1;
+                XDocument docHome = res?.Item1;
+                XDocument docGuest = res2?.Item1;
                 
                 if (docHome != null)
                 {

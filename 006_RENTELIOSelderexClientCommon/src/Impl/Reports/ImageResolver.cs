@@ -31,8 +31,6 @@ namespace RENTELIO.Selderex.Client.Common.Impl.Reports
             }
             try
             {
-                // Lookup lower-cases the uri, but Put stores keys unchanged, so only lower-case
-                // keys added by Put are found.
                 if (images.ContainsKey(uri.ToLower()))
                 {
                     // Empty byte arrays count as missing and give null.
@@ -53,6 +51,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.Reports
         {
             // Null data is ignored and leaves any existing entry in place.
             if (data == null) return;
+            keyUri = keyUri.ToLower();
             if (images.ContainsKey(keyUri))
             {
                 images[keyUri] = data;

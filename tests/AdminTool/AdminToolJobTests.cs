@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using ClosedXML.Excel;
+using RENTELIO.Base.Enums;
+using RENTELIO.Reports;
+using RENTELIO.Selderex.Client.AdminTool.Contracts.GameFile;
+using RENTELIO.Selderex.Client.AdminTool.Contracts.ReportManager;
+using RENTELIO.Selderex.Client.AdminTool.Contracts.Search;
+using RENTELIO.Selderex.Client.AdminTool.Contracts.Summary;
+using RENTELIO.Selderex.Client.Common.Contracts;
+using RENTELIO.Selderex.Types.Base;
+using RENTELIO.Statistics.SingleGame.Game;
+using RENTELIO.Types.Enums;
+using RENTELIO.Types.Infrastructure.Messages;
+using Selderex.Tests.Reports;
+using Selderex.Tests.Statistics;
+using Unity;
+using Unity.Resolution;
+using Xunit;
+
+namespace Selderex.Tests.AdminTool
+{
+    /// <summary>
+    /// The AdminTool's jobs as its screens call them, against the stand-in's games 9001 (GameXml's
+    /// game number and teams; shot files imported by the tests) and 9002 (a game file only).
+    /// </summary>
+    public class AdminToolJobTests : AdminToolTestBase
+    {
+        static readonly GameIdentification Game9001 = new GameIdentification { GameId = 9001, SeasonId = 25, GameNumber = 5101 };
+
+        /// <summary>A shot-file action in period 1 (home plays left); x and y in metres.</summary>
+        static string Action(string code, int team, int jersey, int goalie, int time, int x, int y) =>
+            $"""Action|TeamId="{team}" Period="1" Time="{time}"|<Action Code="{code}" PlayerJersey="{jersey}" OpponentJersey="{goalie}" GameSituation="EQ" CreatedAt="{time}" Time="{time}"{(code == "G" ? " OpponentGoals=\"0\"" : "")}><Position X="{x * 1000}" Y="{y * 1000}" /><PuckGoalPosition X="1500" Y="800" /></Action>""";
+
+        /// <summary>Game 9001's shot files, as the admin tool imports them: two home goals and a shot, one guest goal.</summary>
+        void ImportShotFiles()
+        {
+            var files = Container.Resolve<IGameFileService>();
+            foreach (var (type, doc) in new[]
+            {
+                (ClientEnums.Type.ShotsHome, GameXml.Doc(2, GameXml.SidePeriod1, Action("SSG", 1, 10, 30, 300, 52, 15), Action("G", 1, 10, 30, 300, 50, 14), Action("G", 1, 10, 30, 100, 45, 10))),
+                (ClientEnums.Type.ShotsGuest, GameXml.Doc(3, GameXml.SidePeriod1, Action("G", 2, 20, 1, 200, 10, 20))),
+            })
+            {
+                var path = Path.Combine(ConfigHome, type + ".xml");
+                doc.Save(path);
+                files.ImportGameFile(9001, (int)type, path);
+            }
+            Assert.False(files.GetMessages().HasError);
+        }
+
+        /// <summary>Goal rows of the workbook: game, teams, scorer's team, time, period, situation, rink x and y.</summary>
+        static string[] GoalRows(ExportContainer excel)
+        {
+            Assert.Equal(ExportFormat.Excel, excel.Format);
+            using var book = new XLWorkbook(new MemoryStream(excel.Data));
+            return book.Worksheet(1).RowsUsed().Skip(1)
+                .Select(r => string.Join("|", Enumerable.Range(1, 11).Select(c => r.Cell(c).GetFormattedString()))).ToArray();
+        }
+
+        IAdminToolReportService ReportsOf(int gameid)
+        {
+            var file = Container.Resolve<IGameFileService>().TryLoadGameFile(gameid).Item1;
+            return Container.Resolve<IAdminToolReportService>(new ParameterOverride("ai", new FileInfoClient { GameFile = new GameFile(file) }));
+        }
+
+        [Fact]
+        public void OnlineLogin_MakesTheServerSearchDataUsable()
+        {
+            Login();
+
+            var search = Container.Resolve<ISearchDataProvider>();
+            Assert.Equal(2, search.GetSeasons().Count);
+            Assert.Equal(new[] { "North", "South" }, search.GetDistricts().Select(x => x.Name));
+            var tournament = Assert.Single(search.GetTournaments(25, null));
+            Assert.Equal("Division 1 North", tournament.Name);
+            Assert.Equal(new[] { 51, 52 }, search.GetGroups(tournament.Id).Select(x => x.Id));
+        }
+
+        [Fact]
+        public void GoalSummaryExcel_ListsTheGoalsOfBothShotFilesByTime_AsSeenFromOneSide()
+        {
+            Login();
+            ImportShotFiles();
+
+            var excel = Container.Resolve<ISummaryService>().GoalSummaryExcel(new List<GameIdentification> { Game9001 });
+
+            // The guest, playing right, has its goal turned round to the home side's view.
+            Assert.Equal(new[]
+            {
+                "5101|1|Home HC|2|Guest HC|1|100|1|EQ|45|20",
+                "5101|1|Home HC|2|Guest HC|2|200|1|EQ|50|20",
+                "5101|1|Home HC|2|Guest HC|1|300|1|EQ|50|16",
+            }, GoalRows(excel));
+        }
+
+        [Fact]
+        public void GoalSummaryExcel_SkipsAGameWithoutShotFiles()
+        {
+            Login();
+            ImportShotFiles();
+
+            var excel = Container.Resolve<ISummaryService>().GoalSummaryExcel(new List<GameIdentification>
+            {
+                Game9001, new GameIdentification { GameId = 9002, SeasonId = 25, GameNumber = 5102 },
+            });
+
+            Assert.Equal(3, GoalRows(excel).Length);
+        }
+
+        [Fact]
+        public void GameReport_IsAPdfOfTheGameFile_WithTheGamesLogosFromTheServer()
+        {
+            Login();
+
+            var pdf = ReportsOf(9001).CreateReport(ReportEnums.Game.GameReport);
+
+            Assert.Equal((ExportFormat.PDF, "Off. Game Report.pdf"), (pdf.Format, pdf.Filename));
+            ReportFiles.PdfText(pdf.Data);
+            // The stand-in has a home and a guest team logo for game 9001.
+            var logos = Container.Resolve<IImageResolver>();
+            Assert.NotNull(logos.GetImageStream(ReportEnums.ReportLogoType.HomeTeam.ToEnumDescription()));
+            Assert.NotNull(logos.GetImageStream(ReportEnums.ReportLogoType.GuestTeam.ToEnumDescription()));
+        }
+
+        [Fact]
+        public void ShotChart_WithoutTheShotFiles_StopsWithAMessage()
+        {
+            Login();
+
+            var e = Assert.Throws<MessageException>(() => ReportsOf(9001).CreateReport(ReportEnums.Game.ShotChart));
+            Assert.Contains("Shotfiles are missing", e.Message);
+        }
+    }
+}

@@ -3,6 +3,9 @@
 // Framing protocol. The WCF client of 002 overlooks that after a message, but not on a session
 // that carried none (ProxyBase.IsAvailable opens and closes a channel, so the broadcast proxy
 // would never call), so the relay sends the End record for Mono.
+// Under load Mono's listener now and then accepts a connection and never reads it. The relay therefore
+// keeps the client's preamble and, where Mono does not acknowledge it in time, hands it to a new
+// connection; nothing but the preamble has been sent by then, so the client sees one connection.
 using System;
 using System.IO;
 using System.Net;
@@ -37,15 +40,25 @@ namespace SelderexServer
             }) { IsBackground = true }.Start();
         }
 
+        const int PreambleEnd = 0x0C;
+        const int PreambleAck = 0x0B;
+        const int Connects = 4;
+        static readonly TimeSpan AckWait = TimeSpan.FromSeconds(3);
+
         void Relay(TcpClient client)
         {
             using (client)
-            using (var server = new TcpClient())
             {
+                TcpClient server = null;
                 try
                 {
-                    server.Connect(_Server);
-                    client.NoDelay = server.NoDelay = true;
+                    client.NoDelay = true;
+                    var preamble = ReadPreamble(client.GetStream());
+                    for (int i = 0; i < Connects && server == null; i++)
+                        server = Acknowledged(preamble, client.GetStream());
+                    if (server == null)
+                        return;
+                    server.NoDelay = true;
 
                     var clientEnded = new ManualResetEvent(false);
                     var upstream = new Thread(() =>
@@ -74,6 +87,53 @@ namespace SelderexServer
                 catch (SocketException)
                 {
                 }
+                finally
+                {
+                    server?.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The client's records up to the end of its preamble (version, mode, via, encoding).
+        /// </summary>
+        static byte[] ReadPreamble(Stream client)
+        {
+            var preamble = new MemoryStream();
+            using (var ignored = new ManualResetEvent(false))
+            {
+                int type;
+                do
+                {
+                    type = CopyRecord(client, preamble, ignored);
+                } while (type >= 0 && type != PreambleEnd);
+            }
+            return preamble.ToArray();
+        }
+
+        /// <summary>
+        /// Connects to Mono, sends it the preamble and passes its acknowledgement to the client;
+        /// null where Mono leaves the connection unread.
+        /// </summary>
+        TcpClient Acknowledged(byte[] preamble, Stream client)
+        {
+            var server = new TcpClient();
+            try
+            {
+                server.Connect(_Server);
+                server.GetStream().Write(preamble, 0, preamble.Length);
+                server.Client.ReceiveTimeout = (int)AckWait.TotalMilliseconds;
+                var ack = server.GetStream().ReadByte();
+                server.Client.ReceiveTimeout = 0;
+                if (ack < 0)
+                    throw new EndOfStreamException();
+                client.WriteByte((byte)ack);
+                return server;
+            }
+            catch (IOException)
+            {
+                server.Close();
+                return null;
             }
         }
 
@@ -83,30 +143,40 @@ namespace SelderexServer
         /// </summary>
         static void CopyRecords(Stream client, Stream server, ManualResetEvent ended)
         {
-            int type;
-            while ((type = client.ReadByte()) >= 0)
+            while (CopyRecord(client, server, ended) >= 0)
             {
-                if (type == EndRecord)
-                    ended.Set();
-                server.WriteByte((byte)type);
-                switch (type)
-                {
-                    case 0x00: // version
-                        Copy(client, server, 2);
-                        break;
-                    case 0x01: // mode
-                    case 0x03: // known encoding
-                        Copy(client, server, 1);
-                        break;
-                    case 0x0B: // preamble ack
-                    case 0x0C: // preamble end
-                    case EndRecord:
-                        break;
-                    default: // via, extensible encoding, sized envelope, fault, upgrade: size-prefixed
-                        Copy(client, server, CopySize(client, server));
-                        break;
-                }
             }
+        }
+
+        /// <summary>
+        /// Copies one record and gives its type; -1 when the client has closed.
+        /// </summary>
+        static int CopyRecord(Stream client, Stream server, ManualResetEvent ended)
+        {
+            int type = client.ReadByte();
+            if (type < 0)
+                return type;
+            if (type == EndRecord)
+                ended.Set();
+            server.WriteByte((byte)type);
+            switch (type)
+            {
+                case 0x00: // version
+                    Copy(client, server, 2);
+                    break;
+                case 0x01: // mode
+                case 0x03: // known encoding
+                    Copy(client, server, 1);
+                    break;
+                case PreambleAck:
+                case PreambleEnd:
+                case EndRecord:
+                    break;
+                default: // via, extensible encoding, sized envelope, fault, upgrade: size-prefixed
+                    Copy(client, server, CopySize(client, server));
+                    break;
+            }
+            return type;
         }
 
         /// <summary>

@@ -10,6 +10,8 @@ using RENTELIO.Selderex.Client.AdminTool.Contracts.GameFile;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.ReportManager;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.Search;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.Summary;
+using RENTELIO.Selderex.Client.AdminTool.Contracts.Update;
+using RENTELIO.Selderex.Client.AdminTool.Types;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Types.Base;
 using RENTELIO.Statistics.SingleGame.Game;
@@ -133,6 +135,22 @@ namespace Selderex.Tests.AdminTool
 
             var e = Assert.Throws<MessageException>(() => ReportsOf(9001).CreateReport(ReportEnums.Game.ShotChart));
             Assert.Contains("Shotfiles are missing", e.Message);
+        }
+
+        [Fact]
+        public void PublishingTheGameReportsOfAGameWithoutStationFiles_PublishesThePlayerSummary()
+        {
+            Login();
+
+            Container.Resolve<IGameFileUpdateService>().PublishReports(9002, new GameUpdateParameters
+            {
+                PublishGameReports = true, PublishShotsReports = true, PublishFOReports = true, PublishTOIReports = true,
+            });
+
+            // Each published report is recorded in the game file written back to the server.
+            var published = Container.Resolve<IGameFileService>().TryLoadGameFile(9002).Item1.Descendants("GameEvent")
+                .Where(e => (string)e.Attribute("Type") == "PublishReport").Select(e => (int)e.Element("Report").Attribute("TypeId"));
+            Assert.Equal(new[] { (int)ReportEnums.Game.PlayerSummary }, published);
         }
     }
 }

@@ -108,5 +108,19 @@ namespace Selderex.Tests.Shots
             Assert.Equal("You cannot edit shots for the other team", refused.Messages.Single().Label);
             Assert.Empty(SavedFile.Descendants("Action"));
         }
+
+        [Fact]
+        public void TheNextPeriodIsSetWithoutAConnectedInfoChannel()
+        {
+            var periods = Container.Resolve<IIntermissionService>();
+            periods.SetCurrentPeriodStatus(GameEnums.PeriodStatus.Ended);
+
+            // As the program's next-period command does it: validation first.
+            Assert.False(periods.ValidateSetNextPeriod().HasMessages);
+            periods.SetNextPeriod();
+
+            Assert.Equal(2, periods.CurrentPeriod.Number);
+            Assert.Equal(2, Saved.Periods.Count);
+        }
     }
 }

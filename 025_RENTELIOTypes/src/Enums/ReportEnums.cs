@@ -50,6 +50,7 @@ namespace RENTELIO.Types.Enums
             DefaultPlayerSummary = 8,
             Report_playerStatistics = DefaultPlayerSummary,
             PlayerSummary = DefaultPlayerSummary,
+            Summary = DefaultPlayerSummary,
 
             [Description("Official Game Report")]
             DefaultOfficialGameReport = 9,
@@ -145,9 +146,6 @@ namespace RENTELIO.Types.Enums
 
             [Description("Before Game Time On Ice")]
             BeforeGameTOI = 34,
-
-            [Description("Summary")]
-            Summary = 35,
 
             [Description("Summary Time On Ice")]
             SummaryTOI = 36,

@@ -152,13 +152,11 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.Update
         {
             if (!_GameUpdateParams.PublishTOIReports) return;
 
-            // Both loads are dereferenced without a null check, so this step expects the service
-            // to return a tuple even when the document is missing.
             var res = _GameFileService.TryLoadToIFile(_GameId, GameEnums.HomeGuest.Guest);
             var res2 = _GameFileService.TryLoadToIFile(_GameId, GameEnums.HomeGuest.Home);
 
-            XDocument docGuest = res.Item1;
-            XDocument docHome = res2.Item1;
+            XDocument docGuest = res?.Item1;
+            XDocument docHome = res2?.Item1;
 
             if (docHome == null || docGuest == null)
             {
@@ -228,8 +226,8 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.Update
             var res = _GameFileService.TryLoadShotsFile(_GameId, GameEnums.HomeGuest.Guest);
             var res2 = _GameFileService.TryLoadShotsFile(_GameId, GameEnums.HomeGuest.Home);
 
-            XDocument docGuest = res.Item1;
-            XDocument docHome = res2.Item1;
+            XDocument docGuest = res?.Item1;
+            XDocument docHome = res2?.Item1;
 
             // The files are loaded even when only the faceoff flag is set, but shot reports are
             // published and shot files kept only with the shots flag.
@@ -264,7 +262,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.Update
 
             var res = _GameFileService.TryLoadFaceOffFile(_GameId);
 
-            XDocument doc = res.Item1;
+            XDocument doc = res?.Item1;
 
             if (!_GameUpdateParams.PublishFOReports) return;
             if (doc == null) return;

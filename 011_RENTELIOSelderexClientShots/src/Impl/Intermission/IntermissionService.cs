@@ -180,7 +180,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.Intermission
             ExecutionResult result = new ExecutionResult();
             // A mismatch with the game client is only a warning, so it does not block moving to
             // the next period.
-            if (_InfoClient.ConnectedClients.Any( x => x == RENTELIO.Base.Enums.ClientEnums.Type.Game ))
+            if (_InfoClient != null && _InfoClient.ConnectedClients != null && _InfoClient.ConnectedClients.Any( x => x == RENTELIO.Base.Enums.ClientEnums.Type.Game ))
             {
                 //Kolla mot gamevalidatorn.
                 var homegoals = LocalGameFile.Game.IsHomeClient
@@ -208,7 +208,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.Intermission
         private ExecutionResult checkMyGoalsAgainstOther()
         {
             ExecutionResult result = new ExecutionResult();
-            if (_InfoClient.ConnectedClients.Any(x => x == (LocalGameFile.Game.IsHomeClient ? RENTELIO.Base.Enums.ClientEnums.Type.ShotsGuest : RENTELIO.Base.Enums.ClientEnums.Type.ShotsHome)))
+            if (_InfoClient != null && _InfoClient.ConnectedClients != null && _InfoClient.ConnectedClients.Any(x => x == (LocalGameFile.Game.IsHomeClient ? RENTELIO.Base.Enums.ClientEnums.Type.ShotsGuest : RENTELIO.Base.Enums.ClientEnums.Type.ShotsHome)))
             {
                 //Kolla mot andra shotclienten
                 int mygoals = LocalGameFile.Game.IsHomeClient

@@ -45,18 +45,40 @@ namespace SelderexServer
         }
 
         /// <summary>
-        /// The group's games and teams as XML (not compressed); xmlDocId is the
-        /// StatEntityEnums.XmlDocumentType asked for.
+        /// The group's document of the StatEntityEnums.XmlDocumentType asked for, as XML (not
+        /// compressed): the team rosters in the form 005's PDFReportService reads them, any other
+        /// type the group's games and teams.
         /// </summary>
         public ExecutionResult<byte[]> GetStatEntityXML(ConnectionContext context, int entityId, int xmlDocId)
         {
             return Answer(context, s =>
             {
                 var group = Find(Groups(), "Group", entityId);
+                var teams = All("Teams", "Team").Where(x => x.ReadAInt("GroupId") == entityId).ToList();
+                var about = new[] { new XAttribute("GroupId", entityId), new XAttribute("GroupName", group.ReadAString("Name")), new XAttribute("XmlDocumentType", xmlDocId) };
+                if (xmlDocId == (int)StatEntityEnums.XmlDocumentType.TeamRosters)
+                    return TeamRostersXml(teams, about);
+
                 var games = All("Games", "Game").Where(x => x.ReadAInt("GroupId") == entityId);
-                return StatisticsXml(games, All("Teams", "Team").Where(x => x.ReadAInt("GroupId") == entityId),
-                    new XAttribute("GroupId", entityId), new XAttribute("GroupName", group.ReadAString("Name")), new XAttribute("XmlDocumentType", xmlDocId));
+                return StatisticsXml(games, teams, about);
             });
+        }
+
+        /// <summary>
+        /// The venues with their contacts and the teams with their venue (TeamVenues, and Default
+        /// for the one they play at), players and officials, under Codes.
+        /// </summary>
+        byte[] TeamRostersXml(List<XElement> teams, XAttribute[] about)
+        {
+            return ToBytes(new XElement("TeamRosters", about,
+                new XElement("Codes",
+                    new XElement("Venues", All("Venues", "Venue").Select(x => new XElement(x))),
+                    new XElement("Teams", teams.Select(x => new XElement("Team",
+                        x.Attributes(),
+                        new XElement("TeamVenues", new XElement("Venue", new XAttribute("Id", x.ReadAInt("VenueId")))),
+                        new XElement("Default", new XElement("Venue", new XAttribute("Id", x.ReadAInt("VenueId")))),
+                        new XElement("Players", x.Elements("Player").Select(p => new XElement(p))),
+                        new XElement("Officials", x.Elements("Official").Select(o => new XElement(o)))))))));
         }
 
         public ExecutionResult<List<OutputFormat>> GetOutputFormats(ConnectionContext context, int groupid)

@@ -82,9 +82,12 @@ namespace SelderexServer
                 }).ToList());
         }
 
+        /// <summary>
+        /// The Game program (008 TeamService) asks with the team's TournamentTeamId.
+        /// </summary>
         public ExecutionResult<List<ClubTag>> GetClubTags(ConnectionContext context, int ttgid)
         {
-            return Answer(context, s => TeamElement(ttgid).Elements("ClubTag").Select(x => new ClubTag
+            return Answer(context, s => Find(All("Teams", "Team"), "Team", "TournamentTeamId", ttgid).Elements("ClubTag").Select(x => new ClubTag
             {
                 Id = x.ReadAInt("Id"),
                 ClubId = x.ReadAInt("ClubId"),

@@ -180,7 +180,12 @@ namespace SelderexServer
 
         static XElement Find(IEnumerable<XElement> items, string objectname, int id)
         {
-            var found = items.SingleOrDefault(x => x.ReadAInt("Id") == id);
+            return Find(items, objectname, "Id", id);
+        }
+
+        static XElement Find(IEnumerable<XElement> items, string objectname, string key, int id)
+        {
+            var found = items.SingleOrDefault(x => x.ReadAInt(key) == id);
             if (found == null)
                 throw new NotFoundException(objectname, id);
             return found;
@@ -222,12 +227,22 @@ namespace SelderexServer
 
         /// <summary>
         /// A file for a client type the game has none of yet: the data file's game information
-        /// under that client type.
+        /// under that client type. The Shots, FaceOff and ToI files carry their players' Position
+        /// and Line as numbers (024's parsers of these files; ToI reads them as integers), the
+        /// Game file by name.
         /// </summary>
         byte[] NewGameFile(int gameId, ClientEnums.Type type)
         {
             var gamedata = new XElement(GameElement(gameId).Element("GameFile").Element("GameData"));
             gamedata.SetAttributeValue("ClientType", (int)type);
+            if (type != ClientEnums.Type.Game)
+            {
+                foreach (var player in gamedata.Element("GameInformation").Element("Teams").Descendants("Player"))
+                {
+                    player.SetAttributeValue("Position", (int)player.ReadAEnum<PlayerEnums.Position>("Position"));
+                    player.SetAttributeValue("Line", (int)player.ReadAEnum<PlayerEnums.Line>("Line"));
+                }
+            }
             return ToBytes(gamedata);
         }
 

@@ -7,8 +7,10 @@ using ClosedXML.Excel;
 using RENTELIO.Base.Enums;
 using RENTELIO.Reports;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.GameFile;
+using RENTELIO.Selderex.Client.AdminTool.Contracts.Output;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.ReportManager;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.Search;
+using RENTELIO.Selderex.Client.AdminTool.Contracts.StatEntityData;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.Summary;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Types.Base;
@@ -124,6 +126,20 @@ namespace Selderex.Tests.AdminTool
             var logos = Container.Resolve<IImageResolver>();
             Assert.NotNull(logos.GetImageStream(ReportEnums.ReportLogoType.HomeTeam.ToEnumDescription()));
             Assert.NotNull(logos.GetImageStream(ReportEnums.ReportLogoType.GuestTeam.ToEnumDescription()));
+        }
+
+        [Fact]
+        public void TeamRosterPreview_IsAPdfOfTheGroupsRosterDocument()
+        {
+            Login();
+
+            // The PDF Reports screen lists a group's formats under the tab of their group.
+            var format = Container.Resolve<IStatEntityDataService>().GetOutputFormats(51).Single(x => x.GroupEnum == OutputEnums.OutputFormatGroupEnums.AdminTool.TeamRoster);
+            Assert.Equal(OutputEnums.OutputFormatEnums.AdminToolOutputFormatEnum.TeamRoster, format.Enum);
+            var pdf = Container.Resolve<IOutputService>().GetOutput(51, format);
+
+            Assert.Equal((ExportFormat.PDF, "Team rosters.pdf"), (pdf.Format, pdf.Filename));
+            ReportFiles.PdfText(pdf.Data);
         }
 
         [Fact]

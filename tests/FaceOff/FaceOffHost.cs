@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Contracts.LocalGameFile;
 using RENTELIO.Selderex.Client.FaceOff.Contracts.DuringGame;
-using RENTELIO.Selderex.Client.Infrastructure;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Configuration;
 using RENTELIO.Statistics.SingleGame.FaceOff;
 using RENTELIO.Types.Enums;
@@ -54,7 +53,7 @@ namespace Selderex.Tests.FaceOff
         /// <summary>A start of the FaceOff program of its own, as after a restart.</summary>
         protected static IUnityContainer StartProgram()
         {
-            return Resolver.SetAndConfigure(new UnityContainer(), "RENTELIOSelderex.FaceOff.unity");
+            return StartProgram("RENTELIOSelderex.FaceOff.unity");
         }
 
         /// <summary>What the user does after the start: log in offline, then open the game's local file.</summary>

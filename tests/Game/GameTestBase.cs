@@ -7,7 +7,6 @@ using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Contracts.LocalGameFile;
 using RENTELIO.Selderex.Client.Game.Contracts;
-using RENTELIO.Selderex.Client.Infrastructure;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Configuration;
 using GameFile = RENTELIO.Statistics.SingleGame.Game.GameFile;
 using RENTELIO.Types.Enums;
@@ -47,7 +46,7 @@ namespace Selderex.Tests.Game
 
         protected GameTestBase()
         {
-            Container = Resolver.SetAndConfigure(new UnityContainer(), "RENTELIOSelderex.Game.unity");
+            Container = StartProgram("RENTELIOSelderex.Game.unity");
 
             Directory.CreateDirectory(Path.GetDirectoryName(Config.UsersFileName));
             new XDocument(new XElement("Users", new XElement("User", new XAttribute("Id", 7), new XAttribute("Username", "anna"),

@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Contracts.LocalGameFile;
-using RENTELIO.Selderex.Client.Infrastructure;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Configuration;
 using RENTELIO.Types.Enums;
 using RENTELIO.Types.Extensions;
@@ -33,7 +32,7 @@ namespace Selderex.Tests.Shots
 
         protected OpenGameTestBase(string section, XDocument gamefile)
         {
-            Container = Resolver.SetAndConfigure(new UnityContainer(), section);
+            Container = StartProgram(section);
 
             Directory.CreateDirectory(Path.GetDirectoryName(Config.UsersFileName));
             new XDocument(new XElement("Users", new XElement("User", new XAttribute("Id", 7), new XAttribute("Username", "anna"),

@@ -14,8 +14,8 @@ namespace RENTELIO.Selderex.Gui.Infrastructure.Contracts
         void Alert(string message, string caption);
         OkCancelResult ConfirmDefaultDialog(string message);
         OkCancelResult ConfirmDefaultDialog(string message, string caption);
-        YesNoCancelResult Confirm(string message, bool showCancelButton, string yesBtnText = null, string noBtnText = null);
-        YesNoCancelResult Confirm(ExecutionResult er, string message, bool showCancelButton);
+        YesNoCancelResult Confirm(string message, bool showCancelButton = false, string yesBtnText = null, string noBtnText = null);
+        YesNoCancelResult Confirm(ExecutionResult er, string message, bool showCancelButton = false);
 
         void ShowInformation(string infotext, string header =null);
         void ShowException(System.Exception ex);

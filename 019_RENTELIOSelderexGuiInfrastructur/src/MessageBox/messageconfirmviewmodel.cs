@@ -1,3 +1,4 @@
+using System;
 using Prism.Commands;
 using System.Collections.Generic;
 using System.Windows;
@@ -202,7 +203,7 @@ namespace RENTELIO.Selderex.Gui.Infrastructure.MessageBox
                 var message = Translator.Translate(msg);
                 switch (msg.Severity)
                 {
-                    case RENTELIO.Types.Infrastructure.Messages.Severity.Information:
+                    case RENTELIO.Types.Infrastructure.Messages.Severity.Info:
                         TMP.Add(new Item { IsInfo = true, Text = message });
                         break;
                     case RENTELIO.Types.Infrastructure.Messages.Severity.Warning:

@@ -72,7 +72,7 @@ namespace RENTELIO.Selderex.Gui.Infrastructure.MessageBox
                 var message = translator.Translate(msg);
                 switch (msg.Severity)
                 {
-                    case RENTELIO.Types.Infrastructure.Messages.Severity.Information:
+                    case RENTELIO.Types.Infrastructure.Messages.Severity.Info:
                         TMP.Add(new Item { IsInfo = true, Text = message });
                         break;
                     case RENTELIO.Types.Infrastructure.Messages.Severity.Warning:

@@ -1,3 +1,4 @@
+using System;
 using Prism.Commands;
 using System.Windows;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;

@@ -42,12 +42,12 @@ namespace Prism.Regions
 
         public void Remove(object view)
         {
-            _activeViews.Remove(view);
             if (!_views.Remove(view))
                 throw new ArgumentException("The view is not in region '" + Name + "'.", "view");
+            _activeViews.Remove(view);
         }
 
-        public void Activate(object view)
+        public virtual void Activate(object view)
         {
             CheckContains(view);
             if (!_activeViews.Contains(view))

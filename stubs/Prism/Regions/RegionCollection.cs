@@ -9,11 +9,26 @@ namespace Prism.Regions
     public class RegionCollection : IRegionCollection
     {
         private readonly List<IRegion> _regions = new List<IRegion>();
+        private readonly Action _updatingRegions;
+
+        public RegionCollection()
+        {
+        }
+
+        /// <summary>
+        /// updatingRegions runs before each lookup (indexer, ContainsRegionWithName, enumeration), so
+        /// that regions whose controls have appeared meanwhile are registered first.
+        /// </summary>
+        public RegionCollection(Action updatingRegions)
+        {
+            _updatingRegions = updatingRegions;
+        }
 
         public IRegion this[string regionName]
         {
             get
             {
+                OnUpdatingRegions();
                 lock (_regions)
                 {
                     var region = Find(regionName);
@@ -52,6 +67,7 @@ namespace Prism.Regions
 
         public bool ContainsRegionWithName(string regionName)
         {
+            OnUpdatingRegions();
             lock (_regions)
             {
                 return Find(regionName) != null;
@@ -63,6 +79,7 @@ namespace Prism.Regions
         /// </summary>
         public IEnumerator<IRegion> GetEnumerator()
         {
+            OnUpdatingRegions();
             lock (_regions)
             {
                 return new List<IRegion>(_regions).GetEnumerator();
@@ -72,6 +89,12 @@ namespace Prism.Regions
         IEnumerator IEnumerable.GetEnumerator()
         {
             return GetEnumerator();
+        }
+
+        private void OnUpdatingRegions()
+        {
+            if (_updatingRegions != null)
+                _updatingRegions();
         }
 
         private IRegion Find(string regionName)

@@ -1,0 +1,346 @@
+// Stand-in for Prism (not served): Prism.Regions.RegionManager, the shell's regions: the attached
+// properties RegionName and RegionManager, region creation for ContentControl and ItemsControl hosts,
+// views registered with a region, and navigation by view name.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using Unity;
+
+namespace Prism.Regions
+{
+    public class RegionManager : IRegionManager
+    {
+        public static readonly DependencyProperty RegionNameProperty = DependencyProperty.RegisterAttached(
+            "RegionName", typeof(string), typeof(RegionManager), new PropertyMetadata(OnRegionNameChanged));
+
+        public static readonly DependencyProperty RegionManagerProperty = DependencyProperty.RegisterAttached(
+            "RegionManager", typeof(IRegionManager), typeof(RegionManager), null);
+
+        /// <summary>
+        /// Controls that have a region name but no region yet, because no region manager was found
+        /// above them (see UpdateRegions).
+        /// </summary>
+        private static readonly List<WeakReference<DependencyObject>> _pendingHosts = new List<WeakReference<DependencyObject>>();
+
+        private readonly IUnityContainer _container;
+        private readonly RegionCollection _regions = new RegionCollection(UpdateRegions);
+        private readonly Dictionary<string, List<Type>> _registeredViews = new Dictionary<string, List<Type>>();
+
+        /// <summary>
+        /// The latest navigation request per region; a confirmation that comes back for an older
+        /// request cancels that request.
+        /// </summary>
+        private readonly ConditionalWeakTable<IRegion, object> _navigationAttempts = new ConditionalWeakTable<IRegion, object>();
+
+        public RegionManager(IUnityContainer container)
+        {
+            _container = container;
+        }
+
+        public IRegionCollection Regions
+        {
+            get { return _regions; }
+        }
+
+        public static void SetRegionName(DependencyObject regionTarget, string regionName)
+        {
+            regionTarget.SetValue(RegionNameProperty, regionName);
+        }
+
+        public static string GetRegionName(DependencyObject regionTarget)
+        {
+            return (string)regionTarget.GetValue(RegionNameProperty);
+        }
+
+        /// <summary>
+        /// The manager whose regions the controls in and below target join.
+        /// </summary>
+        public static void SetRegionManager(DependencyObject target, IRegionManager value)
+        {
+            target.SetValue(RegionManagerProperty, value);
+        }
+
+        public static IRegionManager GetRegionManager(DependencyObject target)
+        {
+            return (IRegionManager)target.GetValue(RegionManagerProperty);
+        }
+
+        /// <summary>
+        /// Creates the region of each waiting control that now has a region manager on itself or
+        /// above it (logical tree, else visual tree) and adds it to that manager. Runs when such a
+        /// control is loaded and before every lookup in a manager's Regions.
+        /// </summary>
+        public static void UpdateRegions()
+        {
+            foreach (var reference in _pendingHosts.ToArray())
+            {
+                DependencyObject host;
+                if (!reference.TryGetTarget(out host))
+                {
+                    _pendingHosts.Remove(reference);
+                    continue;
+                }
+                if (!host.CheckAccess())
+                    continue;
+                var manager = FindRegionManager(host);
+                if (manager == null || !_pendingHosts.Remove(reference))
+                    continue;
+                CreateRegion(host, GetRegionName(host), manager);
+            }
+        }
+
+        internal IRegionManager RegisterViewWithRegion(string regionName, Type viewType)
+        {
+            List<Type> viewTypes;
+            if (!_registeredViews.TryGetValue(regionName, out viewTypes))
+            {
+                viewTypes = new List<Type>();
+                _registeredViews.Add(regionName, viewTypes);
+            }
+            viewTypes.Add(viewType);
+            if (Regions.ContainsRegionWithName(regionName))
+                Regions[regionName].Add(_container.Resolve(viewType, null));
+            return this;
+        }
+
+        /// <summary>
+        /// target is a view name, optionally with a query ("GoalView?SelectedEventId=3"). The active
+        /// views (and their view models) that implement IConfirmNavigationRequest are asked first; then
+        /// the active views are told OnNavigatedFrom, the target view is found in the region (a view of
+        /// that type name, or of the type registered under the name, whose IsNavigationTarget does not
+        /// refuse) or resolved from the container and added, activated and told OnNavigatedTo.
+        /// An empty name only deactivates the active views. The callback gets false when the region
+        /// does not exist, a confirmation refuses, nothing is registered under the name, or a step
+        /// throws.
+        /// </summary>
+        internal void RequestNavigate(string regionName, string target, Action<NavigationResult> navigationCallback, NavigationParameters navigationParameters)
+        {
+            if (navigationCallback == null)
+                navigationCallback = result => { };
+
+            int queryStart = target.IndexOf('?');
+            string viewName = queryStart < 0 ? target : target.Substring(0, queryStart);
+            var parameters = new NavigationParameters(queryStart < 0 ? null : target.Substring(queryStart));
+            if (navigationParameters != null)
+            {
+                foreach (var parameter in navigationParameters)
+                {
+                    parameters.Add(parameter.Key, parameter.Value);
+                }
+            }
+            var context = new NavigationContext(parameters);
+
+            if (!Regions.ContainsRegionWithName(regionName))
+            {
+                navigationCallback(new NavigationResult(context, false));
+                return;
+            }
+            var region = Regions[regionName];
+            var attempt = new object();
+            _navigationAttempts.AddOrUpdate(region, attempt);
+
+            var confirmers = new List<IConfirmNavigationRequest>();
+            foreach (var activeView in region.ActiveViews.ToArray())
+            {
+                ViewAndViewModelAction<IConfirmNavigationRequest>(activeView, confirmers.Add);
+            }
+            ConfirmNavigation(region, attempt, confirmers, 0, context, viewName, navigationCallback);
+        }
+
+        private void ConfirmNavigation(IRegion region, object attempt, List<IConfirmNavigationRequest> confirmers, int index,
+            NavigationContext context, string viewName, Action<NavigationResult> navigationCallback)
+        {
+            if (index == confirmers.Count)
+            {
+                ExecuteNavigation(region, context, viewName, navigationCallback);
+                return;
+            }
+            confirmers[index].ConfirmNavigationRequest(context, canNavigate =>
+            {
+                object current;
+                if (canNavigate && _navigationAttempts.TryGetValue(region, out current) && current == attempt)
+                    ConfirmNavigation(region, attempt, confirmers, index + 1, context, viewName, navigationCallback);
+                else
+                    navigationCallback(new NavigationResult(context, false));
+            });
+        }
+
+        private void ExecuteNavigation(IRegion region, NavigationContext context, string viewName, Action<NavigationResult> navigationCallback)
+        {
+            bool navigated;
+            try
+            {
+                foreach (var activeView in region.ActiveViews.ToArray())
+                {
+                    ViewAndViewModelAction<INavigationAware>(activeView, n => n.OnNavigatedFrom(context));
+                }
+
+                if (viewName.Length == 0)
+                {
+                    foreach (var activeView in region.ActiveViews.ToArray())
+                    {
+                        region.Deactivate(activeView);
+                    }
+                    navigated = true;
+                }
+                else
+                {
+                    var view = FindOrCreateView(region, viewName, context);
+                    navigated = view != null;
+                    if (navigated)
+                    {
+                        region.Activate(view);
+                        ViewAndViewModelAction<INavigationAware>(view, n => n.OnNavigatedTo(context));
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                navigated = false;
+            }
+            navigationCallback(new NavigationResult(context, navigated));
+        }
+
+        private object FindOrCreateView(IRegion region, string viewName, NavigationContext context)
+        {
+            // A view is registered as object under the name that navigation asks for; a view already
+            // in the region is found by its full or short type name.
+            var registration = _container.Registrations.FirstOrDefault(r => r.RegisteredType == typeof(object) && r.Name == viewName);
+            var candidates = region.Views.Where(v => v.GetType().Name == viewName || v.GetType().FullName == viewName).ToList();
+            if (candidates.Count == 0 && registration != null)
+                candidates = region.Views.Where(v => v.GetType() == registration.MappedToType).ToList();
+
+            foreach (var candidate in candidates)
+            {
+                bool isTarget = true;
+                ViewAndViewModelAction<INavigationAware>(candidate, n => isTarget &= n.IsNavigationTarget(context));
+                if (isTarget)
+                    return candidate;
+            }
+
+            if (registration == null)
+                return null;
+            var view = _container.Resolve(typeof(object), registration.Name);
+            region.Add(view);
+            return view;
+        }
+
+        /// <summary>
+        /// Runs the action on the view if it is a T, then on its DataContext if that is a T.
+        /// </summary>
+        private static void ViewAndViewModelAction<T>(object view, Action<T> action) where T : class
+        {
+            var viewAsT = view as T;
+            if (viewAsT != null)
+                action(viewAsT);
+            var element = view as FrameworkElement;
+            var viewModelAsT = element == null ? null : element.DataContext as T;
+            if (viewModelAsT != null && !ReferenceEquals(viewModelAsT, viewAsT))
+                action(viewModelAsT);
+        }
+
+        private static void OnRegionNameChanged(DependencyObject host, DependencyPropertyChangedEventArgs e)
+        {
+            if (DesignerProperties.GetIsInDesignMode(host) || e.NewValue == null)
+                return;
+            _pendingHosts.Add(new WeakReference<DependencyObject>(host));
+            var element = host as FrameworkElement;
+            if (element != null)
+                element.Loaded += (sender, args) => UpdateRegions();
+        }
+
+        private static IRegionManager FindRegionManager(DependencyObject element)
+        {
+            while (element != null)
+            {
+                var manager = GetRegionManager(element);
+                if (manager != null)
+                    return manager;
+                element = LogicalTreeHelper.GetParent(element)
+                    ?? (element is Visual ? VisualTreeHelper.GetParent(element) : null);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A ContentControl shows its one active view (a view added to a region with none active is
+        /// activated; activating one deactivates the other); an ItemsControl shows all its views
+        /// (each is activated when added). Every view added gets the manager (for the regions inside
+        /// it); a deactivated view whose IRegionMemberLifetime.KeepAlive is false is removed.
+        /// </summary>
+        private static void CreateRegion(DependencyObject host, string regionName, IRegionManager manager)
+        {
+            IRegion region;
+            var contentControl = host as ContentControl;
+            var itemsControl = host as ItemsControl;
+            if (contentControl != null)
+            {
+                region = new SingleActiveRegion(regionName);
+                region.ActiveViews.CollectionChanged += (sender, e) => contentControl.Content = region.ActiveViews.FirstOrDefault();
+            }
+            else if (itemsControl != null)
+            {
+                region = new Region(regionName);
+                itemsControl.ItemsSource = region.Views;
+            }
+            else
+            {
+                throw new InvalidOperationException("No region can be made of a " + host.GetType().Name + " (region '" + regionName + "').");
+            }
+
+            region.Views.CollectionChanged += (sender, e) =>
+            {
+                if (e.NewItems == null)
+                    return;
+                foreach (var view in e.NewItems)
+                {
+                    var viewObject = view as DependencyObject;
+                    if (viewObject != null && GetRegionManager(viewObject) == null)
+                        SetRegionManager(viewObject, manager);
+                    if (itemsControl != null || !region.ActiveViews.Any())
+                        region.Activate(view);
+                }
+            };
+            region.ActiveViews.CollectionChanged += (sender, e) =>
+            {
+                if (e.OldItems == null)
+                    return;
+                foreach (var view in e.OldItems)
+                {
+                    if (!KeepAlive(view) && region.Views.Contains(view))
+                        region.Remove(view);
+                }
+            };
+
+            manager.Regions.Add(region);
+
+            var regionManager = manager as RegionManager;
+            List<Type> viewTypes;
+            if (regionManager != null && regionManager._registeredViews.TryGetValue(regionName, out viewTypes))
+            {
+                foreach (var viewType in viewTypes)
+                {
+                    region.Add(regionManager._container.Resolve(viewType, null));
+                }
+            }
+        }
+
+        private static bool KeepAlive(object view)
+        {
+            bool keepAlive = true;
+            bool found = false;
+            ViewAndViewModelAction<IRegionMemberLifetime>(view, l =>
+            {
+                if (!found)
+                    keepAlive = l.KeepAlive;
+                found = true;
+            });
+            return keepAlive;
+        }
+    }
+}

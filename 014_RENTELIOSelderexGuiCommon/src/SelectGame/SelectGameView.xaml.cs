@@ -1,4 +1,3 @@
-using Prism.Interactivity;
 using Prism.Regions;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
@@ -19,6 +18,14 @@ namespace RENTELIO.Selderex.Gui.Common.SelectGame
         {
             InitializeComponent();
 			DataContext = vm;
+        }
+
+        /// <summary>
+        /// The tree's selected item cannot be bound, so each selection is handed to the view model.
+        /// </summary>
+        private void radTreeTournaments_SelectedItemChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<object> e)
+        {
+            ((SelectGameViewModel)DataContext).SelectedTreeItem = e.NewValue;
         }
 
         private void radTreeTournaments_MouseDoubleClick(object sender, MouseButtonEventArgs e)

@@ -24,6 +24,7 @@ using RENTELIO.Selderex.Gui.Common.SelectGame.Views;
 using RENTELIO.Selderex.Gui.Common.SelectGame.ViewModels;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Logging;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Common.Chat.Views;
 using RENTELIO.Selderex.Gui.Common.Chat.ViewModels;
 using RENTELIO.Types.Infrastructure.Messages;

@@ -1,5 +1,4 @@
 using Prism.Commands;
-using Prism.Services.Dialogs;
 
 namespace RENTELIO.Selderex.Gui.GameClock.Clock
 {

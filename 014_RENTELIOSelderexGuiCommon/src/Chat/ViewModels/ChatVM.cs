@@ -11,10 +11,8 @@ namespace RENTELIO.Selderex.Gui.Common.Chat.ViewModels
   using RENTELIO.Selderex.Client.Infrastructure.Events;
 
   using Prism.Commands;
-  using Prism.Common;
   using Prism.Regions;
-  using RENTELIO.Selderex.Gui.Common.Utils;
-  using RENTELIO.Selderex.Gui.Infrastructure.Prism;
+  using System.Collections.Generic;
   using RENTELIO.Selderex.Gui.Infrastructure.Base;
 
   /// <summary>

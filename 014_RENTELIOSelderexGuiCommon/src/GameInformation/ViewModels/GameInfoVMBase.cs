@@ -4,7 +4,6 @@ using Prism.Regions;
 using System;
 using System.Linq.Expressions;
 using RENTELIO.Selderex.Client.Common;
-using RENTELIO.Selderex.Client.Common.BroadcastMessages;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
@@ -212,7 +211,7 @@ namespace RENTELIO.Selderex.Gui.Common.GameInformation.ViewModels
         public string GameInProgress_Label => GameStatus.InProgress.ToEnumDescription();
 
 
-        public string GameEnded_Label => GameStatus.Finished.ToEnumDescription();
+        public string GameEnded_Label => GameStatus.Ended.ToEnumDescription();
 
 
         public string GameOfficial_Label => GameStatus.Official.ToEnumDescription();
@@ -223,7 +222,7 @@ namespace RENTELIO.Selderex.Gui.Common.GameInformation.ViewModels
 
         public string PeriodInProgress_Label => Translator.Translate(PeriodStatus.InProgress.ToEnumDescription());
 
-        public string PeriodEnded_Label => Translator.Translate(PeriodStatus.Finished.ToEnumDescription());
+        public string PeriodEnded_Label => Translator.Translate(PeriodStatus.Ended.ToEnumDescription());
 
 
         public string ConnectGameClock_Label => Translator.Translate("Reconnect clock");
@@ -300,7 +299,7 @@ namespace RENTELIO.Selderex.Gui.Common.GameInformation.ViewModels
 
             CanSetGameReadyToStart = getCanSetGameStatus(GameStatus.ReadyToStart);
             CanSetGameInProgress = getCanSetGameStatus(GameStatus.InProgress);
-            CanSetGameFinished = getCanSetGameStatus(GameStatus.Finished);
+            CanSetGameFinished = getCanSetGameStatus(GameStatus.Ended);
             CanSetGameOfficial = getCanSetGameStatus(GameStatus.Official);
         }
 
@@ -314,7 +313,7 @@ namespace RENTELIO.Selderex.Gui.Common.GameInformation.ViewModels
         {
             var status = _IntermissionService.CurrentPeriod.Status;
             var er = new ExecutionResult();
-            if (status == PeriodStatus.Finished && newstatus == PeriodStatus.InProgress)
+            if (status == PeriodStatus.Ended && newstatus == PeriodStatus.InProgress)
             {
                 er.AddWarning("Period {0} is already '{1}'", _IntermissionService.CurrentPeriod.Number, status);
                 er.AddWarning("You might want to switch to period {0} first.", _IntermissionService.CurrentPeriod.Number + 1);
@@ -446,7 +445,7 @@ namespace RENTELIO.Selderex.Gui.Common.GameInformation.ViewModels
         /// period is NotStarted or Finished. Finished is allowed here because the reopen warning is
         /// handled in ValidatePeriodStatus.
         /// </summary>
-        public virtual bool CanSetPeriodInProgress => _GameInformationService.CurrentGameStatus >= GameStatus.ReadyToStart && _GameInformationService.CurrentGameStatus != GameStatus.Official && (_IntermissionService.CurrentPeriod.Status == PeriodStatus.NotStarted || _IntermissionService.CurrentPeriod.Status == PeriodStatus.Finished);
+        public virtual bool CanSetPeriodInProgress => _GameInformationService.CurrentGameStatus >= GameStatus.ReadyToStart && _GameInformationService.CurrentGameStatus != GameStatus.Official && (_IntermissionService.CurrentPeriod.Status == PeriodStatus.NotStarted || _IntermissionService.CurrentPeriod.Status == PeriodStatus.Ended);
 
 
         public bool CanSetPeriodEnded => _IntermissionService.CurrentPeriod.Status == PeriodStatus.InProgress;
@@ -462,7 +461,7 @@ namespace RENTELIO.Selderex.Gui.Common.GameInformation.ViewModels
         /// <summary>
         /// Going forward is allowed only after the current period has finished.
         /// </summary>
-        protected virtual bool CanSetNextPeriod => _IntermissionService.CurrentPeriod.Status == PeriodStatus.Finished;
+        protected virtual bool CanSetNextPeriod => _IntermissionService.CurrentPeriod.Status == PeriodStatus.Ended;
 
         public virtual bool CanInitializeReceiver => true;
 

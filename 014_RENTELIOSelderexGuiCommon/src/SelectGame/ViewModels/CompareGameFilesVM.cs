@@ -1,5 +1,4 @@
 using Prism.Commands;
-using Prism.Interactivity;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using System.Windows;
 using RENTELIO.Types.Infrastructure.Messages;

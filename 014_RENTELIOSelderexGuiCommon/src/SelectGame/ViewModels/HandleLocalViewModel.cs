@@ -11,7 +11,7 @@ using RENTELIO.Selderex.Gui.Common.SelectGame.Views;
 using RENTELIO.Selderex.Gui.Infrastructure;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Contracts;
-using RENTELIO.Selderex.Gui.Infrastructure.Regions;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 using RENTELIO.Selderex.Types.Base;
 using RENTELIO.Selderex.Types.Utility;
 using RENTELIO.Base.Enums;

@@ -2,7 +2,6 @@ using Prism.Events;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using RENTELIO.Types.Interfaces;
 
 namespace RENTELIO.Selderex.Gui.Common.SelectGame.Views
 {

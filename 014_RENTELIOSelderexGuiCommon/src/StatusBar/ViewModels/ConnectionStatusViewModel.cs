@@ -29,7 +29,7 @@ namespace RENTELIO.Selderex.Gui.Common.StatusBar.ViewModels
             dispatcherTimer = new DispatcherTimer();
             dispatcherTimer.Tick += OnTimer;
             dispatcherTimer.Interval = new TimeSpan(0, 0, 0, 0, 500);
-            // The timer is started but disabled, so it ticks only once a status of ErrorMessage
+            // The timer is started but disabled, so it ticks only once a status of Error
             // enables it.
             dispatcherTimer.IsEnabled = false;
             dispatcherTimer.Start();
@@ -72,8 +72,8 @@ namespace RENTELIO.Selderex.Gui.Common.StatusBar.ViewModels
         {
             CurrentConnectionStatus = csevent.Status;
 
-            // Blinking runs only while the status is ErrorMessage; any other status stops it.
-            if (CurrentConnectionStatus != ConnectionEnums.ConnectionStatus.ErrorMessage)
+            // Blinking runs only while the status is Error; any other status stops it.
+            if (CurrentConnectionStatus != ConnectionEnums.ConnectionStatus.Error)
             {
                 dispatcherTimer.IsEnabled = false;
             }
@@ -105,18 +105,18 @@ namespace RENTELIO.Selderex.Gui.Common.StatusBar.ViewModels
             var msg = string.Empty;
             switch (s)
             {
-                // Disconnected shows no status text; values not listed here also give an empty
+                // NotConnected shows no status text; values not listed here also give an empty
                 // string.
-                case ConnectionEnums.ConnectionStatus.Disconnected:
+                case ConnectionEnums.ConnectionStatus.NotConnected:
                     msg = "";
                     break;
                 case ConnectionEnums.ConnectionStatus.Local:
                     msg = "Local";
                     break;
-                case ConnectionEnums.ConnectionStatus.Connected:
+                case ConnectionEnums.ConnectionStatus.Remote:
                     msg = "Connected";
                     break;
-                case ConnectionEnums.ConnectionStatus.ErrorMessage:
+                case ConnectionEnums.ConnectionStatus.Error:
                     msg = "Connection error";
                     break;
             }
@@ -130,7 +130,7 @@ namespace RENTELIO.Selderex.Gui.Common.StatusBar.ViewModels
         /// </summary>
         private void OnTimer(object sender, EventArgs args)
         {
-            if (CurrentConnectionStatus != ConnectionEnums.ConnectionStatus.ErrorMessage) return;
+            if (CurrentConnectionStatus != ConnectionEnums.ConnectionStatus.Error) return;
 
             if (string.IsNullOrEmpty(StatusText))
             {

@@ -12,14 +12,12 @@ using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Contracts.Support;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Logging;
-using RENTELIO.Selderex.Client.Infrastructure.Logging;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Constants;
 using RENTELIO.Selderex.Gui.Infrastructure.Contracts;
 using RENTELIO.Selderex.Gui.Infrastructure.Events;
 using RENTELIO.Selderex.Gui.Common.Shell;
 using RENTELIO.Selderex.Types;
-using RENTELIO.Selderex.Types.Messages;
 using RENTELIO.Types.Enums;
 using RENTELIO.Types.Infrastructure.Messages;
 using Unity;
@@ -80,7 +78,7 @@ namespace RENTELIO.Selderex.Gui.Common.StatusBar.ViewModels
                            // Any report other than connected is shown as an error. The client
                            // tooltip is cleared on a disconnect so stale client names are not
                            // shown.
-                           InfoClientStatus = x.Connected ? ConnectionEnums.ConnectionStatus.Connected : ConnectionEnums.ConnectionStatus.ConnectionError;
+                           InfoClientStatus = x.Connected ? ConnectionEnums.ConnectionStatus.Remote : ConnectionEnums.ConnectionStatus.Error;
                            if (!x.Connected)
                            {
                                InfoClientTooltip = string.Empty;
@@ -184,7 +182,7 @@ namespace RENTELIO.Selderex.Gui.Common.StatusBar.ViewModels
         /// Each computer becomes one line ending in a newline. The clock tooltip is raised again
         /// because it shows this text while the clock is connected.
         /// </summary>
-        private void setConnectedString(List<Types.ClockInfo.ConnectedComputer> computers)
+        private void setConnectedString(List<Proxy.Services.GameClock.ConnectedComputer> computers)
         {
             var sb = new StringBuilder();
             foreach (var comp in computers)

@@ -8,9 +8,9 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Windows;
 using RENTELIO.Base.Extensions;
-using RENTELIO.Selderex.Client.GameClock.Business;
 using RENTELIO.Selderex.Client.GameClock.Contracts;
 using RENTELIO.Selderex.Client.GameClock.Types;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Types.Infrastructure.Messages;
 using IO = System.IO;
@@ -37,6 +37,17 @@ namespace RENTELIO.Selderex.Gui.GameClock.Clock.ViewModels
             _GameClockService = gcs;
             this.OpenEvalFileCommand = new DelegateCommand(this.performOpenEvalFileCommand);
             this.ReconnectGameClock_Command = new DelegateCommand(this.performReconnect);
+        }
+
+        /// <summary>
+        /// Loads the stored settings and the serial ports present on this machine. Selecting the
+        /// stored port opens it for the button test.
+        /// </summary>
+        public void Init()
+        {
+            this.Settings = _GameClockService.Settings;
+            this.AvailablePorts = IO.Ports.SerialPort.GetPortNames().ToList();
+            this.SelectedPort = this.Settings.ButtonPort;
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using Prism.Modularity;
 using RENTELIO.Selderex.Gui.AdminTool.Chat.Views;
 using RENTELIO.Selderex.Gui.AdminTool.GameFile.Views;
 using RENTELIO.Selderex.Gui.AdminTool.Main.Views;
-using RENTELIO.Selderex.Gui.AdminTool.Menu;
 using RENTELIO.Selderex.Gui.AdminTool.Other.Views;
 using RENTELIO.Selderex.Gui.AdminTool.PDFReports.ViewModels;
 using RENTELIO.Selderex.Gui.AdminTool.PDFReports.Views;

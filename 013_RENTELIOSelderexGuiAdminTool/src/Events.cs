@@ -1,7 +1,6 @@
 using Prism.Events;
 using RENTELIO.Selderex.Client.AdminTool.Types;
 using RENTELIO.Selderex.Client.AdminTool.Types.OutputFormat;
-using RENTELIO.Selderex.Gui.Infrastructure.Class;
 using RENTELIO.Selderex.Client.Infrastructure;
 using System.Linq.Expressions;
 

@@ -1,6 +1,7 @@
 using Prism.Unity;
 using Prism.Ioc;
 using Prism.Modularity;
+using Prism.Regions;
 using Unity;
 using System;
 using System.Security.Principal;
@@ -34,13 +35,13 @@ namespace RENTELIO.Selderex.Gui.FaceOff
                 serverAddress = e.Args[0];
             }
 
-            // Prism's base startup runs RegisterTypes, which reads TestMode and ServerAddress, so
-            // those are passed in the base call's order only after they are set below.
-            base.OnStartup(e);
-
             // The flag named skipPasswordLogging is handed over as testMode, so a held Shift key
             // starts the client in test mode.
             this.RunInReleaseMode(skipPasswordLogging, serverAddress);
+
+            // Prism's base startup runs RegisterTypes, which reads TestMode and ServerAddress, so
+            // it runs after they are set above.
+            base.OnStartup(e);
 
             // Set after base startup so that closing the shell window ends the process.
             this.ShutdownMode = System.Windows.ShutdownMode.OnMainWindowClose;
@@ -153,7 +154,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff
             var rss = this.Container.Resolve<Client.Infrastructure.Contracts.Teardown.IRegionRegistrationService>();
             // Region teardown waits until navigation back to the post-login view has finished, so
             // no view still uses the regions.
-            rm.RequestNavigate(Gui.Common.Shell.Constants.RegionNamesShell.ShellMainRegion, Constants.ViewNames.ViewAfterLogin, result =>
+            rm.RequestNavigate(Gui.Infrastructure.Constants.ShellRegionNames.MainRegion, Gui.Infrastructure.Constants.ViewNames.ViewAfterLogin, result =>
             {
                 rss.DeleteRegions();
             });
@@ -188,7 +189,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff
 
             var rm = this.Container.Resolve<Prism.Regions.IRegionManager>();
             // The app always starts on the login view.
-            rm.RequestNavigate(Gui.Common.Shell.Constants.RegionNamesShell.ShellMainRegion, Gui.Login.Constants.ViewNames.LoginView);
+            rm.RequestNavigate(Gui.Infrastructure.Constants.ShellRegionNames.MainRegion, Gui.Common.Login.LoginView.ViewName);
         }
     }
 }

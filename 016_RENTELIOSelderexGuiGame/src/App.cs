@@ -12,6 +12,7 @@ namespace RENTELIO.Selderex.Gui.Game
     using RENTELIO.Selderex.Gui.Infrastructure;
     using RENTELIO.Selderex.Gui.Infrastructure.Events;           
     using Prism.Events;
+    using Prism.Regions;
     using RENTELIO.Selderex.Gui.Common;
     using RENTELIO.Selderex.Gui.GameClock;
     using RENTELIO.Selderex.Gui.Infrastructure.Impl;
@@ -48,9 +49,9 @@ namespace RENTELIO.Selderex.Gui.Game
             {
                 serverAddress = e.Args[0];
             }
-            base.OnStartup(e);
 
             this.RunInReleaseMode(runInReleaseMode, serverAddress);
+            base.OnStartup(e);
 
             // Set after startup, so closing the shell window ends the process.
             ShutdownMode = ShutdownMode.OnMainWindowClose;

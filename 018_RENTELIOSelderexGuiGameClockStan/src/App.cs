@@ -13,23 +13,16 @@ using Microsoft.Win32;
 
 using RENTELIO.Selderex.Gui.Infrastructure;
 using RENTELIO.Selderex.Gui.Infrastructure.Contracts;
-using RENTELIO.Selderex.Client.Infrastructure.Resources;
 using RENTELIO.Selderex.Client.GameClock.Contracts;
 using RENTELIO.Selderex.Client.GameClock.Impl;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Configuration;
 using RENTELIO.Selderex.Client.Infrastructure;
-using RENTELIO.Selderex.Client.GameClock.Types.Logger;
-using RENTELIO.Base.Extensions.Logging;
-using RENTELIO.Types.Settings;
-using RENTELIO.Selderex.Client.Infrastructure.Implementation;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts;
 using RENTELIO.Selderex.Gui.GameClock.Main;
 using RENTELIO.Selderex.Gui.Infrastructure.Events;
 using RENTELIO.Types.Common;
-using RENTELIO.Base.Setting.Contracts;
 using RENTELIO.Selderex.Gui.GameClock.StandAlone.Shell;
 using Unity;
-using RENTELIO.Types.Settings.Selderex;
 using Unity.Lifetime;
 using RENTELIO.Selderex.Gui.Infrastructure.Impl;
 using RENTELIO.Selderex.Types;
@@ -59,16 +52,15 @@ namespace RENTELIO.Selderex.Gui.GameClock.StandAlone
             }
 
           
+            RunInReleaseMode(isTestEnv, serverAdr);
             // Prism's base startup runs RegisterTypes, which copies TestMode and ServerAddress
-            // into the startup arguments provider. Those values are set only after this call, so
-            // the provider gets their defaults.
+            // into the startup arguments provider, so they are set before this call.
             base.OnStartup(e);
 
             if (isTestEnv)
                 StyleManager.ApplicationTheme = new Office_BlackTheme();
             else
                 StyleManager.ApplicationTheme = new Office_BlueTheme();
-            RunInReleaseMode(isTestEnv, serverAdr);
            
             // This is set after the shell has been created, so closing the main window ends the
             // process.
@@ -176,9 +168,9 @@ namespace RENTELIO.Selderex.Gui.GameClock.StandAlone
             base.ConfigureModuleCatalog(moduleCatalog);
             // Modules are added in this order: infrastructure, then the game clock, then this
             // module's views.
-            moduleCatalog.AddModule<GuiInfrastructureModule>();
-            moduleCatalog.AddModule<GameClockModule>();
-            moduleCatalog.AddModule<GameClockStandAloneModule>();
+            moduleCatalog.AddModule(typeof(GuiInfrastructureModule));
+            moduleCatalog.AddModule(typeof(GameClockModule));
+            moduleCatalog.AddModule(typeof(GameClockStandAloneModule));
         }
     }
 }

@@ -37,6 +37,9 @@ namespace RENTELIO.Selderex.Gui.GameClock.StandAlone
             containerRegistry.RegisterView<SelectSetup>();
             containerRegistry.RegisterView<SendTest>();
             containerRegistry.RegisterView<ReceiveTest>();
+            // MainVM clears its regions with "EmptyView" when it is left; CommonModule, which registers
+            // that view in the other programs, is not loaded here, so a plain control stands for it.
+            containerRegistry.RegisterView<System.Windows.Controls.ContentControl>("EmptyView");
 
         }
 

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using RENTELIO.Selderex.Client.Infrastructure.Resources;
 using RENTELIO.Selderex.Gui.Infrastructure;
 using RENTELIO.Selderex.Gui.Infrastructure.Contracts;
 using RENTELIO.Selderex.Gui.Infrastructure.Impl;

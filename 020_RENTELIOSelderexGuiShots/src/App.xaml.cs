@@ -44,13 +44,13 @@ namespace RENTELIO.Selderex.Gui.Shots
             if (e.Args.Length != 0)
                 serverAddress = e.Args[0];
 
-            // Prism builds the container, runs RegisterTypes, loads modules and shows the shell
-            // inside this call.
-            base.OnStartup(e);
-
             // This attaches the fatal handler for exceptions that reach the app domain and stores
             // the parsed flags.
             RunInReleaseMode(testMode, serverAddress);
+
+            // Prism builds the container, runs RegisterTypes, loads modules and shows the shell
+            // inside this call.
+            base.OnStartup(e);
 
             // From here on, closing windows no longer ends the process; only an explicit Shutdown
             // call does.

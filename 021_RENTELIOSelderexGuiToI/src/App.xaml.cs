@@ -43,8 +43,8 @@ namespace RENTELIO.Selderex.Gui.ToI
             if (args.Length > 0)
                 serverAddress = args[0];
 
-            base.OnStartup(e);
             this.RunInReleaseMode(shiftPressed, serverAddress);
+            base.OnStartup(e);
             this.ShutdownMode = ShutdownMode.OnMainWindowClose;
         }
 

@@ -8,6 +8,6 @@ namespace RENTELIO.Selderex.Gui.ToI
 	/// </summary>
 	public class SendEvent : PubSubEvent<SendEvent>
 	{
-		public EventBase Event { get; set; }
+		public RENTELIO.Selderex.Client.ToI.Types.Events.EventBase Event { get; set; }
 	}
 }

@@ -144,6 +144,41 @@ namespace Selderex.Tests.AdminTool
             ReportFiles.PdfText(pdf.Data);
         }
 
+        /// <summary>A ToI-file shift of one player in period 1.</summary>
+        static string Shift(int team, int time, string inOut, int jersey) =>
+            $"""Shift|TeamId="{team}" Period="1" Time="{time}"|<Clock IsRunning="1" /><{inOut}><Player Jersey="{jersey}" /></{inOut}>""";
+
+        [Fact]
+        public void ToIShiftReport_OfAGroup_IsAnExcelOfTheShiftsInTheToIFilesOfItsGames()
+        {
+            Login();
+            // Game 9001 of group 51 gets both ToI files; 9002 has none.
+            var files = Container.Resolve<IGameFileService>();
+            foreach (var (type, doc) in new[]
+            {
+                (ClientEnums.Type.ToIHome, GameXml.Doc(5, GameXml.SidePeriod1, Shift(1, 0, "In", 10), Shift(1, 12, "Out", 10), Shift(1, 60, "In", 10), Shift(1, 78, "Out", 10))),
+                (ClientEnums.Type.ToIGuest, GameXml.Doc(6, GameXml.SidePeriod1, Shift(2, 100, "In", 20), Shift(2, 114, "Out", 20))),
+            })
+            {
+                var path = Path.Combine(ConfigHome, type + ".xml");
+                doc.Save(path);
+                files.ImportGameFile(9001, (int)type, path);
+            }
+
+            var excel = Container.Resolve<IAdminToolReportService>().GetTOIShiftReport(51);
+
+            Assert.Equal((ExportFormat.Excel, "ToIShiftReport.xlsx"), (excel.Format, excel.Filename));
+            using var book = new XLWorkbook(new MemoryStream(excel.Data));
+            var rows = book.Worksheet(1).RowsUsed().Select(r => string.Join("|", Enumerable.Range(1, 9).Select(c => r.Cell(c).GetFormattedString()))).ToArray();
+            // The game's home team, with its shifts of 12 and 18 seconds and the guests' one of 14.
+            Assert.Equal(new[]
+            {
+                "|Shifts by ToIHome||||Shifts by ToIGuest|||",
+                "Team|5|10|15|20|5|10|15|20",
+                "Home HC|0|0|1|2|0|0|1|1",
+            }, rows);
+        }
+
         [Fact]
         public void ShotChart_WithoutTheShotFiles_StopsWithAMessage()
         {

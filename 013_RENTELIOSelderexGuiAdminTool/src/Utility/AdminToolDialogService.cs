@@ -9,7 +9,6 @@ using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
 using Unity;
 using Unity.Resolution;
-using static RENTELIO.Selderex.Gui.Infrastructure.LogHelper;
 
 namespace RENTELIO.Selderex.Gui.AdminTool.Utility
 {

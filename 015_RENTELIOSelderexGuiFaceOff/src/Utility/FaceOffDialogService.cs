@@ -12,7 +12,6 @@ using RENTELIO.Selderex.Gui.FaceOff.Settings.ViewModels;
 using RENTELIO.Selderex.Gui.FaceOff.Settings.Views;
 using System.Windows;
 using RENTELIO.Selderex.Gui.GameClock;
-using RENTELIO.Selderex.Gui.GameClock.Extensions;
 
 namespace RENTELIO.Selderex.Gui.FaceOff.Utility
 {

@@ -1,4 +1,3 @@
-using RENTELIO.Selderex.Gui.Common.Constants;
 
 namespace RENTELIO.Selderex.Gui.Shots.Constants
 {

@@ -25,8 +25,8 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
         {
             get
             {
-                if (pos == Position.Goalie)
-                    return this.SingleOrDefault(p => p.Player.OnIceInfo.CurrentPosition == pos || p.Player.OnIceInfo.CurrentPosition == Position.ExtraSkater);
+                if (pos == Position.GK)
+                    return this.SingleOrDefault(p => p.Player.OnIceInfo.CurrentPosition == pos || p.Player.OnIceInfo.CurrentPosition == Position.EG);
                 else
                 return this.SingleOrDefault(p => p.Player.OnIceInfo.CurrentPosition == pos);
             }

@@ -24,8 +24,8 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
         {
             get
             {
-                if ((Player.OnIceInfo.CurrentPosition.Value != Position.Goalie ||
-                     Player.Player.PositionInGame != Position.Goalie) &&
+                if ((Player.OnIceInfo.CurrentPosition.Value != Position.GK ||
+                     Player.Player.PositionInGame != Position.GK) &&
                     Player.OnIceInfo.CurrentTimeOnIce > 120)
                 {
                     return true;
@@ -47,8 +47,8 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
                     o.AppendLine();
                     o.AppendFormat("Position: {0}", Player.Player.PositionInGame);
                     o.AppendLine();
-                    // Team1 is shown by its enum name and every other line by its number.
-                    o.AppendFormat("Line: {0}", Player.Player.Line == Line.Team1 ? ""+Player.Player.Line : ((int)Player.Player.Line).ToString());
+                    // The GK line is shown by its enum name and every other line by its number.
+                    o.AppendFormat("Line: {0}", Player.Player.Line == Line.GK ? ""+Player.Player.Line : ((int)Player.Player.Line).ToString());
                 }
 
                 return o.ToString();

@@ -74,8 +74,8 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
                     o.AppendLine();
                     o.AppendFormat("Position: {0}", Player.PositionInGame);
                     o.AppendLine();
-                    // Team1 is shown by its enum name and every other line by its number.
-                    o.AppendFormat("Line: {0}", Player.Line == Line.Team1 ? "" + Player.Line : ((int)Player.Line).ToString());
+                    // The GK line is shown by its enum name and every other line by its number.
+                    o.AppendFormat("Line: {0}", Player.Line == Line.GK ? "" + Player.Line : ((int)Player.Line).ToString());
                 }
 
                 return o.ToString();

@@ -10,33 +10,26 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
-using RENTELIO.Base.Contracts.Communication;
 using RENTELIO.Base.Enums;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
-using RENTELIO.Selderex.Client.Infrastructure.CommonTypes.Constants;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Logging;
 using RENTELIO.Selderex.Client.ToI;
 using RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
 using RENTELIO.Selderex.Client.ToI.Types.Player;
-using RENTELIO.Selderex.Gui.Common.Extensions;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Extensions;
-using RENTELIO.Selderex.Gui.Infrastructure.Interfaces;
-using RENTELIO.Selderex.Gui.ToI.ClassificationNew.Views;
 using RENTELIO.Selderex.Gui.ToI.Constants;
-using RENTELIO.Selderex.Gui.ToI.DefensiveZone.Views;
-using RENTELIO.Selderex.Gui.ToI.DuringGame.Views;
-using RENTELIO.Selderex.Gui.ToI.OffensiveZone.Views;
 using RENTELIO.Selderex.Gui.ToI.Player.Views;
 using RENTELIO.Selderex.Gui.ToI.Utility;
 using Unity;
 using Unity.Resolution;
 using static RENTELIO.Base.Enums.PlayerEnums;
 using EventBase = Prism.Events.EventBase;
+using Position = RENTELIO.Base.Enums.PlayerEnums.Position;
 using NavigationParameters = RENTELIO.Selderex.Gui.ToI.Constants.NavigationParameters;
 
 namespace RENTELIO.Selderex.Gui.ToI.Base
@@ -519,13 +512,13 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
             var pout = ev.PlayersOut.FirstOrDefault();
             if (pout == null)
                 return false;
-            var plrout = PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.HomePlayer).Single(x => x.JerseyNumber == pout.JerseyNo);
+            var plrout = PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.All).Single(x => x.JerseyNumber == pout.JerseyNo);
             var plrsonice = PlayerInfoService.GetPlayersOnIce(ev.Period, ev.TimeInPeriod);
             // More than one on-ice player shares the outgoing player's natural position, so the
             // operator must choose which one leaves.
             if (plrsonice.Count(x => x.Player.PositionInGame == plrout.PositionInGame) > 1)
                 return true;
-            var plrin = PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.HomePlayer).Single(x => x.JerseyNumber == pin.JerseyNo);
+            var plrin = PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.All).Single(x => x.JerseyNumber == pin.JerseyNo);
 
             if (pin.Position == plrin.PositionInGame)
                 return false;
@@ -537,7 +530,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
 
         protected bool MustShiftOut(OutOfGame ev)
         {
-            if (ev.OutOfGameType == GameEnums.OutOfGameType.Goal)
+            if (ev.OutOfGameType == GameEnums.OutOfGameType.Penalty)
             {
                 if (ev.IsGSAffecting)
                 {
@@ -638,7 +631,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
                 //we will check if swap is needed
                 if (SwitchIfNeccessary)
                 {
-                    var playerin = PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.HomePlayer).Single(x => x.JerseyNumber == plrin.JerseyNo);
+                    var playerin = PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.All).Single(x => x.JerseyNumber == plrin.JerseyNo);
                     var playerout = PlayerInfoService.GetPlayersOnIce(CurrentShift.Period, CurrentShift.TimeInPeriod).SingleOrDefault(x => 
                             x.OnIceInfo.CurrentPosition== playerin.PositionInGame && x.Player.PositionInGame!= x.OnIceInfo.CurrentPosition);
 

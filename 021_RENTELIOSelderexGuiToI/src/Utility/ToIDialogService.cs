@@ -6,8 +6,6 @@ using RENTELIO.Selderex.Gui.ToI.Settings.Views;
 using Unity;
 using System;
 using System.Windows;
-using RENTELIO.Selderex.Gui.ToI.CommonControls.ViewModels;
-using Prism.Services.Dialogs;
 using Prism.Regions;
 using RENTELIO.Selderex.Gui.ToI.Register.ViewModels;
 using RENTELIO.Selderex.Client.ToI.Types.Events;

@@ -28,7 +28,9 @@ namespace RENTELIO.Types.Enums
             /// Same values as Local and Remote in ConnectionStatus.
             /// </summary>
             Local    = 1, //Lokal anslutning
-            Remote   = 2 //Fjärranslutning
+            Remote   = 2, //Fjärranslutning
+            ConnectToPreview = 3,
+            SystemTest = 4
         }
     }
 }

@@ -87,7 +87,11 @@ public static class ClientEnums
         AnnouncerLive = 28,
         Industrial = 29,
         ExtControl = 30,
-        Preview = 31
+        Preview = 31,
+        TR = 32,
+        TA = 33,
+        ClientControllerHome = 34,
+        ClientControllerGuest = 35
 
     }
 

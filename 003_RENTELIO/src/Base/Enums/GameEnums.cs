@@ -126,7 +126,13 @@ namespace RENTELIO.Base.Enums
             GWY = 8,
             [Description("Takeaways")]
             TWY = 9,
-            Penaltyshot = 10
+            Penaltyshot = 10,
+            Penalty = 11,
+            FaceoffWin = 12,
+            TimeOut = 13,
+            GoalkeeperChange = 14,
+            MissedGoalFrame = 15,
+            BlockedGoalFrame = 16
         }
 
         public enum OfficialType
@@ -182,6 +188,7 @@ namespace RENTELIO.Base.Enums
 
         public enum ZoneEntryType
         {
+            NotSet = 0,
             Skating = 1,
             Pass = 2,
             DumpIn = 3,
@@ -367,6 +374,7 @@ namespace RENTELIO.Base.Enums
 
         public enum OutOfGameType
         {
+            NotSet = 0,
             [Description("Utvisad")]
             Penalty=1, 
             [Description("Matchstraff")]

@@ -17,8 +17,9 @@ namespace RENTELIO.Selderex.Client.AdminTool.Contracts.ReportManager
         /// <returns></returns>
         ExportContainer CreateReport(ReportEnums.Game type);
 
-
- 
-
+        /// <summary>
+        /// The ToI shift Excel of the group's games, from the home and guest ToI files each has.
+        /// </summary>
+        ExportContainer GetTOIShiftReport(int groupId);
     }
 }

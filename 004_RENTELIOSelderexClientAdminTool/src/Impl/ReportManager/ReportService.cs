@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml.Linq;
+using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.GameFile;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.InfoClient;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.ReportManager;
@@ -9,6 +11,7 @@ using RENTELIO.Selderex.Client.Common.CommonTypes.ReportManager;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Impl.ReportManager;
 using RENTELIO.Selderex.Proxy.Contracts;
+using RENTELIO.Selderex.Server.Types.ClientService.Common;
 using RENTELIO.Selderex.Types.Base;
 using RENTELIO.Statistics.SingleGame.Common.Domain.Setup;
 using RENTELIO.Types.Enums;
@@ -30,15 +33,17 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.ReportManager
         ITimeOnIceReportService _timeOnIceReportService;
         ICommonClientProxy _commonClientProxy;
         IGameFileService _gameFileService;
+        ILoginContext _loginContext;
 
         public ReportService(IAdminToolInfoClient ai, IPDFReportService pdf, ITimeOnIceReportService toir, IUnityContainer c)
         {
             _adminToolInfoClient = ai;
             _pdfReportService = pdf;
-            // These two are taken from the container rather than the constructor parameters, so a
+            // These three are taken from the container rather than the constructor parameters, so a
             // missing registration fails here at construction.
             _commonClientProxy = c.Resolve<ICommonClientProxy>();
             _gameFileService = c.Resolve<IGameFileService>();
+            _loginContext = c.Resolve<ILoginContext>();
 
             _timeOnIceReportService = toir;
         }
@@ -68,6 +73,30 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.ReportManager
 
             // Any report type outside the four categories ends up here.
             throw new NotImplementedException("ReportEnums.Game: " + type.ToString());
+        }
+
+        public ExportContainer GetTOIShiftReport(int groupId)
+        {
+            var homeFiles = new List<XDocument>();
+            var guestFiles = new List<XDocument>();
+            var sc = new GameSearchCriteria { GroupId = groupId };
+
+            foreach (var game in _commonClientProxy.SearchGames(_loginContext.ServerConnection.Context, sc).Games)
+            {
+                // A game without a ToI file of a side is skipped for that side.
+                var res = _gameFileService.TryLoadToIFile(game.Id, GameEnums.HomeGuest.Home);
+                var res2 = _gameFileService.TryLoadToIFile(game.Id, GameEnums.HomeGuest.Guest);
+
+                if (res?.Item1 != null)
+                    homeFiles.Add(res.Item1);
+
+                if (res2?.Item1 != null)
+                    guestFiles.Add(res2.Item1);
+
+                _gameFileService.CloseContexts();
+            }
+
+            return _timeOnIceReportService.GetTOIShiftReport(homeFiles, guestFiles);
         }
 
         #region Inherits

@@ -155,16 +155,16 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
             {
                 GameReports = getReportInfos(ClientEnums.Type.Game);
                 FaceOffReports = getReportInfos(ClientEnums.Type.FaceOff);
-                // Shot and ice-time reports are requested under the Side1 type only.
-                ShotsReports = getReportInfos(ClientEnums.Type.ShotsSide1);
-                TimeOnIceReports = getReportInfos(ClientEnums.Type.TimeOnIceSide1);
+                // Shot and ice-time reports are requested under the home type only.
+                ShotsReports = getReportInfos(ClientEnums.Type.ShotsHome);
+                TimeOnIceReports = getReportInfos(ClientEnums.Type.ToIHome);
             }
             else
             {
                 GameReports = clients.Any(x => x == ClientEnums.Type.Game) ? getReportInfos(ClientEnums.Type.Game) : GameReports;
                 FaceOffReports = clients.Any(x => x == ClientEnums.Type.FaceOff) ? getReportInfos(ClientEnums.Type.FaceOff) : FaceOffReports;
-                ShotsReports = clients.Any(x => x == ClientEnums.Type.ShotsSide1) ? getReportInfos(ClientEnums.Type.ShotsSide1) : ShotsReports;
-                TimeOnIceReports = clients.Any(x => x == ClientEnums.Type.TimeOnIceSide1) ? getReportInfos(ClientEnums.Type.TimeOnIceSide1) : TimeOnIceReports;
+                ShotsReports = clients.Any(x => x == ClientEnums.Type.ShotsHome) ? getReportInfos(ClientEnums.Type.ShotsHome) : ShotsReports;
+                TimeOnIceReports = clients.Any(x => x == ClientEnums.Type.ToIHome) ? getReportInfos(ClientEnums.Type.ToIHome) : TimeOnIceReports;
             }                                    
         }
 
@@ -234,7 +234,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
             List<ActionDisplay> results = null;
             switch (type)
             {
-                case ClientEnums.Type.ShotsSide1:
+                case ClientEnums.Type.ShotsHome:
                     results = _DisplayListService.GetShotDisplays(ShowOnlyInvalidEvents);
                     break;
                 case ClientEnums.Type.Game:
@@ -243,7 +243,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
                 case ClientEnums.Type.FaceOff:
                     results = _DisplayListService.GetFaceOffDisplays(ShowOnlyInvalidEvents);
                     break;
-                case ClientEnums.Type.TimeOnIceSide1:
+                case ClientEnums.Type.ToIHome:
                     results = _DisplayListService.GetTimeOnIceDisplays(ShowOnlyInvalidEvents);
                     break;
                 default:
@@ -318,10 +318,10 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
 
         private void onDisplayUpdated(ClientEnums.Type type)
         {                   
-            // Lists and reports are keyed by the Side1 value, so an update from either side
+            // Lists and reports are keyed by the home value, so an update from either side
             // refreshes the same list.
-            type = type == ClientEnums.Type.ShotsSide2 ? ClientEnums.Type.ShotsSide1 : type;
-            type = type == ClientEnums.Type.TimeOnIceSide2 ? ClientEnums.Type.TimeOnIceSide1 : type;
+            type = type == ClientEnums.Type.ShotsGuest ? ClientEnums.Type.ShotsHome : type;
+            type = type == ClientEnums.Type.ToIGuest ? ClientEnums.Type.ToIHome : type;
 
             // Refresh only when the update matches the list on screen, or when no list has been
             // picked yet. Updates for other station types are dropped, and that list is reloaded
@@ -441,7 +441,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
         /// </summary>
         public bool IsShotsConnected
         {
-            get { return _ChatServiceInstance.ConnectedClients.Contains(ClientEnums.Type.ShotsSide1) && _ChatServiceInstance.ConnectedClients.Contains(ClientEnums.Type.ShotsSide2); }
+            get { return _ChatServiceInstance.ConnectedClients.Contains(ClientEnums.Type.ShotsHome) && _ChatServiceInstance.ConnectedClients.Contains(ClientEnums.Type.ShotsGuest); }
         }
 
         /// <summary>
@@ -449,7 +449,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
         /// </summary>
         public bool IsTOIConnected
         {
-            get { return _ChatServiceInstance.ConnectedClients.Contains(ClientEnums.Type.TimeOnIceSide1) && _ChatServiceInstance.ConnectedClients.Contains(ClientEnums.Type.TimeOnIceSide2); }
+            get { return _ChatServiceInstance.ConnectedClients.Contains(ClientEnums.Type.ToIHome) && _ChatServiceInstance.ConnectedClients.Contains(ClientEnums.Type.ToIGuest); }
         }
 
         public bool HasImportantMsg

@@ -3,7 +3,6 @@ using RENTELIO.Base.Extensions;
 using RENTELIO.Selderex.Client.AdminTool.Types;
 using RENTELIO.Selderex.Client.Infrastructure.Base;
 using RENTELIO.Selderex.Types;
-using RENTELIO.Types.Time;
 
 namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
 {

@@ -4,7 +4,6 @@ using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls.Navigation;
 using RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels;
 using RENTELIO.Selderex.Gui.AdminTool.Settings.Views;
-using RENTELIO.Selderex.Gui.Helper;
 
 namespace RENTELIO.Selderex.Gui.AdminTool.Chat.Views
 {

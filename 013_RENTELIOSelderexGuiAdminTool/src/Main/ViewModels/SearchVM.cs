@@ -12,7 +12,7 @@ using RENTELIO.Selderex.Gui.AdminTool.Chat.Views;
 using RENTELIO.Selderex.Gui.AdminTool.PDFReports.Views;
 using RENTELIO.Selderex.Gui.AdminTool.SystemData.Views;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
-using RENTELIO.Types.Enums.ConnectionEnums;
+using static RENTELIO.Types.Enums.ConnectionEnums;
 using RENTELIO.Types.Infrastructure.Messages;
 using Unity;
 

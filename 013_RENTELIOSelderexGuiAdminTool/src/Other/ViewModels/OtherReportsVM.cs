@@ -4,7 +4,7 @@ using RENTELIO.Types.Infrastructure.Messages;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
-using RENTELIO.Base.Enums.OutputEnums;
+using static RENTELIO.Base.Enums.OutputEnums;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.Output;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.ReportManager;
 using RENTELIO.Selderex.Gui.AdminTool.Constants;
@@ -13,6 +13,8 @@ using RENTELIO.Selderex.Gui.AdminTool.PDFReports.Views;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Server.Types.ClientService.Common;
 using RENTELIO.Selderex.Types.Base;
+using Group = RENTELIO.Selderex.Client.AdminTool.Types.Group;
+using NavigationParameters = Prism.Regions.NavigationParameters;
 
 namespace RENTELIO.Selderex.Gui.AdminTool.Other.ViewModels
 {
@@ -42,9 +44,6 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Other.ViewModels
         private IRegionManager _RegionManager;
 
         public DelegateCommand PerformCancelCommand { get; set; }
-        /// <summary>
-        /// Never assigned by SubscribeCommands, so bindings to it get null.
-        /// </summary>
         public DelegateCommand GetShiftReportCommand { get; set; }
         public DelegateCommand GetAnalysisReportCommand { get; set; }
 
@@ -80,6 +79,24 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Other.ViewModels
         {
             PerformCancelCommand = new DelegateCommand(Cancel);
             GetAnalysisReportCommand = new DelegateCommand(PerformGetAnalysisReport);
+            GetShiftReportCommand = new DelegateCommand(PerformGetShiftReport);
+        }
+
+        private void PerformGetShiftReport()
+        {
+            if (SelectedGroup == null)
+            {
+                MessageBoxService.ShowInformation("No group is selected", null);
+                return;
+            }
+            var groupId = SelectedGroup.Id;
+            Call(() =>
+            {
+                return _adminToolReportService.GetTOIShiftReport(groupId);
+            }, res =>
+            {
+                res.Show();
+            });
         }
 
         private void PerformGetAnalysisReport()

@@ -4,7 +4,7 @@ using Prism.Regions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RENTELIO.Base.Enums.OutputEnums;
+using static RENTELIO.Base.Enums.OutputEnums;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.Output;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.StatEntityData;
 using RENTELIO.Selderex.Client.AdminTool.Types.OutputFormat;
@@ -147,7 +147,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.PDFReports.ViewModels
         /// </summary>
         private void Bind()
         {
-            CurrentType = OutputFormatGroupEnums.AdminTool.StatTypePlayer;
+            CurrentType = OutputFormatGroupEnums.AdminTool.PlayerStatistics;
             FireTabChanged(CurrentType);
             _outputService.ClearCache();
         }
@@ -319,11 +319,11 @@ namespace RENTELIO.Selderex.Gui.AdminTool.PDFReports.ViewModels
         /// <summary>
         /// These flags are raised only in OnNavigatedTo, not when CurrentType changes.
         /// </summary>
-        public bool PlayerStatisticsChecked => CurrentType == OutputFormatGroupEnums.AdminTool.StatTypePlayer;
-        public bool TeamStatisticsChecked => CurrentType == OutputFormatGroupEnums.AdminTool.StatTypeTeam;
-        public bool TeamRosterChecked => CurrentType == OutputFormatGroupEnums.AdminTool.RosterTypeTeam;
-        public bool PlayersByTeamChecked => CurrentType == OutputFormatGroupEnums.AdminTool.RosterTypeTournament;
-        public bool ScheduleAndResultsChecked => CurrentType == OutputFormatGroupEnums.AdminTool.ScheduleType;
+        public bool PlayerStatisticsChecked => CurrentType == OutputFormatGroupEnums.AdminTool.PlayerStatistics;
+        public bool TeamStatisticsChecked => CurrentType == OutputFormatGroupEnums.AdminTool.TeamStatistics;
+        public bool TeamRosterChecked => CurrentType == OutputFormatGroupEnums.AdminTool.TeamRoster;
+        public bool PlayersByTeamChecked => CurrentType == OutputFormatGroupEnums.AdminTool.PlayersByTeam;
+        public bool ScheduleAndResultsChecked => CurrentType == OutputFormatGroupEnums.AdminTool.ScheduleAndResults;
 
         #endregion
 

@@ -2,7 +2,7 @@ using System;
 using RENTELIO.Selderex.Gui.AdminTool.PDFReports.ViewModels;
 using System.Windows;
 using System.Windows.Controls;
-using RENTELIO.Base.Enums;
+using static RENTELIO.Base.Enums.OutputEnums;
 using System.Diagnostics.CodeAnalysis;
 using Telerik.Windows.Data;
 
@@ -35,7 +35,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.PDFReports.Views
 
         void vm_TabChangedEvent(object sender, ReportsVM.TabChangedArgs e)
         {
-            if (e.Enum == OutputFormatGroupEnums.AdminTool)
+            if (e.Enum == OutputFormatGroupEnums.AdminTool.PlayerStatistics)
             {
                 // The Contains check keeps repeated switches to the AdminTool tab from stacking
                 // duplicate groupings.

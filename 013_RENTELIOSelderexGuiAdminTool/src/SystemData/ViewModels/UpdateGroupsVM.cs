@@ -4,12 +4,10 @@ using System.Threading.Tasks;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
-using RENTELIO.Selderex.Client.AdminTool.Constants;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.Search;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.Update;
 using RENTELIO.Selderex.Client.AdminTool.Types;
 using RENTELIO.Selderex.Client.Common.Contracts;
-using RENTELIO.Selderex.Gui.AdminTool.GameFile.Types;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Types.Infrastructure.Messages;
 

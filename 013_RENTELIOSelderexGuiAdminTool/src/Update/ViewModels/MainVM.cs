@@ -485,7 +485,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Update.ViewModels
           var er = _GameFileUpdateService.PublishReports(g.GameId, UpdateParams);
           // i is incremented before formatting, so the log reads 1/N to N/N, and after a cancel i
           // counts the game that had already been published.
-          addLogMessage("{0}/{1} Game {2} reports are published {3}", ++i, gamescount, g.Display, toMessage(er));
+          addLogMessage("{0}/{1} Game {2} reports are published {3}", ++i, gamescount, g.GameNumber, toMessage(er));
           // Checked after the call, so a cancel always lets the current game complete.
           if (CancelUpdate)
           {
@@ -525,7 +525,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Update.ViewModels
         foreach (var g in data)
         {
           var er = _GameFileUpdateService.Update(g.GameId, UpdateParams);
-          addLogMessage("{0}/{1} Game {2} updated {3}", ++i, gamescount, g.Display, toMessage(er));
+          addLogMessage("{0}/{1} Game {2} updated {3}", ++i, gamescount, g.GameNumber, toMessage(er));
           if (CancelUpdate)
           {
             break;

@@ -29,8 +29,8 @@ namespace RENTELIO.Selderex.Gui.FaceOff.GameInformation.ViewModels
     /// </summary>
     protected override void OnPeriodStatusClick()
     {
-      if (_IntermissionService.CurrentPeriod.Status != GameEnums.PeriodStatus.ReadyForStart
-        || _IntermissionService.CurrentPeriod.Type == GameEnums.PeriodType.ShootOut)
+      if (_IntermissionService.CurrentPeriod.Status != GameEnums.PeriodStatus.NotStarted
+        || _IntermissionService.CurrentPeriod.Type == GameEnums.PeriodType.GWS)
         return;
 
       MessageBoxService.ShowInformation("You neeed to register a faceoff to start the period");
@@ -66,7 +66,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.GameInformation.ViewModels
       {
         // Going back is allowed only from period 2 or later, and only before the current period
         // has started.
-        return _IntermissionService.CurrentPeriod.Number > 1 && _IntermissionService.CurrentPeriod.Status == GameEnums.PeriodStatus.ReadyForStart;
+        return _IntermissionService.CurrentPeriod.Number > 1 && _IntermissionService.CurrentPeriod.Status == GameEnums.PeriodStatus.NotStarted;
       }
     }
 

@@ -20,7 +20,6 @@ using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Gui.Infrastructure.Constants;
 using RENTELIO.Selderex.Gui.FaceOff.Register;
-using RENTELIO.Selderex.Gui.Infrastructure.Helpers;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.FaceOff.Events;
 using RENTELIO.Selderex.Gui.Infrastructure.Extensions;
@@ -77,12 +76,12 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels
             c.RegisterInstance<object>(typeof(GameInfoView).FullName, gameInfoView);
 
             var leftTeamInfoVM = c.Resolve<Gui.FaceOff.Possession.ViewModels.TeamInfoVM>();
-            // The left panel always shows the home team and the right panel the guest team.
-            leftTeamInfoVM.MySide = RENTELIO.Base.Enums.TeamEnums.Side.Home;
+            // The left panel shows the team on the left side and the right panel the other team.
+            leftTeamInfoVM.MySide = RENTELIO.Base.Enums.TeamEnums.Side.Left;
             var leftTeamInfoView = new Gui.FaceOff.Possession.Views.TeamInfoView(leftTeamInfoVM);
             c.RegisterInstance<object>("LeftInfoView", leftTeamInfoView);
             var rightTeamInfoVM = c.Resolve<Gui.FaceOff.Possession.ViewModels.TeamInfoVM>();
-            rightTeamInfoVM.MySide = RENTELIO.Base.Enums.TeamEnums.Side.Guest;
+            rightTeamInfoVM.MySide = RENTELIO.Base.Enums.TeamEnums.Side.Right;
             var rightTeamInfoView = new Gui.FaceOff.Possession.Views.TeamInfoView(rightTeamInfoVM);
             c.RegisterInstance<object>("RightInfoView", rightTeamInfoView);
 
@@ -122,6 +121,16 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels
 
             Call(() =>
             {
+                // The clock gets the game's period setup first, as the Game program's menu does.
+                var settings = _GameInformationService.GamePeriodParameter;
+                var setup = new Client.GameClock.Types.Setup.Periods();
+                setup.Regular.Count = settings.RegularPeriods;
+                setup.Regular.Length = settings.RegularPeriodLength;
+                setup.OT.Allow = settings.OvertimeTypeId != GameEnums.OvertimeType.None.ToId();
+                setup.OT.Count = settings.OvertimeCount;
+                setup.OT.Length = settings.OvertimeLength;
+                _GameClockService.Initialize(setup, _IntermissonService.CurrentPeriod.Number, _GameInformationService.GameNumber);
+
                 var lastGameEvent = _FaceOffService.GetLastEventInGame();
                 // The clock resumes from the last registered event. If its time cannot be parsed,
                 // the clock starts that period at 0. If there is no event, the clock is not set,
@@ -130,11 +139,11 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels
 
                 if (lastGameEvent != null && lastTime != null)
                 {
-                    _GameClockService.Set(lastGameEvent.Period, lastTime.Value, startImmediately: true);
+                    _GameClockService.Set(lastGameEvent.Period, lastTime.Value, isClockInit: true);
                 }
                 else if (lastGameEvent != null)
                 {
-                    _GameClockService.Set(lastGameEvent.Period, 0, startImmediately: true);
+                    _GameClockService.Set(lastGameEvent.Period, 0, isClockInit: true);
                 }
 
                 return true;
@@ -191,6 +200,12 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels
                 ChangeTeam = new DelegateCommand<HomeGuest?>(x => ValidatePossChanges(x.Value), x => CanChangeZoneAndTeam);
                 RegisterIcing = new DelegateCommand<bool?>(HandleRegisterIcing, x => CanRegIcing());
             }
+
+            // The menu and the views reach these through the static Commands.
+            Commands.ChangeZone = ChangeZone;
+            Commands.ChangeTeam = ChangeTeam;
+            Commands.RegisterFaceOff = RegisterFaceOff;
+            Commands.RegisterIcing = RegisterIcing;
 
             this.RaiseCanExecuteChanged();
         }
@@ -346,7 +361,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels
             // the zone is unknown.
             var oppositeOne = _TeamService.GetOppositeZoneOfTeam(team == HomeGuest.Home ? HomeGuest.Guest : HomeGuest.Home, _IntermissonService.CurrentPeriod.Number);
             var zone = _PossessionService.GetCurrentZone();
-            if (zone == Zone.Unknown)
+            if (zone == Zone.None)
                 return false;
             if (zone == oppositeOne)
                 return false;
@@ -475,9 +490,8 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels
                 // not started or has ended.
                 validatePeriodStatus();
 
-                // force: true is passed so the team is set even where the service might otherwise
-                // refuse it.
-                _PossessionService.SetCurrentTeam(st, force: true);
+                // A null period and time take the current period and the clock's time.
+                _PossessionService.SetCurrentTeam(st, null);
                 RegisterIcing.RaiseCanExecuteChanged();
                 return true;
             },

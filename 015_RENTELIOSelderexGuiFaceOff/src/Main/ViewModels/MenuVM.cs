@@ -7,10 +7,8 @@ using RENTELIO.Selderex.Gui.FaceOff.Constants;
 using RENTELIO.Selderex.Gui.FaceOff.Utility;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using Unity;
-using RENTELIO.Selderex.Gui.Common.ViewModels;
 using RENTELIO.Selderex.Client.FaceOff.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.FaceOff.Events;
-using RENTELIO.Selderex.Main.Client.Common.Services;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
 using RENTELIO.Selderex.Gui.Infrastructure.Constants;
@@ -76,7 +74,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels
     {
       // The period number comes from curperno, which reads the game time service, while the status
       // comes from the intermission service; both must agree on the current period.
-      if (_IntermissionService.CurrentPeriod.Status == Base.Enums.GameEnums.PeriodStatus.ReadyForStart
+      if (_IntermissionService.CurrentPeriod.Status == Base.Enums.GameEnums.PeriodStatus.NotStarted
         && !_IntermissionService.PeriodHasEvents(curperno))
       {
         CanSelectSides = true;

@@ -34,7 +34,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels
     public void PerformInit()
     {
       //Set OriginValue
-      _Origin = TeamEnums.SideOrigin.GuiSelectSides;
+      _Origin = TeamEnums.SideOrigin.Override;
       _HomeTeamSide = _TeamService.HomeTeamSide(currPerNo);
 
       bind();
@@ -61,7 +61,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels
     /// </summary>
     public void performSwitchSide()
     {
-      _Origin = TeamEnums.SideOrigin.GuiSwitchSides;
+      _Origin = TeamEnums.SideOrigin.Override;
 
       //Reverse the home side
       _HomeTeamSide = TeamEnums.OtherSide(_HomeTeamSide);
@@ -111,8 +111,8 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels
     /// Exactly one side is Home: if home is on the left, the right team is Guest, and the other way
     /// round.
     /// </summary>
-    GameEnums.HomeGuest _LeftTeamType => _HomeTeamSide == TeamEnums.Side.LEFT_SIDE ? GameEnums.HomeGuest.Home : GameEnums.HomeGuest.Guest;
-    GameEnums.HomeGuest _RightTeamType => _HomeTeamSide == TeamEnums.Side.RIGHT_SIDE ? GameEnums.HomeGuest.Home : GameEnums.HomeGuest.Guest;
+    GameEnums.HomeGuest _LeftTeamType => _HomeTeamSide == TeamEnums.Side.Left ? GameEnums.HomeGuest.Home : GameEnums.HomeGuest.Guest;
+    GameEnums.HomeGuest _RightTeamType => _HomeTeamSide == TeamEnums.Side.Right ? GameEnums.HomeGuest.Home : GameEnums.HomeGuest.Guest;
 
     #region Properties
     public Client.Common.CommonTypes.Team LeftTeam => _TeamService.GetTeam(_LeftTeamType);

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using RENTELIO.Selderex.Gui.Common.CommonSettings;
 using RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels;
 
 namespace RENTELIO.Selderex.Gui.FaceOff.Main.Views

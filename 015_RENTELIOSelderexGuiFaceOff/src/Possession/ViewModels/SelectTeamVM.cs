@@ -1,7 +1,6 @@
 using Prism.Events;
 using Prism.Ioc;
 using Prism.Regions;
-using RENTELIO.Selderex.Gui.Infrastructure.Attributes;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using System;
 using RENTELIO.Selderex.Client.FaceOff.Contracts.DuringGame;
@@ -11,7 +10,6 @@ using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.FaceOff.Events;
 using Unity;
-using RENTELIO.Selderex.Client.FaceOff.Contracts.Admin;
 using RENTELIO.Selderex.Client.FaceOff;
 using Prism.Commands;
 using RENTELIO.Base.Enums;

@@ -8,7 +8,6 @@ using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.FaceOff.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.FaceOff.Events;
-using RENTELIO.Selderex.Gui.Common.CommonSettings;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Events;
 
@@ -44,7 +43,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Possession.ViewModels
             {
                 Call(() =>
                 {
-                    _PossessionService.SetCurrentZone(GameEnums.Zone.Center);
+                    _PossessionService.SetCurrentZone(GameEnums.Zone.Neutral);
                 });
             }
 
@@ -58,7 +57,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Possession.ViewModels
             }
             else
             {
-                zce.NewZone = GameEnums.Zone.Center;
+                zce.NewZone = GameEnums.Zone.Neutral;
                 bind(zce);
             }
             // Publishing after the local bind lets other subscribers, such as the team panels,
@@ -106,7 +105,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Possession.ViewModels
         {
             get
             {
-                return Translator.Translate(_FaceOffService.AvailableZones.SingleOrDefault(x => x.Enum == GameEnums.Zone.Center).Name) + "(S)";
+                return Translator.Translate(_FaceOffService.AvailableZones.SingleOrDefault(x => x.Enum == GameEnums.Zone.Neutral).Name) + "(S)";
             }
         }
                 

@@ -11,7 +11,6 @@ using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.FaceOff.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.FaceOff.Events;
 using RENTELIO.Selderex.Client.FaceOff.Types;
-using RENTELIO.Selderex.Gui.Common.CommonSettings;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Events;
 
@@ -140,10 +139,10 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Possession.ViewModels
             switch (czone)
             {
                 case GameEnums.Zone.Left:
-                    return MySide == TeamEnums.Side.Home ? czone : GameEnums.Zone.Right; //If we are the righr side in left zone, then set right FO, otherwise keep zone.
+                    return MySide == TeamEnums.Side.Left ? czone : GameEnums.Zone.Right; //If we are the righr side in left zone, then set right FO, otherwise keep zone.
 
                 case GameEnums.Zone.Right:
-                    return MySide == TeamEnums.Side.Guest ? GameEnums.Zone.Left : czone;
+                    return MySide == TeamEnums.Side.Right ? GameEnums.Zone.Left : czone;
 
                 default:
                     return czone;

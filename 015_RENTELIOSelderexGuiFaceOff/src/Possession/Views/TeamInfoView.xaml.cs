@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using RENTELIO.Selderex.Gui.FaceOff.Possession.ViewModels;
-using RENTELIO.Selderex.Gui.Infrastructure.Attributes;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 
 namespace RENTELIO.Selderex.Gui.FaceOff.Possession.Views

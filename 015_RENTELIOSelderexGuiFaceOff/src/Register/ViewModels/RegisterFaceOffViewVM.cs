@@ -1,4 +1,3 @@
-using Obvolin.RENTELIO.WPF.Common;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
@@ -15,31 +14,27 @@ using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
 using RENTELIO.Selderex.Client.Common.Extensions;
-using RENTELIO.Selderex.Client.FaceOff.Abstractions;
 using RENTELIO.Selderex.Client.FaceOff.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.FaceOff.Types;
 using RENTELIO.Selderex.Gui.FaceOff.Constants;
 using RENTELIO.Selderex.Gui.FaceOff.Events;
-using RENTELIO.Selderex.Gui.FaceOff.Services;
 using RENTELIO.Selderex.Gui.FaceOff.SelectPlayer.Views;
 using RENTELIO.Selderex.Gui.FaceOff.SelectPlayer.ViewModels;
-using RENTELIO.Selderex.Gui.FaceOff.Register.EventHandlers;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Extensions;
-using RENTELIO.Selderex.Types.Extensions;
 using RENTELIO.Selderex.Types.Utility;
 using RENTELIO.Types.Extensions;
 using RENTELIO.Types.Infrastructure.Messages;
 using Unity;
 using Unity.Resolution;
-using RENTELIO.Selderex.Client.Abstractions;
 using RENTELIO.Selderex.Client.FaceOff.Events;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Selderex.Client.GameClock.Contracts;
 using RENTELIO.Selderex.Client.GameClock.Types;
-using RENTELIO.Selderex.Gui.Common.PubSubEvents;
 
 using Side = RENTELIO.Base.Enums.TeamEnums.Side;
+using EventBase = RENTELIO.Selderex.Client.FaceOff.Types.EventBase;
+using PropertySupport = RENTELIO.Selderex.Client.Infrastructure.Base.PropertySupport;
 using Zone = RENTELIO.Base.Enums.GameEnums.Zone;
 using HomeGuest = RENTELIO.Base.Enums.GameEnums.HomeGuest;
 
@@ -503,9 +498,9 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Register.ViewModels
             string team = (Winner == Side.Left ? LeftTeam_Label : RightTeam_Label);
             switch(CurrentFaceOff.Zone.Enum)
             {
-                case Zone.Defensive:
+                case Zone.DZ:
                     return Winner == Side.Left ? string.Format("{0}:s Defensive Zone", team) : string.Format("{0}:s Offensive Zone", team);
-                case Zone.Offensive:
+                case Zone.OZ:
                     return Winner == Side.Left ? string.Format("{0}:s Offensive Zone", team) : string.Format("{0}:s Defensive Zone", team); 
                 case Zone.Neutral:
                     return string.Format("Neutral Zone");
@@ -599,8 +594,8 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Register.ViewModels
                     // the one created at or after this face-off, with the same game time and the
                     // old winning team. It is moved to the new winner, so possession stays
                     // consistent with the edited result.
-                    IList<PossTeamChanged> pthlist = _FaceOffService.GetEventsByType<PossTeamChanged>(RENTELIO.Base.Enums.GameEnums.EventTypeFO.PossessionTeamChanged, _IntermissionService.CurrentPeriod.Number);
-                    IList<PossZoneChanged> pzhlist = _FaceOffService.GetEventsByType<PossZoneChanged>(RENTELIO.Base.Enums.GameEnums.EventTypeFO.PossessionZoneChanged, _IntermissionService.CurrentPeriod.Number);
+                    IList<PossTeamChanged> pthlist = _FaceOffService.GetEventsByType<PossTeamChanged>(RENTELIO.Base.Enums.GameEnums.EventTypeFO.TeamChange, _IntermissionService.CurrentPeriod.Number);
+                    IList<PossZoneChanged> pzhlist = _FaceOffService.GetEventsByType<PossZoneChanged>(RENTELIO.Base.Enums.GameEnums.EventTypeFO.ZoneChange, _IntermissionService.CurrentPeriod.Number);
                     // SingleOrDefault throws if two zone-change events share this game time and
                     // the creation-time rule. Zero matches leaves the zone history untouched.
                     PossZoneChanged pzhindex = pzhlist.SingleOrDefault(x => x.GameTime == CurrentFaceOff.GameTime && x.CreatedAt <= CurrentFaceOff.CreatedAt);

@@ -5,7 +5,6 @@ using System.Windows.Media;
 using Telerik.Windows.Controls.GridView;
 using RENTELIO.Selderex.Gui.FaceOff.Register.ViewModels;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
-using RENTELIO.Selderex.Gui.Infrastructure.WaitIndicator;
 using Prism.Regions;
 
 namespace RENTELIO.Selderex.Gui.FaceOff.Register.Views

@@ -14,15 +14,13 @@ using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.FaceOff.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.FaceOff.Events;
 using RENTELIO.Selderex.Client.FaceOff.Types;
+using EventBase = RENTELIO.Selderex.Client.FaceOff.Types.EventBase;
 using RENTELIO.Selderex.Gui.FaceOff.Register;
 using RENTELIO.Selderex.Gui.FaceOff.Registred.Views;
 using RENTELIO.Selderex.Gui.FaceOff.Utility;
-using RENTELIO.Selderex.Gui.Infrastructure.Helpers;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using Telerik.Windows.Controls.GridView;
 using System.Windows;
-using RENTELIO.Selderex.Gui.Common.CommonTypes;
-using RENTELIO.Selderex.Client.Common.Contracts.Events;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 
 using Unity;
@@ -96,6 +94,10 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Registred.ViewModels
 
             EditEvent = new DelegateCommand(performEdit);
             DeleteEvent = new DelegateCommand(performDelete);
+            // The selected event's time, or the face-off's winning team, in the dialogs that
+            // EditEvent opens by the event's type.
+            SetNextTimeCommand = new DelegateCommand(() => performEdit(editTime));
+            ChangeTeamCommand = new DelegateCommand(() => performEdit(editFaceOff));
 
         }
 
@@ -163,6 +165,11 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Registred.ViewModels
 
         private void performEdit()
         {
+            performEdit(null);
+        }
+
+        private void performEdit(Action<EventBase> edit)
+        {
             if (SelectedEvent == null) return;
 
             // The event is fetched again by id so the dialog edits the service's version of the
@@ -174,7 +181,11 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Registred.ViewModels
 
                 // Face-offs open the full edit dialog; every other event type can only have its
                 // time changed.
-                if (ev is FaceOffEvent)
+                if (edit != null)
+                {
+                    edit(ev);
+                }
+                else if (ev is FaceOffEvent)
                 {
                     editFaceOff(ev);
                 }
@@ -348,7 +359,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Registred.ViewModels
                     return false;
                 }
 
-                if(SelectedEvent.Type == GameEnums.EventTypeFO.Faceoff)
+                if(SelectedEvent.Type == GameEnums.EventTypeFO.FaceOff)
                 {
                     return true;
                 }
@@ -362,13 +373,13 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Registred.ViewModels
                 }
 
                 // The first zone change of a period cannot be deleted once the period has started.
-                if(_FaceOffService.IsFirstZoneChangeInPeriod(SelectedEvent.Id) && (int)_IntermissionService.CurrentPeriod.Status >= (int)PeriodStates.Started)
+                if(_FaceOffService.IsFirstZoneChangeInPeriod(SelectedEvent.Id) && (int)_IntermissionService.CurrentPeriod.Status >= (int)GameEnums.PeriodStatus.InProgress)
                 {
                     return false;
                 }
 
                 // The last zone change cannot be deleted once the period has ended.
-                if(_FaceOffService.IsLastZoneChangeInPeriod(SelectedEvent.Id) && (int)_IntermissionService.CurrentPeriod.Status >= (int)PeriodStates.Ended)
+                if(_FaceOffService.IsLastZoneChangeInPeriod(SelectedEvent.Id) && (int)_IntermissionService.CurrentPeriod.Status >= (int)GameEnums.PeriodStatus.Ended)
                 {
                     return false;
                 }

@@ -114,13 +114,13 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Reports.ViewModels
                 AllReports =
                     _ReportService.
                     GetAvailableReports(
-                        ReportType.FaceoffPossession);
+                        ReportType.Possession);
             }
 
             var winstrats =
                 _ReportService.
                 GetAvailableReports(
-                    ReportType.FaceOffWinStrategies);
+                    ReportType.FaceOff);
 
             // FirstOrDefault gives null when no win-strategy report is available, and that null is
             // still added to the list.

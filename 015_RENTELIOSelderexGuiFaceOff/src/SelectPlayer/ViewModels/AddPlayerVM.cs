@@ -8,7 +8,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.SelectPlayer.ViewModels
     using RENTELIO.Selderex.Gui.Infrastructure.Base;
     using RENTELIO.Types.Enums;
     using RENTELIO.Types.Infrastructure.Messages;
-    using static RENTELIO.Selderex.Client.Common.CommonTypes;
+    using RENTELIO.Selderex.Client.Common.CommonTypes;
 
     /// <summary>
     /// Dialog for adding a player by jersey number and position. Saving goes through the selector
@@ -25,20 +25,20 @@ namespace RENTELIO.Selderex.Gui.FaceOff.SelectPlayer.ViewModels
 
         /// <summary>
         /// Must run before saving, since performSave uses the stored service. For any mode other
-        /// than AllPlayers or GameRoster, Positions stays null.
+        /// than OnlyPlayers or All, Positions stays null.
         /// </summary>
         public void InitView(IPlayerSelectorService pss, EnabledSelectPlayers e)
         {
             this._PlayerSelectorService = pss;
-            this.SelectedPosition = PlayerEnums.Position.RightWing; // default value
+            this.SelectedPosition = PlayerEnums.Position.RW; // default value
 
-            if (e == EnabledSelectPlayers.AllPlayers)
+            if (e == EnabledSelectPlayers.OnlyPlayers)
             {
                 // Players added by hand can't be given NONE or goaltender as a position.
-                this.Positions = EnumExtensions.GetEnumList<PlayerEnums.Position>().Where(x => x != PlayerEnums.Position.NONE && x != PlayerEnums.Position.GoalTender).ToList();
+                this.Positions = EnumExtensions.GetEnumList<PlayerEnums.Position>().Where(x => x != PlayerEnums.Position.None && x != PlayerEnums.Position.GK).ToList();
             } else
             {
-                if (e == EnabledSelectPlayers.GameRoster)
+                if (e == EnabledSelectPlayers.All)
                 {
                     // The game roster offers every position, including NONE and goaltender.
                     this.Positions = EnumExtensions.GetEnumList<PlayerEnums.Position>().ToList();

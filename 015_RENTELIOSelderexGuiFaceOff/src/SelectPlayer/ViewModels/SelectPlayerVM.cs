@@ -16,7 +16,7 @@ using RENTELIO.Selderex.Gui.Infrastructure.Extensions;
 using RENTELIO.Types.Infrastructure;
 using RENTELIO.Types.Infrastructure.Messages;
 using Unity;
-using static RENTELIO.Selderex.Client.Common.CommonTypes;
+using RENTELIO.Selderex.Client.Common.CommonTypes;
 
 namespace RENTELIO.Selderex.Gui.FaceOff.SelectPlayer.ViewModels
 {
@@ -152,7 +152,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.SelectPlayer.ViewModels
         {
             this.Call(() => {
                 // The filter is false unless the change came from a home or guest face-off client.
-                if (obj.ClientType != ClientEnums.Type.HomeFaceOffClient && (obj.ClientType != ClientEnums.Type.GuestFaceOffClient))
+                if (obj.ClientType != ClientEnums.Type.FaceOff && (obj.ClientType != ClientEnums.Type.FaceOff))
                 {
                     return false;
                 }
@@ -264,10 +264,10 @@ namespace RENTELIO.Selderex.Gui.FaceOff.SelectPlayer.ViewModels
         private void performAddPlayer()
         {
 
-            // The grid is rebuilt in the close callback. AllPlayers limits the dialog to skater
+            // The grid is rebuilt in the close callback. OnlyPlayers limits the dialog to skater
             // positions.
             _DialogService.ShowDialog<AddPlayerVM>(
-              vm => vm.InitView(this._SelectorService, EnabledSelectPlayers.AllPlayers),
+              vm => vm.InitView(this._SelectorService, EnabledSelectPlayers.OnlyPlayers),
                 vm => new AddPlayerView(vm), () =>
                 {
                     this.GenerateButtons();

@@ -171,13 +171,13 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Settings.ViewModels
             // Any field change marks the dialog as dirty.
             this.ContentChanged = true;
 
-            if (e.PropertyName == Selderex.Types.Utility.PropertySupport.ExtractPropertyName(() => this.EditData.UseInternalClock))
+            if (e.PropertyName == Selderex.Client.Infrastructure.Base.PropertySupport.ExtractPropertyName(() => this.EditData.UseInternalClock))
             {
                 // Noted separately because changing the clock source needs a restart once saved.
                 this.UseInternalClockChanged = true;
             }
 
-            if (e.PropertyName == Selderex.Types.Utility.PropertySupport.ExtractPropertyName(() => this.EditData.UseZoneEntries))
+            if (e.PropertyName == Selderex.Client.Infrastructure.Base.PropertySupport.ExtractPropertyName(() => this.EditData.UseZoneEntries))
             {
                 // The dependent zone entry section is refreshed whenever UseZoneEntries changes.
                 this.RaisePropertyChanged(() => ShowZoneEntrySettings);
@@ -257,11 +257,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Settings.ViewModels
 
         protected override void performSave()
         {
-            // A failed save keeps the dialog open and the changes in place.
-            if (!this._SettingsService.Save(this.EditData))
-            {
-                return;
-            }
+            this._SettingsService.Save(this.EditData);
 
             this.ContentChanged = false;
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Media;
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common;
+using CommonTypes = RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Types.Contracts;
 using RENTELIO.Selderex.Client.Infrastructure.Base;
 using System.Linq.Expressions;
@@ -127,7 +128,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.Types
             {
                 if (
                     Line == PlayerEnums.Line.GK ||
-                    Line == PlayerEnums.Line.Bench)
+                    Line == PlayerEnums.Line.Extra)
                 {
                     return Line.ToString();
                 }
@@ -206,11 +207,11 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.Types
         /// Sets the slot's fixed identity; apart from Position these have private setters and raise
         /// no notifications.
         /// </summary>
-        public void init(string tag, int sort, int? linesort, PlayerEnums.Line line, PlayerEnums.Position? pos)
+        public void init(string tag, int sort, PlayerEnums.Line line, int? lineSort = null, PlayerEnums.Position? pos = null)
         {
             Tag = tag;
             Sort = sort;
-            LineSort = linesort;
+            LineSort = lineSort;
             Line = line;
 
             Position = pos;

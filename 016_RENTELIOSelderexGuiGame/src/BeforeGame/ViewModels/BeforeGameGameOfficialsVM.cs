@@ -15,6 +15,7 @@ using RENTELIO.Selderex.Gui.Game.BeforeGame.Types;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Constants;
 using RENTELIO.Selderex.Types.Utility;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 using RENTELIO.Types.Infrastructure.Messages;
 using Unity;
 
@@ -222,7 +223,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
         {
             // Any game that is not closed is editable. A closed game is editable only for users
             // with admin access.
-            if (_GameStatusService.CurrentGameStatus != Base.Enums.GameEnums.GameStatus.Closed)
+            if (_GameStatusService.CurrentGameStatus != Base.Enums.GameEnums.GameStatus.Official)
             {
                 ContentEnabled = true;
                 return;
@@ -256,8 +257,8 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
             CachedTimeKeepers = _GameOfficialService.GetCachedGameOfficials(Base.Enums.GameEnums.OfficialType.TimeKeeper);
             // The three goal judge slots share one pick list, and so do both PBA slots. A name
             // used in any of those types can be offered in each slot of the group.
-            CachedGoalJudges = _GameOfficialService.GetCachedGameOfficials().Where(x => x.Type == Base.Enums.GameEnums.OfficialType.GoalJudge1 || x.Type == Base.Enums.GameEnums.OfficialType.GoalJudge2 || x.Type == Base.Enums.GameEnums.OfficialType.GoalJudgeVideo).ToList();
-            CachedPBAS = _GameOfficialService.GetCachedGameOfficials().Where(x => x.Type == Base.Enums.GameEnums.OfficialType.PBA || x.Type == Base.Enums.GameEnums.OfficialType.PBA2).ToList();
+            CachedGoalJudges = _GameOfficialService.GetCachedGameOfficials(null).Where(x => x.Type == Base.Enums.GameEnums.OfficialType.GoalJudge1 || x.Type == Base.Enums.GameEnums.OfficialType.GoalJudge2 || x.Type == Base.Enums.GameEnums.OfficialType.VideoGoalJudge).ToList();
+            CachedPBAS = _GameOfficialService.GetCachedGameOfficials(null).Where(x => x.Type == Base.Enums.GameEnums.OfficialType.PBA1 || x.Type == Base.Enums.GameEnums.OfficialType.PBA2).ToList();
             CachedSpeakers = _GameOfficialService.GetCachedGameOfficials(Base.Enums.GameEnums.OfficialType.Speaker);
             CachedGameSupervisors = _GameOfficialService.GetCachedGameOfficials(Base.Enums.GameEnums.OfficialType.GameSupervisor);
             // Reloading the caches alone is not an edit.
@@ -714,7 +715,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
                 _PBA1Text = value;
                 ContentChanged = true;
                 RaisePropertyChanged(() => PBA1Text);
-                updateToNewOfficial(PBA1Text, Base.Enums.GameEnums.OfficialType.PBA);
+                updateToNewOfficial(PBA1Text, Base.Enums.GameEnums.OfficialType.PBA1);
             }
         }
 
@@ -877,7 +878,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
                 _VideoGoalJudgeText = value;
                 ContentChanged = true;
                 RaisePropertyChanged(() => VideoGoalJudgeText);
-                updateToNewOfficial(VideoGoalJudgeText, Base.Enums.GameEnums.OfficialType.GoalJudgeVideo);
+                updateToNewOfficial(VideoGoalJudgeText, Base.Enums.GameEnums.OfficialType.VideoGoalJudge);
             }
         }
         #endregion //properties
@@ -891,12 +892,12 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
             GameSupervisor = _GameOfficials.Single(x => x.Type == Base.Enums.GameEnums.OfficialType.GameSupervisor);
             GoalJudge1 = _GameOfficials.Single(x => x.Type == Base.Enums.GameEnums.OfficialType.GoalJudge1);
             GoalJudge2 = _GameOfficials.Single(x => x.Type == Base.Enums.GameEnums.OfficialType.GoalJudge2);
-            PBA1 = _GameOfficials.Single(x => x.Type == Base.Enums.GameEnums.OfficialType.PBA);
+            PBA1 = _GameOfficials.Single(x => x.Type == Base.Enums.GameEnums.OfficialType.PBA1);
             PBA2 = _GameOfficials.Single(x => x.Type == Base.Enums.GameEnums.OfficialType.PBA2);
             ScoreKeeper = _GameOfficials.Single(x => x.Type == Base.Enums.GameEnums.OfficialType.ScoreKeeper);
             Speaker = _GameOfficials.Single(x => x.Type == Base.Enums.GameEnums.OfficialType.Speaker);
             TimeKeeper = _GameOfficials.Single(x => x.Type == Base.Enums.GameEnums.OfficialType.TimeKeeper);
-            VideoGoalJudge = _GameOfficials.Single(x => x.Type == Base.Enums.GameEnums.OfficialType.GoalJudgeVideo);
+            VideoGoalJudge = _GameOfficials.Single(x => x.Type == Base.Enums.GameEnums.OfficialType.VideoGoalJudge);
             // The setters above do not touch ContentChanged, but it is reset here so a fresh load
             // never counts as an edit.
             ContentChanged = false;

@@ -1,5 +1,4 @@
 using Prism.Commands;
-using Prism.Common;
 using Prism.Events;
 using Prism.Regions;
 using System;
@@ -21,6 +20,8 @@ using RENTELIO.Selderex.Gui.Game.Reports.ViewModels;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Types.Base;
 using RENTELIO.Selderex.Types.Utility;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
+using RENTELIO.Types.Base;
 using RENTELIO.Types.Infrastructure.Messages;
 using Unity;
 
@@ -238,6 +239,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
             Call(() => _TeamService.GetAllPlayers(), plr =>
             {
                 TeamPlayers = plr;
+                AvailableTags = _TeamService.GetAvailableTags(false);
 
                 // Handlers are attached to each newly loaded player so tag edits mark the session
                 // changed; players added through handlePlayerAdded get no handler.
@@ -369,7 +371,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
 
                 return TeamOfficials.Where(x => x.DefaultType == TeamEnums.OfficialType.HeadCoach ||
                                                     x.DefaultType == TeamEnums.OfficialType.AssistantCoach ||
-                                                    x.DefaultType == TeamEnums.OfficialType.Officer
+                                                    x.DefaultType == TeamEnums.OfficialType.Coach
                 ).ToList();
             }
         }
@@ -382,7 +384,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
 
                 return TeamOfficials.Where(x => x.DefaultType == TeamEnums.OfficialType.HeadCoach ||
                                                     x.DefaultType == TeamEnums.OfficialType.AssistantCoach ||
-                                                    x.DefaultType == TeamEnums.OfficialType.Officer
+                                                    x.DefaultType == TeamEnums.OfficialType.Coach
                 ).ToList();
             }
         }

@@ -252,7 +252,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
                 _HomeTeamService.SetupValid && 
                 _GuestTeamService.SetupValid)
             {
-                if (_GameInformationService.CurrentGameStatus == GameEnums.GameStatus.New)
+                if (_GameInformationService.CurrentGameStatus == GameEnums.GameStatus.NotStarted)
                 {
                     ViewModelBase.FireEvent<TeamSetupValidChangedEvent>(_EventAggregator, new TeamSetupValidChangedEvent());
                 }
@@ -271,7 +271,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
                 // While the game is still new, leaving for the during-game or intermission menu is
                 // refused and the last content view is shown again.
                 if (target == "DuringGameMenuItem" || target == "IntermissionMenuItem")
-                    if (_GameStatusService.CurrentGameStatus == GameEnums.GameStatus.New)
+                    if (_GameStatusService.CurrentGameStatus == GameEnums.GameStatus.NotStarted)
                     {
                         continuationCallback(false);
                         Navigate(_CurrentlySelected);

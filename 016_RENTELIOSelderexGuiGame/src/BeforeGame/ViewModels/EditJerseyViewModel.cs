@@ -1,11 +1,9 @@
 using System.Windows;
 using Prism.Commands;
-using Prism.Common;
 using Prism.Regions;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Game.Contracts;
-using RENTELIO.Selderex.Gui.Game.Panels.DialogServices.Dialogs;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Types.Infrastructure.Messages;
 using Unity;

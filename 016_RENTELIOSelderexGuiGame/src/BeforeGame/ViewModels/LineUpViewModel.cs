@@ -20,7 +20,7 @@ using RENTELIO.Selderex.Gui.Game.BeforeGame.Views;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Constants;
 using RENTELIO.Selderex.Types.Utility;
-using RENTELIO.Types.Infrastructure.Exceptions;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 using RENTELIO.Types.Infrastructure.Messages;
 using Unity;
 
@@ -278,15 +278,15 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
 			switch ((plrIndex - 1) % 5)
 			{
 				case 0:
-					return PlayerEnums.Position.LeftBack;
+					return PlayerEnums.Position.LD;
 				case 1:
-					return PlayerEnums.Position.LeftForward;
+					return PlayerEnums.Position.LW;
 				case 2:
-					return PlayerEnums.Position.CenterForward;
+					return PlayerEnums.Position.CE;
 				case 3:
-					return PlayerEnums.Position.RightForward;
+					return PlayerEnums.Position.RW;
 				case 4:
-					return PlayerEnums.Position.RightBack;
+					return PlayerEnums.Position.RD;
 				default:
 					throw new ArgumentException(string.Format("plrIndex can not be {0}", plrIndex));
 			}
@@ -312,8 +312,8 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
 			{
 				var gkTag = "GKTextBox";
 				var gkTagText = string.Format("{0}{1}", gkTag, gki);
-				var gkLine = PlayerEnums.Line.GKLine;
-				var gkPos = PlayerEnums.Position.Goalkeeper;
+				var gkLine = PlayerEnums.Line.GK;
+				var gkPos = PlayerEnums.Position.GK;
 				var gk = _Container.Resolve<LineUpPlayerDTO>();
 				gk.init(tag: gkTagText, sort: sort++, lineSort: gki, line: gkLine, pos: gkPos);
 				gks.Add(gk);
@@ -342,7 +342,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
 			{
 				var extraTag = "ExtraPlayerTextBox";
 				var extraTagText = string.Format("{0}{1}", extraTag, ex);
-				var extraLine = PlayerEnums.Line.ExtraLine;
+				var extraLine = PlayerEnums.Line.Extra;
 				var extra = _Container.Resolve<LineUpPlayerDTO>();
 				// Extra slots get no position here; a position is set later through setPosition.
 				extra.init(tag: extraTagText, sort: sort++, lineSort: ex, line: extraLine);
@@ -399,7 +399,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
 		{
 			var plrid = plr?.Id;
 
-			if (pos == PlayerEnums.Position.Goalkeeper)
+			if (pos == PlayerEnums.Position.GK)
 			{
 				// The player being assigned is excluded, so re-entering someone already counted
 				// does not count them twice. For example, with AllowedGoalies 2 and two other GKs
@@ -415,7 +415,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
 			{
 				// EmptyNet is exempt from the skater limit. The Goalkeeper test here is always
 				// true inside this else branch.
-				if (pos != PlayerEnums.Position.EmptyNet && pos != PlayerEnums.Position.Goalkeeper)
+				if (pos != PlayerEnums.Position.EG && pos != PlayerEnums.Position.GK)
 				{
 					var count = Session.Players.Count(x => (x.Id != plrid) && (x.IsAssignedPlayer));
 
@@ -532,7 +532,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
 
 		private PlayerDTO getPlayer(PlayerEnums.Line line, PlayerEnums.Position? pos, int? sort)
 		{
-			if (line == PlayerEnums.Line.ExtraLine || line == PlayerEnums.Line.GKLine)
+			if (line == PlayerEnums.Line.Extra || line == PlayerEnums.Line.GK)
 			{
 				if (!sort.HasValue) { throw new ArgumentNullException("Sort is null and Line is ExtraLine or GKLine"); }
 
@@ -623,7 +623,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
 
 			if (focusedDTO == null || focusedDTO.Player == null) { return; }
 
-			if (focusedDTO.Player.Line != PlayerEnums.Line.ExtraLine)
+			if (focusedDTO.Player.Line != PlayerEnums.Line.Extra)
 			{
 				throw new ArgumentException("Focused Player is not in Extra Line");
 			}
@@ -663,7 +663,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
 			var newDTO = LineUp.GetByTag(newtag);
 
 			// EmptyNet players may only move into the GK line.
-			if (focusedDTO.Player.PositionInGame.Enum == PlayerEnums.Position.EmptyNet && newDTO.Line != PlayerEnums.Line.GKLine)
+			if (focusedDTO.Player.PositionInGame.Enum == PlayerEnums.Position.EG && newDTO.Line != PlayerEnums.Line.GK)
 			{
 				HandleException(new MessageException($"Player with position {focusedDTO.Player.PositionInGame.Enum.ToEnumDescription()} is not allowed in Line 1-4!"));
 				return;

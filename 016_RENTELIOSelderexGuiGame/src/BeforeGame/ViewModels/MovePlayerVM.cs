@@ -7,8 +7,10 @@ using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Game.Contracts;
 using RENTELIO.Selderex.Client.Common;
+using CommonTypes = RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Types.Utility;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 using Unity;
 using RENTELIO.Selderex.Gui.Common;
 using RENTELIO.Base.Extensions;
@@ -25,8 +27,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
     public class MovePlayerVM : DialogVMBase
     {
         /// <summary>
-        /// Assigned nowhere in this class, so performSave relies on it being set before a save
-        /// runs.
+        /// Set by SetPlayer, which must run before a save.
         /// </summary>
         private ITeamService _TeamService;
         #region Properties
@@ -48,6 +49,19 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
         public MovePlayerVM() { }
 
         #endregion
+
+        /// <summary>
+        /// The player to move and the service of its team; the player's own line and position are
+        /// chosen to start with.
+        /// </summary>
+        public void SetPlayer(CommonTypes.PlayerDTO player, ITeamService teamService)
+        {
+            _Player = player;
+            _TeamService = teamService;
+            bindLines();
+            SelectedLine = player.Line;
+            SelectedPosition = player.PositionInGame?.Enum;
+        }
 
         #region Public Properties
 
@@ -113,8 +127,8 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
                     retval = retval.Where(x => x != PlayerEnums.Position.GK);
 
                 // bench
-                if (SelectedLine != PlayerEnums.Line.Bench)
-                    retval = retval.Where(x => x != PlayerEnums.Position.Bench);
+                if (SelectedLine != PlayerEnums.Line.Extra)
+                    retval = retval.Where(x => x != PlayerEnums.Position.None);
 
                 // Bench is offered only on the Bench line, which also gets every other non-GK
                 // position.

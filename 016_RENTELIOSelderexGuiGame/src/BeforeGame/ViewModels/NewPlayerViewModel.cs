@@ -6,6 +6,7 @@ using RENTELIO.Selderex.Client.Game.Contracts;
 using RENTELIO.Selderex.Client.Game.Types;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Client.Common;
+using CommonTypes = RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Base.Enums;
 using RENTELIO.Types.Infrastructure.Messages;
 using RENTELIO.Selderex.Gui.Infrastructure.Contracts;

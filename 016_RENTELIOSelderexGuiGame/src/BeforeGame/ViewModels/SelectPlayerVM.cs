@@ -2,6 +2,7 @@ using Prism.Commands;
 using Prism.Regions;
 using System.Windows;
 using RENTELIO.Selderex.Client.Common;
+using CommonTypes = RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using System.Collections.Generic;
 

@@ -95,7 +95,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.Types
         }
 
         /// <summary>
-        /// Goal, PenaltyShooter, PosPart and PosPartGoalie belong to the attacking side; adding a
+        /// GA1A1, PenaltyShooter, PosPart and PosPartGoalie belong to the attacking side; adding a
         /// type means choosing which of these two lists it joins.
         /// </summary>
         public bool IsPositivePart
@@ -103,7 +103,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.Types
             get
             {
                 return
-                    Type == DuringPlayerDTOType.Goal ||
+                    Type == DuringPlayerDTOType.GA1A1 ||
                     Type == DuringPlayerDTOType.PenaltyShooter ||
                     Type == DuringPlayerDTOType.PosPart ||
                     Type == DuringPlayerDTOType.PosPartGoalie;
@@ -111,7 +111,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.Types
         }
 
         /// <summary>
-        /// Types in neither list, such as GA1A1, make both this and IsPositivePart false.
+        /// Types in neither list make both this and IsPositivePart false.
         /// </summary>
         public bool IsNegativePart
         {

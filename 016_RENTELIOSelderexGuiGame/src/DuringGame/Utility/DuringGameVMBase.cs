@@ -332,7 +332,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.Utility
             {
                 if (ThisEventType == null)
                     return false;
-                return ThisEventType.Value != EventType.ShootoutGoal;
+                return ThisEventType.Value != EventType.PenaltyShot;
             }
         }
 
@@ -489,7 +489,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.Utility
         {
             var allPeriods = _IntermissionService.GetAvailablePeriods();
             var availablePeriods = _IntermissionService.Periods
-                .Where(x => (int)x.Status >= (int)PeriodStatus.Begun); 
+                .Where(x => (int)x.Status >= (int)GameEnums.PeriodStatus.InProgress); 
             if (includeGWS)
             {
                 AllPeriods = allPeriods.ToList();
@@ -498,10 +498,10 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.Utility
             else
             {
                 AllPeriods = allPeriods
-                    .Where(x => !x.IsGWS)
+                    .Where(x => x.Type != GameEnums.PeriodType.GWS)
                     .ToList();
                 Periods = availablePeriods
-                    .Where(x => !x.IsGWS)
+                    .Where(x => x.Type != GameEnums.PeriodType.GWS)
                     .ToList();
 
             }
@@ -518,14 +518,14 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.Utility
             {
                 throw new MessageException("This event cannot be registered in GWS-only games");
             }
-            if (!_IntermissionService.CurrentPeriod.IsGWS)
+            if (_IntermissionService.CurrentPeriod.Type != GameEnums.PeriodType.GWS)
             {
                 return Periods.OrderByDescending(x => x.Number).First(x => x.IsStarted);
             }
             var lastByNumber = _IntermissionService.GetAvailablePeriods().OrderByDescending(x => x.Number);
             if (!includeGWS)
             {
-                lastByNumber = lastByNumber.Where(x => !x.IsGWS).OrderByDescending(x => x.Number);
+                lastByNumber = lastByNumber.Where(x => x.Type != GameEnums.PeriodType.GWS).OrderByDescending(x => x.Number);
             }
             var lastNonGWS = lastByNumber.First();
 
@@ -767,7 +767,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.Utility
                     if (thiseventtype != null)
                     {
                         thiseventtype = ThisEventType;
-                        if (thiseventtype != EventType.ShootoutGoal)
+                        if (thiseventtype != EventType.PenaltyShot)
                         {
                             ErrorText = string.Format("Player with jerseyno. {0} is out of game", jerseyno);
                             plrDTO.Player = null;

@@ -7,9 +7,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Selderex.Client.Common.Contracts;
-using RENTELIO.Selderex.Client.GameClock.Events;
 using RENTELIO.Selderex.Gui.Infrastructure.Constants;
-using RENTELIO.Selderex.Gui.Infrastructure.Regions;
 using RENTELIO.Selderex.Types.Utility;
 using Unity;
 using RENTELIO.Selderex.Client.Common;
@@ -210,7 +208,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
       }
 
       // Goals from a penalty shootout cannot be deleted from this screen.
-      if (delevent is Goal && (delevent as Goal).GameSituation == Base.Enums.GameEnums.GameSituation.PenaltyShoot)
+      if (delevent is Goal && (delevent as Goal).GameSituation == Base.Enums.GameEnums.GameSituation.PS)
       {
         return;//just block rigth now
       }

@@ -7,6 +7,7 @@ using RENTELIO.Base.Extensions;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Types.Utility;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 using Prism.Regions;
 using Unity;
 using RENTELIO.Selderex.Gui.Infrastructure.Constants;
@@ -139,9 +140,9 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
         evdto.Period = getCurrentPeriod(false);
         // Without a running game clock the time cannot be filled in, so TimeValid is false until
         // it is typed.
-        if (ik.GameClockExists)
+        if (_GameTimeService.GameClockExists)
         {
-          evdto.Time = ik.TimeInPeriod.ToRENTELIOGameTimeFormat();
+          evdto.Time = _GameTimeService.TimeInPeriod.ToRENTELIOGameTimeFormat();
           TimeValid = true;
         }
         else

@@ -16,21 +16,19 @@ using Prism.Events;
 using Prism.Regions;
 
 /// RENTELIO
-using RENTELIO.Selderex.Gui.Common.Localization;
 using RENTELIO.Base.Enums;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Types.Infrastructure.Messages;
 using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
+using CommonTypes = RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Game.Contracts;
 using RENTELIO.Selderex.Client.Game.Events;
 using RENTELIO.Selderex.Client.Game.Types;
+using EventType = RENTELIO.Base.Enums.GameEnums.EventType;
+using HomeGuest = RENTELIO.Base.Enums.GameEnums.HomeGuest;
 using RENTELIO.Selderex.Gui.Infrastructure.Constants;
-using RENTELIO.Selderex.Gui.GameClock.Events;
 using RENTELIO.Selderex.Gui.Game.DuringGame.Utility;
-using RENTELIO.Selderex.Gui.Game.DuringGame.Regions.TeamSelect.Events;
 using RENTELIO.Selderex.Gui.Game.DuringGame.Types;
-using RENTELIO.Selderex.Client.Game.Contracts.ConsecutiveGameSeries;
-using RENTELIO.Selderex.Gui.Game.Common.Regions.SpecialEvents.ViewModels;
 
 /// FogBugz Defect: RENTELIO-536 Start
 using RENTELIO.Selderex.Client.Infrastructure.Utility;
@@ -553,7 +551,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
                             // then leaves via cancel.
                             performSave(result.Item2);
                             // Set intermission status to "Complete"
-                            _IntermissionService.SetCurrentPeriodStatus(PeriodStatus.Complete, true);
+                            _IntermissionService.SetCurrentPeriodStatus(GameEnums.PeriodStatus.Ended, true);
 
                             return true;
                             #endregion

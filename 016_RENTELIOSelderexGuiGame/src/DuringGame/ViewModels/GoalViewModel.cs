@@ -5,24 +5,21 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
     using System.ComponentModel;
     using System.Linq;
     using RENTELIO.Base.Enums;
-    using RENTELIO.Base.Enums.GameEnums;
+    using static RENTELIO.Base.Enums.GameEnums;
+    using CausingSituation = RENTELIO.Selderex.Client.Common.CommonTypes.CausingSituation;
     using RENTELIO.Base.Extensions;
     using RENTELIO.Selderex.Client.Common.Contracts;
     using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
     using RENTELIO.Selderex.Client.Common.CommonTypes;
-    using RENTELIO.Selderex.Client.Common.Types;
     using RENTELIO.Selderex.Gui.Game.DuringGame.Types;
     using RENTELIO.Selderex.Gui.Game.DuringGame.Utility;
     using RENTELIO.Selderex.Gui.Infrastructure.Constants;
-    using RENTELIO.Selderex.Types.Extensions;
     using RENTELIO.Selderex.Types.Utility;
+    using RENTELIO.Selderex.Client.Infrastructure.Base;
     using RENTELIO.Types.Infrastructure.Messages;
     using Prism.Regions;
     using Prism.Commands;
     using Prism.Events;
-    using Prism.Common;
-    using RENTELIO.Selderex.Types.Network;
-    using RENTELIO.Selderex.Gui.Infrastructure.PubSub;
     using Unity;
 
     public class GoalViewModel : DuringGameVMBase, IConfirmNavigationRequest
@@ -85,7 +82,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
             // single-difference and other situations can be chosen here.
             GameSituations = 
                 _GameEventService.GameSituations
-                .Where(x => x != GameSituation.PPMultiDiff && x != GameSituation.SHMultiDiff)
+                .Where(x => x != GameSituation.PP2 && x != GameSituation.SH2)
                 .ToList();
             GoalShotTypes = _GameEventService.GoalShotTypes;
             CausingSituations = _GameEventService.CausingSituations;
@@ -339,7 +336,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 
         #region SaveData
         /// <summary>
-        /// Runs only for a valid new event, while the game is not past Live, and when a later
+        /// Runs only for a valid new event, while the game is not past InProgress, and when a later
         /// period already exists than the current one.
         /// </summary>
         protected override void actionBeforeSave()
@@ -357,7 +354,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 
             if (_GameInformationService.CurrentGameStatus.HasValue)
             {
-                if (_GameInformationService.CurrentGameStatus.Value > GameStatus.Live)
+                if (_GameInformationService.CurrentGameStatus.Value > GameStatus.InProgress)
                 {
                     return;
                 }
@@ -398,12 +395,12 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
             }
             // The current period is closed before moving on, so two periods are never started at
             // the same time; the goal is then moved to the new period.
-            if (_IntermissionService.CurrentPeriod.Status == PeriodStatus.Started)
+            if (_IntermissionService.CurrentPeriod.Status == PeriodStatus.InProgress)
             {
                 _IntermissionService.SetCurrentPeriodStatus(PeriodStatus.Ended);
             }
             _IntermissionService.SetNextPeriod();
-            _IntermissionService.SetCurrentPeriodStatus(PeriodStatus.Started);
+            _IntermissionService.SetCurrentPeriodStatus(PeriodStatus.InProgress);
             CurrentEventDTO.Period = _IntermissionService.CurrentPeriod;
         }
 
@@ -452,7 +449,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
             string viewname = "SelectEventView";
             // If the goal can end a penalty, the next view opens that penalty with the goal time
             // in total seconds; otherwise the view gets a reminder about unended penalties.
-            if (ij.GSAffectingPenaltiesExists(time, CurrentEventDTO.Period.Number))
+            if (_PenaltyService.GSAffectingPenaltiesExists(time, CurrentEventDTO.Period.Number))
             {
                 int gametime = _Converters.MMSStoTotalTime(CurrentEventDTO.Time, CurrentEventDTO.Period.Number);
                 int? penaltyid = _Container.Resolve<RENTELIO.Selderex.Client.Game.Contracts.IPenaltyService>().PenaltyToEndAfterGoal(gametime, CurrentEventDTO.AllowingIsHome);
@@ -465,7 +462,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
                 }
                 else
                 {
-                    var gs = ij.GetGameSituation(gametime, CurrentEventDTO.AttackingIsHome);
+                    var gs = _PenaltyService.GetGameSituation(gametime, CurrentEventDTO.AttackingIsHome);
                     // remind user - if new penalty in gamesituation
                     if (NewEvent)
                     {
@@ -569,7 +566,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
             {
                 if (ThisEventType.HasValue)
                 {
-                    if (ThisEventType.Value != EventType.Minor)
+                    if (ThisEventType.Value != EventType.Penalty)
                     {
                         return;
                     }
@@ -629,7 +626,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 
                 // The situation is computed from the scoring team's side, and the scoring team's
                 // own goalkeeper is added as a positive participant.
-                CurrentEventDTO.GameSituation = ij.GetGameSituation(totaltimeseconds, CurrentEventDTO.Team == HomeGuest.Home);
+                CurrentEventDTO.GameSituation = _PenaltyService.GetGameSituation(totaltimeseconds, CurrentEventDTO.Team == HomeGuest.Home);
 
                 SelectedPlayer gk = CurrentEventDTO.PosSelectorService(_Container).GetCurrentGK(timeinp, CurrentGameEventDTO.Period.Number);
                 if (gk != null)

@@ -10,23 +10,19 @@ using Prism.Commands;
 using Prism.Regions;
 
 /// RENTELIO
-using RENTELIO.Selderex.Gui.Common.Localization;
 using RENTELIO.Base.Enums;
 using RENTELIO.Base.Extensions;
 using RENTELIO.Types.Infrastructure.Messages;
 using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
 using RENTELIO.Selderex.Client.Game.Contracts;
 using RENTELIO.Selderex.Client.Game.Types;
+using EventType = RENTELIO.Base.Enums.GameEnums.EventType;
 using RENTELIO.Selderex.Gui.Infrastructure.Constants;
 using RENTELIO.Selderex.Gui.Game.DuringGame.Utility;
 using RENTELIO.Selderex.Gui.Game.DuringGame.Types;
-using RENTELIO.Selderex.Client.Game.Contracts.ConsecutiveGameSeries;
-using RENTELIO.Selderex.Gui.Game.Common.Regions.SpecialEvents.ViewModels;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
-using RENTELIO.Selderex.Gui.Game.DuringGame.Regions.SelectedEventDetails.ViewModels;
-using RENTELIO.Selderex.Client.Game.Enums;
-using RENTELIO.Selderex.Client.Game.Api.DTO;
 using RENTELIO.Selderex.Types.Utility;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 #endregion
 
 namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels

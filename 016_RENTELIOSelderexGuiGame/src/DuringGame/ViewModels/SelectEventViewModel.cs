@@ -7,7 +7,6 @@ using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.Game.Contracts;
 using RENTELIO.Selderex.Client.Game.Events;
-using RENTELIO.Selderex.Gui.Game.DuringGame.Contract;
 using RENTELIO.Selderex.Gui.Infrastructure;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using Unity;
@@ -176,7 +175,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 			{
 				var result = MessageBoxService.Confirm(
 							"Game has been posponed or interrupted erlier, do you want to resume?");
-				if (result == Constants.YesNoCancelResult.Yes)
+				if (result == Infrastructure.Constants.YesNoCancelResult.Yes)
 				{
 					_gameBreakService.ResumeGame();
 				}
@@ -196,16 +195,16 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 							true, _Container.Resolve<IHomeTeamService>().Team.DisplayNameMaxLength,
 							_Container.Resolve<IGuestTeamService>().Team.DisplayNameMaxLength);
 
-						// None means the team dialog was dismissed, so the toggle is rolled back
+						// Cancel means the team dialog was dismissed, so the toggle is rolled back
 						// and the buttons are left unchanged.
-						if (teamSelectionResult == Constants.YesNoCancelResult.None)
+						if (teamSelectionResult == Infrastructure.Constants.YesNoCancelResult.Cancel)
 						{
 							DelayedPenalty = false;
 							return;
 						}
 
 						// Yes selects the home team; any other answer selects the guest team.
-						_DelayedPenaltyHome = teamSelectionResult == Constants.YesNoCancelResult.Yes;
+						_DelayedPenaltyHome = teamSelectionResult == Infrastructure.Constants.YesNoCancelResult.Yes;
 					}
 					break;
 				case "GKSubstitutionEvent":
@@ -291,7 +290,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 					var enterGameTimeView = new MainMenu.Views.EnterGameTimeView(contextEnterGameTimeViewModel);
 					enterGameTimeView.ShowDialog();
 					return;
-				case RENTELIO.Selderex.Client.Game.Types.EventType.GoalieSubstitution:
+				case RENTELIO.Selderex.Client.Game.Types.EventType.GKSubst:
 					viewName = "GKSubstitutionView";
 					break;
 				case RENTELIO.Selderex.Client.Game.Types.EventType.Goal:
@@ -313,7 +312,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 					var gameBreakView = new MainMenu.Views.GameBreakView(contextGameBreakVM);
 					gameBreakView.ShowDialog();
 					return;
-				case RENTELIO.Selderex.Client.Game.Types.EventType.TimeOut:
+				case RENTELIO.Selderex.Client.Game.Types.EventType.Timeout:
 					viewName = "TimeOutView";
 					break;
 				default:
@@ -340,9 +339,9 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 		private void updateInfoText()
 		{
 			InfoText = string.Empty;
-			if (_GameStatusService.CurrentGameStatus == RENTELIO.Base.Enums.GameEnums.GameStatus.RunningClockSetupFinished)
+			if (_GameStatusService.CurrentGameStatus == RENTELIO.Base.Enums.GameEnums.GameStatus.ReadyToStart)
 				InfoText = Translator.Translate("To start the game - \nChange period status to 'Running'.");
-			else if (_GameStatusService.CurrentGameStatus == RENTELIO.Base.Enums.GameEnums.GameStatus.IcedroppedScoreSheetApproved)
+			else if (_GameStatusService.CurrentGameStatus == RENTELIO.Base.Enums.GameEnums.GameStatus.ReadyToStart)
 				InfoText = Translator.Translate("To start the game - \nChange game status to 'In Progress'.");
 			else if (_GameStatusService.CurrentGameStatus == RENTELIO.Base.Enums.GameEnums.GameStatus.Official)
 				InfoText = Translator.Translate("Game is Official.");
@@ -441,7 +440,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 		/// </summary>
 		public bool checkShouldOverrideAllow()
 		{
-			if (_GameStatusService.CurrentGameStatus >= RENTELIO.Base.Enums.GameEnums.GameStatus.IcedroppedScoreSheetApproved)
+			if (_GameStatusService.CurrentGameStatus >= RENTELIO.Base.Enums.GameEnums.GameStatus.ReadyToStart)
 			{
 				  if (_LoginContext.User.HasAdminAccess || _LoginContext.User.HasOldSeasonAccess)
 				  	return true;
@@ -469,7 +468,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 
 		public bool getNotGWSButtonEnabled()
 		{
-			return getCommonButtonEnabled() && (_IntermissionService.CurrentPeriod.Type != RENTELIO.Base.Enums.GameEnums.PeriodType.GameWinningShot);
+			return getCommonButtonEnabled() && (_IntermissionService.CurrentPeriod.Type != RENTELIO.Base.Enums.GameEnums.PeriodType.GWS);
 		}
 
 		/// <summary>
@@ -478,13 +477,13 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 		/// </summary>
 		public bool getGWSButtonEnabled()
 		{
-			if (_IntermissionService.CurrentPeriod.Type != RENTELIO.Base.Enums.GameEnums.PeriodType.GameWinningShot)
+			if (_IntermissionService.CurrentPeriod.Type != RENTELIO.Base.Enums.GameEnums.PeriodType.GWS)
 				return false;
 
 			if (checkShouldOverrideAllow())
 				return true;
 
-			return _GameStatusService.CurrentGameStatus == RENTELIO.Base.Enums.GameEnums.GameStatus.InProgress && _IntermissionService.CurrentPeriod.Status == RENTELIO.Base.Enums.GameEnums.PeriodStatus.Running;
+			return _GameStatusService.CurrentGameStatus == RENTELIO.Base.Enums.GameEnums.GameStatus.InProgress && _IntermissionService.CurrentPeriod.Status == RENTELIO.Base.Enums.GameEnums.PeriodStatus.InProgress;
 		}
 
 		/// <summary>

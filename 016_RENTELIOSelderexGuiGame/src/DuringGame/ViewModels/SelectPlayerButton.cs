@@ -41,7 +41,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 				toolTip += string.Format("\nPosition: {0}", Player.PositionInGame.ToString());
 
 				// The line is left out when unset or NA_0, and is shown as its numeric value.
-				if (Player.Line != null && Player.Line != RENTELIO.Base.Enums.PlayerEnums.Line.NA_0)
+				if (Player.Line != null && Player.Line != RENTELIO.Base.Enums.PlayerEnums.Line.Blank)
 					toolTip += string.Format("\nLine: {0}", (int)Player.Line);
 
 				return toolTip;

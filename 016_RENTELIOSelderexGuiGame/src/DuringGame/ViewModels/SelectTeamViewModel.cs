@@ -5,7 +5,6 @@ using System;
 using System.Linq.Expressions;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Game.Contracts;
-using RENTELIO.Selderex.Gui.Game.DuringGame.Contract;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using Unity;
 

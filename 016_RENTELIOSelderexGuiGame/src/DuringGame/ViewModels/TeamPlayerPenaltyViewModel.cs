@@ -226,7 +226,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
                 // The expected end is a total game time; it is split here into the period and the
                 // time within it. Penalties that end in another period are not edited from this
                 // view.
-                int time = _Converters.TotalTimeToTimeInPeriod(SelectedPenaltyEvent.ExpectedEndTime, out period);
+                int time = _Converters.TotalTimeToTimeInPeriod(SelectedPenaltyEvent.ExpectedEndTime, out period, false);
                 if (period != _IntermissionService.CurrentPeriod.Number)
                 {
                     return;

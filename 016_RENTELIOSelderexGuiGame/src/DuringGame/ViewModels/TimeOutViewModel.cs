@@ -9,11 +9,10 @@ using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
 using RENTELIO.Selderex.Client.Game.Types;
 using RENTELIO.Selderex.Gui.Game.DuringGame.Types;
 using RENTELIO.Selderex.Gui.Game.DuringGame.Utility;
-using RENTELIO.Selderex.Gui.Infrastructure.Shared;
 using RENTELIO.Selderex.Types.Utility;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 using RENTELIO.Types.Infrastructure.Messages;
 using Prism.Regions;
-using Prism.Common;
 
 namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 {

@@ -1,5 +1,4 @@
 using System;
-using Impleo.WPFInfrastructure.ViewModels.Commands;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;

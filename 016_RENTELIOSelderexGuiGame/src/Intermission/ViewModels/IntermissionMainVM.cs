@@ -6,6 +6,7 @@ using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
 using RENTELIO.Base.Enums;
+using static RENTELIO.Base.Enums.GameEnums;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.Common.Utility;
@@ -326,7 +327,7 @@ namespace RENTELIO.Selderex.Gui.Game.Intermission.ViewModels
                 x.PropertyChanged += intermissionstats_PropertyChanged);
 
             // Listen to changes in the player properties for the BestPlayerSingleDTO
-            if (IntermissionStatistics.BestPlayers.Type == BestPlayerType.OneForTeam)
+            if (IntermissionStatistics.BestPlayers.Type == GameEnums.BestPlayerType.Single)
             {
                 var bpdto = IntermissionStatistics.BestPlayers as BestPlayerSingleDTO;
                 bpdto.BestPlayerHome.PropertyChanged += bestPlayers_PropertyChanged;
@@ -374,7 +375,7 @@ namespace RENTELIO.Selderex.Gui.Game.Intermission.ViewModels
                     {
                         throw new MessageException("Period {0} must have status 'Ended' to get SOG from shot clients", periodno.Value);
                     }
-                    if (pl.Type == PeriodType.GameWinningShot)
+                    if (pl.Type == PeriodType.GWS)
                     {
                         throw new MessageException("Period {0} is GWS, SOG will be set automatically", periodno.Value);
                     }
@@ -433,7 +434,7 @@ namespace RENTELIO.Selderex.Gui.Game.Intermission.ViewModels
             var playerproperty = string.Empty;
             // Property names are only resolved for the one-per-team layout. Otherwise both names
             // stay empty and no named change matches, so nothing happens.
-            if (IntermissionStatistics.BestPlayers.Type == BestPlayerType.OneForTeam)
+            if (IntermissionStatistics.BestPlayers.Type == GameEnums.BestPlayerType.Single)
             {
                 playerNumberproperty
                     = PropertySupport.ExtractPropertyName(() => ((IntermissionStatistics.BestPlayers as BestPlayerSingleDTO).BestPlayerHome.JerseyNumber));
@@ -557,7 +558,7 @@ namespace RENTELIO.Selderex.Gui.Game.Intermission.ViewModels
                     // ended, while the game is ongoing, and when the service reports no error for
                     // the switch. A declined prompt still counts as a successful save.
                     if (_IntermissionService.CurrentPeriod.Status == PeriodStatus.Ended
-                         && _GameStatusService.CurrentGameStatus == GameStatus.Ongoing
+                         && _GameStatusService.CurrentGameStatus == GameStatus.InProgress
                          && !_IntermissionService.ValidateSetNextPeriod().HasError)
                     {
                         var msg = Translator.Translate("Statistics saved for period {0}.\nDo you want to change to period {1}?",
@@ -681,8 +682,8 @@ namespace RENTELIO.Selderex.Gui.Game.Intermission.ViewModels
             var period = _IntermissionService.CurrentPeriod;
             // The user is asked to end the current period only when it is still ongoing, is not a
             // game winning shot period, and already has recorded events.
-            if (period.Status == PeriodStatus.Ongoing
-                && period.Type != PeriodType.GameWinningShot
+            if (period.Status == PeriodStatus.InProgress
+                && period.Type != PeriodType.GWS
                 && _IntermissionService.PeriodHasEvents(period.Number)
                 )
             {

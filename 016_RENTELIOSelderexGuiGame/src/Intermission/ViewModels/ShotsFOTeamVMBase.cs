@@ -4,13 +4,11 @@ using System.Linq;
 
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
-using RENTELIO.Selderex.Client.Common.Constants;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.Game.Contracts;
 using RENTELIO.Selderex.Client.Game.Types;
 using RENTELIO.Selderex.Client.Infrastructure.Base;
-using RENTELIO.Selderex.Client.Infrastructure.Constants;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Types.Extensions;
 using RENTELIO.Types.Infrastructure.Messages;

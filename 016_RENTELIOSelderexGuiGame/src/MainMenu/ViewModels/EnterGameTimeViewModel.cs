@@ -9,7 +9,6 @@ using RENTELIO.Selderex.Client.Game.Contracts;
 using RENTELIO.Selderex.Client.Game.Types;
 using RENTELIO.Selderex.Client.Game.Utility;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Teardown;
-using RENTELIO.Selderex.Gui.Common.CommonConstants;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Contracts;
 using RENTELIO.Types.Contracts;
@@ -155,7 +154,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
         private void setGameTimeEvent(GameTime gtEvent, String header = null)
         {
             GameClockEvent = gtEvent;
-            Time = _Converters.TimeToMMSS(GameClockEvent.TimeInPeriod);
+            Time = _Converters.TimeToMMSS(GameClockEvent.TimeInPeriod, false);
             PeriodDisplay = Translator.Translate("Period {0}", GameClockEvent.PeriodNumber);
             if (header.IsNullOrEmpty())
             {

@@ -15,7 +15,6 @@ using RENTELIO.Selderex.Client.Game.Types;
 using RENTELIO.Selderex.Client.Game.Types.GameEvents;
 using RENTELIO.Selderex.Client.Game.Utility;
 using RENTELIO.Selderex.Client.Infrastructure.Base;
-using RENTELIO.Selderex.Client.Infrastructure.Common;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Types.Infrastructure.Messages;
 
@@ -74,7 +73,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
         public string Events_Label => Translator.Translate("Edit existing gamebreaks");
         public string Team_Label => Translator.Translate("Team");
 
-        public void Bind(GameBreakEvent item)
+        public void Bind(GameBreakEvent item = null)
         {
             Call(() =>
                 {
@@ -125,7 +124,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
                     }
                     else
                     {
-                        Time = _Converters.TimeToMMSS(item.TimeInPeriod);
+                        Time = _Converters.TimeToMMSS(item.TimeInPeriod, true);
                         Period = Periods.SingleOrDefault(x => x.Number == item.PeriodNumber);
                         CurrentItem = item;
 
@@ -155,7 +154,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
                 throw new MessageException("This event cannot be registered in GWS-only games");
             }
 
-            if (_IntermissionService.CurrentPeriod.Type != GameEnums.PeriodType.Shootout)
+            if (_IntermissionService.CurrentPeriod.Type != GameEnums.PeriodType.GWS)
             {
                 // Outside a shootout, the default is the period with the highest number in the
                 // loaded list. First throws if that list is empty.
@@ -163,7 +162,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
             }
 
             var lastNonGWS = _IntermissionService.GetAvailablePeriods()
-                        .Where(x => x.Type != GameEnums.PeriodType.Shootout)
+                        .Where(x => x.Type != GameEnums.PeriodType.GWS)
                         .OrderByDescending(x => x.Number).First();
 
             // Single throws if the number is missing from the loaded periods or appears more than
@@ -213,7 +212,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
 
                 if (CurrentItem != null)
                 {
-                    Time = _Converters.TimeToMMSS(CurrentItem.TimeInPeriod);
+                    Time = _Converters.TimeToMMSS(CurrentItem.TimeInPeriod, true);
                     Period = Periods.SingleOrDefault(x => x.Number == CurrentItem.PeriodNumber);
                     CurrentItemId = CurrentItem.GameBreakId;
                 }
@@ -264,7 +263,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
             {
                 return Time.HasValue()
                     && CurrentItem != null
-                    && _IntermissionService.GetPeriodByNumber(CurrentItem.PeriodNumber).ActualLength >= Time.ParseRENTELIOGameTime();
+                    && _IntermissionService.GetPeriodByNumber(CurrentItem.PeriodNumber, true).ActualLength >= Time.ParseRENTELIOGameTime();
             }
         }
 

@@ -86,7 +86,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
             get
             {
                 return _IntermissionService.CurrentPeriod.Number > 1
-                    && _IntermissionService.CurrentPeriod.Status == GameEnums.PeriodStatus.Confirmed;
+                    && _IntermissionService.CurrentPeriod.Status == GameEnums.PeriodStatus.NotStarted;
             }
         }
 
@@ -95,24 +95,24 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
             get
             {
                 return _GameInformationService.CurrentGameStatus == GameEnums.GameStatus.InProgress
-                    && _IntermissionService.CurrentPeriod.Status == GameEnums.PeriodStatus.ReadyForNext;
+                    && _IntermissionService.CurrentPeriod.Status == GameEnums.PeriodStatus.Ended;
             }
         }
 
         /// <summary>
-        /// Allowed status moves are Ended to InProgress, Ended to Published, InProgress to Preview
+        /// Allowed status moves are Ended to InProgress, Ended to Official, InProgress to ReadyToStart
         /// (first period only, confirmed), and InProgress to Ended (last period, ready for the next
-        /// period). Going from Published back to Ended needs the user to have permission to update
+        /// period). Going from Official back to Ended needs the user to have permission to update
         /// published games.
         /// </summary>
         protected override bool getCanSetGameStatus(GameEnums.GameStatus status)
         {
             switch (status)
             {
-                // No status may ever be moved back to Created.
-                case GameEnums.GameStatus.Created:
+                // No status may ever be moved back to NotStarted.
+                case GameEnums.GameStatus.NotStarted:
                     return false;
-                case GameEnums.GameStatus.Preview:
+                case GameEnums.GameStatus.ReadyToStart:
                     if (_GameStatusService.CurrentGameStatus != GameEnums.GameStatus.InProgress)
                     {
                         return false;
@@ -123,7 +123,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
                         return false;
                     }
 
-                    if (_IntermissionService.CurrentPeriod.Status != GameEnums.PeriodStatus.Confirmed)
+                    if (_IntermissionService.CurrentPeriod.Status != GameEnums.PeriodStatus.NotStarted)
                     {
                         return false;
                     }
@@ -132,18 +132,18 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
                 case GameEnums.GameStatus.InProgress:
                     return _GameStatusService.CurrentGameStatus == GameEnums.GameStatus.Ended;
                 case GameEnums.GameStatus.Ended:
-                    if (_GameStatusService.CurrentGameStatus == GameEnums.GameStatus.Published)
+                    if (_GameStatusService.CurrentGameStatus == GameEnums.GameStatus.Official)
                     {
                         return _Container.Resolve<ILoginContext>().User.CanUpdatePublishGames;
                     }
                     else if (_GameStatusService.CurrentGameStatus == GameEnums.GameStatus.InProgress)
                     {
                         return _IntermissionService.CurrentPeriod.Number == _IntermissionService.GetLastAvailablePeriod().Number
-                            && _IntermissionService.CurrentPeriod.Status == GameEnums.PeriodStatus.ReadyForNext;
+                            && _IntermissionService.CurrentPeriod.Status == GameEnums.PeriodStatus.Ended;
                     }
 
                     return false;
-                case GameEnums.GameStatus.Published:
+                case GameEnums.GameStatus.Official:
                     return _GameStatusService.CurrentGameStatus == GameEnums.GameStatus.Ended;
                 // Any status not listed above is always allowed.
                 default:

@@ -18,7 +18,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
 {
     /// <summary>
     /// Main menu shell; while it is the navigation target it asks the operator before shutting down
-    /// a match whose status is not Completed.
+    /// a match whose status is not Official.
     /// </summary>
     public class MainMenuViewModel : ViewModelBase, IRegionMemberLifetime, INavigationAware
     {
@@ -74,13 +74,13 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
 
         private void confirmShutdown(ConfirmShutdownEvent x)
         {
-            if (_GameStatusService.CurrentGameStatus != GameEnums.GameStatus.Completed)
+            if (_GameStatusService.CurrentGameStatus != GameEnums.GameStatus.Official)
             {
                 // Send blocks until the dialog closes, so Cancel and SkipConfirm are set before
                 // the publisher reads the event back.
                 _UIDisp.Send(ui =>
                 {
-                    var msg = Translator.Translate("Game Status is not '{0}'. Really shutdown?", GameEnums.GameStatus.Completed.ToEnumDescription());
+                    var msg = Translator.Translate("Game Status is not '{0}'. Really shutdown?", GameEnums.GameStatus.Official.ToEnumDescription());
                     if (MessageBoxService.Confirm(msg) != YesNoCancelResult.Yes)
                     {
                         x.Cancel = true;

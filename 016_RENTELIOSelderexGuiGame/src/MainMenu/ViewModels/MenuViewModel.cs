@@ -267,7 +267,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
         protected override string ContentRegion { get { return MainMenuRegionNames.MainContent; } }
 
         /// <summary>
-        /// Active with an ended period falls to intermission; Paused also goes to intermission;
+        /// InProgress with an ended period falls to intermission; Ended also goes to intermission;
         /// unknown statuses fall back to pre-match.
         /// </summary>
         protected override string DefaultViewName
@@ -276,15 +276,15 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
             {
                 switch (_GameStatusService.CurrentGameStatus)
                 {
-                    case GameEnums.GameStatus.Scheduled:
-                    case GameEnums.GameStatus.Upcoming:
+                    case GameEnums.GameStatus.NotStarted:
+                    case GameEnums.GameStatus.ReadyToStart:
                         return "BeforeGameMainView";
-                    case GameEnums.GameStatus.Active:
-                        if (_IntermissionService.CurrentPeriod.IsEnded) return "IntermissionMainView";
+                    case GameEnums.GameStatus.InProgress:
+                        if (_IntermissionService.CurrentPeriod.Status == GameEnums.PeriodStatus.Ended) return "IntermissionMainView";
                         return "DuringGameMainView";
-                    case GameEnums.GameStatus.Paused:
+                    case GameEnums.GameStatus.Ended:
                         return "IntermissionMainView";
-                    case GameEnums.GameStatus.Completed:
+                    case GameEnums.GameStatus.Official:
                         return "ReportsMainView";
                     default:
                         return "BeforeGameMainView";
@@ -303,9 +303,9 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
             // enabled states.
             if (_PeriodLastStatusEnum == periodStatus) return;
 
-            // Only Scheduled to InProgress and InProgress to Ended navigate; any other transition
+            // Only NotStarted to InProgress and InProgress to Ended navigate; any other transition
             // just updates the stored status.
-            if ((_PeriodLastStatusEnum == GameEnums.PeriodStatus.Scheduled) && (periodStatus == GameEnums.PeriodStatus.InProgress)) Navigate("DuringGameMainView");
+            if ((_PeriodLastStatusEnum == GameEnums.PeriodStatus.NotStarted) && (periodStatus == GameEnums.PeriodStatus.InProgress)) Navigate("DuringGameMainView");
             else if ((_PeriodLastStatusEnum == GameEnums.PeriodStatus.InProgress) && (periodStatus == GameEnums.PeriodStatus.Ended)) Navigate("IntermissionMainView");
 
             _PeriodLastStatusEnum = periodStatus;
@@ -313,13 +313,13 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
 
         private void updateEnabledStates()
         {
-            // Relies on the GameStatus enum order: every status at or after Upcoming enables the
+            // Relies on the GameStatus enum order: every status at or after ReadyToStart enables the
             // live and intermission screens.
-            UpdateMenuItems(x => x.TargetViewName == "DuringGameMainView", x => x.IsEnabled = (int)_GameStatusService.CurrentGameStatus >= (int)GameEnums.GameStatus.Upcoming);
-            UpdateMenuItems(x => x.TargetViewName == "IntermissionMainView", x => x.IsEnabled = (int)_GameStatusService.CurrentGameStatus >= (int)GameEnums.GameStatus.Upcoming);
-            // Closing is offered only once the game is Completed; CloseGame checks this again
+            UpdateMenuItems(x => x.TargetViewName == "DuringGameMainView", x => x.IsEnabled = (int)_GameStatusService.CurrentGameStatus >= (int)GameEnums.GameStatus.ReadyToStart);
+            UpdateMenuItems(x => x.TargetViewName == "IntermissionMainView", x => x.IsEnabled = (int)_GameStatusService.CurrentGameStatus >= (int)GameEnums.GameStatus.ReadyToStart);
+            // Closing is offered only once the game is Official; CloseGame checks this again
             // before forcing shutdown.
-            CanCloseGame = _GameStatusService.CurrentGameStatus == GameEnums.GameStatus.Completed;
+            CanCloseGame = _GameStatusService.CurrentGameStatus == GameEnums.GameStatus.Official;
         }
 
         public bool CanCloseGame
@@ -348,12 +348,12 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
 
         private void CloseGame()
         {
-            if (_GameStatusService.CurrentGameStatus != GameEnums.GameStatus.Completed)
+            if (_GameStatusService.CurrentGameStatus != GameEnums.GameStatus.Official)
             {
                 return;
             }
 
-            // Forced, because the Completed status already covers the confirmation that
+            // Forced, because the Official status already covers the confirmation that
             // MainMenuViewModel would otherwise ask for.
             _ShutdownService.ForceShutdown();
         }
@@ -363,6 +363,8 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
         public override void OnNavigatedTo(NavigationContext navigationContext)
         {
             base.OnNavigatedTo(navigationContext);
+            // The base builds the menu items on the first visit, after the view has bound them.
+            RaisePropertyChanged(() => MenuItems);
 
             EventSubscriptionsService.Subscribe<GameInformationChangedEvent>(x => { gameInformationChanged(); }, ThreadOption.UIThread);
             EventSubscriptionsService.Subscribe<GameEventsChangedEvent>(x =>

@@ -2,11 +2,9 @@ using System;
 using Prism.Commands;
 using RENTELIO.Selderex.Client.Common.CommonTypes.ReportManager;
 using RENTELIO.Selderex.Client.Common.Contracts;
-using RENTELIO.Selderex.Gui.Common.Constants;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using Unity;
 using System.Windows.Media.Imaging;
-using RENTELIO.Selderex.Gui.Common.CommonConstants;
 using RENTELIO.Selderex.Gui.Infrastructure.Contracts;
 
 

@@ -48,11 +48,11 @@ namespace RENTELIO.Selderex.Gui.Game.Reports.ViewModels
         {
             // One service call per report type; the order matters only for the order of
             // notifications.
-            BeforeGameReports = _ReportsService.GetAvailableReports(ReportType.BEFORE_GAME);
-            DuringGameReports = _ReportsService.GetAvailableReports(ReportType.DURING_GAME);
-            AfterGameReports = _ReportsService.GetAvailableReports(ReportType.AFTER_GAME);
+            BeforeGameReports = _ReportsService.GetAvailableReports(ReportType.BeforeGame);
+            DuringGameReports = _ReportsService.GetAvailableReports(ReportType.DuringGame);
+            AfterGameReports = _ReportsService.GetAvailableReports(ReportType.AfterGame);
 
-            OtherReports = _ReportsService.GetAvailableReports(ReportType.OTHER);
+            OtherReports = _ReportsService.GetAvailableReports(ReportType.Other);
         }
 
 

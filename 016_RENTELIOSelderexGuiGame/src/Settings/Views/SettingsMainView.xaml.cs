@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels;
 using RENTELIO.Selderex.Gui.Game.Intermission.ViewModels;
 using RENTELIO.Selderex.Gui.Game.Settings.ViewModels;
-using RENTELIO.Selderex.Gui.GameClock.ViewModels;
 
 namespace RENTELIO.Selderex.Gui.Game.Settings.Views
 {

@@ -4,7 +4,6 @@ using Prism.Regions;
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
-using System.ImpleoDateTimeExtensions;
 using Prism.Commands;
 using Prism.Events;
 using RENTELIO.Selderex.Client.Common;
@@ -13,7 +12,6 @@ using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.Common.Extensions;
 using RENTELIO.Selderex.Client.Shots.Contracts;
 using RENTELIO.Selderex.Gui.Common;
-using RENTELIO.Selderex.Gui.Common.Constants;
 using RENTELIO.Selderex.Types;
 
 namespace RENTELIO.Selderex.Gui.Shots.GameInformation.ViewModels

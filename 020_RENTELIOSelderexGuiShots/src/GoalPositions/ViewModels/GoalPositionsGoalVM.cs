@@ -50,9 +50,9 @@ public class GoalPositionsGoalVM : ViewModelBase, INavigationAware, IRegionMembe
 
         // Registering with the shared composite commands lets toolbar buttons in other views reach
         // this instance.
-        RENTELIO.Selderex.Gui.Common.Commands.MoveGKCommand.RegisterCommand(this.MoveGKCommand);
-        RENTELIO.Selderex.Gui.Common.Commands.ChangeGKStyleCommand.RegisterCommand(this.ChangeGKStyleCommand);
-        RENTELIO.Selderex.Gui.Common.Commands.RotateGKCommand.RegisterCommand(this.RotateGKCommand);
+        RENTELIO.Selderex.Gui.Shots.GoalPositions.Commands.MoveGKCommand.RegisterCommand(this.MoveGKCommand);
+        RENTELIO.Selderex.Gui.Shots.GoalPositions.Commands.ChangeGKStyleCommand.RegisterCommand(this.ChangeGKStyleCommand);
+        RENTELIO.Selderex.Gui.Shots.GoalPositions.Commands.RotateGKCommand.RegisterCommand(this.RotateGKCommand);
     }
 
     public DelegateCommand ChangeGKStyleCommand { get; private set; }
@@ -192,7 +192,7 @@ public class GoalPositionsGoalVM : ViewModelBase, INavigationAware, IRegionMembe
     public GoalAngle ShotAngle
     {
         // Middle is returned until a shot has been loaded.
-        get { return this._CurrentPosition == null ? GoalAngle.Middle : this._CurrentPosition.ShotAngle; }
+        get { return this._CurrentPosition == null ? GoalAngle.Front : this._CurrentPosition.ShotAngle; }
     }
 
     private double getGoalWidth()
@@ -306,7 +306,7 @@ public class GoalPositionsGoalVM : ViewModelBase, INavigationAware, IRegionMembe
 
     public GKStyle GKStyle
     {
-        get { return this._CurrentPosition == null ? GKStyle.GlovesUp : this._CurrentPosition.Style; }
+        get { return this._CurrentPosition == null ? GKStyle.Stand : this._CurrentPosition.Style; }
     }
 
 
@@ -317,7 +317,7 @@ public class GoalPositionsGoalVM : ViewModelBase, INavigationAware, IRegionMembe
 
     public GoalAngle GKAngle
     {
-        get { return this._CurrentPosition == null ? GoalAngle.Middle : this._CurrentPosition.GKAngle; }
+        get { return this._CurrentPosition == null ? GoalAngle.Front : this._CurrentPosition.GKAngle; }
     }
 
     public bool IsMirrored

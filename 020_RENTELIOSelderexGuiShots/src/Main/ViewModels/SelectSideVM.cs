@@ -50,7 +50,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Main.ViewModels
     /// </summary>
     public void PerformInit()
     {
-      _Origin = TeamEnums.SideOrigin.User;
+      _Origin = TeamEnums.SideOrigin.Source;
       _HomeTeamSide = _SelectTeamService.HomeTeamSide(currPerNo);
       setTeams();
     }
@@ -112,7 +112,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Main.ViewModels
         if (answer != YesNoCancelResult.Yes)
           return;
 
-        _Origin = TeamEnums.SideOrigin.GuestOverride;
+        _Origin = TeamEnums.SideOrigin.Override;
       }
 
       // Switching flips only the home side; left and right teams are derived from it.
@@ -128,7 +128,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Main.ViewModels
       var side = _SelectTeamService.HomeClientHomeTeamSide(currPerNo);
       if(side != null)
       {
-        _Origin = TeamEnums.SideOrigin.User;
+        _Origin = TeamEnums.SideOrigin.Source;
         _HomeTeamSide = side.Value;
         setTeams();
       }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using System.ImpleoUtils;
 using System.Linq.Expressions;
 
 using System.Windows;
@@ -25,7 +24,6 @@ using RENTELIO.Selderex.Client.Shots.Events;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Gui.Infrastructure.Events;
 using RENTELIO.Selderex.Client.Common.Contracts;
-using RENTELIO.Selderex.Client.Common.CommonTypes.Types;
 using RENTELIO.Selderex.Client.Shots.Contracts;
 using RENTELIO.Selderex.Client.Shots.Types;
 using RENTELIO.Selderex.Client.Shots.Types.Action;
@@ -35,8 +33,8 @@ using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Extensions;
 
 using RENTELIO.Selderex.Gui.Shots.Utility;
-using RENTELIO.Selderex.Types.PossessionChain;
 using RENTELIO.Selderex.Types.Utility;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 
 namespace RENTELIO.Selderex.Gui.Shots.Register.ViewModels
 {
@@ -99,7 +97,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Register.ViewModels
             var xyPos = new XYPosition() { XPos = mp.X, YPos = mp.Y }.ConvertToPositionStore(_CurrentRinkWidth, _CurrentRinkHeight);
             // SingleOrDefault throws if more than one Shot type exists and gives null if none
             // does.
-            var ft = _ShotService.ActionTypes(false).SingleOrDefault(x => x.Enum == GameEnums.ActionType.Shot);
+            var ft = _ShotService.ActionTypes(false).SingleOrDefault(x => x.Enum == GameEnums.ActionType.SSG);
             ActionBase ac = ActionBase.Construct(_SelectTeamService.ClientTeam, _IntermissionService.CurrentPeriod, ft, xyPos);
             ac.ShotInfo = new ShotInfo();
             // Without a game clock the game time is saved as an empty string.

@@ -22,6 +22,7 @@ using Unity;
 using RENTELIO.Selderex.Client.Shots.Types.Action;
 using RENTELIO.Selderex.Types.Utility;
 using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 
 namespace RENTELIO.Selderex.Gui.Shots.Register.ViewModels
 {
@@ -189,12 +190,12 @@ namespace RENTELIO.Selderex.Gui.Shots.Register.ViewModels
             {
                 int defaultTime = 0;
                 CurrentItem.GameTime = defaultTime.ToRENTELIOGameTimeFormat(true);
-                CurrentItem.GameSituation = GameSituations.SingleOrDefault(x => x == GameSituation.PenaltyShot);
+                CurrentItem.GameSituation = GameSituations.SingleOrDefault(x => x == GameSituation.GWS);
             }
 
             if (UseOpponentGoalkeeper)
             {
-                OpponentGKs = _PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.Goalkeeper, CurrentItem.GameTimeInSeconds);
+                OpponentGKs = _PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.OnlyGK, CurrentItem.GameTimeInSeconds);
                 // The preselected goalkeeper is the single one on ice. If none or several are on
                 // ice, nothing is preselected and the user must choose.
                 SelectedOpponentGK = OpponentGKs.SingleOrDefault(x => x.IsOnIce);
@@ -274,14 +275,14 @@ namespace RENTELIO.Selderex.Gui.Shots.Register.ViewModels
                 }
                 else
                 {
-                    CurrentItem.GameSituation = GameSituations.SingleOrDefault(x => x == GameSituation.PenaltyShot);
+                    CurrentItem.GameSituation = GameSituations.SingleOrDefault(x => x == GameSituation.GWS);
                 }
 
                 // The goalkeeper list is reloaded for the new time only while none is selected. An
                 // existing choice survives time edits.
                 if (UseOpponentGoalkeeper && SelectedOpponentGK == null)
                 {
-                    OpponentGKs = _PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.Goalkeeper, _Period.Number, CurrentItem.GameTimeInSeconds);
+                    OpponentGKs = _PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.OnlyGK, _Period.Number, CurrentItem.GameTimeInSeconds);
                     SelectedOpponentGK = OpponentGKs.SingleOrDefault(x => x.IsOnIce);
                     RaisePropertyChanged(() => SelectedOpponentGK);
                 }
@@ -302,18 +303,18 @@ namespace RENTELIO.Selderex.Gui.Shots.Register.ViewModels
 
                 // For goals, the time is checked against the period fetched fresh from the
                 // intermission service, not against the cached one.
-                if (_ActionType.Enum == GameActionType.Goal && !CurrentItem.GameTimeValid(_IntermissionService.GetPeriodByNumber(_Period.Number, true, true)))
+                if (_ActionType.Enum == GameActionType.G && !CurrentItem.GameTimeValid(_IntermissionService.GetPeriodByNumber(_Period.Number, true, true)))
                 {
                     return false;
                 }
 
-                if (_ActionType.Enum == GameActionType.Goal && !CurrentItem.OpponentGoals.HasValue)
+                if (_ActionType.Enum == GameActionType.G && !CurrentItem.OpponentGoals.HasValue)
                 {
                     return false;
                 }
 
                 // A save needs an opposing goalkeeper. Other action types may confirm without one.
-                if (_ActionType.Enum == GameActionType.Save && SelectedOpponentGK == null)
+                if (_ActionType.Enum == GameActionType.SSG && SelectedOpponentGK == null)
                 {
                     return false;
                 }
@@ -350,19 +351,19 @@ namespace RENTELIO.Selderex.Gui.Shots.Register.ViewModels
 
             // The goalkeeper is sent before the shot info, and it may be null when no goalkeeper
             // is used.
-            Commands.SelectPlayerCommand.Execute(SelectedOpponentGK);
+            RENTELIO.Selderex.Gui.Shots.Commands.SelectPlayerCommand.Execute(SelectedOpponentGK);
             Commands.SelectShotInfoCommand.Execute(CurrentItem);
         }
 
-        public bool IsGWSPeriod => _Period.Type == PeriodType.Shootout;
+        public bool IsGWSPeriod => _Period.Type == PeriodType.GWS;
 
         /// <summary>
         /// An empty net goal cannot be picked for a save. It stays false until the action type is
         /// known after navigation.
         /// </summary>
-        public bool CanSelectEmptyNetGoal => _ActionType != null && _ActionType.Enum != GameActionType.Save;
+        public bool CanSelectEmptyNetGoal => _ActionType != null && _ActionType.Enum != GameActionType.SSG;
 
-        public bool IsGoal => _ActionType != null && _ActionType.Enum == GameActionType.Goal;
+        public bool IsGoal => _ActionType != null && _ActionType.Enum == GameActionType.G;
 
         public bool UseGoalShotTypes => _ActionType != null ? _ShotService.HasGoalShotTypes(_ActionType.Enum, _Period) : false;
 

@@ -10,13 +10,10 @@ using Prism.Regions;
 using Unity;
 
 using RENTELIO.Types;
-using RENTELIO.Types.Infrastructure.Commands;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Shots.Contracts;
 using RENTELIO.Selderex.Client.Shots.Types;
-using RENTELIO.Selderex.Client.Common.CommonTypes.Players;
 using RENTELIO.Base.Enums;
-using RENTELIO.Selderex.Client.Common.CommonTypes.Types;
 using RENTELIO.Base;
 
 using RENTELIO.Selderex.Gui.Infrastructure.Base;

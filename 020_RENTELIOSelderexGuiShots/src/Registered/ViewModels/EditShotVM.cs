@@ -8,29 +8,22 @@ using Prism.Commands;
 using Prism.Events;
 using Prism.Mvvm;
 using Prism.Regions;
-using RENTELIO.Base.Exceptions;
 using RENTELIO.Base.Extensions;
-using RENTELIO.Selderex.Client.Common.CommonEvents;
-using RENTELIO.Selderex.Client.Common.CommonEvents.SelectPlayerEvents;
-using RENTELIO.Selderex.Client.Common.CommonEvents.ShotsEvents;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Extensions;
 using RENTELIO.Selderex.Client.Infrastructure.Utility;
-using RENTELIO.Selderex.Client.Infrastructure.Utility.Translation;
-using RENTELIO.Selderex.Client.Shots.Commands;
 using RENTELIO.Selderex.Client.Shots.Contracts;
 using RENTELIO.Selderex.Client.Shots.Types;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Shots.Constants;
 using RENTELIO.Selderex.Gui.Shots.Registered.Views;
 using RENTELIO.Selderex.Gui.Shots.Utility;
-using RENTELIO.Selderex.Types.Exceptions;
 using RENTELIO.Selderex.Types.Utility;
 using RENTELIO.Types.Enums;
 using RENTELIO.Types.Infrastructure.Messages;
 using RENTELIO.Base.Enums;
-using RENTELIO.Selderex.Gui.Common.Services;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 using ActionBase = RENTELIO.Selderex.Client.Shots.Types.ActionBase;
 using ActionType = RENTELIO.Selderex.Client.Shots.Types.ActionType;
 using IPlayerSelectorService = RENTELIO.Selderex.Client.Shots.Contracts.IPlayerSelectorService;
@@ -285,11 +278,11 @@ namespace RENTELIO.Selderex.Gui.Shots.Registered.ViewModels
                 _PlayerSelectorService = !_SelectTeamService.IsHomeClient ? _Container.Resolve<IHomePlayerSelectorService>() : (IPlayerSelectorService)_Container.Resolve<IGuestPlayerSelectorService>();
                 if (period.HasValue)
                 {
-                    OpponentGKS = _PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.Goaltenders, period.Value, time);    
+                    OpponentGKS = _PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.OnlyGK, period.Value, time);    
                 }
                 else
                 {
-                    OpponentGKS = _PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.Goaltenders);
+                    OpponentGKS = _PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.OnlyGK);
                 }
 
                 // The opponent is replaced by the matching instance from the new list so that the
@@ -326,7 +319,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Registered.ViewModels
             }
 
             bool engAvailable = !currentteam && _CurrentItem.ActionType != null &&
-                                _CurrentItem.ActionType.Enum == GameEnums.ActionType.Goal;
+                                _CurrentItem.ActionType.Enum == GameEnums.ActionType.G;
             showSelectPlayerDialog(currentteam, engAvailable);
         }
 
@@ -352,7 +345,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Registered.ViewModels
         {
 
             Team team;
-            EnabledSelectPlayers enabled = EnabledSelectPlayers.None;
+            EnabledSelectPlayers enabled = EnabledSelectPlayers.All;
             if (currentteam)
             {
                 _IsSelectingPlayer = true;
@@ -367,16 +360,16 @@ namespace RENTELIO.Selderex.Gui.Shots.Registered.ViewModels
                 team = _SelectTeamService.OtherClientTeam;
                 if (_CurrentItem.ActionType.Enum == GameEnums.ActionType.FaceoffWin)
                 {
-                    enabled = EnabledSelectPlayers.OnIce;
+                    enabled = EnabledSelectPlayers.OnlyPlayers;
                    
                 }
                 else if (_CurrentItem.ActionType.Enum == GameEnums.ActionType.Penalty)
                 {
-                    enabled =  EnabledSelectPlayers.None;
+                    enabled =  EnabledSelectPlayers.All;
                 }
                 else
                 {
-                    enabled = EnabledSelectPlayers.Goaltenders;
+                    enabled = EnabledSelectPlayers.OnlyGK;
                     
                 }
             }
@@ -552,7 +545,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Registered.ViewModels
             }
         }
         
-        public bool IsGoal => CurrentItem != null && CurrentItem.ActionType != null && CurrentItem.ActionType.Enum == GameEnums.ActionType.Goal;
+        public bool IsGoal => CurrentItem != null && CurrentItem.ActionType != null && CurrentItem.ActionType.Enum == GameEnums.ActionType.G;
 
         public bool HasOpponentPlayer =>
             shotHasType && _ShotService.HasOpponentPlayer((CurrentItem.ActionType.Enum));
@@ -578,7 +571,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Registered.ViewModels
         /// Opponent goals are required for goals and, in a shootout period, for free and power play
         /// shots. This reads Period.Type, so Period must be set once an item exists.
         /// </summary>
-        public bool UseOpponentGoals => IsGoal || (CurrentItem != null && CurrentItem.Period.Type == GameEnums.PeriodType.Shootout && (_CurrentItem.ActionType.Enum == GameEnums.ActionType.ShotFree || _CurrentItem.ActionType.Enum == GameEnums.ActionType.ShotPowerPlay));
+        public bool UseOpponentGoals => IsGoal || (CurrentItem != null && CurrentItem.Period.Type == GameEnums.PeriodType.GWS && (_CurrentItem.ActionType.Enum == GameEnums.ActionType.SSG || _CurrentItem.ActionType.Enum == GameEnums.ActionType.SPG));
 
         public IList<GameEnums.GameSituation> GameSituations { get; private set; }
         public IList<GoalShotType> GoalShotTypes { get; private set; }
@@ -623,16 +616,16 @@ namespace RENTELIO.Selderex.Gui.Shots.Registered.ViewModels
         protected override void ValidateSave()
         {
             if (CurrentItem.ActionType == null ||
-                CurrentItem.ActionType.Enum == GameEnums.ActionType.Unknown)
+                CurrentItem.ActionType.Enum == GameEnums.ActionType.Todo)
             {
                 throw new MessageException(
-                    $"Cannot save shot with actiontype {GameEnums.ActionType.Unknown.ToEnumDescription()}");
+                    $"Cannot save shot with actiontype {GameEnums.ActionType.Todo.ToEnumDescription()}");
             }
 
             if (CurrentItem.Player == null) throw new MessageException("Please select a player");
 
             // Game time is checked against the period only for goals.
-            if (CurrentItem.ActionType.Enum == GameEnums.ActionType.Goal)
+            if (CurrentItem.ActionType.Enum == GameEnums.ActionType.G)
             {
                 if (!CurrentItem.ShotInfo.GameTimeValid(
                     _IntermissionService.GetPeriodByNumber(CurrentItem.Period.Number, true, true)))
@@ -644,7 +637,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Registered.ViewModels
             // Goals are exempt from the opponent check, so a goal can be saved without an opponent
             // goalkeeper.
             if (HasOpponentPlayer && CurrentItem.ActionType != null &&
-                CurrentItem.ActionType.Enum != GameEnums.ActionType.Goal && CurrentItem.OpponentPlayer == null)
+                CurrentItem.ActionType.Enum != GameEnums.ActionType.G && CurrentItem.OpponentPlayer == null)
             {
                 throw new MessageException("Please select an opponent player");
             }

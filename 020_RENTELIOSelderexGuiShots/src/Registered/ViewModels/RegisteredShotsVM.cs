@@ -18,6 +18,7 @@ using RENTELIO.Selderex.Gui.Shots.Register;
 using RENTELIO.Selderex.Gui.Shots.Utility;
 using RENTELIO.Selderex.Types.Utility;
 using RENTELIO.Types.Infrastructure.Messages;
+using RENTELIO.Selderex.Client.Infrastructure.Base;
 
 namespace RENTELIO.Selderex.Gui.Shots.Registered.ViewModels
 {

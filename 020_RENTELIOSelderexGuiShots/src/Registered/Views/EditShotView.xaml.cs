@@ -1,7 +1,6 @@
 using System.Windows;
 using Prism.Regions;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
-using RENTELIO.Selderex.Gui.Infrastructure.Services.Interfaces;
 using RENTELIO.Selderex.Gui.Shots.Registered.ViewModels;
 
 namespace RENTELIO.Selderex.Gui.Shots.Registered.Views

@@ -7,7 +7,6 @@ using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls.Navigation;
 using RENTELIO.Selderex.Client.Infrastructure;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
-using RENTELIO.Selderex.Gui.Infrastructure.Services.Interfaces;
 using RENTELIO.Selderex.Gui.Shots.Registered.ViewModels;
 using static RENTELIO.Selderex.Gui.Shots.Registered.ViewModels.RegisteredShotsVM;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.Common.Contracts;
-using RENTELIO.Selderex.Client.Infrastructure.Contracts.Distribution;
 using RENTELIO.Selderex.Client.Shots.Contracts;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Types.Infrastructure.Messages;
@@ -27,8 +26,8 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
 		{
 			// Only Unknown and Goalie are offered when adding a player.
 			Positions = new List<PlayerEnums.Position>();
-			Positions.Add(PlayerEnums.Position.Unknown);
-			Positions.Add(PlayerEnums.Position.Goalie);
+			Positions.Add(PlayerEnums.Position.None);
+			Positions.Add(PlayerEnums.Position.GK);
 
 			// Single throws if the default position is not one of the two listed, so callers must
 			// pass Unknown or Goalie.

@@ -40,7 +40,7 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
 					sb.AppendLine();
 					// A known line shows as its numeric value, such as 2; a missing or Unknown
 					// line shows as its enum name, or an empty string when null.
-					sb.AppendFormat("Line: {0}", (!Player.Line.HasValue || Player.Line == RENTELIO.Base.Enums.PlayerEnums.Line.Unknown) ? Player.Line.ToString() : ((int)Player.Line.Value).ToString());
+					sb.AppendFormat("Line: {0}", (!Player.Line.HasValue || Player.Line == RENTELIO.Base.Enums.PlayerEnums.Line.Blank) ? Player.Line.ToString() : ((int)Player.Line.Value).ToString());
 				}
 
 				return sb.ToString();
@@ -64,7 +64,7 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
 			}
 		}
 
-		public SelectPlayerButtonDTO(SelectedPlayer p)
+		public SelectPlayerButtonDTO(SelectedPlayer p = null)
 		{
 			Player = p;
 		}

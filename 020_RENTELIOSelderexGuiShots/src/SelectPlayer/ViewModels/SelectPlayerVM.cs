@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Prism.Commands;
-using Prism.Common;
 using Prism.Events;
 using Prism.Regions;
 using RENTELIO.Base.Enums;
@@ -17,6 +16,7 @@ using RENTELIO.Selderex.Gui.Shots.SelectPlayer.Views;
 using RENTELIO.Selderex.Gui.Shots.Utility;
 using Unity;
 using NavigationParameters = RENTELIO.Selderex.Gui.Shots.Constants.NavigationParameters;
+using CommonTypes = RENTELIO.Selderex.Client.Common.CommonTypes;
 
 namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
 {
@@ -110,7 +110,7 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
         {
             get
             {
-                if (EnabledPlayers == CommonTypes.EnabledSelectPlayers.GOALIE)
+                if (EnabledPlayers == CommonTypes.EnabledSelectPlayers.OnlyGK)
                 {
                     return Translator.Translate("Select Goalkeeper");
                 }
@@ -247,7 +247,7 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
         private void createButtonList(int? period, int? gametime)
         {
             // load all the players
-            var allplayers = _SelectorService.GetAllPlayers(CommonTypes.EnabledSelectPlayers.ALL, period.Value, gametime).OrderBy(x => x.JerseyNumber).ToList();
+            var allplayers = _SelectorService.GetAllPlayers(CommonTypes.EnabledSelectPlayers.All, period.Value, gametime).OrderBy(x => x.JerseyNumber).ToList();
             lock (allplayers)
             {
                 // load all the players on the ice
@@ -271,7 +271,7 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
 
             // load all the goalies
             var goalies = new List<SelectPlayerButtonDTO>();
-            var allgoalies = _SelectorService.GetAllPlayers(CommonTypes.EnabledSelectPlayers.GOALIE, period.Value, gametime).OrderBy(x => x.JerseyNumber).ToList();
+            var allgoalies = _SelectorService.GetAllPlayers(CommonTypes.EnabledSelectPlayers.OnlyGK, period.Value, gametime).OrderBy(x => x.JerseyNumber).ToList();
             lock (allgoalies)
             {
                 for (int i = 0; i < GKButtonCnt; i++)
@@ -316,7 +316,7 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
         private void performAddPlayerCommand()
         {
             // When the screen is picking a goalkeeper, a manually added player starts as GK.
-            PlayerEnums.Position defaultpos = EnabledPlayers == CommonTypes.EnabledSelectPlayers.GOALIE ? PlayerEnums.Position.GK : PlayerEnums.Position.NA;
+            PlayerEnums.Position defaultpos = EnabledPlayers == CommonTypes.EnabledSelectPlayers.OnlyGK ? PlayerEnums.Position.GK : PlayerEnums.Position.None;
             _ShotsDialogService.ShowDialog<AddPlayerVM>(
                 vm => vm.Init(_SelectorService, defaultpos),
                 vm => new AddPlayerView(vm),
@@ -612,7 +612,7 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
         /// </summary>
         public void OnNavigatedFrom(NavigationContext navigationContext)
         {
-            Commands.EnterPlayerCommand.UnregisterCommand(SelectPlayerCommand);
+            Register.Commands.EnterPlayerCommand.UnregisterCommand(SelectPlayerCommand);
         }
 
         public void OnNavigatedTo(NavigationContext navigationContext)
@@ -663,7 +663,7 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
                 ShowPlayerInputBox = _ShowPlayerInput;
                 SelectedPlayer = null;
                 RaisePropertyChanged(() => SelectedPlayer);
-                Commands.EnterPlayerCommand.RegisterCommandIfNotRegistered(SelectPlayerCommand);
+                Register.Commands.EnterPlayerCommand.RegisterCommandIfNotRegistered(SelectPlayerCommand);
             }
             else
             {
@@ -674,7 +674,7 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
             ENGAvailable = _ENGEnabled;
 
             string EnabledPlayersStr = navigationContext.Parameters[NavigationParameters.EnabledPlayers] as string;
-            CommonTypes.EnabledSelectPlayers EnabledPlayersN = CommonTypes.EnabledSelectPlayers.ALL;
+            CommonTypes.EnabledSelectPlayers EnabledPlayersN = CommonTypes.EnabledSelectPlayers.All;
             // When parsing fails, TryParse sets the out value to its default, not to ALL.
             Enum.TryParse(EnabledPlayersStr, out EnabledPlayersN);
             EnabledPlayers = EnabledPlayersN;

@@ -7,7 +7,6 @@ using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.CommonTypes.SettingsManager;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Infrastructure.Events;
-using RENTELIO.Selderex.Client.Infrastructure.Contracts.Distribution;
 using Prism.Regions;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Manual;
 using RENTELIO.Selderex.Client.Shots.Contracts;

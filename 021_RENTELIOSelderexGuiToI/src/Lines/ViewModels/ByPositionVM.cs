@@ -4,12 +4,9 @@ using RENTELIO.Selderex.Gui.ToI.Base;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using System.Diagnostics.Eventing.Reader;
 using RENTELIO.Selderex.Client.ToI.Types.Player;
-using RENTELIO.Selderex.Client.Base;
 using Unity;
-using RENTELIO.Selderex.Gui.Common.Controls;
 using Telerik.Windows.Controls;
 using RENTELIO.Base.Enums;
-using Prism.Interactivity.InteractionRequest;
 using System.Windows;
 using RENTELIO.Selderex.Client.Infrastructure.Base;
 using RENTELIO.Selderex.Client.ToI;
@@ -19,7 +16,6 @@ using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
 using RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Types.Common;
-using RENTELIO.Selderex.Client.Common.Types.Configuration.Enums.General;
 
 namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
 {
@@ -63,7 +59,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
 		{
 			var list = new ByPositionList();
 
-			var players = _PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.Player, CurrentPeriod, CurrentTime);
+			var players = _PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.OnlyPlayers, CurrentPeriod, CurrentTime);
 			
 			var totoiplayers = PlayerInfoService.TranslateToToIPlayers(players, CurrentPeriod, CurrentTime);
 
@@ -139,7 +135,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
 		{
 			// Clock steps arrive on a background thread, so onClockStep and the updatePlayers it
 			// calls run off the UI thread.
-			Subscribe<ClockStepEvent>(x => onClockStep(x), thread: ThreadOption.BackgroundThread);
+			Subscribe<ClockStepEvent>(x => onClockStep(x), ThreadOption.BackgroundThread);
 			Subscribe<RENTELIO.Selderex.Client.ToI.Events.PlayersShiftedEvent>(x => onPlayersShift(x));
 			Subscribe<RENTELIO.Selderex.Client.ToI.Events.PlayerOutOfGameEvent>(x => onPlayersShift(null));
 			Subscribe<GameInformationChangedEvent>(x => updatePlayers());

@@ -12,7 +12,6 @@ using RENTELIO.Selderex.Client.ToI;
 using RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
 using RENTELIO.Selderex.Client.ToI.Types.Player;
-using RENTELIO.Selderex.Gui.Common.Controls;
 using RENTELIO.Selderex.Gui.ToI.Base;
 using RENTELIO.Selderex.Gui.ToI.Utility;
 using RENTELIO.Types.Common;

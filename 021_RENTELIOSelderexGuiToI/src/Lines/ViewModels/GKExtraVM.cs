@@ -12,9 +12,8 @@ using RENTELIO.Selderex.Client.ToI;
 using RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.ToI.Events;
 using RENTELIO.Selderex.Gui.Infrastructure.Constants;
-using RENTELIO.Selderex.Gui.Infrastructure.Resources.Translation;
 using RENTELIO.Selderex.Gui.ToI.Base;
-using RENTELIO.Selderex.Gui.ToI.Constants.Enums;
+using static RENTELIO.Selderex.Gui.ToI.Constants.Enums;
 using Unity;
 using RENTELIO.Selderex.Gui.ToI.Lines.ViewModels;
 using RENTELIO.Types.Infrastructure.Messages;
@@ -267,7 +266,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
             YesNoCancelResult result = YesNoCancelResult.Cancel;
 
             // Any answer other than Yes, Cancel included, drops the shift.
-            result = plrs.Any(p => p.Player.PositionInGame == Position.GOALIE) ? MessageBoxService.Confirm("Are you sure you want to shift goalie?") : YesNoCancelResult.Yes;
+            result = plrs.Any(p => p.Player.PositionInGame == Position.GK) ? MessageBoxService.Confirm("Are you sure you want to shift goalie?") : YesNoCancelResult.Yes;
 
 
             if (result == YesNoCancelResult.Yes)
@@ -318,7 +317,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
 
 
         /// <summary>
-        /// Moves the dropped player to LINE_7 and keeps the player's own position. If the slot is
+        /// Moves the dropped player to the extra line and keeps the player's own position. If the slot is
         /// already occupied, that player takes the dropped player's former line and position, so
         /// the two are swapped.
         /// </summary>
@@ -332,7 +331,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
                 return;
             }
 
-            var chgDropped = _PlayerSelectorService.CreateChangePlayer(dropped.Player, dropped.Jersey, Line.LINE_7.ToId(), dropped.Player.PositionInGame.ToId());
+            var chgDropped = _PlayerSelectorService.CreateChangePlayer(dropped.Player, dropped.Jersey, Line.Extra.ToId(), dropped.Player.PositionInGame.ToId());
             changes.Add(chgDropped);
             if (targetPlayer != null)
             {

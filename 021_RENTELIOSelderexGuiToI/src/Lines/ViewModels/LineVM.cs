@@ -10,7 +10,6 @@ using Prism.Regions;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.ToI.Events;
-using stns = RENTELIO.Selderex.Client.ToI.Constants;
 using RENTELIO.Selderex.Client.ToI.Types.Player;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.ToI;
@@ -26,7 +25,6 @@ using RENTELIO.Selderex.Gui.Infrastructure.Constants;
 using RENTELIO.Selderex.Gui.ToI.Base;
 using RENTELIO.Selderex.Gui.ToI.Constants;
 using RENTELIO.Types.Common;
-using Obvolin.TimeOnIce.Logging;
 using Prism.Unity;
 
 namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
@@ -117,13 +115,13 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
                 // binding reads this property.
                 switch (_CurrentLine)
                 {
-                    case RENTELIO.Base.Enums.PlayerEnums.Line.FIRST:
+                    case RENTELIO.Base.Enums.PlayerEnums.Line.One:
                         return Translator.Translate("1st");
-                    case RENTELIO.Base.Enums.PlayerEnums.Line.SECOND:
+                    case RENTELIO.Base.Enums.PlayerEnums.Line.Two:
                         return Translator.Translate("2nd");
-                    case RENTELIO.Base.Enums.PlayerEnums.Line.THIRD:
+                    case RENTELIO.Base.Enums.PlayerEnums.Line.Three:
                         return Translator.Translate("3rd");
-                    case RENTELIO.Base.Enums.PlayerEnums.Line.FOURTH:
+                    case RENTELIO.Base.Enums.PlayerEnums.Line.Four:
                         return Translator.Translate("4th");
                     default:
                         throw new NotImplementedException("Line GK OR EG");
@@ -387,7 +385,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
             
             ExecutionResult diff = _PlayerSelectorService.GetDiffs(ct);
 
-            if (MessageBoxService.Confirm(diff, "Accept changes?") == YesNoCancelResult.YES)
+            if (MessageBoxService.Confirm(diff, "Accept changes?") == YesNoCancelResult.Yes)
             {
                 _PlayerSelectorService.Save(ct, true);
 
@@ -537,7 +535,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
             {
 
 
-                return CanExecute(RENTELIO.Base.Enums.PlayerEnums.Type.FORWARD);
+                return CanExecute(RENTELIO.Base.Enums.PlayerEnums.Type.F);
             }
 
         }
@@ -546,7 +544,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
         {
             get
             {
-                return CanExecute(RENTELIO.Base.Enums.PlayerEnums.Type.DEFENSEMAN);
+                return CanExecute(RENTELIO.Base.Enums.PlayerEnums.Type.D);
             }
         }
 

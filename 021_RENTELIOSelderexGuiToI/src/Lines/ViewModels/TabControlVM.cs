@@ -8,9 +8,7 @@ using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Gui.ToI.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Events;
 using RENTELIO.Selderex.Gui.ToI.Constants;
-using Log = Obvolin.TimeOnIce.Utility.Logging.Log;
 using Prism.Commands;
-using Obvolin.TimeOnIce.Logging;
 
 namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
 {

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Text;
 using Telerik.Windows.Controls.Input;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
-using RENTELIO.Selderex.Client.Common.GameInformation;
 using RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.ToI.Events;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
@@ -21,10 +20,9 @@ using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.ToI;
-using RENTELIO.Selderex.Client.ToI.Events.Selectors;
 namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
 {
-    using Commands = RENTELIO.Selderex.Gui.ToI.Main.Commands.Commands;
+    using Commands = RENTELIO.Selderex.Gui.ToI.Commands;
 
     public partial class KeyboardInputVM : ToIVMBase
     {

@@ -4,17 +4,14 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
     using global::RENTELIO.Selderex.Gui.ToI.OnIce.Views;
     using global::RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
     using global::RENTELIO.Selderex.Client.Common.Events;
-    using global::RENTELIO.Selderex.Client.Infrastructure.Contracts.Main;
     using global::RENTELIO.Selderex.Client.ToI;
     using global::RENTELIO.Selderex.Client.ToI.Contracts;
     using global::RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
-    using global::RENTELIO.Selderex.Gui.Common.Views;
     using global::RENTELIO.Selderex.Gui.Infrastructure.Base;
     using global::RENTELIO.Selderex.Gui.Infrastructure.Constants;
     using global::RENTELIO.Selderex.Gui.ToI.Base;
     using global::RENTELIO.Selderex.Gui.ToI.GameInfo;
     using global::RENTELIO.Selderex.Gui.ToI.Lines;
-    using global::RENTELIO.Selderex.Gui.ToI.Lines.Models;
     using global::RENTELIO.Selderex.Gui.ToI.Lines.Views;
     using global::RENTELIO.Selderex.Gui.ToI.Main.Views;
     using global::RENTELIO.Selderex.Gui.ToI.OnIce;
@@ -27,7 +24,6 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
     using global::System.Windows.Controls;
     using global::RENTELIO.Types.Common;
     using global::RENTELIO.Types.Infrastructure.Messages;
-    using global::RENTELIO.Selderex.Gui.ToI.Main.Models;
     using global::RENTELIO.Selderex.Gui.Common.GameInformation.ViewModels;
     using global::Unity;
 
@@ -67,8 +63,8 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
 
             // The guard keeps a second navigation from adding the same command twice to the shared
             // composite command.
-            if (!RENTELIO.Selderex.Gui.Infrastructure.Commands.ShowPopupCommand.RegisteredCommands.Contains(ShowPopupCommand))
-                RENTELIO.Selderex.Gui.Infrastructure.Commands.ShowPopupCommand.RegisterCommand(ShowPopupCommand);
+            if (!RENTELIO.Selderex.Gui.ToI.Commands.ShowPopupCommand.RegisteredCommands.Contains(ShowPopupCommand))
+                RENTELIO.Selderex.Gui.ToI.Commands.ShowPopupCommand.RegisterCommand(ShowPopupCommand);
         }
 
         /// <summary>
@@ -140,7 +136,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
         {
             // Removes this instance's command from the shared composite command, so a view model
             // that has been navigated away from no longer takes part in it.
-            RENTELIO.Selderex.Gui.Infrastructure.Commands.ShowPopupCommand.UnregisterCommand(
+            RENTELIO.Selderex.Gui.ToI.Commands.ShowPopupCommand.UnregisterCommand(
                 ShowPopupCommand);
         }
 

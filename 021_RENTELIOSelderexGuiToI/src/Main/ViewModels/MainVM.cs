@@ -15,16 +15,13 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
     using global::RENTELIO.Selderex.Client.ToI.Contracts;
     using global::RENTELIO.Selderex.Gui.Infrastructure.Contracts;
     using global::RENTELIO.Selderex.Gui.Infrastructure.Constants;
-    using global::RENTELIO.Selderex.Gui.ToI.Main.Models;
     using global::RENTELIO.Selderex.Gui.ToI.OnIce.ViewModels;
-    using global::RENTELIO.Selderex.Gui.ToI.Registered.Models;
     using global::RENTELIO.Selderex.Gui.ToI.Registered.ViewModels;
     using global::RENTELIO.Selderex.Gui.ToI.Settings.ViewModels;
     using global::RENTELIO.Selderex.Gui.ToI.Settings.Views;
     using global::RENTELIO.Types.Common;
     using global::RENTELIO.Types.Infrastructure;
     using global::RENTELIO.Types.Infrastructure.Messages;
-    using global::RENTELIO.Types.Infrastructure.Storage.Models;
     using global::System;
     using global::System.Collections.Generic;
     using global::System.Windows.Media.Imaging;

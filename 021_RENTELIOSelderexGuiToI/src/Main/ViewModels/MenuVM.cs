@@ -11,7 +11,6 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
     using global::RENTELIO.Selderex.Gui.Infrastructure.Base;
     using global::RENTELIO.Selderex.Gui.Infrastructure.Contracts;
     using global::RENTELIO.Selderex.Gui.Infrastructure.Constants;
-    using global::RENTELIO.Selderex.Gui.Infrastructure.ViewModels;
     using global::RENTELIO.Selderex.Gui.ToI.Base;
     using global::RENTELIO.Selderex.Gui.ToI.Utility;
     using global::RENTELIO.Types.Infrastructure;
@@ -175,7 +174,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
                         // The flag is cleared only after the accept succeeds; if the user
                         // declines, the flag stays true and later automatic checks are held back.
                         _CheckPlayersIsVisible = true;
-                        if (MessageBoxService.Confirm(er, "Accept changes?") == YesNoCancelResult.YES)
+                        if (MessageBoxService.Confirm(er, "Accept changes?") == YesNoCancelResult.Yes)
                             this.Call(
                                 () =>
                                 {

@@ -5,7 +5,7 @@ using RENTELIO.Selderex.Gui.ToI.Main.ViewModels;
 
 namespace RENTELIO.Selderex.Gui.ToI.Main.Views
 {
-	using Commands = RENTELIO.Selderex.Gui.ToI.Main.Commands.Commands;
+	using Commands = RENTELIO.Selderex.Gui.ToI.Commands;
 
 	public partial class MainView : UserControl
 	{

@@ -11,19 +11,14 @@ using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using System.Collections.Generic;
 using RENTELIO.Selderex.Client.ToI;
-using RENTELIO.Selderex.Client.ToI.Constants;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
 using RENTELIO.Base.Extensions;
 using System.Linq;
-using RENTELIO.Selderex.Gui.ToI.Base.Services;
 using RENTELIO.Selderex.Gui.Infrastructure.Extensions;
 using System.Windows.Input;
-using RENTELIO.Base.Common;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.ToI.Types.Player;
 using RENTELIO.Types.Infrastructure.Messages;
-using RENTELIO.Selderex.Client.Common.Infrastructure.EventParams;
-using Impleo.logging;
 using RENTELIO.Types.Constants;
 using RENTELIO.Types.Common;
 using RENTELIO.Selderex.Gui.ToI.Utility;
@@ -31,7 +26,6 @@ using RENTELIO.Selderex.Gui.ToI.Constants;
 using RENTELIO.Selderex.Gui.ToI.Player;
 using RENTELIO.Selderex.Gui.ToI.Player.ViewModels;
 using RENTELIO.Selderex.Gui.ToI.Player.Views;
-using RENTELIO.Selderex.Gui.Constants;
 using Position = RENTELIO.Base.Enums.PlayerEnums.Position;
 
 namespace RENTELIO.Selderex.Gui.ToI.OnIce.ViewModels
@@ -97,9 +91,9 @@ namespace RENTELIO.Selderex.Gui.ToI.OnIce.ViewModels
             _ShiftPosition = tag;
             // Only a goalie dropped onto a skater position takes this path. A goalie dropped back
             // into goal is shifted like any other player.
-            if (plr.Player.PositionInGame == Position.GoalTender && tag != plr.Player.PositionInGame)
+            if (plr.Player.PositionInGame == Position.GK && tag != plr.Player.PositionInGame)
             {
-                ToIPlayer current = CurrentPlayersOnIce.SingleOrDefault(x => x.OnIceInfo.CurrentPosition == Position.GoalTender);
+                ToIPlayer current = CurrentPlayersOnIce.SingleOrDefault(x => x.OnIceInfo.CurrentPosition == Position.GK);
                 // The shift is refused only when the goal is already held by a player flagged as a
                 // keeper. A skater in goal does not block it.
                 if (current != null && current.Player.IsGK)
@@ -180,7 +174,7 @@ namespace RENTELIO.Selderex.Gui.ToI.OnIce.ViewModels
             Call(() =>
             {
                 // The goalie is left out, so groups hold skaters only.
-                List<ToIPlayer> saveLst = PlayersOnIce.Where(x => x.Player != null && x.Player.OnIceInfo.CurrentPosition != Position.GoalTender).Select(x => x.Player).ToList<ToIPlayer>();
+                List<ToIPlayer> saveLst = PlayersOnIce.Where(x => x.Player != null && x.Player.OnIceInfo.CurrentPosition != Position.GK).Select(x => x.Player).ToList<ToIPlayer>();
                 CustomGroup group = new CustomGroup()
                 {
                     Name = getName(saveLst.Count),
@@ -648,8 +642,8 @@ namespace RENTELIO.Selderex.Gui.ToI.OnIce.ViewModels
             // stack entries.
             ev.PlayersIn = new List<ShiftPlayer>();
 
-            List<Position> posit = ShiftService.GetPositionsByType(RENTELIO.Base.Enums.PlayerEnums.Type.Goalie);
-            List<Position> defend = ShiftService.GetPositionsByType(RENTELIO.Base.Enums.PlayerEnums.Type.Defencemen);
+            List<Position> posit = ShiftService.GetPositionsByType(RENTELIO.Base.Enums.PlayerEnums.Type.GK);
+            List<Position> defend = ShiftService.GetPositionsByType(RENTELIO.Base.Enums.PlayerEnums.Type.D);
 
             foreach (Position p in posit)
             {
@@ -667,13 +661,13 @@ namespace RENTELIO.Selderex.Gui.ToI.OnIce.ViewModels
             }
             //Goalie
 
-            ToIPlayer goalie = plrsonice.SingleOrDefault(x => x.Player.PositionInGame == Position.None || x.Player.PositionInGame == Position.GoalTender);
+            ToIPlayer goalie = plrsonice.SingleOrDefault(x => x.Player.PositionInGame == Position.None || x.Player.PositionInGame == Position.GK);
 
             ev.PlayersIn.AddIn(goalie);
 
             // The remaining skater positions take whichever starters are left, in list order. When
             // starters run out, FirstOrDefault passes null to AddIn.
-            List<Position> allPlayers = ShiftService.GetPositionsByType(null).Where(p => !ev.PlayersIn.Any(plr => plr.Position.Value == p) && p != Position.GoalTender).ToList();
+            List<Position> allPlayers = ShiftService.GetPositionsByType(null).Where(p => !ev.PlayersIn.Any(plr => plr.Position.Value == p) && p != Position.GK).ToList();
 
             foreach (Position p in allPlayers)
             {

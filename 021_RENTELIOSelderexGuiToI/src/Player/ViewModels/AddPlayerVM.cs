@@ -43,7 +43,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Player.ViewModels
             {
                 // Goalkeeper and Undefined are never offered; Undefined is also what ValidateSave
                 // rejects.
-                if (pos == PlayerEnums.Position.Goalkeeper || pos == PlayerEnums.Position.Undefined)
+                if (pos == PlayerEnums.Position.GK || pos == PlayerEnums.Position.None)
                     continue;
 
                 // The query is deferred, so each Contains re-runs the service call for every enum
@@ -114,7 +114,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Player.ViewModels
                 throw new MessageException("Please enter a valid jersey number between 1-99");
             }
 
-            if (SelectedPosition == PlayerEnums.Position.Undefined)
+            if (SelectedPosition == PlayerEnums.Position.None)
             {
                 throw new MessageException("Please choose a position");
             }

@@ -8,7 +8,6 @@ using RENTELIO.Selderex.Client.ToI.Types.Player;
 using RENTELIO.Selderex.Gui.ToI.Base;
 using RENTELIO.Base.Extensions;
 using Unity;
-using RENTELIO.Selderex.Gui.Infrastructure.Utils;
 using System.Linq;
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Gui.Common;

@@ -70,7 +70,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Register.ViewModels
 
 		private void getPlayers()
 		{
-			TeamPlayers = _PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.Team, null, null);
+			TeamPlayers = _PlayerSelectorService.GetAllPlayers(EnabledSelectPlayers.All, null, null);
 		}
 
 		private void setEvent(CustomGroup cg)

@@ -10,11 +10,8 @@ using RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Extensions;
-using RENTELIO.Selderex.Gui.Infrastructure.Extensions.EventExtensions;
-using RENTELIO.Selderex.Gui.Infrastructure.Security;
 using RENTELIO.Selderex.Gui.ToI.Player.Views;
 using RENTELIO.Selderex.Gui.ToI.Constants;
-using RENTELIO.Selderex.Gui.Infrastructure.Services;
 using Unity;
 using RENTELIO.Selderex.Client.ToI;
 

@@ -9,12 +9,9 @@ using RENTELIO.Selderex.Client.Common;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Contracts.GameInformation;
-using RENTELIO.Selderex.Client.Common.EventBroker;
-using RENTELIO.Selderex.Client.Common.Types.MessageBox;
 using RENTELIO.Selderex.Client.ToI;
 using RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
-using RENTELIO.Selderex.Client.ToI.Types.Messages;
 using RENTELIO.Selderex.Client.ToI.Types.Player;
 using RENTELIO.Selderex.Gui.Infrastructure.Extensions;
 using RENTELIO.Selderex.Gui.ToI.Base;
@@ -252,6 +249,19 @@ namespace RENTELIO.Selderex.Gui.ToI.Register.ViewModels
                 return count < _ShiftService.GetOnIceCount(null, false, ev.Period, ev.TimeInPeriod + 1);
             }
             else return false;
+        }
+
+        /// <summary>
+        /// Runs in the cancel's background call: while more skaters stay on the ice than the event
+        /// allows, the operator is asked on the UI thread for one more player to shift out.
+        /// </summary>
+        private void HandleTooManyPlayersOnIce(List<ToIPlayer> players, int period, int? timeinperiod)
+        {
+            var skaters = players.Count(x => x.OnIceInfo.CurrentPosition != PlayerEnums.Position.GK);
+            if (_ShiftService.AllowedPlayerCount(false, period, timeinperiod.HasValue ? timeinperiod.Value + 1 : 0) < skaters)
+            {
+                System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(navigateSelectOutPlayer));
+            }
         }
 
         public bool GameTimeValid(Period p, int? seconds)

@@ -14,7 +14,6 @@ using RENTELIO.Selderex.Gui.ToI.Utility;
 
 using RENTELIO.Selderex.Client.Common;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
-using RENTELIO.Selderex.Client.Common.Conversion;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.Common.Contracts;
 
@@ -22,7 +21,6 @@ using RENTELIO.Selderex.Client.ToI;
 using RENTELIO.Selderex.Client.ToI.Types.Display;
 using RENTELIO.Selderex.Client.ToI.Events;
 
-using RENTELIO.Types.EventArgs;
 using RENTELIO.Base.Enums;
 using RENTELIO.Types.Infrastructure.Messages;
 

@@ -4,7 +4,6 @@ using Prism.Regions;
 using Telerik.Windows.Controls.GridView;
 using RENTELIO.Selderex.Client.Common;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
-using RENTELIO.Selderex.Gui.Infrastructure.Constant.GridView;
 using RENTELIO.Selderex.Gui.Infrastructure.Events;
 using RENTELIO.Selderex.Gui.ToI.Constants;
 using RENTELIO.Selderex.Gui.ToI.Registered.ViewModels;

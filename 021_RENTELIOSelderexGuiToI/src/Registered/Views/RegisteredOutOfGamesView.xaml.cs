@@ -8,7 +8,6 @@ using RENTELIO.Selderex.Client.ToI.Types.Events;
 using RENTELIO.Selderex.Client.ToI.Types.Player;
 using RENTELIO.Selderex.Gui.Infrastructure;
 using RENTELIO.Selderex.Gui.Infrastructure.Base;
-using RENTELIO.Selderex.Gui.Infrastructure.Constant.GridView;
 using RENTELIO.Selderex.Gui.ToI.Base;
 using RENTELIO.Selderex.Gui.ToI.Registered.ViewModels;
 

@@ -42,9 +42,9 @@ namespace RENTELIO.Selderex.Gui.ToI.Reports.ViewModels
         {
             // load available reports
             AllReports = new List<Report>();
-            // Replaces the empty list assigned just above; ReportType.Both asks for both kinds of
-            // report.
-            AllReports = _ReportService.GetAvailableReports(ReportType.Both);
+            // Replaces the empty list assigned just above; ReportType.TimeOnIce asks for the
+            // time-on-ice reports.
+            AllReports = _ReportService.GetAvailableReports(ReportType.TimeOnIce);
             RaisePropertyChanged(() => AllReports);
         }
 

@@ -15,11 +15,7 @@ using RENTELIO.Selderex.Gui.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Infrastructure.Events;
 using RENTELIO.Selderex.Client.ToI.Types;
 using RENTELIO.Selderex.Client.Common.CommonTypes;
-using RENTELIO.Selderex.Client.ToI.Types.PlayerGroups;
-using RENTELIO.Selderex.Client.ToI.Types.PlayerDevices;
-using RENTELIO.Selderex.Client.ToI.Types.Detections;
 using RENTELIO.Selderex.Client.Common.CommonTypes.SettingsManager;
-using RENTELIO.Selderex.Client.ToI.Types.PlayerDevices.Distances;
 using RENTELIO.Selderex.Client.ToI;
 using RENTELIO.Selderex.Client.Infrastructure.Contracts.Manual;
 

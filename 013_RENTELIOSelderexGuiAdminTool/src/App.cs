@@ -2,6 +2,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool
 {
     using System.Windows;
     using System.Windows.Input;
+    using Prism.Events;
     using Prism.Ioc;
     using Prism.Modularity;
     using Prism.Regions;
@@ -15,6 +16,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool
     using RENTELIO.Selderex.Gui.Infrastructure;
     using RENTELIO.Selderex.Gui.Infrastructure.Constants;
     using RENTELIO.Selderex.Gui.Infrastructure.Contracts;
+    using RENTELIO.Selderex.Gui.Infrastructure.Events;
     using RENTELIO.Selderex.Gui.Infrastructure.Impl;
 
     public partial class App
@@ -57,6 +59,12 @@ namespace RENTELIO.Selderex.Gui.AdminTool
         protected override void OnInitialized()
         {
             base.OnInitialized();
+            // The shutdown service ends the program through ForceShutdownEvent, as in the other programs.
+            Container.Resolve<IEventAggregator>().GetEvent<ForceShutdownEvent>().Subscribe(x =>
+            {
+                ShutdownMode = ShutdownMode.OnExplicitShutdown;
+                Shutdown(1);
+            }, ThreadOption.UIThread, true);
             Container.Resolve<IRegionManager>().RequestNavigate(ShellRegionNames.MainRegion, "LoginView");
         }
     }

@@ -186,6 +186,8 @@ namespace RENTELIO.Selderex.Gui.FaceOff
             rss.RegisterRegion(Constants.RegionNamesMain.TeamInfoLeft, true);
             rss.RegisterRegion(Constants.RegionNamesMain.TeamInfoRight, true);
             rss.RegisterRegion(Constants.RegionNamesMain.ZoneButtons, true);
+            rss.RegisterRegion(Constants.RegionNames.RegisterZoneEntryPopup, true);
+            rss.RegisterRegion(Gui.GameClock.Constants.RegionNamesClock.GameClock, true);
 
             var rm = this.Container.Resolve<Prism.Regions.IRegionManager>();
             // The app always starts on the login view.

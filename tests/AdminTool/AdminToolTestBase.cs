@@ -5,8 +5,6 @@ using Prism.Events;
 using RENTELIO.Base.Enums;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.InfoClient;
 using RENTELIO.Selderex.Client.Common.Contracts;
-using RENTELIO.Selderex.Client.Infrastructure;
-using RENTELIO.Selderex.Client.Infrastructure.Contracts.Configuration;
 using RENTELIO.Statistics.SingleGame.FaceOff;
 using RENTELIO.Statistics.SingleGame.FOLight;
 using RENTELIO.Statistics.SingleGame.Game;
@@ -21,9 +19,9 @@ namespace Selderex.Tests.AdminTool
 {
     /// <summary>
     /// The AdminTool program after its start against the server stand-in: its start arguments
-    /// (test mode, the stand-in's address) go into the container before App.config's
-    /// RENTELIOSelderex.AdminTool.unity joins 010, 002, 006, 005 and 004. Each test has an empty
-    /// ApplicationData folder of its own (XDG_CONFIG_HOME, see ClientCommonTestBase).
+    /// (test mode, the stand-in's address) go into the container before the App.config of 013
+    /// joins 010, 002, 006, 005 and 004. Each test has an empty ApplicationData folder of its own
+    /// (XDG_CONFIG_HOME, see ClientCommonTestBase).
     /// </summary>
     [Collection(StandInServer.Collection)]
     public abstract class AdminToolTestBase : IDisposable
@@ -37,9 +35,7 @@ namespace Selderex.Tests.AdminTool
         {
             Directory.CreateDirectory(ConfigHome);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ConfigHome);
-            var container = new UnityContainer();
-            container.RegisterInstance<IStartupArgumentsProvider>(new TestHost { ArgsServerAddress = Server.ServiceAddress });
-            Container = Resolver.SetAndConfigure(container, "RENTELIOSelderex.AdminTool.unity");
+            Container = TestHost.StartProgram("013_RENTELIOSelderexGuiAdminTool", Server.ServiceAddress);
         }
 
         /// <summary>The log-in of the stand-in's administrator, as the AdminTool's log-in screen does it.</summary>

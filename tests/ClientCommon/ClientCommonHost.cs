@@ -95,17 +95,6 @@ namespace Selderex.Tests.ClientCommon
             return container;
         }
 
-        /// <summary>
-        /// A start of the program of the App.config section: its start arguments (test mode, the
-        /// server address if given) go into the container before the configurators run.
-        /// </summary>
-        protected static IUnityContainer StartProgram(string section, string serverAddress = null)
-        {
-            var container = new UnityContainer();
-            container.RegisterInstance<IStartupArgumentsProvider>(new TestHost { ArgsServerAddress = serverAddress });
-            return Resolver.SetAndConfigure(container, section);
-        }
-
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _OldConfigHome);

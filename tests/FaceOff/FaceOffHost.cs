@@ -16,9 +16,9 @@ using Unity;
 namespace Selderex.Tests.FaceOff
 {
     /// <summary>
-    /// The FaceOff program as it starts (App.config's RENTELIOSelderex.FaceOff.unity joins 010, 002,
-    /// 006 and 007), logged in offline as anna and with game 5101 opened from its local file, as the
-    /// select-game screen does. The game is GameXml's, with the zone entry types added.
+    /// The FaceOff program as it starts (the App.config of 015 joins 010, 002, 006, 007 and 009),
+    /// logged in offline as anna and with game 5101 opened from its local file, as the select-game
+    /// screen does. The game is GameXml's, with the zone entry types added.
     /// </summary>
     public abstract class FaceOffTestBase : ClientCommonTestBase
     {
@@ -53,7 +53,7 @@ namespace Selderex.Tests.FaceOff
         /// <summary>A start of the FaceOff program of its own, as after a restart.</summary>
         protected static IUnityContainer StartProgram()
         {
-            return StartProgram("RENTELIOSelderex.FaceOff.unity");
+            return TestHost.StartProgram("015_RENTELIOSelderexGuiFaceOff");
         }
 
         /// <summary>What the user does after the start: log in offline, then open the game's local file.</summary>

@@ -21,7 +21,7 @@ namespace Selderex.Tests.Game
     /// <summary>
     /// The Game program (008) after its start, an offline login and the opening of GameXml's game
     /// from its local file, with both rosters (starting keepers #1 and #30) and period 1 in
-    /// progress. App.config's RENTELIOSelderex.Game.unity joins 010, 002, 006 and 008, whose
+    /// progress. The App.config of 016 joins 010, 002, 006, 008 and 009; 008's
     /// configurator registers the program's own client configuration; so this container takes the
     /// place of the base class's one. The folder of the base class is kept: the files land in it.
     /// Opening the game starts the clock receiver on the internal broadcast port, which the game
@@ -46,7 +46,7 @@ namespace Selderex.Tests.Game
 
         protected GameTestBase()
         {
-            Container = StartProgram("RENTELIOSelderex.Game.unity");
+            Container = TestHost.StartProgram("016_RENTELIOSelderexGuiGame");
 
             Directory.CreateDirectory(Path.GetDirectoryName(Config.UsersFileName));
             new XDocument(new XElement("Users", new XElement("User", new XAttribute("Id", 7), new XAttribute("Username", "anna"),

@@ -20,15 +20,15 @@ namespace Selderex.Tests.Server
 {
     /// <summary>
     /// Game 5101 as a new user opens it from the stand-in: the program started with the stand-in's
-    /// address (its section of App.config), logged in as reporter, the current season searched by
+    /// address (the App.config it ships), logged in as reporter, the current season searched by
     /// the game number and the game opened as 014's SelectGameViewModel.SelectGame does it.
     /// </summary>
     [Collection(StandInServer.Collection)]
     public class OpenGameTests : ClientCommonTestBase
     {
-        static IUnityContainer OpenGame(StandInServer server, string section, GameEnums.HomeGuest? side)
+        static IUnityContainer OpenGame(StandInServer server, string part, GameEnums.HomeGuest? side)
         {
-            var program = StartProgram(section, server.ServiceAddress);
+            var program = TestHost.StartProgram(part, server.ServiceAddress);
             program.Resolve<ILoginService>().LoginUser(new SELDEREXUser { Username = "reporter" }, "puck2", new Version(1, 0), Environment.OSVersion);
             var select = program.Resolve<ISelectGameService>();
             var game = select.GetGames(new SearchCriteria { SeasonId = select.CurrentSeasonId, GameNumber = 5101 }, side)
@@ -57,7 +57,7 @@ namespace Selderex.Tests.Server
         public void TheGameProgramGetsTheTeamsPeriodsAndPenaltiesOfTheGame()
         {
             using var server = new StandInServer();
-            var program = OpenGame(server, "RENTELIOSelderex.Game.unity", null);
+            var program = OpenGame(server, "016_RENTELIOSelderexGuiGame", null);
 
             var home = program.Resolve<IHomeTeamService>();
             Assert.Equal("Northfield HC", home.Team.Name);
@@ -71,13 +71,13 @@ namespace Selderex.Tests.Server
         {
             using var server = new StandInServer();
 
-            var faceoff = OpenGame(server, "RENTELIOSelderex.FaceOff.unity", null);
+            var faceoff = OpenGame(server, "015_RENTELIOSelderexGuiFaceOff", null);
             var faceoffTeams = faceoff.Resolve<FaceOffTeamService>();
             Assert.Equal(("Northfield HC", "Lakeside IK"), (faceoffTeams.HomeTeam.Name, faceoffTeams.GuestTeam.Name));
             // 024's ZoneEntryStats counts the entries by the fixed ids of GameEnums.ZoneEntryType.
             Assert.Equal(new[] { 1, 2, 3, 4, 5 }, faceoff.Resolve<IFaceOffService>().AvailableZoneEntryTypes.Select(x => x.Id));
 
-            var toi = OpenGame(server, "RENTELIOSelderex.ToI.unity", GameEnums.HomeGuest.Home);
+            var toi = OpenGame(server, "021_RENTELIOSelderexGuiToI", GameEnums.HomeGuest.Home);
             var toiTeams = toi.Resolve<ToITeamService>();
             Assert.Equal(("Northfield HC", "Lakeside IK"), (toiTeams.HomeTeam.Name, toiTeams.GuestTeam.Name));
             var sent = new ToIFile(Uploaded(server, ClientEnums.Type.ToIHome)).Game.HomeTeam;

@@ -17,8 +17,8 @@ namespace Selderex.Tests.Shots
 {
     /// <summary>
     /// A Shots (011) or ToI (012) program after its start, an offline login and the opening of the
-    /// home side's file of GameXml's game. The program's section of App.config joins 010, 002, 006
-    /// and the program's own configurator, which registers its own client configuration; so this
+    /// home side's file of GameXml's game. The App.config the program ships (020, 021) joins 010, 002,
+    /// 006 and the program's own configurator, which registers its own client configuration; so this
     /// container takes the place of the base class's game-client one. The folder of the base
     /// class is kept: the files land in it.
     /// </summary>
@@ -30,9 +30,9 @@ namespace Selderex.Tests.Shots
         protected new IClientConfiguration Config => Container.Resolve<IClientConfiguration>();
         protected string GameFileName => Config.GameFileName(Game.SeasonId, Game.GameNumber, GameEnums.HomeGuest.Home);
 
-        protected OpenGameTestBase(string section, XDocument gamefile)
+        protected OpenGameTestBase(string program, XDocument gamefile)
         {
-            Container = StartProgram(section);
+            Container = TestHost.StartProgram(program);
 
             Directory.CreateDirectory(Path.GetDirectoryName(Config.UsersFileName));
             new XDocument(new XElement("Users", new XElement("User", new XAttribute("Id", 7), new XAttribute("Username", "anna"),

@@ -19,7 +19,7 @@ namespace Selderex.Tests.Shots
     /// </summary>
     public class ShotServiceTests : OpenGameTestBase
     {
-        public ShotServiceTests() : base("RENTELIOSelderex.Shots.unity", ShotsGame())
+        public ShotServiceTests() : base("020_RENTELIOSelderexGuiShots", ShotsGame())
         {
         }
 

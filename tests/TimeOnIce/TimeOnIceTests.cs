@@ -23,7 +23,7 @@ namespace Selderex.Tests.TimeOnIce
     /// </summary>
     public class TimeOnIceTests : OpenGameTestBase
     {
-        public TimeOnIceTests() : base("RENTELIOSelderex.ToI.unity", NewGameFile(5))
+        public TimeOnIceTests() : base("021_RENTELIOSelderexGuiToI", NewGameFile(5))
         {
             // The views of 021 resolve it at start; it registers the home side's player services.
             Container.Resolve<ITimeOnIceService>();

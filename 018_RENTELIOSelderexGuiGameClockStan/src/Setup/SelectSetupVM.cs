@@ -20,8 +20,8 @@ namespace RENTELIO.Selderex.Gui.GameClock.StandAlone.Setup
         public DelegateCommand TestReceive_Command { get; set; }
 
         /// <summary>
-        /// Commands are created on every navigation here, not in the constructor. The view binds to
-        /// them without a change notification, so they must exist before the bindings are read.
+        /// Commands are created on every navigation here, not in the constructor, after the view has
+        /// bound them; each is announced so that the view picks it up.
         /// </summary>
         public override void OnNavigatedTo(NavigationContext navigationContext)
         {
@@ -34,6 +34,9 @@ namespace RENTELIO.Selderex.Gui.GameClock.StandAlone.Setup
             GameClock_Command = new DelegateCommand(() => NavigateGameClock());
             TestSend_Command = new DelegateCommand(() => NavigateSendTest());
             TestReceive_Command = new DelegateCommand(() => NavigateRecieveTest());
+            RaisePropertyChanged(() => GameClock_Command);
+            RaisePropertyChanged(() => TestSend_Command);
+            RaisePropertyChanged(() => TestReceive_Command);
         }
 
         private void NavigateGameClock()

@@ -22,6 +22,7 @@ namespace RENTELIO.Selderex.Gui.GameClock.StandAlone.Test
         public void SubscribeCommands()
         {
             StartStopCommand = new DelegateCommand(StartStopBroadCast);
+            RaisePropertyChanged(() => StartStopCommand);
         }
 
         /// <summary>

@@ -158,6 +158,8 @@ namespace RENTELIO.Selderex.Gui.Infrastructure.Base
                 {
                     Navigate(x.TargetViewName);
                 }));
+                // The view has bound the list before the first navigation built it.
+                RaisePropertyChanged(() => MenuItems);
             }
             // Coming back shows the last child view again, unless AlwaysNavigateToDefault is set
             // or no child has been shown yet.

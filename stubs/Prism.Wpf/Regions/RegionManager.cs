@@ -22,10 +22,16 @@ namespace Prism.Regions
             "RegionManager", typeof(IRegionManager), typeof(RegionManager), null);
 
         /// <summary>
-        /// Controls that have a region name but no region yet, because no region manager was found
-        /// above them (see UpdateRegions).
+        /// Every control that has a region name, with its region once made and the manager it is
+        /// registered with (see UpdateRegions).
         /// </summary>
-        private static readonly List<WeakReference<DependencyObject>> _pendingHosts = new List<WeakReference<DependencyObject>>();
+        private static readonly List<RegionHost> _regionHosts = new List<RegionHost>();
+
+        /// <summary>
+        /// Set while a region is taken out of its old manager, so that the lookups doing it do not
+        /// update the regions again.
+        /// </summary>
+        private static bool _detaching;
 
         private readonly IUnityContainer _container;
         private readonly RegionCollection _regions = new RegionCollection(UpdateRegions);
@@ -71,26 +77,51 @@ namespace Prism.Regions
         }
 
         /// <summary>
-        /// Creates the region of each waiting control that now has a region manager on itself or
-        /// above it (logical tree, else visual tree) and adds it to that manager. Runs when such a
-        /// control is loaded and before every lookup in a manager's Regions.
+        /// Gives each control's region to the region manager now found on the control or above it
+        /// (logical tree, else visual tree): the region is made when the control first finds one,
+        /// and leaves its manager when the control no longer finds it (its view was removed from
+        /// a region). Runs when such a control is loaded and before every lookup in a manager's
+        /// Regions.
         /// </summary>
         public static void UpdateRegions()
         {
-            foreach (var reference in _pendingHosts.ToArray())
+            if (_detaching)
+                return;
+            foreach (var regionHost in _regionHosts.ToArray())
             {
                 DependencyObject host;
-                if (!reference.TryGetTarget(out host))
+                if (!regionHost.Host.TryGetTarget(out host))
                 {
-                    _pendingHosts.Remove(reference);
+                    _regionHosts.Remove(regionHost);
                     continue;
                 }
                 if (!host.CheckAccess())
                     continue;
                 var manager = FindRegionManager(host);
-                if (manager == null || !_pendingHosts.Remove(reference))
+                var attached = regionHost.Manager;
+                if (manager == attached)
                     continue;
-                CreateRegion(host, GetRegionName(host), manager);
+                regionHost.Manager = manager;
+                if (attached != null && regionHost.Region != null)
+                {
+                    string name = regionHost.Region.Name;
+                    _detaching = true;
+                    try
+                    {
+                        if (attached.Regions.ContainsRegionWithName(name) && attached.Regions[name] == regionHost.Region)
+                            attached.Regions.Remove(name);
+                    }
+                    finally
+                    {
+                        _detaching = false;
+                    }
+                }
+                if (manager == null)
+                    continue;
+                if (regionHost.Region == null)
+                    regionHost.Region = CreateRegion(host, GetRegionName(host), manager);
+                else
+                    manager.Regions.Add(regionHost.Region);
             }
         }
 
@@ -248,7 +279,7 @@ namespace Prism.Regions
         {
             if (DesignerProperties.GetIsInDesignMode(host) || e.NewValue == null)
                 return;
-            _pendingHosts.Add(new WeakReference<DependencyObject>(host));
+            _regionHosts.Add(new RegionHost { Host = new WeakReference<DependencyObject>(host) });
             var element = host as FrameworkElement;
             if (element != null)
                 element.Loaded += (sender, args) => UpdateRegions();
@@ -258,8 +289,9 @@ namespace Prism.Regions
         {
             while (element != null)
             {
+                // A view taken out of a region holds a null manager of its own: the search ends there.
                 var manager = GetRegionManager(element);
-                if (manager != null)
+                if (manager != null || element.ReadLocalValue(RegionManagerProperty) != DependencyProperty.UnsetValue)
                     return manager;
                 element = LogicalTreeHelper.GetParent(element)
                     ?? (element is Visual ? VisualTreeHelper.GetParent(element) : null);
@@ -271,9 +303,10 @@ namespace Prism.Regions
         /// A ContentControl shows its one active view (a view added to a region with none active is
         /// activated; activating one deactivates the other); an ItemsControl shows all its views
         /// (each is activated when added). Every view added gets the manager (for the regions inside
-        /// it); a deactivated view whose IRegionMemberLifetime.KeepAlive is false is removed.
+        /// it) and loses it when removed; a deactivated view whose IRegionMemberLifetime.KeepAlive is
+        /// false is removed.
         /// </summary>
-        private static void CreateRegion(DependencyObject host, string regionName, IRegionManager manager)
+        private static IRegion CreateRegion(DependencyObject host, string regionName, IRegionManager manager)
         {
             IRegion region;
             var contentControl = host as ContentControl;
@@ -295,6 +328,12 @@ namespace Prism.Regions
 
             region.Views.CollectionChanged += (sender, e) =>
             {
+                foreach (var view in e.OldItems ?? new object[0])
+                {
+                    var viewObject = view as DependencyObject;
+                    if (viewObject != null && GetRegionManager(viewObject) == manager)
+                        SetRegionManager(viewObject, null);
+                }
                 if (e.NewItems == null)
                     return;
                 foreach (var view in e.NewItems)
@@ -328,6 +367,14 @@ namespace Prism.Regions
                     region.Add(regionManager._container.Resolve(viewType, null));
                 }
             }
+            return region;
+        }
+
+        private class RegionHost
+        {
+            public WeakReference<DependencyObject> Host;
+            public IRegion Region;
+            public IRegionManager Manager;
         }
 
         private static bool KeepAlive(object view)

@@ -219,7 +219,8 @@ namespace RENTELIO.Selderex.Client.Common.Impl.GameInformation
                 // A stopped clock whose time moves backwards within the same period is being
                 // stepped. The time from before the first step is kept, and later steps do not
                 // overwrite it.
-                if (!cl.IsRunning && cl.CurrentPeriod == CurrentPeriod && cl.TimeInPeriod < TimeInPeriod)
+                bool stepped = !cl.IsRunning && cl.CurrentPeriod == CurrentPeriod && cl.TimeInPeriod < TimeInPeriod;
+                if (stepped)
                 {
 
                     if (TimeBeforeStep == null)
@@ -237,6 +238,8 @@ namespace RENTELIO.Selderex.Client.Common.Impl.GameInformation
 
                 _ClockUpdate = cl;
                 FireEvent(new ClockUpdateEvent() { ClockUpdate = cl, TimeBeforeStep = TimeBeforeStep });
+                // The views that show who was on ice at the clock's time reload on a step back.
+                if (stepped) FireEvent(new ClockStepEvent());
             }
             catch
             {

@@ -94,10 +94,6 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Registred.ViewModels
 
             EditEvent = new DelegateCommand(performEdit);
             DeleteEvent = new DelegateCommand(performDelete);
-            // The selected event's time, or the face-off's winning team, in the dialogs that
-            // EditEvent opens by the event's type.
-            SetNextTimeCommand = new DelegateCommand(() => performEdit(editTime));
-            ChangeTeamCommand = new DelegateCommand(() => performEdit(editFaceOff));
 
         }
 
@@ -165,11 +161,6 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Registred.ViewModels
 
         private void performEdit()
         {
-            performEdit(null);
-        }
-
-        private void performEdit(Action<EventBase> edit)
-        {
             if (SelectedEvent == null) return;
 
             // The event is fetched again by id so the dialog edits the service's version of the
@@ -181,11 +172,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Registred.ViewModels
 
                 // Face-offs open the full edit dialog; every other event type can only have its
                 // time changed.
-                if (edit != null)
-                {
-                    edit(ev);
-                }
-                else if (ev is FaceOffEvent)
+                if (ev is FaceOffEvent)
                 {
                     editFaceOff(ev);
                 }

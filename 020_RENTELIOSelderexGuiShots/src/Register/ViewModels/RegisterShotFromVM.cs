@@ -97,7 +97,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Register.ViewModels
             var xyPos = new XYPosition() { XPos = mp.X, YPos = mp.Y }.ConvertToPositionStore(_CurrentRinkWidth, _CurrentRinkHeight);
             // SingleOrDefault throws if more than one Shot type exists and gives null if none
             // does.
-            var ft = _ShotService.ActionTypes(false).SingleOrDefault(x => x.Enum == GameEnums.ActionType.SSG);
+            var ft = _ShotService.ActionTypes(false).SingleOrDefault(x => x.Enum == GameEnums.ActionType.Todo);
             ActionBase ac = ActionBase.Construct(_SelectTeamService.ClientTeam, _IntermissionService.CurrentPeriod, ft, xyPos);
             ac.ShotInfo = new ShotInfo();
             // Without a game clock the game time is saved as an empty string.

@@ -26,7 +26,7 @@ using EventType = RENTELIO.Base.Enums.GameEnums.EventType;
 
 namespace RENTELIO.Selderex.Gui.Game.DuringGame.Utility
 {
-    public abstract class DuringGameVMBase : ViewModelBase
+    public abstract class DuringGameVMBase : ViewModelBase, IConfirmNavigationRequest
     {
         protected IUnityContainer _Container;
         protected IEventAggregator _EventAggregator;

@@ -363,8 +363,6 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
         public override void OnNavigatedTo(NavigationContext navigationContext)
         {
             base.OnNavigatedTo(navigationContext);
-            // The base builds the menu items on the first visit, after the view has bound them.
-            RaisePropertyChanged(() => MenuItems);
 
             EventSubscriptionsService.Subscribe<GameInformationChangedEvent>(x => { gameInformationChanged(); }, ThreadOption.UIThread);
             EventSubscriptionsService.Subscribe<GameEventsChangedEvent>(x =>

@@ -248,6 +248,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
             SelectGameCommand = new DelegateCommand<ConversationDTO>(selectConversation);
             CloseConnectionCommand = new DelegateCommand<int?>(performCloseConnection);
             SelectTournamentCommand = new DelegateCommand<ChatTournamentDTO>(performSelectTournament);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         private void performSelectTournament(ChatTournamentDTO obj)

@@ -156,6 +156,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.GameFile.ViewModels
             this.LoadSaveCommand = new DelegateCommand(this.PerformLoadAndSave);
             Commands.PushData = new DelegateCommand<List<RENTELIO.Selderex.Gui.AdminTool.DTO.TournamentDTO>>(this.OnDataProvided);
             ChooseFileCommand = new DelegateCommand(PerformChooseFile);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         /// <summary>

@@ -187,6 +187,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Main.ViewModels
 			} );
 
 			SelectNodeCommand = new DelegateCommand<object>( PerformSelect );
+			RaisePropertyChanged( string.Empty ); // the view was bound before these were built: an empty name refreshes all its bindings
 		}
 
 		private void PerformSelect( object obj )

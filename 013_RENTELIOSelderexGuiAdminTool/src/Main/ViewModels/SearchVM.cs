@@ -131,6 +131,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Main.ViewModels
         private void subscribeCommands()
         {
             PerformSearchCommand = new DelegateCommand(performSearch);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
         /// <summary>
         /// This throws only when every listed field is empty. Season and OnlyGamefiles are not

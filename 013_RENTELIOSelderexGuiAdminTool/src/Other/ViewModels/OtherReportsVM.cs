@@ -80,6 +80,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Other.ViewModels
             PerformCancelCommand = new DelegateCommand(Cancel);
             GetAnalysisReportCommand = new DelegateCommand(PerformGetAnalysisReport);
             GetShiftReportCommand = new DelegateCommand(PerformGetShiftReport);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         private void PerformGetShiftReport()

@@ -58,6 +58,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.PDFReports.ViewModels
         void SubscribeCommands()
         {
             GetReportsCommand = new DelegateCommand(FireGetEvent);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         /// <summary>

@@ -174,6 +174,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.PDFReports.ViewModels
             ShowReportsCommand = new DelegateCommand<OutputFormatGroupEnums.AdminTool?>(PerformSetReports);
             PreviewReportCommand = new DelegateCommand(PerformPreviewReport);
             PreviewGroupCommand = new DelegateCommand(PerformPreviewGroup);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         /// <summary>

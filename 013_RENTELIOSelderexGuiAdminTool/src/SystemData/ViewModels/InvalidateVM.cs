@@ -35,6 +35,8 @@ namespace RENTELIO.Selderex.Gui.AdminTool.SystemData.ViewModels
         {
             InvalidateXSLFiles = new DelegateCommand(PerformInvalidate);
             AddCommand = new DelegateCommand<IdName>(PerformAdd);
+            RaisePropertyChanged(() => InvalidateXSLFiles);
+            RaisePropertyChanged(() => AddCommand);
         }
 
         /// <summary>

@@ -48,6 +48,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.SystemData.ViewModels {
 
             ShowInvalidateCommand = new DelegateCommand(
                 () => Navigate( typeof(InvalidateView).FullName ) );
+            RaisePropertyChanged( string.Empty ); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         /// <summary>

@@ -93,6 +93,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.SystemData.ViewModels {
         public void SubscribeCommands() {
             UpdateCommand = new DelegateCommand( PerformUpdateGroups );
             LoadGames = new DelegateCommand( () => GetGames( SelectedGroup ) );
+            RaisePropertyChanged( string.Empty ); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         /// <summary>

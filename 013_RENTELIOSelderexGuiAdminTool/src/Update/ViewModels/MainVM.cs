@@ -294,6 +294,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Update.ViewModels
       // PushData is shared through Commands, so this view receives tournament data only while it
       // is the navigation target; OnNavigatedFrom clears it.
       Commands.PushData = new DelegateCommand<List<TournamentDTO>>(onDataProvided);
+      RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
     }
 
     #endregion Subscribes

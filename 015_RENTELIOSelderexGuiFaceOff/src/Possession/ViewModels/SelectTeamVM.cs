@@ -52,6 +52,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Possession.ViewModels
             // The None button does not clear possession; it only reloads the side and possession
             // display from the services.
             NoneClick = new DelegateCommand(() => this.bind());
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         #region Properties

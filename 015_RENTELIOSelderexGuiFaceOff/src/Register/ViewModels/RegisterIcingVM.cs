@@ -104,6 +104,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Register.ViewModels
 			SetLeftTeam = new DelegateCommand<Window>(x => HandleSetGuiltyTeam(TeamEnums.Side.Left, x));
 			SetRightTeam = new DelegateCommand<Window>(x => HandleSetGuiltyTeam(TeamEnums.Side.Right, x));
 			SelectTeamByType = new DelegateCommand<GameEnums.HomeGuest?>(x => HandleSelectTeamByType(x));
+			RaisePropertyChanged(string.Empty); // the window was bound before these were built: an empty name refreshes all its bindings
 		}
 
 		/// <summary>

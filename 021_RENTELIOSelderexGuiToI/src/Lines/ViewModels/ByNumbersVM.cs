@@ -63,6 +63,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
             Subscribe<PlayerOutOfGameEvent>(x => updatePlayers());
             Subscribe<GameInformationChangedEvent>(x => updatePlayers());
             PerformShiftCommand = new DelegateCommand<SelectedPlayer>(x => ShiftPlayer(x, null, true));
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
     }
 }

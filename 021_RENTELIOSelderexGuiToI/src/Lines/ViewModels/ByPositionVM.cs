@@ -113,6 +113,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
 		private void subscribeCommands()
 		{
 			PerformShiftCommand = new DelegateCommand<SelectedPlayer>(performShift);
+			RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
 		}
 
 		/// <summary>

@@ -142,6 +142,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
             ShiftByLineCommand = new DelegateCommand<int?>(performShiftByLine);
             EditCommand = new DelegateCommand<CustomGroup>(performEdit);
             ShiftPlayerCommand = new DelegateCommand<GroupPlayer>(performShiftPlayer);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         /// <summary>

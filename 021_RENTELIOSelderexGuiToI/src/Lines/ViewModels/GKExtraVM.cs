@@ -249,6 +249,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
         {
             ShiftGKCommand = new DelegateCommand<SelectedPlayer>(performGKShift);
             ShiftExtraCommand = new DelegateCommand<SelectedPlayer>(performExtraShift);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         private void performExtraShift(SelectedPlayer plrin)

@@ -220,6 +220,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
             {
                 LinePlayers.Add(new SelectPlayerButtonDTO(toIPlayer));
             }
+            RaisePropertyChanged(() => LinePlayers);
             
 
             _LastClockUpdate = null;
@@ -612,6 +613,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
             subscribeCommands();
 
             PerformInit((pe.Line)f);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
 
             // Even line numbers put the buttons in column 2 and odd ones in column 0. So with line
             // numbers 1 to 4, lines 1 and 3 use column 0 and lines 2 and 4 use column 2.

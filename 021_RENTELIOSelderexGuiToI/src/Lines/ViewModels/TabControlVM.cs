@@ -55,6 +55,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
         private void subscribeCommands()
         {
             NavigateCommand = new DelegateCommand<string>(performSelectTab);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
 
         }
 

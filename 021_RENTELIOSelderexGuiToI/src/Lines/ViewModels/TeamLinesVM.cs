@@ -119,6 +119,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
             RemovePlayerCommand =
                 new DelegateCommand<Client.Common.CommonTypes.SelectedPlayer>((x) => performRemovePlayer(x.JerseyNumber));
             PerformShiftCommand = new DelegateCommand<Position?>(performSimpleShift);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         private void performSimpleShift(Position? pos)

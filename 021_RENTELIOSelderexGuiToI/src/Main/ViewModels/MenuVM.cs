@@ -79,6 +79,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
             ShowSettingsCommand = new DelegateCommand(showSettingsDialog);
             CheckPlayersCommand = new DelegateCommand(performCheckPlayers);
             ReportsCommand = new DelegateCommand(performReports);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         private void performReports()

@@ -167,6 +167,7 @@ namespace RENTELIO.Selderex.Gui.ToI.OnIce.ViewModels
             PerformSnapshotCommand = new DelegateCommand(PerformSnapShot);
             PerformShiftOutCommand = new DelegateCommand(performShiftOut);
             PerformSaveToGroup = new DelegateCommand(performSaveToGroup);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         private void performSaveToGroup()

@@ -94,6 +94,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Player.ViewModels
         private void subscribeCommands()
         {
             PerformSelect = new DelegateCommand(performSelect);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         /// <summary>

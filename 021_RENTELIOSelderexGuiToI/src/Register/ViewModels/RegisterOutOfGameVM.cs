@@ -119,6 +119,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Register.ViewModels
             });
             // The can-execute check always returns false for this command.
             CancelAction = new DelegateCommand(OnCancel, () => { return false; });
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
 
         }
 

@@ -96,6 +96,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Registered.ViewModels
         private void subscribeCommands()
         {
             DeleteCommand = new DelegateCommand(performDeleteEvent);
+            RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         #region commands

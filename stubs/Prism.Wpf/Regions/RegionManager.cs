@@ -1,6 +1,6 @@
 // Stand-in for Prism (not served): Prism.Regions.RegionManager, the shell's regions: the attached
-// properties RegionName and RegionManager, region creation for ContentControl and ItemsControl hosts,
-// views registered with a region, and navigation by view name.
+// properties RegionName and RegionManager, region creation for ContentControl hosts, views registered
+// with a region, and navigation by view name.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -301,30 +301,17 @@ namespace Prism.Regions
 
         /// <summary>
         /// A ContentControl shows its one active view (a view added to a region with none active is
-        /// activated; activating one deactivates the other); an ItemsControl shows all its views
-        /// (each is activated when added). Every view added gets the manager (for the regions inside
-        /// it) and loses it when removed; a deactivated view whose IRegionMemberLifetime.KeepAlive is
-        /// false is removed.
+        /// activated; activating one deactivates the other). Every view added gets the manager (for
+        /// the regions inside it) and loses it when removed; a deactivated view whose
+        /// IRegionMemberLifetime.KeepAlive is false is removed.
         /// </summary>
         private static IRegion CreateRegion(DependencyObject host, string regionName, IRegionManager manager)
         {
-            IRegion region;
             var contentControl = host as ContentControl;
-            var itemsControl = host as ItemsControl;
-            if (contentControl != null)
-            {
-                region = new SingleActiveRegion(regionName);
-                region.ActiveViews.CollectionChanged += (sender, e) => contentControl.Content = region.ActiveViews.FirstOrDefault();
-            }
-            else if (itemsControl != null)
-            {
-                region = new Region(regionName);
-                itemsControl.ItemsSource = region.Views;
-            }
-            else
-            {
+            if (contentControl == null)
                 throw new InvalidOperationException("No region can be made of a " + host.GetType().Name + " (region '" + regionName + "').");
-            }
+            var region = new SingleActiveRegion(regionName);
+            region.ActiveViews.CollectionChanged += (sender, e) => contentControl.Content = region.ActiveViews.FirstOrDefault();
 
             region.Views.CollectionChanged += (sender, e) =>
             {
@@ -341,7 +328,7 @@ namespace Prism.Regions
                     var viewObject = view as DependencyObject;
                     if (viewObject != null && GetRegionManager(viewObject) == null)
                         SetRegionManager(viewObject, manager);
-                    if (itemsControl != null || !region.ActiveViews.Any())
+                    if (!region.ActiveViews.Any())
                         region.Activate(view);
                 }
             };
@@ -370,13 +357,6 @@ namespace Prism.Regions
             return region;
         }
 
-        private class RegionHost
-        {
-            public WeakReference<DependencyObject> Host;
-            public IRegion Region;
-            public IRegionManager Manager;
-        }
-
         private static bool KeepAlive(object view)
         {
             bool keepAlive = true;
@@ -388,6 +368,13 @@ namespace Prism.Regions
                 found = true;
             });
             return keepAlive;
+        }
+
+        private class RegionHost
+        {
+            public WeakReference<DependencyObject> Host;
+            public IRegion Region;
+            public IRegionManager Manager;
         }
     }
 }

@@ -93,13 +93,7 @@ namespace Prism.Commands
 
         private void OnCanExecuteChanged()
         {
-            var handler = CanExecuteChanged;
-            if (handler == null)
-                return;
-            if (_synchronizationContext != null && _synchronizationContext != SynchronizationContext.Current)
-                _synchronizationContext.Post(state => handler(this, EventArgs.Empty), null);
-            else
-                handler(this, EventArgs.Empty);
+            DelegateCommandBase.RaiseOn(_synchronizationContext, CanExecuteChanged, this);
         }
     }
 }

@@ -27,11 +27,6 @@ namespace Prism.Commands
             _executeMethod();
         }
 
-        public bool CanExecute()
-        {
-            return _canExecuteMethod();
-        }
-
         protected override void Execute(object parameter)
         {
             Execute();
@@ -39,7 +34,7 @@ namespace Prism.Commands
 
         protected override bool CanExecute(object parameter)
         {
-            return CanExecute();
+            return _canExecuteMethod();
         }
     }
 

@@ -21,13 +21,21 @@ namespace Prism.Commands
         /// </summary>
         public void RaiseCanExecuteChanged()
         {
-            var handler = CanExecuteChanged;
+            RaiseOn(_synchronizationContext, CanExecuteChanged, this);
+        }
+
+        /// <summary>
+        /// Calls the handler on the context's thread: at once when on it (or without a context),
+        /// else posted to it. CompositeCommand raises its CanExecuteChanged the same way.
+        /// </summary>
+        internal static void RaiseOn(SynchronizationContext context, EventHandler handler, object sender)
+        {
             if (handler == null)
                 return;
-            if (_synchronizationContext != null && _synchronizationContext != SynchronizationContext.Current)
-                _synchronizationContext.Post(state => handler(this, EventArgs.Empty), null);
+            if (context != null && context != SynchronizationContext.Current)
+                context.Post(state => handler(sender, EventArgs.Empty), null);
             else
-                handler(this, EventArgs.Empty);
+                handler(sender, EventArgs.Empty);
         }
 
         bool ICommand.CanExecute(object parameter)

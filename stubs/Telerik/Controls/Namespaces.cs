@@ -1,4 +1,5 @@
-// Stand-in for Telerik UI for WPF (not served): namespaces the code imports without using a type from them.
+// Stand-in for Telerik UI for WPF (not served): namespaces the code imports without using a type from
+// them.
 namespace Telerik.Windows.Controls.Input
 {
     internal static class NamespaceMarker

@@ -9,19 +9,10 @@ namespace Telerik.Windows.Controls
         public static readonly DependencyProperty IsBusyProperty =
             DependencyProperty.Register("IsBusy", typeof(bool), typeof(RadBusyIndicator), new PropertyMetadata(false));
 
-        public static readonly DependencyProperty BusyContentProperty =
-            DependencyProperty.Register("BusyContent", typeof(object), typeof(RadBusyIndicator), new PropertyMetadata(null));
-
         public bool IsBusy
         {
             get { return (bool)GetValue(IsBusyProperty); }
             set { SetValue(IsBusyProperty, value); }
-        }
-
-        public object BusyContent
-        {
-            get { return GetValue(BusyContentProperty); }
-            set { SetValue(BusyContentProperty, value); }
         }
     }
 }

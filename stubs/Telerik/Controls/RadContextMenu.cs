@@ -1,4 +1,5 @@
-// Stand-in for Telerik UI for WPF (not served): RadContextMenu as a WPF ContextMenu, attached through RadContextMenu.ContextMenu.
+// Stand-in for Telerik UI for WPF (not served): RadContextMenu as a WPF ContextMenu, attached through
+// RadContextMenu.ContextMenu.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -30,24 +31,18 @@ namespace Telerik.Windows.Controls
         {
             var owner = d as FrameworkElement;
             if (owner == null)
-            {
                 return;
-            }
             owner.ContextMenuOpening -= OnOwnerContextMenuOpening;
             owner.ContextMenu = e.NewValue as RadContextMenu;
             if (e.NewValue != null)
-            {
                 owner.ContextMenuOpening += OnOwnerContextMenuOpening;
-            }
         }
 
         private static void OnOwnerContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
             var menu = GetContextMenu((DependencyObject)sender);
             if (menu != null)
-            {
                 menu._clickedElement = e.OriginalSource as DependencyObject;
-            }
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
-// Stand-in for Telerik UI for WPF (not served): RadGridView as a WPF DataGrid with GridViewRow rows, group descriptors and RowActivated.
+// Stand-in for Telerik UI for WPF (not served): RadGridView as a WPF DataGrid with GridViewRow rows,
+// group descriptors and RowActivated.
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
@@ -14,7 +15,7 @@ namespace Telerik.Windows.Controls
     public class RadGridView : DataGrid
     {
         public static readonly RoutedEvent RowActivatedEvent =
-            EventManager.RegisterRoutedEvent("RowActivated", RoutingStrategy.Bubble, typeof(EventHandler<RowEventArgs>), typeof(RadGridView));
+            EventManager.RegisterRoutedEvent("RowActivated", RoutingStrategy.Bubble, typeof(EventHandler<RadRoutedEventArgs>), typeof(RadGridView));
 
         public RadGridView()
         {
@@ -23,9 +24,9 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>
-        /// Raised when a row is double-clicked.
+        /// Raised when a row is double-clicked; OriginalSource is the row.
         /// </summary>
-        public event EventHandler<RowEventArgs> RowActivated
+        public event EventHandler<RadRoutedEventArgs> RowActivated
         {
             add { AddHandler(RowActivatedEvent, value); }
             remove { RemoveHandler(RowActivatedEvent, value); }
@@ -45,9 +46,7 @@ namespace Telerik.Windows.Controls
             {
                 var info = base.CurrentCell;
                 if (info.Column == null || info.Item == null)
-                {
                     return null;
-                }
                 var content = info.Column.GetCellContent(info.Item);
                 return content == null ? null : content.Parent as GridViewCell;
             }

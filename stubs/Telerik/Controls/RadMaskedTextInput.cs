@@ -1,4 +1,5 @@
-// Stand-in for Telerik UI for WPF (not served): RadMaskedTextInput as a TextBox whose Value follows its Text; the Mask is kept, not applied.
+// Stand-in for Telerik UI for WPF (not served): RadMaskedTextInput as a TextBox whose Value follows its
+// Text; the Mask is kept, not applied.
 using System.Windows;
 using System.Windows.Controls;
 
@@ -6,18 +7,11 @@ namespace Telerik.Windows.Controls
 {
     public class RadMaskedTextInput : TextBox
     {
-        public static readonly DependencyProperty MaskProperty =
-            DependencyProperty.Register("Mask", typeof(string), typeof(RadMaskedTextInput), new PropertyMetadata(null));
-
         public static readonly DependencyProperty ValueProperty =
             DependencyProperty.Register("Value", typeof(string), typeof(RadMaskedTextInput),
                 new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnValueChanged));
 
-        public string Mask
-        {
-            get { return (string)GetValue(MaskProperty); }
-            set { SetValue(MaskProperty, value); }
-        }
+        public string Mask { get; set; }
 
         public string Value
         {
@@ -30,18 +24,14 @@ namespace Telerik.Windows.Controls
             var box = (RadMaskedTextInput)d;
             var text = (string)e.NewValue ?? string.Empty;
             if (box.Text != text)
-            {
                 box.Text = text;
-            }
         }
 
         protected override void OnTextChanged(TextChangedEventArgs e)
         {
             base.OnTextChanged(e);
             if ((Value ?? string.Empty) != Text)
-            {
                 Value = Text;
-            }
         }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for Telerik UI for WPF (not served): RadTreeView as a WPF TreeView whose Expanded event carries RadRoutedEventArgs.
+// Stand-in for Telerik UI for WPF (not served): RadTreeView as a WPF TreeView whose Expanded event
+// carries RadRoutedEventArgs.
 using System.Windows;
 using System.Windows.Controls;
 
@@ -27,9 +28,7 @@ namespace Telerik.Windows.Controls
         {
             var item = e.OriginalSource as UIElement;
             if (item != null)
-            {
                 item.RaiseEvent(new RadRoutedEventArgs(ExpandedEvent, item));
-            }
         }
     }
 }

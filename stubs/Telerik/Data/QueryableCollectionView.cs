@@ -1,4 +1,5 @@
-// Stand-in for Telerik UI for WPF (not served): QueryableCollectionView as a WPF ListCollectionView over the given items.
+// Stand-in for Telerik UI for WPF (not served): QueryableCollectionView as a WPF ListCollectionView
+// over the given items.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

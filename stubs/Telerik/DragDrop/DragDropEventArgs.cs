@@ -1,4 +1,5 @@
-// Stand-in for Telerik UI for WPF (not served): the drag and drop event args and handlers that DragDropManager raises.
+// Stand-in for Telerik UI for WPF (not served): the drag and drop event args and handlers that
+// DragDropManager raises.
 using System.Windows;
 using System.Windows.Input;
 
@@ -12,7 +13,8 @@ namespace Telerik.Windows.DragDrop
 
     public class DragInitializeEventArgs : RadRoutedEventArgs
     {
-        public DragInitializeEventArgs(RoutedEvent routedEvent, object source) : base(routedEvent, source)
+        public DragInitializeEventArgs(RoutedEvent routedEvent, object source)
+            : base(routedEvent, source)
         {
         }
 
@@ -23,35 +25,30 @@ namespace Telerik.Windows.DragDrop
 
         public DragDropEffects AllowedEffects { get; set; }
 
+        /// <summary>
+        /// Kept, not shown: WPF's drag shows the cursor only.
+        /// </summary>
         public object DragVisual { get; set; }
 
         public Point DragVisualOffset { get; set; }
-
-        public bool Cancel { get; set; }
     }
 
     public class DragDropCompletedEventArgs : RadRoutedEventArgs
     {
-        public DragDropCompletedEventArgs(RoutedEvent routedEvent, object source, DragDropEffects effects) : base(routedEvent, source)
+        public DragDropCompletedEventArgs(RoutedEvent routedEvent, object source)
+            : base(routedEvent, source)
         {
-            Effects = effects;
         }
-
-        public DragDropEffects Effects { get; private set; }
     }
 
     public class GiveFeedbackEventArgs : RadRoutedEventArgs
     {
         private readonly System.Windows.GiveFeedbackEventArgs _args;
 
-        public GiveFeedbackEventArgs(RoutedEvent routedEvent, System.Windows.GiveFeedbackEventArgs args) : base(routedEvent, args.OriginalSource)
+        public GiveFeedbackEventArgs(RoutedEvent routedEvent, System.Windows.GiveFeedbackEventArgs args)
+            : base(routedEvent, args.OriginalSource)
         {
             _args = args;
-        }
-
-        public DragDropEffects Effects
-        {
-            get { return _args.Effects; }
         }
 
         /// <summary>

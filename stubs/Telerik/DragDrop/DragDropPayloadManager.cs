@@ -1,4 +1,5 @@
-// Stand-in for Telerik UI for WPF (not served): the drag payload, a WPF DataObject filled through SetData.
+// Stand-in for Telerik UI for WPF (not served): the drag payload, a WPF DataObject filled through
+// SetData.
 using System.Windows;
 using Telerik.Windows.DragDrop.Behaviors;
 
@@ -31,11 +32,6 @@ namespace Telerik.Windows.DragDrop
         {
             DataObject.SetData(format, data);
         }
-
-        public object GetData(string format)
-        {
-            return DataObject.GetData(format);
-        }
     }
 }
 
@@ -44,7 +40,5 @@ namespace Telerik.Windows.DragDrop.Behaviors
     public interface IDragPayload
     {
         void SetData(string format, object data);
-
-        object GetData(string format);
     }
 }

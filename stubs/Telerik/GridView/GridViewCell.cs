@@ -1,4 +1,5 @@
-// Stand-in for Telerik UI for WPF (not served): GridViewCell as a DataGridCell with the members the views read.
+// Stand-in for Telerik UI for WPF (not served): GridViewCell as a DataGridCell with the members the
+// views read.
 using System.Windows.Controls;
 using System.Windows.Media;
 
@@ -20,9 +21,7 @@ namespace Telerik.Windows.Controls.GridView
         {
             var parent = VisualTreeHelper.GetParent(this);
             while (parent != null && !(parent is DataGrid))
-            {
                 parent = VisualTreeHelper.GetParent(parent);
-            }
             var grid = parent as DataGrid;
             return grid != null && grid.CommitEdit(DataGridEditingUnit.Cell, true);
         }

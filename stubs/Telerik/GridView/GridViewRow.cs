@@ -1,4 +1,5 @@
-// Stand-in for Telerik UI for WPF (not served): GridViewRow as a DataGridRow whose cells are GridViewCells.
+// Stand-in for Telerik UI for WPF (not served): GridViewRow as a DataGridRow whose cells are
+// GridViewCells.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -28,7 +29,7 @@ namespace Telerik.Windows.Controls.GridView
         protected override void OnMouseDoubleClick(MouseButtonEventArgs e)
         {
             base.OnMouseDoubleClick(e);
-            RaiseEvent(new RowEventArgs(RadGridView.RowActivatedEvent, this));
+            RaiseEvent(new RadRoutedEventArgs(RadGridView.RowActivatedEvent, this));
         }
     }
 

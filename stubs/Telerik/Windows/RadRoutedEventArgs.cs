@@ -1,4 +1,5 @@
-// Stand-in for Telerik UI for WPF (not served): the routed event args that the controls' own events carry.
+// Stand-in for Telerik UI for WPF (not served): the routed event args that the controls' own events
+// carry.
 using System.Windows;
 
 namespace Telerik.Windows
@@ -7,11 +8,8 @@ namespace Telerik.Windows
 
     public class RadRoutedEventArgs : RoutedEventArgs
     {
-        public RadRoutedEventArgs()
-        {
-        }
-
-        public RadRoutedEventArgs(RoutedEvent routedEvent, object source) : base(routedEvent, source)
+        public RadRoutedEventArgs(RoutedEvent routedEvent, object source)
+            : base(routedEvent, source)
         {
         }
     }

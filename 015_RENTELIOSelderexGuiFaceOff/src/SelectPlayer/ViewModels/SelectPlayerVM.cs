@@ -151,8 +151,8 @@ namespace RENTELIO.Selderex.Gui.FaceOff.SelectPlayer.ViewModels
         private void onFilesChanged(InfoClientEventFilesChanged obj)
         {
             this.Call(() => {
-                // The filter is false unless the change came from a home or guest face-off client.
-                if (obj.ClientType != ClientEnums.Type.FaceOff && (obj.ClientType != ClientEnums.Type.FaceOff))
+                // The filter is false unless the change came from a face-off client.
+                if (obj.ClientType != ClientEnums.Type.FaceOff)
                 {
                     return false;
                 }

@@ -5,7 +5,6 @@ using System.Linq;
 using Prism.Regions;
 using RENTELIO.Base.Enums;
 using RENTELIO.Base.Extensions;
-using RENTELIO.Selderex.Client.Common.CommonTypes;
 using RENTELIO.Selderex.Client.Game.Types;
 using RENTELIO.Selderex.Client.Infrastructure.Base;
 using RENTELIO.Selderex.Gui.Game.DuringGame.Types;

@@ -434,7 +434,7 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
 		}
 
 		/// <summary>
-		/// True only once the game status is at or past IcedroppedScoreSheetApproved and the user
+		/// True only once the game status is at or past ReadyToStart and the user
 		/// has admin or old-season access. It lets those users record events outside the normal
 		/// InProgress window.
 		/// </summary>

@@ -280,7 +280,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
                     case GameEnums.GameStatus.ReadyToStart:
                         return "BeforeGameMainView";
                     case GameEnums.GameStatus.InProgress:
-                        if (_IntermissionService.CurrentPeriod.Status == GameEnums.PeriodStatus.Ended) return "IntermissionMainView";
+                        if (_IntermissionService.CurrentPeriod.IsEnded) return "IntermissionMainView";
                         return "DuringGameMainView";
                     case GameEnums.GameStatus.Ended:
                         return "IntermissionMainView";

@@ -534,7 +534,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
             {
                 if (ev.IsGSAffecting)
                 {
-                    // For a game-state-affecting goal, both counts are taken one time unit after
+                    // For a game-state-affecting penalty, both counts are taken one time unit after
                     // the event, and a missing time is passed as null to the on-ice count.
                     var allowed = this.ShiftService.AllowedPlayerCount(false, ev.Period, ev.TimeInPeriod.HasValue ? ev.TimeInPeriod.Value + 1 : 0);
                     var skatersonice = this.ShiftService.GetOnIceCount(playertype: null, isSkatingAffecting: false, period: ev.Period, timeinperiod: ev.TimeInPeriod.HasValue ? ev.TimeInPeriod.Value + 1 : (int?)null);

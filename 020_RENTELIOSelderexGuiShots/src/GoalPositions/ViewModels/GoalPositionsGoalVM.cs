@@ -191,7 +191,7 @@ public class GoalPositionsGoalVM : ViewModelBase, INavigationAware, IRegionMembe
 
     public GoalAngle ShotAngle
     {
-        // Middle is returned until a shot has been loaded.
+        // Front is returned until a shot has been loaded.
         get { return this._CurrentPosition == null ? GoalAngle.Front : this._CurrentPosition.ShotAngle; }
     }
 

@@ -95,7 +95,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Register.ViewModels
             // with the last known rink size, so a zero size before any click or resize feeds zeros
             // into the conversion.
             var xyPos = new XYPosition() { XPos = mp.X, YPos = mp.Y }.ConvertToPositionStore(_CurrentRinkWidth, _CurrentRinkHeight);
-            // SingleOrDefault throws if more than one Shot type exists and gives null if none
+            // SingleOrDefault throws if more than one Todo type exists and gives null if none
             // does.
             var ft = _ShotService.ActionTypes(false).SingleOrDefault(x => x.Enum == GameEnums.ActionType.Todo);
             ActionBase ac = ActionBase.Construct(_SelectTeamService.ClientTeam, _IntermissionService.CurrentPeriod, ft, xyPos);

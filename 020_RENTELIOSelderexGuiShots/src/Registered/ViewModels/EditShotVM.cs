@@ -568,7 +568,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Registered.ViewModels
             SelectedCausingSituation.Types != null && SelectedCausingSituation.Types.Count > 0;
 
         /// <summary>
-        /// Opponent goals are required for goals and, in a shootout period, for free and power play
+        /// Opponent goals are required for goals and, in a shootout period, for shots on goal and wide
         /// shots. This reads Period.Type, so Period must be set once an item exists.
         /// </summary>
         public bool UseOpponentGoals => IsGoal || (CurrentItem != null && CurrentItem.Period.Type == GameEnums.PeriodType.GWS && (_CurrentItem.ActionType.Enum == GameEnums.ActionType.SSG || _CurrentItem.ActionType.Enum == GameEnums.ActionType.SPG));

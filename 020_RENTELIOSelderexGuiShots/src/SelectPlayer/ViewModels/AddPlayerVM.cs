@@ -24,13 +24,13 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
 
 		public void Init(IPlayerSelectorService pss, PlayerEnums.Position defaultpos)
 		{
-			// Only Unknown and Goalie are offered when adding a player.
+			// Only None and GK are offered when adding a player.
 			Positions = new List<PlayerEnums.Position>();
 			Positions.Add(PlayerEnums.Position.None);
 			Positions.Add(PlayerEnums.Position.GK);
 
 			// Single throws if the default position is not one of the two listed, so callers must
-			// pass Unknown or Goalie.
+			// pass None or GK.
 			SelectedPosition = Positions.Single(x => x == defaultpos);
 			_SelectorService = pss;
 		}

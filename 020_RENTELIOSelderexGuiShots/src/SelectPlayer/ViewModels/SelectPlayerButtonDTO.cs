@@ -38,7 +38,7 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
 					sb.AppendLine();
 					sb.AppendFormat("Position: {0}", Player.PositionInGame);
 					sb.AppendLine();
-					// A known line shows as its numeric value, such as 2; a missing or Unknown
+					// A known line shows as its numeric value, such as 2; a missing or Blank
 					// line shows as its enum name, or an empty string when null.
 					sb.AppendFormat("Line: {0}", (!Player.Line.HasValue || Player.Line == RENTELIO.Base.Enums.PlayerEnums.Line.Blank) ? Player.Line.ToString() : ((int)Player.Line.Value).ToString());
 				}

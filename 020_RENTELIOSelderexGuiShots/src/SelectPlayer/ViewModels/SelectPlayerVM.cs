@@ -675,7 +675,7 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
 
             string EnabledPlayersStr = navigationContext.Parameters[NavigationParameters.EnabledPlayers] as string;
             CommonTypes.EnabledSelectPlayers EnabledPlayersN = CommonTypes.EnabledSelectPlayers.All;
-            // When parsing fails, TryParse sets the out value to its default, not to ALL.
+            // When parsing fails, TryParse sets the out value to its default, All.
             Enum.TryParse(EnabledPlayersStr, out EnabledPlayersN);
             EnabledPlayers = EnabledPlayersN;
 

@@ -41,7 +41,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Player.ViewModels
             var playersonline = _PlayerInfoService.GetPlayerInfoByLine(linenumber: linenumber, period: 1).Select(x => x.Player.PositionInGame);
             foreach (PlayerEnums.Position pos in System.Enum.GetValues(typeof(PlayerEnums.Position)))
             {
-                // Goalkeeper and Undefined are never offered; Undefined is also what ValidateSave
+                // GK and None are never offered; None is also what ValidateSave
                 // rejects.
                 if (pos == PlayerEnums.Position.GK || pos == PlayerEnums.Position.None)
                     continue;

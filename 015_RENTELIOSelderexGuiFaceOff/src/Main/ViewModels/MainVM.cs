@@ -121,14 +121,15 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels
 
             Call(() =>
             {
-                // The clock gets the game's period setup first, as the Game program's menu does.
-                var settings = _GameInformationService.GamePeriodParameter;
+                // The clock gets the period setup of the opened game first, which is at hand
+                // offline too.
+                var settings = _IntermissonService.GamePeriodType;
                 var setup = new Client.GameClock.Types.Setup.Periods();
-                setup.Regular.Count = settings.RegularPeriods;
-                setup.Regular.Length = settings.RegularPeriodLength;
-                setup.OT.Allow = settings.OvertimeTypeId != GameEnums.OvertimeType.None.ToId();
-                setup.OT.Count = settings.OvertimeCount;
-                setup.OT.Length = settings.OvertimeLength;
+                setup.Regular.Count = settings.Periods;
+                setup.Regular.Length = settings.PeriodLength;
+                setup.OT.Allow = settings.OT.Allow;
+                setup.OT.Count = settings.OT.Count;
+                setup.OT.Length = settings.OT.Length;
                 _GameClockService.Initialize(setup, _IntermissonService.CurrentPeriod.Number, _GameInformationService.GameNumber);
 
                 var lastGameEvent = _FaceOffService.GetLastEventInGame();
@@ -153,6 +154,8 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels
                 tryInitButtonListener();
 
                 ClockIsInitialized = true;
+                // The clock panel opens once the clock is initialized.
+                showGameClock();
             });
         }
 
@@ -575,11 +578,16 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.ViewModels
             _RegionManager.RequestNavigate(RENTELIO.Selderex.Gui.FaceOff.Constants.RegionNamesMain.TeamInfoLeft, "LeftInfoView");
             _RegionManager.RequestNavigate(RENTELIO.Selderex.Gui.FaceOff.Constants.RegionNamesMain.TeamInfoRight, "RightInfoView");
             // The clock region is filled only under the same setting that makes InitiateGameClock
-            // resolve the clock service.
-            if(this._SettingsService.GetSettings().UseInternalClock)
+            // resolve the clock service, and only once InitiateGameClock has initialized it.
+            if(this._SettingsService.GetSettings().UseInternalClock && ClockIsInitialized)
             {
-                _RegionManager.RequestNavigate(RENTELIO.Selderex.Gui.FaceOff.Constants.RegionNamesMain.GameClockRegion, typeof(RENTELIO.Selderex.Gui.GameClock.Main.MainView).FullName);
+                showGameClock();
             }
+        }
+
+        private void showGameClock()
+        {
+            _RegionManager.RequestNavigate(RENTELIO.Selderex.Gui.FaceOff.Constants.RegionNamesMain.GameClockRegion, typeof(RENTELIO.Selderex.Gui.GameClock.Main.MainView).FullName);
         }
     }
 }

@@ -56,6 +56,11 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Register.ViewModels
         {
             Call(() =>
             {
+                // The event of the open popup is saved once; with no popup open there is none, and
+                // the keys that stay bound on the main view save nothing.
+                if (CurrentEvent == null)
+                    return false;
+
                 // A null id means the user cancelled; the event is still saved, with the NotSet
                 // type and flagged as by cancel.
                 var byCancel = !entryTypeId.HasValue;
@@ -65,12 +70,14 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Register.ViewModels
                 CurrentEvent.Type = _FaceOffService.AvailableZoneEntryTypes.Single(x => x.Id == entryTypeId.Value);
                 CurrentEvent.IsByCancel = byCancel;
                 _FaceOffService.Save(CurrentEvent, true);
+                CurrentEvent = null;
 
                 return true;
             }, (res) =>
             {
                 // Runs after the save callback and closes the popup through the cancel command.
-                Commands.CancelZoneEntryCommand.Execute(null);
+                if (res)
+                    Commands.CancelZoneEntryCommand.Execute(null);
             });
         }
 

@@ -99,12 +99,21 @@ namespace RENTELIO.Selderex.Gui.Shots.Register.ViewModels
 
             Call(() =>
             {
-                var ac = ActionBase.Construct(_SelectTeamService.ClientTeam, _IntermissionService.CurrentPeriod, at, _Position);
+                // A To Do has no action type and is saved at once, as the quick shot saves it
+                // (RegisterShotFromVM).
+                var isTodo = at.Enum == GameEnums.ActionType.Todo;
+                var ac = ActionBase.Construct(_SelectTeamService.ClientTeam, _IntermissionService.CurrentPeriod, isTodo ? null : at, _Position);
                 // Without a game clock the game time starts empty, as for a quick shot.
                 ac.ShotInfo.GameTime = _GameTimeService.GameClockExists ? _GameTimeService.TimeInPeriod.ToRENTELIOGameTimeFormat(true) : string.Empty;
-                return ac;
+                return isTodo ? _ShotService.Save(ac) : ac;
             }, ac =>
             {
+                if (ac.ActionType == null)
+                {
+                    Commands.CancelShotCommand.Execute(null);
+                    return;
+                }
+
                 _CurrentItem = ac;
                 if (_ShotService.HasShotInfo(at.Enum, ac.Period))
                     showShotInfo();

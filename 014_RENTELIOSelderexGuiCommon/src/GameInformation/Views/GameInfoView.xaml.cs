@@ -21,21 +21,27 @@ namespace RENTELIO.Selderex.Gui.Common.GameInformation.Views
             this.DataContext = vm;
         }
 
+        // A left click opens the button's menu here. The menu takes its data context from its
+        // placement target, so that is set to the clicked button, as a right click does.
+
         // GAME => CurrentPeriod
         private void CurrentPeriod_Click(object sender, RoutedEventArgs e)
         {
+            this.cmCurrentPeriod.PlacementTarget = (UIElement)sender;
             this.cmCurrentPeriod.IsOpen = true;
         }
 
         // PERIOD => PeriodStatus
         private void PeriodStatus_Click(object sender, RoutedEventArgs e)
         {
+            this.cmPeriodStatus.PlacementTarget = (UIElement)sender;
             this.cmPeriodStatus.IsOpen = true;
         }
 
         // GAME => GameStatus
         private void GameStatus_Click(object sender, RoutedEventArgs e)
         {
+            this.cmGameStatus.PlacementTarget = (UIElement)sender;
             this.cmGameStatus.IsOpen = true;
         }
     }

@@ -81,6 +81,9 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
             // Registered only if not already present, so re-creating the menu does not add a
             // second handler to the shared composite command.
             Gui.Infrastructure.Extensions.CompositeCommandExtensions.RegisterCommandIfNotRegistered(Commands.ShowHideClockCommand, ShowHideClockCommand);
+            // The shared composite command outlives the game; when the game closes this menu's
+            // command leaves it, so the next game's menu is the only one shown or hidden.
+            ea.GetEvent<CloseGameEvent>().Subscribe(x => Commands.ShowHideClockCommand.UnregisterCommand(ShowHideClockCommand));
 
             RaisePropertyChanged(() => CanResumeGame);
             RaisePropertyChanged(() => IsBlinking);
@@ -129,13 +132,14 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
             }, x =>
             {
                 // A failed button port only produces a message; the clock commands are still wired
-                // and the clock counts as initialized.
+                // and the clock counts as initialized. Both sides are static, so after a change of
+                // game they are already wired.
                 tryInitButtonListener();
 
-                Common.Commands.StartClock.RegisterCommand(GameClock.Clock.Commands.StartClock);
-                Common.Commands.StopClock.RegisterCommand(GameClock.Clock.Commands.StopClock);
-                Common.Commands.StepClock.RegisterCommand(GameClock.Clock.Commands.StepClock);
-                Common.Commands.StartStopClock.RegisterCommand(GameClock.Clock.Commands.StartStopClock);
+                Common.Commands.StartClock.RegisterCommandIfNotRegistered(GameClock.Clock.Commands.StartClock);
+                Common.Commands.StopClock.RegisterCommandIfNotRegistered(GameClock.Clock.Commands.StopClock);
+                Common.Commands.StepClock.RegisterCommandIfNotRegistered(GameClock.Clock.Commands.StepClock);
+                Common.Commands.StartStopClock.RegisterCommandIfNotRegistered(GameClock.Clock.Commands.StartStopClock);
 
                 ClockIsInitialized = true;
             });

@@ -6,6 +6,7 @@ using RENTELIO.Base.Extensions;
 using RENTELIO.Selderex.Client.GameClock.Contracts;
 using RENTELIO.Selderex.Client.GameClock.Types.Setup;
 using RENTELIO.Selderex.Client.Infrastructure;
+using RENTELIO.Selderex.Client.Infrastructure.Contracts.Configuration;
 using RENTELIO.Types.Common;
 using Unity;
 using Xunit;
@@ -25,10 +26,11 @@ namespace Selderex.Tests.GameClock
         public GameClockTests()
         {
             // The clients of other tests keep listening on the port (on any address); this receiver
-            // shares it and, bound to this machine's address, gets the datagrams sent there.
+            // shares it and joins the configured group, so it gets each datagram as they do.
             _Receiver.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-            _Receiver.Client.Bind(new IPEndPoint(IPAddress.Loopback, InternalPort));
+            _Receiver.Client.Bind(new IPEndPoint(IPAddress.Any, InternalPort));
             var container = Resolver.SetAndConfigure(new UnityContainer(), "RENTELIOSelderex.unity");
+            _Receiver.JoinMulticastGroup(IPAddress.Parse(container.Resolve<IBroadcastConfiguration>().MulticastAddress));
             _Clock = container.Resolve<IGameClockService>();
         }
 

@@ -79,11 +79,12 @@ namespace RENTELIO.Selderex.Gui.GameClock.Clock.ViewModels
 
                 _NewPeriod = value;
                 RaisePropertyChanged(() => this.NewPeriod);
+                RaisePropertyChanged(() => this.InputValid);
             }
         }
 
         /// <summary>
-        /// The time must parse and must not be longer than the period. For example, 25:00 in a
+        /// The time must parse and must not be longer than the chosen period. For example, 25:00 in a
         /// 20-minute period is rejected.
         /// </summary>
         public override bool InputValid
@@ -95,7 +96,7 @@ namespace RENTELIO.Selderex.Gui.GameClock.Clock.ViewModels
                 if (!time.HasValue)
                     return false;
 
-                if (time.Value > _GameClockService.GetGameClockInfo().PeriodLength)
+                if (time.Value > _GameClockService.GetPeriodLength(this.NewPeriod.Period))
                     return false;
 
                 return true;

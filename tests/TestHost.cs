@@ -45,13 +45,7 @@ namespace Selderex.Tests
         /// </summary>
         public static IUnityContainer StartProgram(string program, string serverAddress = null, Action<IUnityContainer> registerTypes = null)
         {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "Selderex.sln")))
-            {
-                dir = dir.Parent;
-            }
-            var map = new ExeConfigurationFileMap { ExeConfigFilename = Path.Combine(dir.FullName, program, "App.config") };
-            var section = (UnityConfigurationSection)ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).GetSection("RENTELIOSelderex.unity");
+            var section = (UnityConfigurationSection)ProgramConfiguration(program).GetSection("RENTELIOSelderex.unity");
 
             var container = new UnityContainer();
             var host = new TestHost { ArgsServerAddress = serverAddress };
@@ -66,6 +60,20 @@ namespace Selderex.Tests
             configurators.ForEach(x => container.Resolve<IContainerConfigurator>(x.Name).ConfigureTypes(container));
             configurators.ForEach(x => container.Resolve<IContainerConfigurator>(x.Name).ConfigureInstances(container));
             return container;
+        }
+
+        /// <summary>
+        /// The App.config that the program of the part folder ships.
+        /// </summary>
+        public static Configuration ProgramConfiguration(string program)
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "Selderex.sln")))
+            {
+                dir = dir.Parent;
+            }
+            var map = new ExeConfigurationFileMap { ExeConfigFilename = Path.Combine(dir.FullName, program, "App.config") };
+            return ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Configuration;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using RENTELIO.Base.Extensions;
@@ -32,13 +31,7 @@ namespace Selderex.Tests.GameClockProgram
 
             public ShippedConfig(string program)
             {
-                var dir = new DirectoryInfo(AppContext.BaseDirectory);
-                while (!File.Exists(Path.Combine(dir.FullName, "Selderex.sln")))
-                {
-                    dir = dir.Parent;
-                }
-                var map = new ExeConfigurationFileMap { ExeConfigFilename = Path.Combine(dir.FullName, program, "App.config") };
-                _Config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+                _Config = TestHost.ProgramConfiguration(program);
             }
 
             public IConfig GetConfig(string name, bool mandatory = true) => (IConfig)_Config.GetSection(name);

@@ -156,6 +156,8 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Other.ViewModels
 
         public void OnNavigatedFrom(NavigationContext navigationContext)
         {
+            _RegionManager.RequestNavigate(MainRegionNames.Search, typeof(SearchView).FullName);
+            _RegionManager.RequestNavigate(MainRegionNames.GameList, typeof(GameListView).FullName);
         }
     }
 }

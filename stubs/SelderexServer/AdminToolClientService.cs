@@ -64,21 +64,26 @@ namespace SelderexServer
             });
         }
 
-        /// <summary>
-        /// The venues with their contacts and the teams with their venue (TeamVenues, and Default
-        /// for the one they play at), players and officials, under Codes.
-        /// </summary>
         byte[] TeamRostersXml(List<XElement> teams, XAttribute[] about)
         {
-            return ToBytes(new XElement("TeamRosters", about,
-                new XElement("Codes",
-                    new XElement("Venues", All("Venues", "Venue").Select(x => new XElement(x))),
-                    new XElement("Teams", teams.Select(x => new XElement("Team",
-                        x.Attributes(),
-                        new XElement("TeamVenues", new XElement("Venue", new XAttribute("Id", x.ReadAInt("VenueId")))),
-                        new XElement("Default", new XElement("Venue", new XAttribute("Id", x.ReadAInt("VenueId")))),
-                        new XElement("Players", x.Elements("Player").Select(p => new XElement(p))),
-                        new XElement("Officials", x.Elements("Official").Select(o => new XElement(o)))))))));
+            return ToBytes(new XElement("TeamRosters", about, Codes(teams)));
+        }
+
+        /// <summary>
+        /// The venues with their contacts and the teams with their venue (TeamVenues, and Default
+        /// for the one they play at), players and officials, under Codes: the section 005's
+        /// PDFReportService reads of a team-rosters document.
+        /// </summary>
+        XElement Codes(IEnumerable<XElement> teams)
+        {
+            return new XElement("Codes",
+                new XElement("Venues", All("Venues", "Venue").Select(x => new XElement(x))),
+                new XElement("Teams", teams.Select(x => new XElement("Team",
+                    x.Attributes(),
+                    new XElement("TeamVenues", new XElement("Venue", new XAttribute("Id", x.ReadAInt("VenueId")))),
+                    new XElement("Default", new XElement("Venue", new XAttribute("Id", x.ReadAInt("VenueId")))),
+                    new XElement("Players", x.Elements("Player").Select(p => new XElement(p))),
+                    new XElement("Officials", x.Elements("Official").Select(o => new XElement(o)))))));
         }
 
         public ExecutionResult<List<OutputFormat>> GetOutputFormats(ConnectionContext context, int groupid)

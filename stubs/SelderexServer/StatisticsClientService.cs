@@ -29,14 +29,17 @@ namespace SelderexServer
         {
             var games = FindGames(sc);
             var teamids = games.SelectMany(x => new[] { x.ReadAInt("HomeTeamId"), x.ReadAInt("GuestTeamId") }).ToList();
-            return StatisticsXml(games, All("Teams", "Team").Where(x => teamids.Contains(x.ReadAInt("Id"))), new XAttribute("Kind", kind));
+            var teams = All("Teams", "Team").Where(x => teamids.Contains(x.ReadAInt("Id"))).ToList();
+            // With its data filter on, the admin tool draws every report from this document, the
+            // team rosters too (005 PDFReportService): so it carries their Codes section.
+            return StatisticsXml(games, teams, new XAttribute("Kind", kind), Codes(teams));
         }
 
         /// <summary>
         /// The games with their dates, teams and venues, and the teams with their players, as XML
-        /// (not compressed).
+        /// (not compressed); about gives the document's attributes and further sections.
         /// </summary>
-        byte[] StatisticsXml(IEnumerable<XElement> games, IEnumerable<XElement> teams, params XAttribute[] about)
+        byte[] StatisticsXml(IEnumerable<XElement> games, IEnumerable<XElement> teams, params XObject[] about)
         {
             var statistics = new XElement("Statistics", about,
                 new XElement("Games", games.Select(x => new XElement("Game",

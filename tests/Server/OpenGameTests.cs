@@ -26,7 +26,7 @@ namespace Selderex.Tests.Server
     [Collection(StandInServer.Collection)]
     public class OpenGameTests : ClientCommonTestBase
     {
-        static IUnityContainer OpenGame(StandInServer server, string part, GameEnums.HomeGuest? side)
+        internal static IUnityContainer OpenGame(StandInServer server, string part, GameEnums.HomeGuest? side)
         {
             var program = TestHost.StartProgram(part, server.ServiceAddress);
             program.Resolve<ILoginService>().LoginUser(new SELDEREXUser { Username = "reporter" }, "puck2", new Version(1, 0), Environment.OSVersion);
@@ -75,7 +75,7 @@ namespace Selderex.Tests.Server
             var faceoffTeams = faceoff.Resolve<FaceOffTeamService>();
             Assert.Equal(("Northfield HC", "Lakeside IK"), (faceoffTeams.HomeTeam.Name, faceoffTeams.GuestTeam.Name));
             // 024's ZoneEntryStats counts the entries by the fixed ids of GameEnums.ZoneEntryType.
-            Assert.Equal(new[] { 1, 2, 3, 4, 5 }, faceoff.Resolve<IFaceOffService>().AvailableZoneEntryTypes.Select(x => x.Id));
+            Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, faceoff.Resolve<IFaceOffService>().AvailableZoneEntryTypes.Select(x => x.Id));
 
             var toi = OpenGame(server, "021_RENTELIOSelderexGuiToI", GameEnums.HomeGuest.Home);
             var toiTeams = toi.Resolve<ToITeamService>();

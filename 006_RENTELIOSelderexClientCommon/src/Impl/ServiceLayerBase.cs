@@ -208,6 +208,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl
             {
                 FileName = path,
                 WorkingDirectory = Path.GetDirectoryName( path ),
+                UseShellExecute = true,
 
             };
 

@@ -140,7 +140,7 @@ namespace RENTELIO.Selderex.Gui.Common.Login
 
         private void performShowAdmPage()
         {
-            Process.Start("https://adm.example/login.aspx?ForgotPassword=True");
+            Process.Start(new ProcessStartInfo("https://adm.example/login.aspx?ForgotPassword=True") { UseShellExecute = true });
         }
 
         #endregion

@@ -28,7 +28,8 @@ namespace RENTELIO.Selderex.Gui.GameClock.StandAlone.Test
         private Thread _ClockThread = null;
         /// <summary>
         /// The loop flag is checked only between Receive calls, so a blocked Receive is not ended
-        /// by clearing it.
+        /// by clearing it. A listener that is no longer the current one ends as well, and hands on
+        /// nothing it still receives.
         /// </summary>
         private bool run = true;
 
@@ -46,12 +47,13 @@ namespace RENTELIO.Selderex.Gui.GameClock.StandAlone.Test
 
         private void ListenToClockUpdates()
         {
-            while (run)
+            while (run && _ClockThread == Thread.CurrentThread)
             {
                 // Each received datagram is expected to be one XML-serialised ClockUpdateInfo.
                 byte[] data = _BroadcastService.Receive();
                 var clockUpdate = Serialization.DeSerializeXml<ClockUpdateInfo>(data);
-                OnClockBroadcast(clockUpdate);
+                if (_ClockThread == Thread.CurrentThread)
+                    OnClockBroadcast(clockUpdate);
             }
         }
 
@@ -119,9 +121,8 @@ namespace RENTELIO.Selderex.Gui.GameClock.StandAlone.Test
         {
             if (_ClockThread != null)
             {
-                // The old listener is aborted before the receiver is re-initialised, so two
-                // threads never read at once.
-                _ClockThread.Abort();
+                // The old listener stops once it is no longer the current one; re-initialising
+                // the receiver makes the Receive it waits in return, so two threads never read at once.
                 _ClockThread = null;
             }
             _BroadcastService.reInitReceiver();
@@ -144,10 +145,9 @@ namespace RENTELIO.Selderex.Gui.GameClock.StandAlone.Test
         {
             if (_ClockThread != null)
             {
-                _ClockThread.Abort();
                 _ClockThread = null;
             }
-            // The flag is cleared after the thread abort.
+            // The flag is cleared after the listener is let go.
             run = false;
             if (_ClockUpdateTimer != null)
             {

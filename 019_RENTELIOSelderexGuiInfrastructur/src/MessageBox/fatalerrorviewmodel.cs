@@ -102,7 +102,7 @@ namespace RENTELIO.Selderex.Gui.Infrastructure.MessageBox
                     w.WriteLine("Stack{1}{0}", MoreInfo, Environment.NewLine);
                 }
                 // Opens the file with the program associated with .txt.
-                System.Diagnostics.Process.Start(filepath);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(filepath) { UseShellExecute = true });
             }
             catch (IOException)
             {

@@ -167,16 +167,17 @@ namespace RENTELIO.Selderex.Client.Common.Impl.GameInformation
 
         /// <summary>
         /// Blocking receive loop on its own thread. Broadcasts that fail to deserialize or belong
-        /// to another game number are dropped.
+        /// to another game number are dropped, and so is what a listener receives once it is no
+        /// longer the current one; it then ends.
         /// </summary>
         private void ListenToClockUpdates()
         {
-            while (run)
+            while (run && _ClockThread == Thread.CurrentThread)
             {
                 var resp = _BroadcastService.Receive();
                 var cl = resp.DeSerializeXml<ClockUpdateInfo>();
 
-                if (cl != null && GameInformationService.GameNumber == cl.GameNumber)
+                if (cl != null && _ClockThread == Thread.CurrentThread && GameInformationService.GameNumber == cl.GameNumber)
                 {
                     OnClockBroadcast(cl);
                 }
@@ -185,13 +186,13 @@ namespace RENTELIO.Selderex.Client.Common.Impl.GameInformation
 
         private void ListenToServerUpdates()
         {
-            while (run)
+            while (run && _ServerClockThread == Thread.CurrentThread)
             {
                 string gameSeconds = _TcpBroadcastService.Receive();
                 var cl = System.Text.Encoding.UTF8.GetBytes(gameSeconds ?? string.Empty).DeSerializeXml<ClockUpdateInfo>();
 
 
-                if (cl != null && GameInformationService.GameNumber == cl.GameNumber)
+                if (cl != null && _ServerClockThread == Thread.CurrentThread && GameInformationService.GameNumber == cl.GameNumber)
                 {
                     OnClockBroadcast(cl);
                 }
@@ -286,14 +287,13 @@ namespace RENTELIO.Selderex.Client.Common.Impl.GameInformation
         }
 
         /// <summary>
-        /// Aborts any previous listener before re-initialising the receiver, so only one thread
-        /// ever reads from it.
+        /// Any previous listener stops once it is no longer the current one; re-initialising the
+        /// receiver closes the one it waits on, so its Receive returns and only one thread reads.
         /// </summary>
         public void ReconnectBroadcast()
         {
             if (_ClockThread != null)
             {
-                _ClockThread.Abort();
                 _ClockThread = null;
             }
             _BroadcastService.reInitReceiver();
@@ -307,7 +307,6 @@ namespace RENTELIO.Selderex.Client.Common.Impl.GameInformation
         {
             if (_ServerClockThread != null)
             {
-                _ServerClockThread.Abort();
                 _ServerClockThread = null;
             }
             _TcpBroadcastService.InitReceiver();
@@ -322,11 +321,10 @@ namespace RENTELIO.Selderex.Client.Common.Impl.GameInformation
 
             if (_ClockThread != null)
             {
-                _ClockThread.Abort();
                 _ClockThread = null;
             }
-            // Clears the loop flag for the TCP listener too. That listener is aborted further down
-            // in any case.
+            // Clears the loop flag for the TCP listener too. Closing its receiver further down
+            // makes a Receive it waits in return.
             run = false;
 
 
@@ -346,7 +344,6 @@ namespace RENTELIO.Selderex.Client.Common.Impl.GameInformation
 
             if (_ServerClockThread != null)
             {
-                _ServerClockThread.Abort();
                 _ServerClockThread = null;
             }
 

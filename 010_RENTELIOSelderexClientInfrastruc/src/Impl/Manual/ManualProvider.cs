@@ -40,7 +40,7 @@ namespace RENTELIO.Selderex.Client.Infrastructure.Impl.Manual
             var path = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, RemoteSupportExeName);
             if (File.Exists(path))
             {
-                Process.Start(path);
+                Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
             }
         }
     }

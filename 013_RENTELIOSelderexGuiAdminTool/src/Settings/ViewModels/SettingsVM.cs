@@ -96,7 +96,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Settings.ViewModels
 
         private void navigateImpleo()
         {
-            System.Diagnostics.Process.Start(ImpleoURL);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(ImpleoURL) { UseShellExecute = true });
         }
 
         /// <summary>

@@ -186,7 +186,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Settings.ViewModels
 
         private void navigateObvolin()
         {
-            Process.Start(ObvolinURL);
+            Process.Start(new ProcessStartInfo(ObvolinURL) { UseShellExecute = true });
         }
 
         private void navigateToManual()
@@ -195,7 +195,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Settings.ViewModels
             // An empty or missing manual link throws rather than starting an empty process.
             if (string.IsNullOrEmpty(manualLink)) throw new NullReferenceException("Manual link is missing!");
 
-            Process.Start(manualLink);
+            Process.Start(new ProcessStartInfo(manualLink) { UseShellExecute = true });
         }
 
         public bool ShowZone {get; set;}

@@ -167,7 +167,7 @@ namespace RENTELIO.Selderex.Gui.Game.Settings.ViewModels
 
         private void navigateObvolin()
         {
-            Process.Start(ObvolinURL);
+            Process.Start(new ProcessStartInfo(ObvolinURL) { UseShellExecute = true });
         }
 
         private void navigateToManual()
@@ -178,7 +178,7 @@ namespace RENTELIO.Selderex.Gui.Game.Settings.ViewModels
                 throw new NullReferenceException("Manual link is missing!");
             try
             {
-                Process.Start(link);
+                Process.Start(new ProcessStartInfo(link) { UseShellExecute = true });
             }
             catch (Exception e)
             {

@@ -180,7 +180,7 @@ namespace RENTELIO.Selderex.Gui.GameClock.Clock.ViewModels
         {
             try
             {
-                Process.Start(_GameClockService.GetEvalPath());
+                Process.Start(new ProcessStartInfo(_GameClockService.GetEvalPath()) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

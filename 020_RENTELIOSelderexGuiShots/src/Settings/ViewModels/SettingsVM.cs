@@ -101,7 +101,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Settings.ViewModels
 
 		void navigateImpleo()
 		{
-			Process.Start(ImpleoURL);
+			Process.Start(new ProcessStartInfo(ImpleoURL) { UseShellExecute = true });
 		}
 
 		void navigateToManual()
@@ -110,7 +110,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Settings.ViewModels
 			// An empty or missing manual link is reported as an error instead of starting a
 			// process with no target.
 			if (string.IsNullOrEmpty(link)) throw new NullReferenceException("Manual link is missing!");
-			Process.Start(link);
+			Process.Start(new ProcessStartInfo(link) { UseShellExecute = true });
 		}
 
 		public IList<GameLogUserDisplay> LoggedUsers

@@ -100,7 +100,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Settings.ViewModels
 
         private void performNavigateObvolin()
         {
-            Process.Start(ObvolinURL);
+            Process.Start(new ProcessStartInfo(ObvolinURL) { UseShellExecute = true });
         }
         private void performNavigateManual()
         {
@@ -111,7 +111,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Settings.ViewModels
                 throw new NullReferenceException("Manual link is missing!");
             }
 
-            Process.Start(xmlLink);
+            Process.Start(new ProcessStartInfo(xmlLink) { UseShellExecute = true });
         }
 
         public DelegateCommand NavigateManual { get; set; }

@@ -144,6 +144,8 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
 
             SubscriptionToken sub = null;
             var bas = EventAggregator.GetEvent<T>();
+            // The aggregator keeps the wrapper alive (keepref), as nothing else holds it;
+            // UnSubscribeAllEvents drops it on navigating away.
             sub = EventSubscriptionsService.Subscribe(new Action<T>((x) =>
             {
                 try
@@ -156,7 +158,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
                     // posted to HandleException at Input priority.
                     uidisp.BeginInvoke(DispatcherPriority.Input, new ThreadStart(() => this.HandleException(ex)));
                 }
-            }), to, filter);
+            }), to, filter, true);
             // The key is the event instance, so subscribing twice to the same event type throws on
             // Add.
             this.Subscriptions.Add(bas, sub);
@@ -269,7 +271,9 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
         public void ShiftPlayers(List<GroupPlayer> plrs, Action completeA = null)
         {
             CompleteAction = completeA;
-            internalShiftPlayers(plrs.ToDictionary(k => k.Player, v => v.Position.Value), true);
+            // A member added by hand is not among the file's players, so the group holds only his
+            // jersey; his player is the one the selector keeps.
+            internalShiftPlayers(plrs.ToDictionary(k => k.Player ?? PlayerSelectorService.GetAllPlayers().Single(x => x.JerseyNumber == k.Jersey), v => v.Position.Value), true);
         }
 
         private void internalShiftGoalie(SelectedPlayer goalie, Position position)

@@ -119,7 +119,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
             }
             sps.ForEach(x => {
                 if(x.PlayerInfo != null)
-                x.PlayerInfo.IsOutOfGame = IsOug(GetPlayerOutOfGame(jersey: x.Player.JerseyNumber, period: period, timeinperiod: timeinperiod), period: period, timeinperiod: timeinperiod);
+                x.PlayerInfo.IsOutOfGame = IsOug(GetPlayerOutOfGame(jersey: x.Jersey.Value, period: period, timeinperiod: timeinperiod), period: period, timeinperiod: timeinperiod);
             });
             return sps;
         }

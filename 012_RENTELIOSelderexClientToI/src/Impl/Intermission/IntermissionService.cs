@@ -455,14 +455,15 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
             //private function handles the changes, for example inserting shiftout events
 
             bool raiseChangedEvents = false;
-            // Shift-outs are written only on the step from InProgress to Final, so finishing a
-            // period that never started writes nothing.
+            // Shift-outs are written and the period's end is announced only on the step from
+            // InProgress to Final, so finishing a period that never started does neither.
             if ((oldstatus == GameEnums.PeriodStatus.InProgress) && (newstatus == GameEnums.PeriodStatus.Ended))
             {
                 // A regulation period ends at its full length; other periods end at the clock
                 // time, since overtime can stop early.
                 var time = this.CurrentPeriod.Type == GameEnums.PeriodType.Regular ? CurrentPeriod.ActualLength : GameTimeService.TimeInPeriod;
                 raiseChangedEvents = addShiftOut(CurrentPeriod.Number, time);
+                this.FireEvent<PeriodEndedEvent>(null);
             }
                 
             if (raiseChangedEvents)

@@ -160,7 +160,8 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
                 return;
             }
 
-            ShiftPlayer(plrin.Player, plrin.Position.Value, () => { }, true);
+            // A member added by hand has only his jersey in the group (see ShiftPlayers).
+            ShiftPlayer(plrin.Player ?? PlayerSelectorService.GetAllPlayers().Single(x => x.JerseyNumber == plrin.Jersey), plrin.Position.Value, () => { }, true);
         }
 
         private void performEdit(CustomGroup g)

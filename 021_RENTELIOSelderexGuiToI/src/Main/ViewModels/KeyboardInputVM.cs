@@ -294,20 +294,22 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
             }
         }
 
-        private void performShift()
+        private void performShift(bool backInGame = false)
         {
             PlayerEnums.Position? pos = null;
             // A player who is out of game and comes in without anyone going out is returned to the
-            // game first. The reset in the callback also clears the picks.
-            if (HasInPlayer && !HasOutPlayer && PlayerIn.IsOutOfGame)
+            // game first; the shift then goes on in the callback, once the end is saved, so the
+            // player count below already counts him back.
+            if (!backInGame && HasInPlayer && !HasOutPlayer && PlayerIn.IsOutOfGame)
             {
                 Call(() => _outOfGameService.GetAllOutOfGames(CurrentPeriod, CurrentTime).FirstOrDefault(x => x.Jersey == PlayerIn.Jersey),
                     res =>
                     {
                         if(res != null)
                         Commands.PlayerBackInGameCommand.Execute(res);
-                        performReset();
+                        performShift(true);
                     });
+                return;
             }
             
 

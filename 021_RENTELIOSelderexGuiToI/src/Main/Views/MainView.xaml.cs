@@ -32,9 +32,10 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.Views
 
 		private void UserControl_Loaded(object sender, RoutedEventArgs e)
 		{
-			// Focus is taken on load so keys typed right away go to this view.
-			this.Focus();
+			// Focus is taken on load so keys typed right away go to this view; only a focusable
+			// element takes it.
 			this.Focusable = true;
+			this.Focus();
 		}
 
 		private void UserControl_KeyDown(object sender, KeyEventArgs e)
@@ -51,6 +52,9 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.Views
 			// The key name, such as "D7" or "Return", is sent as a string and parsed back into a
 			// Key by the keyboard view model.
 			Commands.KeyboardInputCommand.Execute(e.Key.ToString());
+			// Taken on the way down (PreviewKeyDown), before a focused child such as the button
+			// clicked last: Enter would click it again.
+			e.Handled = true;
 		}
 	}
 }

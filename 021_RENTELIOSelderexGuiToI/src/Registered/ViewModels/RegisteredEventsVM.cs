@@ -96,12 +96,14 @@ namespace RENTELIO.Selderex.Gui.ToI.Registered.ViewModels
         private void subscribeCommands()
         {
             DeleteCommand = new DelegateCommand(performDeleteEvent);
+            EditCommand = new DelegateCommand(performEditEvent);
             RaisePropertyChanged(string.Empty); // the view was bound before these were built: an empty name refreshes all its bindings
         }
 
         #region commands
 
         public DelegateCommand DeleteCommand { get; set; }
+        public DelegateCommand EditCommand { get; set; }
 
         #endregion commands
 
@@ -138,6 +140,18 @@ namespace RENTELIO.Selderex.Gui.ToI.Registered.ViewModels
                     _EventAggregator.GetEvent<PlayersShiftedEvent>().Publish(new PlayersShiftedEvent());
                 }
             });
+        }
+
+        /// <summary>
+        /// Opens the edit dialog for the selected shift; the other event types have none.
+        /// </summary>
+        private void performEditEvent()
+        {
+            if (SelectedEvent == null || SelectedEvent.EventType != GameEnums.EventTypeTOI.Shift)
+                return;
+
+            var eventId = SelectedEvent.EventId;
+            Call(() => _ShiftService.GetById(eventId), shift => _DialogService.ShowEditEventDialog(shift));
         }
 
         #endregion command methods

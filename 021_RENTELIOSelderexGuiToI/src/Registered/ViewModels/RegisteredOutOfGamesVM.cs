@@ -19,7 +19,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Registered.ViewModels
     /// <summary>
     /// The players out of the game (penalty, game misconduct, injury) that have not ended yet. A
     /// player dropped on the list is registered out of the game; ending one (double click, or the
-    /// keyboard panel shifting an out-of-game player back in) marks its event ended.
+    /// keyboard panel shifting an out-of-game player back in) registers its end.
     /// </summary>
     public class RegisteredOutOfGamesVM : ToIVMBase
     {
@@ -71,13 +71,20 @@ namespace RENTELIO.Selderex.Gui.ToI.Registered.ViewModels
             {
                 return;
             }
-            Call(() =>
+            // The end is a new event for the jersey and type, at the current period and time, so
+            // the start stays in the file. It is saved at once: the keyboard panel shifts the
+            // player in right after this command.
+            try
             {
-                var ev = _OutOfGameService.GetById(display.EventId);
-                ev.IsEnded = true;
-                _OutOfGameService.Save(ev);
-                return true;
-            }, res => { });
+                var end = _OutOfGameService.ConstructOutOfGame(display.Jersey);
+                end.OutOfGameType = display.OutOfGameType;
+                end.IsEnded = true;
+                _OutOfGameService.Save(end);
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex);
+            }
         }
 
         private void bind()

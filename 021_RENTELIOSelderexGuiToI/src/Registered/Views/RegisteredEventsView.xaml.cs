@@ -26,5 +26,13 @@ namespace RENTELIO.Selderex.Gui.ToI.Registered.Views
             this.DataContext = vm;
             VM = vm;
         }
+
+        /// <summary>
+        /// A double click on a row edits the selected event.
+        /// </summary>
+        private void DoubleClickHandler(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            VM.EditCommand.Execute();
+        }
     }
 }

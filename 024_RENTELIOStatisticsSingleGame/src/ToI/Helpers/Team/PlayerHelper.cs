@@ -27,14 +27,14 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Helpers.Team
             if (timeInPeriod != null) result = result.Where(x => periodNo != x.PeriodNumber || x.TimeInPeriod <= timeInPeriod);
 
             // Penalty
-            var returnVar = result.FirstOrDefault(x => x.TypeId != GameEnums.OutOfGameType.Penalty.ToId());
+            var returnVar = result.FirstOrDefault(x => x.TypeId != GameEnums.OutOfGameType.Penalty.ToId() && !IsEndedBy(x, periodNo, timeInPeriod));
 
             // A penalty request returns the latest penalty by period and time, skipping the
             // non-penalty preference below.
             if (type != null && type.Value == GameEnums.OutOfGameType.Penalty)
                 return result.Where(x => x.TypeId == type.Value.ToId()).OrderBy(x => x.PeriodNumber).ThenBy(x => x.TimeInPeriod).LastOrDefault();
-            // Without a non-penalty entry, falls back to the latest entry of any type, which may
-            // then be a penalty.
+            // Without a non-penalty entry that is still running, falls back to the latest entry of
+            // any type, which may then be a penalty or an end.
             if (returnVar == null) returnVar = result.OrderBy(x => x.PeriodNumber).ThenBy(x => x.TimeInPeriod).LastOrDefault();
             return returnVar;
         }
@@ -124,7 +124,18 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Helpers.Team
             if (typeId != null)
                 outOfGames = outOfGames.Where(x => x.TypeId == typeId.Value);
 
-            return outOfGames.Where(x => !x.IsEnded).ToList();
+            return outOfGames.Where(x => !x.IsEnded && !IsEndedBy(x, periodNo, timeInPeriod)).ToList();
+        }
+
+        /// <summary>
+        /// An out-of-game is ended by its own event: a later entry of the same jersey and type with
+        /// IsEnded, at or before the given time. True for an end entry itself.
+        /// </summary>
+        private bool IsEndedBy(OutOfGame oog, int? periodNo, int? timeInPeriod)
+        {
+            return Team.OutOfGames.Any(x => x.IsEnded && x.Jersey == oog.Jersey && x.TypeId == oog.TypeId
+                && (x.PeriodNumber > oog.PeriodNumber || x.PeriodNumber == oog.PeriodNumber && x.TimeInPeriod >= oog.TimeInPeriod)
+                && (periodNo == null || x.PeriodNumber < periodNo || x.PeriodNumber == periodNo && (timeInPeriod == null || x.TimeInPeriod <= timeInPeriod)));
         }
 
         public List<OutOfGame> GetOutOfGames(int periodNo, int? timeInPeriod)
@@ -158,7 +169,7 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Helpers.Team
                 .AsEnumerable()
                 .Where(x => x.GSAffecting)
                 .Where(x => x.PeriodNumber != periodNo || x.TimeInPeriod <= timeInPeriod)
-                .Where(x => !x.IsEnded && x.GSAffecting)
+                .Where(x => !x.IsEnded && x.GSAffecting && !IsEndedBy(x, periodNo, timeInPeriod))
                 .ToList();
         }
 

@@ -6,6 +6,7 @@ using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.ToI;
 using RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
+using RENTELIO.Selderex.Client.ToI.Events;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
 using RENTELIO.Selderex.Client.ToI.Types.Player;
 using RENTELIO.Statistics.SingleGame.ToI;
@@ -83,18 +84,59 @@ namespace Selderex.Tests.TimeOnIce
         }
 
         [Fact]
-        public void AnOutOfGameIsSavedInTheFile()
+        public void AGroupWithAPlayerAddedByHandIsReadAndShifted()
+        {
+            Container.Resolve<IPlayerSelectorServiceHome>().AddPlayer(15, PlayerEnums.Position.LW, 2);
+            var groups = Container.Resolve<IGroupService>();
+            var group = groups.Construct();
+            group.Period = Container.Resolve<IIntermissionService>().CurrentPeriod.Number;
+            group.Name = "PP2";
+            group.Players.Add(new GroupPlayer(15) { Position = PlayerEnums.Position.LW });
+            groups.Save(group);
+            var info = Container.Resolve<IPlayerInfoServiceHome>();
+            var members = groups.GetGroups().Single().Players;
+
+            // As CustomGroupsVM reads its groups on load and after each shift.
+            Assert.False(info.UpdateToIPlayer(members, 1, 30).Single().IsOnIce);
+            Shifts.Save(Shift(40, true, 15));
+            Assert.True(info.UpdateToIPlayer(members, 1, 50).Single().IsOnIce);
+        }
+
+        [Fact]
+        public void OutOfGamesEndedLaterKeepTheirStartAndTheTeamIsFullAgainAfter()
         {
             var oogs = Container.Resolve<IOutOfGameService>();
-            var oog = oogs.ConstructOutOfGame(10);
-            oog.TimeInPeriod = 85;
-            oog.OutOfGameType = GameEnums.OutOfGameType.Injury;
+            // As RegisterOutOfGameVM: a penalty for #10 and an injury for #1 at 200 (the clock's
+            // time, which ConstructOutOfGame takes; no clock runs here).
+            foreach (var (jersey, type) in new[] { (10, GameEnums.OutOfGameType.Penalty), (1, GameEnums.OutOfGameType.Injury) })
+            {
+                var start = oogs.ConstructOutOfGame(jersey);
+                start.TimeInPeriod = 200;
+                start.OutOfGameType = type;
+                oogs.Save(start);
+            }
+            // As RegisteredOutOfGamesVM ends each row of its list (double click or the keyboard panel), at 250.
+            foreach (var row in oogs.GetAllOutOfGames(1, 250))
+            {
+                var end = oogs.ConstructOutOfGame(row.Jersey);
+                end.TimeInPeriod = 250;
+                end.OutOfGameType = row.OutOfGameType;
+                end.IsEnded = true;
+                oogs.Save(end);
+            }
 
-            oogs.Save(oog);
-
-            var saved = Home.Helper.Player.GetCurrentOutOfGame(10, 1, 86, null);
-            Assert.Equal((int)GameEnums.OutOfGameType.Injury, saved.TypeId);
-            Assert.Equal(85, saved.TimeInPeriod);
+            var player = Home.Helper.Player;
+            Assert.Equal((int)GameEnums.OutOfGameType.Injury, player.GetCurrentOutOfGame(1, 1, 220, null).TypeId);
+            foreach (var jersey in new[] { 10, 1 })
+            {
+                Assert.Equal(200, player.GetCurrentOutOfGame(jersey, 1, 220, null).TimeInPeriod);
+                Assert.False(player.GetCurrentOutOfGame(jersey, 1, 220, null).IsEnded);
+                Assert.True(player.GetCurrentOutOfGame(jersey, 1, 260, null).IsEnded);
+            }
+            // The team is short between the two and full after; the list no longer holds them.
+            Assert.Equal(5, Shifts.AllowedPlayerCount(true, 1, 220));
+            Assert.Equal(6, Shifts.AllowedPlayerCount(true, 1, 260));
+            Assert.Empty(oogs.GetAllOutOfGames(1, 260));
         }
 
         [Fact]
@@ -129,8 +171,10 @@ namespace Selderex.Tests.TimeOnIce
         }
 
         [Fact]
-        public void EndingThePeriodShiftsOutThePlayersStillOnTheIce()
+        public void EndingThePeriodShiftsOutThePlayersStillOnTheIceAndAnnouncesIt()
         {
+            var announced = 0;
+            Container.Resolve<IEventAggregator>().GetEvent<PeriodEndedEvent>().Subscribe(x => announced++, true);
             var intermission = Container.Resolve<IIntermissionService>();
             Shifts.Save(Shift(0, true, 1, 10));
             intermission.SetCurrentPeriodStatus(GameEnums.PeriodStatus.InProgress);
@@ -140,6 +184,7 @@ namespace Selderex.Tests.TimeOnIce
             // A regular period ends at its full length (GameXml: 1200).
             Assert.Equal(1200, ToIOf(10));
             Assert.Empty(Home.Helper.PoI.GetOnIcePoI(1, 1200).Where(x => x.IsOnIce));
+            Assert.Equal(1, announced);
         }
     }
 }

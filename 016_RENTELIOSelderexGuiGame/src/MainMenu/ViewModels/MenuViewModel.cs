@@ -91,23 +91,24 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
 
         /// <summary>
         /// Runs at most once per view model; ClockIsInitialized is set only in the completion
-        /// callback, so showing the clock again before that finishes starts another setup.
+        /// callback, so showing the clock again before that finishes starts another setup. The
+        /// clock panel is navigated from that callback, once the clock is initialized.
         /// </summary>
         private void InitiateGameClock(IUnityContainer container)
         {
             Call(() =>
             {
-                var settings = _GameInformationService.GamePeriodParameter;
+                // The clock gets the period setup of the opened game, which is at hand offline too.
+                var settings = _IntermissionService.GamePeriodType;
 
                 _GameClockService = container.Resolve<IGameClockService>();
 
                 var setup = new Periods();
-                setup.Regular.Count = settings.RegularPeriods;
-                setup.Regular.Length = settings.RegularPeriodLength;
-                // Overtime is allowed for every overtime type except None.
-                setup.OT.Allow = settings.OvertimeTypeId != GameEnums.OvertimeType.None.ToId();
-                setup.OT.Count = settings.OvertimeCount;
-                setup.OT.Length = settings.OvertimeLength;
+                setup.Regular.Count = settings.Periods;
+                setup.Regular.Length = settings.PeriodLength;
+                setup.OT.Allow = settings.OT.Allow;
+                setup.OT.Count = settings.OT.Count;
+                setup.OT.Length = settings.OT.Length;
 
                 _GameClockService.Initialize(setup, _IntermissionService.CurrentPeriod.Number, _GameInformationService.GameNumber);
 
@@ -142,6 +143,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
                 Common.Commands.StartStopClock.RegisterCommandIfNotRegistered(GameClock.Clock.Commands.StartStopClock);
 
                 ClockIsInitialized = true;
+                _RegionManager.RequestNavigate(MainMenuRegionNames.GameClockRegion, typeof(MainView).FullName);
             });
         }
 
@@ -221,9 +223,11 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
 
         private void PerformShowClockCommand()
         {
+            // The first time, the panel is navigated from InitiateGameClock's completion callback.
             if (!ClockIsInitialized)
             {
                 InitiateGameClock(_Container);
+                return;
             }
             _RegionManager.RequestNavigate(MainMenuRegionNames.GameClockRegion, typeof(MainView).FullName);
         }

@@ -114,6 +114,14 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
             SelectPlayerOutCommand = new DelegateCommand<SelectedPlayer>(performSelectPlayertOut);
             UpdatePopOpenCommand = new DelegateCommand<string>(updatePopupOpen);
             Commands.ShowPopupCommand.RegisterCommand(UpdatePopOpenCommand);
+
+            // The shared composite commands outlive the game; when the game closes this panel's
+            // commands leave them, so the next game's keys and popups reach only its own panel.
+            EventAggregator.GetEvent<CloseGameEvent>().Subscribe(x =>
+            {
+                Commands.KeyboardInputCommand.UnregisterCommand(KeyboardInputCommand);
+                Commands.ShowPopupCommand.UnregisterCommand(UpdatePopOpenCommand);
+            });
         }
 
         private void updatePopupOpen(string obj)

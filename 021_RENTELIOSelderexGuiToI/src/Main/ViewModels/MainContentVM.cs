@@ -65,6 +65,9 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
             // composite command.
             if (!RENTELIO.Selderex.Gui.ToI.Commands.ShowPopupCommand.RegisteredCommands.Contains(ShowPopupCommand))
                 RENTELIO.Selderex.Gui.ToI.Commands.ShowPopupCommand.RegisterCommand(ShowPopupCommand);
+            // The shared composite command outlives the game; when the game closes this popup's
+            // command leaves it, so only the next game's popup state is checked.
+            _EventAggregator.GetEvent<CloseGameEvent>().Subscribe(x => RENTELIO.Selderex.Gui.ToI.Commands.ShowPopupCommand.UnregisterCommand(ShowPopupCommand));
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
+using RENTELIO.Selderex.Client.Common.Events;
 using RENTELIO.Selderex.Client.ToI.Contracts.DuringGame;
 using RENTELIO.Selderex.Client.ToI.Events;
 using RENTELIO.Selderex.Client.ToI.Types.Events;
@@ -106,6 +107,9 @@ namespace RENTELIO.Selderex.Gui.ToI.Registered.ViewModels
         public override void OnNavigatedTo(NavigationContext navigationContext)
         {
             Commands.PlayerBackInGameCommand.RegisterCommandIfNotRegistered(performEndOutOfGameCommand);
+            // The shared composite command outlives the game; when the game closes this list's
+            // command leaves it, so a player back in the next game is ended only in that game.
+            EventAggregator.GetEvent<CloseGameEvent>().Subscribe(x => Commands.PlayerBackInGameCommand.UnregisterCommand(performEndOutOfGameCommand));
             Subscribe<PlayerOutOfGameEvent>(x => bind(), ThreadOption.UIThread);
             Subscribe<PlayersShiftedEvent>(x => bind(), ThreadOption.UIThread);
             bind();

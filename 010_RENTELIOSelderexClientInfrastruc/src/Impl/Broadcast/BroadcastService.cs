@@ -66,8 +66,11 @@ namespace RENTELIO.Selderex.Client.Infrastructure.Impl.Broadcast
             {
                 if (receiver != null)
                 {
-                    receiver.Close();
+                    // Cleared before the close, so a Receive that the close ends sees that its
+                    // receiver is no longer the current one.
+                    var closed = receiver;
                     receiver = null;
+                    closed.Close();
                 }
                 receiver = createReceiver();
             }

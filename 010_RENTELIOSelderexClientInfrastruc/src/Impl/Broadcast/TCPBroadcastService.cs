@@ -142,8 +142,12 @@ namespace RENTELIO.Selderex.Client.Infrastructure.Impl.Broadcast
                 catch (Exception e) when (e is SocketException || e is IOException || e is ObjectDisposedException || e is InvalidOperationException)
                 {
                     // Closed or re-initialised while waiting: the caller decides whether to go on.
-                    if (listener != l)
-                        return string.Empty;
+                    // Read under the lock, so a close that is still going on has finished.
+                    lock (_lock)
+                    {
+                        if (listener != l)
+                            return string.Empty;
+                    }
                     // A connection that breaks leaves the listener open for the next sender; an
                     // error of the listener itself is not ours to hide.
                     if (c == null)

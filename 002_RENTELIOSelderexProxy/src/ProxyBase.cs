@@ -177,6 +177,10 @@ namespace RENTELIO.Selderex.Proxy
                 if (proxy != null) proxy.Abort();
                 throw new MessageException("A connection to the server could not be established. \n\nThe message is: {0}", ex.Message);
             }
+            finally
+            {
+                factory.Abort();
+            }
         }
 
         protected bool IsAvailable()
@@ -202,6 +206,10 @@ namespace RENTELIO.Selderex.Proxy
             {
                 if (proxy != null) proxy.Abort();
                 return false;
+            }
+            finally
+            {
+                factory.Abort();
             }
         }
     }

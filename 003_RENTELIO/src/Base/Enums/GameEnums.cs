@@ -516,10 +516,10 @@ namespace RENTELIO.Base.Enums
         {
             if (zone == Zone.Left) return Zone.Right;
             if (zone == Zone.Right) return Zone.Left;
-            // Neutral and None map to each other, so applying the method twice gives back the
+            // Neutral and None map to themselves, so applying the method twice gives back the
             // original zone.
-            if (zone == Zone.Neutral) return Zone.None;
-            if (zone == Zone.None) return Zone.Neutral;
+            if (zone == Zone.Neutral) return Zone.Neutral;
+            if (zone == Zone.None) return Zone.None;
             // Reached only for values outside the four defined zones.
             throw new NotImplementedException($"ForEvent Zone '{zone}'");
         }

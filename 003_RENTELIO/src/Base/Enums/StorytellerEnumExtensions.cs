@@ -115,8 +115,20 @@ namespace RENTELIO.Base.Enums
                     return false;
                 case StorytellerInformation.ColdestTeam:
                     return false;
-                // The team winning streaks without Home or Guest in the name are false here and
+                // The team streaks without Home or Guest in the name are false here and
                 // true in both NeedOverview and NeedGames.
+                case StorytellerInformation.LosingStreakRk3:
+                    return false;
+                case StorytellerInformation.LosingStreakRk2:
+                    return false;
+                case StorytellerInformation.LosingStreakRk1:
+                    return false;
+                case StorytellerInformation.PointStreakTeamRk3:
+                    return false;
+                case StorytellerInformation.PointStreakTeamRk2:
+                    return false;
+                case StorytellerInformation.PointStreakTeamRk1:
+                    return false;
                 case StorytellerInformation.WinningStreakInclOtGwsRk3:
                     return false;
                 case StorytellerInformation.WinningStreakInclOtGwsRk2:

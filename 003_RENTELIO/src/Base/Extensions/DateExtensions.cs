@@ -201,10 +201,16 @@ namespace RENTELIO.Base.Extensions
         {
             var currentWeekNumber = fromDate.WeekNumber();
 
-            // A 31 December in week 1 must take its dates from the next year's week 1.
-            if (fromDate.Month == 12 && fromDate.Day == 31 && currentWeekNumber == 1)
+            // A late December date in week 1 must take its dates from the next year's week 1.
+            if (fromDate.Month == 12 && currentWeekNumber == 1)
             {
                 return DatesOfWeek(currentWeekNumber, fromDate.Year + 1).OrderBy(x => x).ToList();
+            }
+
+            // An early January date in week 52 or 53 belongs to the previous year's last week.
+            if (fromDate.Month == 1 && currentWeekNumber >= 52)
+            {
+                return DatesOfWeek(currentWeekNumber, fromDate.Year - 1).OrderBy(x => x).ToList();
             }
 
             return DatesOfWeek(currentWeekNumber, fromDate.Year).OrderBy(x => x).ToList();

@@ -23,21 +23,21 @@ namespace RENTELIO.Base.Extensions
         }
         public static string FormatAsHourMinutes(this int i)
         {
-            // TimeSpan.Hours and Minutes drop whole days, so 1500 minutes (1 day 1 h) gives "1h";
-            // only the hour-of-day and minute parts are shown.
+            // Whole days are counted into the hours, so 1500 minutes (1 day 1 h) gives "25h".
             var time = TimeSpan.FromMinutes(i);
+            var hours = (int)time.TotalHours;
 
             // Exactly one of the three formats applies: 90 gives "1h 30m", 45 gives "45m", 120
             // gives "2h".
-            if (time.Minutes > 0 && time.Hours > 0)
-                return string.Format(HourMinuteFormat, time.Hours, time.Minutes);
+            if (time.Minutes > 0 && hours > 0)
+                return string.Format(HourMinuteFormat, hours, time.Minutes);
             if (time.Minutes > 0)
                 return string.Format(MinuteFormat,  time.Minutes);
-            if (time.Hours > 0)
-                return string.Format(HourFormat, time.Hours);
+            if (hours > 0)
+                return string.Format(HourFormat, hours);
 
-            // Zero, negative input and whole days with no remainder all land here, because their
-            // Hours and Minutes are not positive.
+            // Zero and negative input land here, because their hours and minutes are not
+            // positive.
             return "-";
         }
 

@@ -141,9 +141,9 @@ namespace RENTELIO.Base.Extensions
                 return null;
 
             decimal val;
-            // Turns points into commas and parses with the current culture, so "1.5" reads as 1.5
-            // only where the comma is the decimal mark.
-            if (decimal.TryParse(att.Value.Replace('.', ','), out val))
+            // Turns commas into points and parses with the invariant culture, so "1.5" and "1,5"
+            // both read as 1.5 on any machine.
+            if (decimal.TryParse(att.Value.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out val))
                 return val;
             return null;
         }

@@ -137,7 +137,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.ServerConnection
 
                 // The new context is only swapped in after OpenGame succeeds. If OpenGame throws,
                 // the old entry stays, and the next timeout tries again.
-                var opengame = _CommonClientProxy.OpenGame(context, gameid, ClientType, false);
+                var opengame = _CommonClientProxy.OpenGame(Context, gameid, ClientType, false);
                 GameContexts.Remove(context);
                 GameContexts.Add(opengame.Context, gameid);
             }

@@ -168,7 +168,8 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.Update
             // written back.
             var resPub = _PublisherService.CreatePublishTimeOnIceReport(res2.Item2, docHome, docGuest, _GameFile);
 
-            // A publish error here is dropped silently; it is not added to the result.
+            // The publish messages are added to the result; an error stops the write-back.
+            _ExecutionResult.AddMessages(resPub);
             if (resPub.HasError) return;
             _GameFileService.UpdateFile(res2.Item2, XDocToBytes(res2.Item1));
         }

@@ -71,9 +71,8 @@ internal class ReportCreatorService : IReportCreatorService
     try
     {
       this._ImageResolver.PutAll(this.GetOrLoadLogos(((RENTELIO.Statistics.SingleGame.Common.Domain.GameBase) gamefile.Game).Id), true);
-      // The creator gets a null resolver here, so the logos just loaded into the shared resolver
-      // are not passed to it.
-      ret.Value = new RENTELIO.Reports.ReportCreator.ReportCreator(gamefile.Game, (IImageResolver) null).Create(type, "System", new DateTime?(createdAt)).ToArray();
+      // The creator gets the shared resolver, which holds the logos just loaded.
+      ret.Value = new RENTELIO.Reports.ReportCreator.ReportCreator(gamefile.Game, this._ImageResolver).Create(type, "System", new DateTime?(createdAt)).ToArray();
       return ret;
     }
     catch (Exception ex)
@@ -150,8 +149,8 @@ internal class ReportCreatorService : IReportCreatorService
     try
     {
       this._ImageResolver.PutAll(this.GetOrLoadLogos(((RENTELIO.Statistics.SingleGame.Common.Domain.GameBase) GameFile.Game).Id), true);
-      // As in CreateGameReport, the chart creator gets a null resolver, not the shared one.
-      ret.Value = new FaceOffChartCreator(FoFile.Game, GameFile.Game, (IImageResolver) null).CreateData().ToArray();
+      // As in CreateGameReport, the chart creator gets the shared resolver.
+      ret.Value = new FaceOffChartCreator(FoFile.Game, GameFile.Game, this._ImageResolver).CreateData().ToArray();
       return ret;
     }
     catch (Exception ex)

@@ -409,13 +409,13 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes
         public int ClubId { get; set; }
 
         /// <summary>
-        /// Returns true when other is null, so a tag equals null; only Id is compared, ShortId,
+        /// Returns false when other is null, so a tag never equals null; only Id is compared, ShortId,
         /// TagId and ClubId are ignored.
         /// </summary>
         public bool Equals(Tag other)
         {
             if (other == null)
-                return true;
+                return false;
             return Id == other.Id;
         }
     }
@@ -586,15 +586,15 @@ namespace RENTELIO.Selderex.Client.Common.CommonTypes
         }
 
         /// <summary>
-        /// Returns the result of Tag.Equals as it stands, so it is true when both tags match by Id
-        /// and also when the other player's tag is null, because Equals treats null as equal.
+        /// Returns the negation of Tag.Equals, so it is true when the tags differ by Id and also
+        /// when only one of the two players has a tag.
         /// </summary>
         public bool HasDifferentTag(PlayerDTO plr)
         {
             if (PlayerTag != null)
-                return PlayerTag.Equals(plr.PlayerTag);
+                return !PlayerTag.Equals(plr.PlayerTag);
 
-            return plr.PlayerTag != null && plr.PlayerTag.Equals(PlayerTag);
+            return plr.PlayerTag != null && !plr.PlayerTag.Equals(PlayerTag);
         }
 
         /// <summary>

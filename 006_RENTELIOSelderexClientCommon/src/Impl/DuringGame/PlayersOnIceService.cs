@@ -62,8 +62,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.DuringGame
         public List<SelectedPlayer> GetPlayersOnIce(int period, int? gametime, GameEnums.EventTypeFO? ev)
         {
             var en = new RENTELIO.Types.Infrastructure.Messages.ExecutionResult<List<SelectedPlayer>>();
-            // If IsHomeTeam is true but the home file is missing, this falls through to the guest
-            // branch when a guest file exists.
+            // Each side reads only its own file; if that file is missing, neither branch runs.
             if (IsHomeTeam && _InfoClient.ToIFileHome != null)
             {
                 // A null event type means the lookup uses period and time only.
@@ -78,7 +77,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.DuringGame
                     en = CallToIHome(x => x.HomeTeam.Helper.PoI.GetOnIcePoI(period, gametime).Where(y => y.PoI.PlayerOrNull != null).Select(p => p.PoI.PlayerOrNull.Translate()).ToList());
                 }
             }
-            else if (_InfoClient.ToIFileGuest != null)
+            else if (!IsHomeTeam && _InfoClient.ToIFileGuest != null)
             {
                 if (ev != null)
                 {
@@ -110,7 +109,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.DuringGame
                     en = CallToIHome(x => x.HomeTeam.Helper.PoI.GetOnIcePoI(period, gametime).Where(y => y.PoI.PlayerOrNull != null).Select(p => p.PoI.PlayerOrNull.Translate()).ToList());
                 }
             }
-            else if (_InfoClient.ToIFileGuest != null)
+            else if (!IsHomeTeam && _InfoClient.ToIFileGuest != null)
             {
                 if (ev != null)
                 {
@@ -141,7 +140,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.DuringGame
                     en = CallToIHome(x => x.HomeTeam.Helper.PoI.GetOnIcePoI(period, gametime).Where(y => y.PoI.PlayerOrNull != null).Select(p => p.PoI.PlayerOrNull.Translate()).ToList());
                 }
             }
-            else if (_InfoClient.ToIFileGuest != null)
+            else if (!IsHomeTeam && _InfoClient.ToIFileGuest != null)
             {
                 if (ev != null)
                 {

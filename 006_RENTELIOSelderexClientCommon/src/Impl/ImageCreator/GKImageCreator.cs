@@ -244,8 +244,9 @@ namespace RENTELIO.Selderex.Client.Common.Impl.ImageCreator
         /// </summary>
         public MemoryStream CreateImage(GKImageDTO gk)
         {
-            Bitmap goal = new Bitmap(GetImgFiles(GoalDir, CreateGoalImageName(gk.GKPosition)));
-            Graphics graph = Graphics.FromImage(goal);
+            using Stream goalStream = GetImgFiles(GoalDir, CreateGoalImageName(gk.GKPosition));
+            using Bitmap goal = new Bitmap(goalStream);
+            using Graphics graph = Graphics.FromImage(goal);
 
             if (gk.GKVisible)
             {

@@ -44,11 +44,12 @@ namespace RENTELIO.Selderex.Client.Common.Impl.LocalGameFile
             {
                 if (this.seasons != null)
                     return this.seasons;
-                // A second caller that passes the null check before the lock also rebuilds the
-                // list, and adds to the list already returned.
+                // The list is published only after it has been filled completely.
                 lock (this)
                 {
-                    this.seasons = new List<IdName>();
+                    if (this.seasons != null)
+                        return this.seasons;
+                    var list = new List<IdName>();
                     try
                     {
 
@@ -68,13 +69,14 @@ namespace RENTELIO.Selderex.Client.Common.Impl.LocalGameFile
                             if (filename.HasValue())
                             {
                                 var res = this.parseFileForSeasonInfo(filename);
-                                this.seasons.Add(new IdName { Id = res.Item1, Name = res.Item2 });
+                                list.Add(new IdName { Id = res.Item1, Name = res.Item2 });
                             }
 
                             idx++;
                             this.statusservice.SetProgress(idx * 10);
                         }
 
+                        this.seasons = list;
                     }
                     finally
                     {
@@ -234,10 +236,9 @@ namespace RENTELIO.Selderex.Client.Common.Impl.LocalGameFile
                         this.store.Tournaments.Add(new Tournament
                             { Id = tournamentid, Name = tournamentname, DistrictName = districtname });
 
-                    // A tournament without a District attribute gives a null name. That null
-                    // district is stored, and the next file then throws on x.Name.Equals, which
-                    // skips that game.
-                    if (!this.store.Districts.Any(x => x.Name.Equals(districtname)))
+                    // A tournament without a District attribute gives a null name, which is
+                    // stored once as a district of its own.
+                    if (!this.store.Districts.Any(x => string.Equals(x.Name, districtname)))
                         this.store.Districts.Add(new District() { Id = districtid, Name = districtname });
 
                     var game = new Game();

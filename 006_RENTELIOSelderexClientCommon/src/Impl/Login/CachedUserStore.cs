@@ -50,8 +50,10 @@ namespace RENTELIO.Selderex.Client.Common.Impl.Login
                     _StatusService.SetProgress(++n);
                 }
             }
-            catch
+            catch (Exception ex) when (!(ex is IOException || ex is UnauthorizedAccessException))
             {
+                // Malformed content gives an empty list, which the next save replaces with a
+                // readable file; a file that cannot be read now throws, so it is not overwritten.
             }
             finally
             {

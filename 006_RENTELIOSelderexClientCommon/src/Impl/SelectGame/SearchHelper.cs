@@ -94,7 +94,8 @@ namespace RENTELIO.Selderex.Client.Common.Impl.SelectGame
 			// game, so no empty branches reach the lookup tree.
 			var groups = lastsearchresult.Groups.Where(x => games.Any(y => y.GroupId == x.Id)).ToList();
 			var tournaments = lastsearchresult.Tournaments.Where(x => groups.Any(y => y.TournamentId == x.Id));
-			var districts = lastsearchresult.Districts.Where(x => tournaments.Any(y => y.DistrictId == x.Id));
+			var fromlocal = _CurrentContext.Type == RENTELIO.Types.Enums.ConnectionEnums.ConnectionType.Local;
+			var districts = lastsearchresult.Districts.Where(x => tournaments.Any(y => fromlocal ? string.Equals(y.DistrictName, x.Name) : y.DistrictId == x.Id));
 
 			var result = new SearchResultStore
 			{
@@ -105,7 +106,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.SelectGame
 				Districts = districts.ToList()
 			};
 
-			return convertData(result, sc.SeasonId, false);
+			return convertData(result, sc.SeasonId, fromlocal);
 		}
 
 		private SearchResultStore searchOnServer(SearchCriteria sc)

@@ -277,6 +277,10 @@ namespace RENTELIO.Selderex.Client.Common.Impl.SelectGame
                             finalgamefile = CompareGamefiles(localfile, serverfile);
                         }
                     }
+                    else
+                    {
+                        finalgamefile = localfile;
+                    }
                 }
 
                 // Broadcast and info clients are started before the game is opened, so they are in

@@ -214,7 +214,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.DuringGame
         {
             var ids =
                 LocalGameFile.Game.DisplayListDescending.Where(
-                    x => x.Translate().Type == e && period.HasValue && x.PeriodNumber == period.Value).Select(x => x.EventId).ToList();
+                    x => x.Translate().Type == e && (!period.HasValue || x.PeriodNumber == period.Value)).Select(x => x.EventId).ToList();
             var list = new List<t>();
             foreach (int n in ids)
             {

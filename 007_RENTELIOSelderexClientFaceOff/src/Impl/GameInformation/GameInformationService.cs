@@ -236,7 +236,7 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.GameInformation
         {
             get
             {
-                var info = _InfoClient.GameFile;
+                var info = _InfoClient?.GameFile;
                 // Without a game file from the info client, an empty status text is shown.
                 return info != null ? info.Game.StatusDisplay : string.Empty;
             }

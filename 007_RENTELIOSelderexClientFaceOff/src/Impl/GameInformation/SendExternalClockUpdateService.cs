@@ -198,8 +198,10 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.GameInformation
             var homePenalties = CallGame(g => g.HomeTeam.Helper.Penalty.CurrentPenaltiesAtTime(totalTime.Value));
             var guestPenalties = CallGame(g => g.GuestTeam.Helper.Penalty.CurrentPenaltiesAtTime(totalTime.Value));
 
-            homePenalties.Value.ForEach(x => { result.Add(CreatePenaltyClock(x, info, true)); });
-            guestPenalties.Value.ForEach(x => { result.Add(CreatePenaltyClock(x, info, false)); });
+            if (!homePenalties.HasError && homePenalties.Value != null)
+                homePenalties.Value.ForEach(x => { result.Add(CreatePenaltyClock(x, info, true)); });
+            if (!guestPenalties.HasError && guestPenalties.Value != null)
+                guestPenalties.Value.ForEach(x => { result.Add(CreatePenaltyClock(x, info, false)); });
 
             return result;
         }
@@ -263,9 +265,9 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.GameInformation
                 TimeInPeriod = goal.TimeInPeriod,
                 IsHome = goal.TeamIsHome ?? false,
                 GoalNumber = goal.GoalNumber,
-                Scorer = CreatePlayer(goal.Scorer.Id, (bool) goal.TeamIsHome),
-                AssistOne = goal.Assist1 == null ? null :CreatePlayer(goal.Assist1.Id, (bool) goal.TeamIsHome),
-                AssistTwo = goal.Assist2 == null ? null :CreatePlayer(goal.Assist2.Id, (bool) goal.TeamIsHome),
+                Scorer = CreatePlayer(goal.Scorer.Id, goal.TeamIsHome ?? false),
+                AssistOne = goal.Assist1 == null ? null :CreatePlayer(goal.Assist1.Id, goal.TeamIsHome ?? false),
+                AssistTwo = goal.Assist2 == null ? null :CreatePlayer(goal.Assist2.Id, goal.TeamIsHome ?? false),
                 TeamShortname = goal.TeamNameShort
             };
 
@@ -276,6 +278,8 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.GameInformation
             var summary = ishome ? CallGame(x => x.HomeTeam.PlayerSummaries.SingleOrDefault(p => p.Player.Id == playerId)) : CallGame(x => x.GuestTeam.PlayerSummaries.SingleOrDefault(p => p.Player.Id == playerId));
             var game = ishome ? CallGame(x => x.Statistics.HomeStat.PlayerStat.SingleOrDefault(p => p.Player.Id == playerId)) : CallGame(x => x.Statistics.GuestStat.PlayerStat.SingleOrDefault(p => p.Player.Id == playerId));
             var player = game.Value;
+            if (game.HasError || player == null)
+                return null;
             var result = new Player
             {
                 Id = player.Player.Id,

@@ -129,7 +129,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
                        // update tags
                        rval.ForEach(x =>
                        {
-                           if (x.PlayerTag != null)
+                           if (x.PlayerTag != null && tags.Any())
                                x.PlayerTag = tags.Single(t => t.TagId.Equals(x.PlayerTag.TagId)).Copy();
                        });
                   }
@@ -193,9 +193,9 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
         public List<PlayerDTO> GetAvailablePlayers(RENTELIO.Selderex.Client.Game.Types.SearchCriteriaPlayer sc)
         {
             var allPlayers = GetAllPlayers();
-            // First throws on a team with no players. maxJersey is passed by ref, so each
+            // A team with no players starts from the default. maxJersey is passed by ref, so each
             // translated player sees the value left by the one before it.
-            var maxJersey = allPlayers.OrderByDescending(x => x.JerseyNumber).First().JerseyNumber;
+            var maxJersey = allPlayers.Select(x => x.JerseyNumber).DefaultIfEmpty().Max();
 
             return ServerFunctions.GetAvailablePlayers(sc.Translate()).Where(x => !allPlayers.Select(y => y.Id).Contains(x.Id)).Select(x => x.Translate(ref maxJersey)).OrderBy(x => x.Lastname).ThenBy(x => x.Firstname).ThenBy(x => x.JerseyNumber).ToList();
         }
@@ -479,7 +479,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
 
         public bool CanAssignCaptain
         {
-            get { return GetAllPlayers().Count(x => x.Captain == PlayerEnums.CaptainType.Captain) == 1; }
+            get { return GetAllPlayers().Count(x => x.Captain == PlayerEnums.CaptainType.Captain) < 1; }
         }
 
         public bool CanAssignAssistant
@@ -634,7 +634,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
                 else if (pos == PlayerEnums.Position.EG)
                 {
                     // Only one player may hold the EG position.
-                    if (assignedPlayers.Any(x => x.PositionInGame.Enum == PlayerEnums.Position.EG)) throw new MessageException("Position is already assigned");
+                    if (assignedPlayers.Any(x => x.PositionInGame?.Enum == PlayerEnums.Position.EG)) throw new MessageException("Position is already assigned");
                 }
             }
             else if (assignedPlayers.Any(x => x.Line == line && x.PositionInGame.Enum == pos))
@@ -792,6 +792,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
                         players.Add(playerDiff);
                         continue;
                     }
+                    continue;
                 }
 
                 // Change player
@@ -870,6 +871,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
                         });
                         continue;
                     }
+                    continue;
                 }
 
                 // Change official
@@ -1002,6 +1004,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
             if (plrDiffs.Any())
             {
                 // Get additional player
+                editAllPlayers = GetAllPlayers();
                 editPlayersBeforeUpdates = editAllPlayers.Where(pt => PreliminaryRosterPlayerDiffs.Any(p => p.Player.Id == pt.Id)).ToList();
             }
 
@@ -1043,7 +1046,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
                 var gk = editPlayersBeforeUpdates.Single(d => d.Id == plrPositionDiff.Player.Id);
                 // Players whose line, starting flag, position and captain already match the server
                 // are left out of the write.
-                if ((gk.Line == null ? null : (int?)gk.Line) == plrPositionDiff.NewLine && gk.Starting == plrPositionDiff.Starts && gk.PositionInGame.Enum == plrPositionDiff.NewPosition &&
+                if ((gk.Line == null ? null : (int?)gk.Line) == plrPositionDiff.NewLine && gk.Starting == plrPositionDiff.Starts && gk.PositionInGame?.Enum == plrPositionDiff.NewPosition &&
                     (gk.Captain == null ? null : (int?)gk.Captain) == plrPositionDiff.NewCaptainTypeId)
                     continue;
 

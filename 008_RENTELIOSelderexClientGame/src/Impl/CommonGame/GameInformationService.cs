@@ -452,7 +452,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
             var overtimeDiff = setup.OT.Count != newPeriod.OvertimeCount || setup.OT.Length != newPeriod.OvertimeLength || newOvertimeType != newPeriod.OvertimeTypeId;
             var gwsDiff = setup.GWS.Count != newPeriod.GWSCount;
 
-            if (regularDiff)
+            if (regularDiff && currentPeriod != null)
             {
                 // Regular settings cannot change once play is past regular time or beyond the new
                 // regular count; the periods numbered above the new count are listed for rollback.
@@ -478,7 +478,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
                 }
             }
 
-            if (overtimeDiff)
+            if (overtimeDiff && currentPeriod != null)
             {
                 // The overtime limit is the new regular count plus the new overtime count.
                 // Example: 3 regular periods and 1 overtime make period 5 out of range.
@@ -489,7 +489,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
                     throw new MessageException("You need to rollback all events and the periods " + outOfRangePeriods);
 
                 }
-                else if (currentPeriod.ActualLength != newPeriod.OvertimeLength)
+                else if (currentPeriod.Type == GameEnums.PeriodType.OT && currentPeriod.ActualLength != newPeriod.OvertimeLength)
                 {
                     var outOfRangeEvent = LocalGameFile.Game.DisplayList.Where(x => x.PeriodNumber == currentPeriod.Number && x.TimeInPeriod > newPeriod.OvertimeLength).Any();
                     if (outOfRangeEvent)
@@ -502,7 +502,7 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
             }
 
             // GWS can be removed during a GWS period only if that period has no events.
-            if (gwsDiff && currentPeriod.Type == GameEnums.PeriodType.GWS && newPeriod.GWSCount == 0 && LocalGameFile.Game.Helper.Event.PeriodHasEvents(currentPeriod.Number))
+            if (gwsDiff && currentPeriod?.Type == GameEnums.PeriodType.GWS && newPeriod.GWSCount == 0 && LocalGameFile.Game.Helper.Event.PeriodHasEvents(currentPeriod.Number))
             {
                 throw new MessageException($"You need to remove all events and penalties in period {currentPeriod.Number}");
             }

@@ -308,9 +308,9 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
 				TimeInPeriod = goal.TimeInPeriod,
 				IsHome = goal.TeamIsHome ?? false,
 				GoalNumber = goal.GoalNumber,
-				Scorer = this.CreatePlayer(goal.Scorer.Id, goal.TeamIsHome.Value),
-				AssistOne = goal.Assist1 == null ? null : this.CreatePlayer(goal.Assist1.Id, goal.TeamIsHome.Value),
-				AssistTwo = goal.Assist2 == null ? null : this.CreatePlayer(goal.Assist2.Id, goal.TeamIsHome.Value),
+				Scorer = this.CreatePlayer(goal.Scorer.Id, goal.TeamIsHome ?? false),
+				AssistOne = goal.Assist1 == null ? null : this.CreatePlayer(goal.Assist1.Id, goal.TeamIsHome ?? false),
+				AssistTwo = goal.Assist2 == null ? null : this.CreatePlayer(goal.Assist2.Id, goal.TeamIsHome ?? false),
 				TeamShortname = goal.TeamNameShort
 			};
 

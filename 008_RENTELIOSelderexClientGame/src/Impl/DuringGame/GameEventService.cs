@@ -183,11 +183,11 @@ namespace RENTELIO.Selderex.Client.Game.Impl.DuringGame
               case RENTELIO.Selderex.Client.Game.Types.EventType.PeriodStatusChanged:
                 break;
               case RENTELIO.Selderex.Client.Game.Types.EventType.GameTime:
-                // Times are only compared when the new event is in the same or an earlier period.
-                // For example, with the current time at period 2, 300 and a new time of period 2,
-                // 200, the check fails and an exception is thrown. A later period always passes,
-                // whatever its time in period.
-                if (this.LocalGameFile.Game.CurrentGameTime == null || this.LocalGameFile.Game.CurrentGameTime.PeriodNumber < gameevent.PeriodNumber || this.LocalGameFile.Game.CurrentGameTime.TimeInPeriod <= gameevent.TimeInPeriod)
+                // Times are only compared when the new event is in the same period, and an earlier
+                // period always fails. For example, with the current time at period 2, 300 and a new
+                // time of period 2, 200, the check fails and an exception is thrown. A later period
+                // always passes, whatever its time in period.
+                if (this.LocalGameFile.Game.CurrentGameTime == null || this.LocalGameFile.Game.CurrentGameTime.PeriodNumber < gameevent.PeriodNumber || (this.LocalGameFile.Game.CurrentGameTime.PeriodNumber == gameevent.PeriodNumber && this.LocalGameFile.Game.CurrentGameTime.TimeInPeriod <= gameevent.TimeInPeriod))
                     break;
                 throw new RENTELIO.Types.Infrastructure.Messages.MessageException("Please enter a game time later than the current time");
               case RENTELIO.Selderex.Client.Game.Types.EventType.GKSubst:
@@ -339,19 +339,18 @@ namespace RENTELIO.Selderex.Client.Game.Impl.DuringGame
             else if (gkSubst != null && gkSubst.GKInId.HasValue)
             {
                 // If a substitution already exists at the same period and time for this team, that
-                // one is deleted and the new event is not added. Otherwise the event is added.
+                // one is deleted first. The event is then added.
                 RENTELIO.Statistics.SingleGame.Game.Domain.Events.GKSubstitution substitutionOnTime = this.LocalGameFile.Game.Helper.GetTeamById(gameevent.Team.Id).Helper.Goalkeeper.GetSubstitutionOnTime(gkSubst.PeriodNumber, gkSubst.TimeInPeriod);
                 if (substitutionOnTime != null)
                     this.LocalGameFileWriter.WriteDeleteGameEvent(((RENTELIO.Statistics.SingleGame.Game.Domain.Events.EventBase) substitutionOnTime).Translate());
-                else
-                    this.LocalGameFileWriter.WriteAddGameEvent(gameevent);
+                this.LocalGameFileWriter.WriteAddGameEvent(gameevent);
             }
             else
             {
                 this.LocalGameFileWriter.WriteAddGameEvent(gameevent);
             }
             // Save events are raised on every path, including the starting GK path and the
-            // delete-instead-of-add path.
+            // delete-then-add path.
             this.fireSaveEvents(gameevent);
         }
 

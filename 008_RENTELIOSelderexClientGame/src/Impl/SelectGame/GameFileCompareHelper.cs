@@ -74,13 +74,13 @@ namespace RENTELIO.Selderex.Client.Game.Impl.SelectGame
         }
 
         /// <summary>
-        /// Returns true to mean a mismatch. Ids are checked from 1 up to, but not including, the
-        /// larger count, so with 5 and 3 events ids 1 to 4 are looked at.
+        /// Returns true to mean a mismatch. Ids are checked from 1 up to and including the
+        /// larger count, so with 5 and 3 events ids 1 to 5 are looked at.
         /// </summary>
         private bool compareEvents() {
             int max = eventslocal.Count > eventsserver.Count ? eventslocal.Count : eventsserver.Count;
 
-            for (int i = 1; i < max; i++)
+            for (int i = 1; i <= max; i++)
             {
                 // SingleOrDefault throws if the same Id appears twice in one file.
                 var lcl = eventslocal.SingleOrDefault(x => x.Id == i);

@@ -575,7 +575,7 @@ namespace RENTELIO.Selderex.Client.GameClock.Impl
                 _FixInterval = (int)(1 /settings.DiffPercents);
                 if (_FixInterval < 1)
                 {
-                    _FixAmount = 1 / _FixInterval;
+                    _FixAmount = _FixInterval < 0 ? -1 : 1 / _FixInterval;
                 }
                 if (_FixInterval < 0)
                 {

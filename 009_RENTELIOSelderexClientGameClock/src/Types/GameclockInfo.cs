@@ -197,6 +197,7 @@ namespace RENTELIO.Selderex.Client.GameClock.Types
             RaisePropertyChanged(() => TimeInPeriod); 
             RaisePropertyChanged(() => TimeDisplay);
             RaisePropertyChanged(() => TimeInPeriodDisplay);
+            RaisePropertyChanged(() => TimeLeftInPeriodDisplay);
             RaisePropertyChanged(() => PeriodDisplay);
         }
 

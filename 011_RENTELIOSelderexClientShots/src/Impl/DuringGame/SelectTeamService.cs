@@ -52,7 +52,8 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.DuringGame
         {
             if (IsHomeClient)
             {
-                return HomeTeamSide(periodnumber);
+                if (this.LocalGameFile.Game.Periods.Any(x => x.Number == periodnumber))
+                    return HomeTeamSide(periodnumber);
             }
             else
             {

@@ -194,8 +194,6 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.GameInformation
 
 		private void UpdateGameTime()
 		{
-			this.LocalGameFile.Game.Periods.OrderByDescending(x => x.Number).First();
-
 			if(this.GameClockExists == true)
 			{
 				this.CurrentTimeInPeriod = this.GameTimeService.TimeInPeriod;

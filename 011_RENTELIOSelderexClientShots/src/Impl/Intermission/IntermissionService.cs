@@ -136,7 +136,7 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.Intermission
                     SetCurrentPeriodStatus( GameEnums.PeriodStatus.Ended, true );
                     SetNextPeriod( true );
                     SetCurrentPeriodStatus( GameEnums.PeriodStatus.InProgress, true );
-                } else if (gamePeriod.Status > CurrentPeriod.Status)
+                } else if (gamePeriod.Number == CurrentPeriod.Number && gamePeriod.Status > CurrentPeriod.Status)
                 {
                     SetCurrentPeriodStatus( gamePeriod.Status, true );
                 }

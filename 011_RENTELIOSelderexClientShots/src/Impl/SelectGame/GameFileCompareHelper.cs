@@ -61,13 +61,13 @@ namespace RENTELIO.Selderex.Client.Shots.Impl.SelectGame
 		}
 
 		/// <summary>
-		/// Returns true on a conflict. The loop starts at Id 1 and stops before the larger count,
-		/// so with counts 5 and 3 it checks Ids 1 to 4 only.
+		/// Returns true on a conflict. The loop starts at Id 1 and runs up to the larger count,
+		/// so with counts 5 and 3 it checks Ids 1 to 5.
 		/// </summary>
 		private bool compareEvents()
 		{
 			int count = eventslocal.Count > eventsserver.Count ? eventslocal.Count : eventsserver.Count;
-			for (int i = 1; i < count; i++)
+			for (int i = 1; i <= count; i++)
 			{
 				var local = eventslocal.SingleOrDefault(x => x.Id == i);
 				var server = eventsserver.SingleOrDefault(x => x.Id == i);

@@ -87,18 +87,18 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
 			{
 				this._DiffPlayers.Add(new ChangedPlayer(p.ShotP, ChangeType.Edit, p.GameP.JerseyNumber));
 			}
-			// Players in the game record that this roster lacks are reported as removals.
+			// Players in the game record that this roster lacks are reported as additions.
 			foreach (var nP in gameplrs.Where(x => !shotplrs.Any(sp => sp.Id == x.Id)).ToList())
 			{
-				this._DiffPlayers.Add(new ChangedPlayer(nP, ChangeType.Delete));
+				this._DiffPlayers.Add(new ChangedPlayer(nP, ChangeType.Add));
 			}
 
 			// Players added locally have Id 0, so they are matched to the game record by jersey
-			// number; players with a real Id count as added only when that Id is missing from the
-			// game record.
+			// number and removed once a game player holds their jersey; players with a real Id are
+			// removed when that Id is missing from the game record.
 			foreach (var nP in shotplrs.Where(x => (x.Id == 0 && gameplrs.Any(gp => gp.JerseyNumber == x.JerseyNumber)) || (x.Id != 0 && !gameplrs.Any(gp => gp.Id == x.Id))))
 			{
-				this._DiffPlayers.Add(new ChangedPlayer(nP, ChangeType.Add));
+				this._DiffPlayers.Add(new ChangedPlayer(nP, ChangeType.Delete));
 			}
 			// Ids listed in _PlayerChangesByToi are dropped from the diff so they are not offered
 			// again.

@@ -270,7 +270,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.DuringGame
         public Shift GetShift(int period, bool first = true)
         {
             //WARNING: throws if not found
-            var shifts = LocalGameFile.Game.DisplayListDescending.Where(x => x.EventType == RENTELIO.Base.Enums.GameEnums.EventTypeTOI.Shift);
+            var shifts = LocalGameFile.Game.DisplayListDescending.Where(x => x.EventType == RENTELIO.Base.Enums.GameEnums.EventTypeTOI.Shift && x.PeriodNumber == period);
 
             // The list is in descending order, so its last item is the earliest shift and its
             // first item the latest.

@@ -51,8 +51,9 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.LocalGameFile
             if (ev.ClockUpdate.IsClockInit &&
                 this.periodNumber.HasValue &&
                 this.timeInPeriod.HasValue &&
-                ev.ClockUpdate.CurrentPeriod <= this.periodNumber.Value &&
-                ev.ClockUpdate.TimeInPeriod < this.timeInPeriod.Value)
+                (ev.ClockUpdate.CurrentPeriod < this.periodNumber.Value ||
+                 (ev.ClockUpdate.CurrentPeriod == this.periodNumber.Value &&
+                  ev.ClockUpdate.TimeInPeriod < this.timeInPeriod.Value)))
             {
                 return;
             }    

@@ -66,14 +66,14 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.SelectGame
         private System.Collections.Generic.List<Event> eventslocal;
         private System.Collections.Generic.List<Event> eventsserver;
         /// <summary>
-        /// True means the files conflict. The loop checks ids from 1 up to one below the larger
+        /// True means the files conflict. The loop checks ids from 1 up to and including the larger
         /// count. An id missing from both counts as a conflict, as does an id in both with a
         /// different user or time. An id in only one file is allowed.
         /// </summary>
         private bool compareEvents()
         {
             var maxev = (eventslocal.Count > eventsserver.Count) ? eventslocal.Count : eventsserver.Count;
-            for(int i = 1; i < maxev; i++)
+            for(int i = 1; i <= maxev; i++)
             {
                 // SingleOrDefault throws when an id appears twice in the same file.
                 var el = eventslocal.SingleOrDefault(x => x.Id == i);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Collections.ObjectModel;
 using RENTELIO.Selderex.Gui.AdminTool.DTO;
 using RENTELIO.Selderex.Client.Infrastructure.Base;
@@ -86,7 +87,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
             ConversationDTO dto = sender as ConversationDTO;
             if (e.PropertyName == PropertySupport.ExtractPropertyName(() => dto.HasNewMessages))
             {
-                HasNewMessages = dto.HasNewMessages;
+                HasNewMessages = GameDTOS.Any(x => x.HasNewMessages);
             }
         }
 

@@ -405,7 +405,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
             {
                 _MessageText = value;
                 this.RaisePropertyChanged(() => MessageText);
-                SayCommand.RaiseCanExecuteChanged();
+                SayCommand?.RaiseCanExecuteChanged();
             }
         }
         string _MessageText;

@@ -272,12 +272,11 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
 
         private void performCloseConnection(int? obj)
         {
+            if (obj == null)
+                return;
             ChatTournamentDTO tournament = Tournaments.SingleOrDefault(x => x.GameDTOS.Any(g => g.DTO.Id == obj.Value));   
             Call(() =>
             {
-                if (obj == null)
-                    return null;
-
                 ConversationDTO dto = tournament.GameDTOS.SingleOrDefault(x => x.DTO.Id == obj.Value);
                 if (CurrentConversation == dto)
                 {

@@ -177,6 +177,9 @@ namespace RENTELIO.Selderex.Gui.AdminTool.GameFile.ViewModels
                                                         selectedType.ToString().ToLower()),
                                                        "selderex");
 
+            if (!path.HasValue())
+                return;
+
             // The import runs through Call so that failures reach HandleException. The success
             // callback has nothing to do.
             Call(() =>

@@ -37,6 +37,8 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Main.ViewModels
 
 		private bool _IsVisible = true;
 
+		private bool eventsSubscribed;
+
 		public GameListVM( IUnityContainer c )
 		{
 			this._SearchDataProvider = c.Resolve<ISearchDataProvider>( new ResolverOverride[0] );
@@ -55,7 +57,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Main.ViewModels
 
 		public void OnNavigatedTo( NavigationContext navigationContext )
 		{
-			// Runs on every navigation to this view, so the events are subscribed again and the
+			// Runs on every navigation to this view. The events are subscribed only once and the
 			// commands are replaced each time.
 			PerformInit();
 		}
@@ -182,8 +184,8 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Main.ViewModels
 
 			SendAllComamnd = new DelegateCommand( () =>
 			{
-				// Throws if no search has filled Districts yet.
-				send( Districts.SelectMany( x => x.Tournaments ).ToList() );
+				// Sends an empty list if no search has filled Districts yet.
+				send( ( Districts ?? new List<DistrictDTO>() ).SelectMany( x => x.Tournaments ).ToList() );
 			} );
 
 			SelectNodeCommand = new DelegateCommand<object>( PerformSelect );
@@ -206,6 +208,11 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Main.ViewModels
 
 		private void subscribeEvents()
 		{
+			if( eventsSubscribed )
+			{
+				return;
+			}
+			eventsSubscribed = true;
 			_EventAggregator.GetEvent<SearchEvent>().Subscribe( x => onSearch( x.SearchCriteria ), ThreadOption.UIThread );
 			_EventAggregator.GetEvent<RequestDataEvent>().Subscribe( onDataRequest, ThreadOption.UIThread );
 			_EventAggregator.GetEvent<ViewChangedEvent>().Subscribe( OnViewChanged );
@@ -233,7 +240,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Main.ViewModels
 					// selected, an empty list is sent.
 					if( obj != null && obj.TakeAll )
 					{
-						where2Send = Districts.SelectMany( x => x.Tournaments ).ToList();
+						where2Send = ( Districts ?? new List<DistrictDTO>() ).SelectMany( x => x.Tournaments ).ToList();
 					}
 					else
 					{
@@ -308,15 +315,15 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Main.ViewModels
 				{
 					// A repeated search with criteria equal to the previous one returns null, so
 					// the result handler below leaves the current tree untouched. The criteria are
-					// remembered before the search runs, so if the search fails, the same criteria
-					// are still treated as already searched.
+					// remembered only after the search returns, so a failed search can be repeated.
 					if( lastSearchCriteria != null && sc.AreEqual( lastSearchCriteria ) )
 					{
 						return null;
 					}
-					lastSearchCriteria = sc;
 
-					return _SearchDataProvider.SearchGames( sc );
+					var found = _SearchDataProvider.SearchGames( sc );
+					lastSearchCriteria = sc;
+					return found;
 				}, ( res ) =>
 					{
 						if( res != null )

@@ -46,7 +46,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Main.ViewModels
 
         /// <summary>
         /// Runs on every navigation to this view. Each call creates the search command again and
-        /// adds another ViewChangedEvent subscription.
+        /// replaces the ViewChangedEvent subscription.
         /// </summary>
         private void PerformInit()
         {
@@ -57,6 +57,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Main.ViewModels
             {
                 bind();
             }
+            _EventAggregator.GetEvent<ViewChangedEvent>().Unsubscribe(onViewChanged);
             _EventAggregator.GetEvent<ViewChangedEvent>().Subscribe(onViewChanged);
         }
 
@@ -151,13 +152,17 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Main.ViewModels
         }
 
         /// <summary>
-        /// Validation runs inside Call, so a MessageException skips publishing. SelectedSeason must
-        /// be non-null here, otherwise building the criteria throws.
+        /// Validation runs inside Call, so a MessageException skips publishing. Without a selected
+        /// season nothing is published either.
         /// </summary>
         private void performSearch()
         {
             Call(() => { validateSearch(); return true; }, (bool res) => 
             {
+                if (SelectedSeason == null)
+                {
+                    return;
+                }
 
                 GameSearchCriteria sc = new GameSearchCriteria()
                 {
@@ -202,8 +207,8 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Main.ViewModels
                 }
                 else
                 {
-                    // Districts is null on a preview connection, so this line would throw there.
-                    IsEnabled = Districts.Any();
+                    // Districts is null on a preview connection, so the panel stays disabled there.
+                    IsEnabled = Districts != null && Districts.Any();
                 }
             }
 

@@ -142,10 +142,11 @@ namespace RENTELIO.Selderex.Gui.AdminTool.PDFReports.ViewModels
             set
             {
                 // A null value is ignored, so once set the season can never be cleared; changing
-                // it does not reload tournaments.
+                // it reloads tournaments when a district is chosen.
                 if (_SelectedSeason == value || value == null) return;
                 _SelectedSeason = value;
                 RaisePropertyChanged(() => SelectedSeason);
+                if (_selectedDistrict != null) LoadTournaments(_selectedDistrict);
             }
         }
 

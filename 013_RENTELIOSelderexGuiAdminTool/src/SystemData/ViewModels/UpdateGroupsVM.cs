@@ -239,6 +239,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.SystemData.ViewModels {
 
                 _SelectedSeason = value;
                 RaisePropertyChanged( () => SelectedSeason );
+                bindTournaments();
             }
         }
 

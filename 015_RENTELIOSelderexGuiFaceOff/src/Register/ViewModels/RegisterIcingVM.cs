@@ -137,7 +137,11 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Register.ViewModels
 			else
 			{
 				currperno = _IntermissionService.CurrentPeriod.Number;
-				HandleSelectTeamByType(_PossessionService.GetCurrentTeam());
+				var currentTeam = _PossessionService.GetCurrentTeam();
+				if (currentTeam != null)
+				{
+					HandleSelectTeamByType(currentTeam);
+				}
 			}
 
 			//Commands

@@ -210,8 +210,8 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Registred.ViewModels
         /// </summary>
         private void bind(bool clearlist)
         {
-            // IsBinding stays true until the UI-side callback runs; if the call fails before that,
-            // later EventsListChangedEvent refreshes stay blocked.
+            // IsBinding stays true until the UI-side callback runs; if the background part fails,
+            // the failure callback clears it, so later EventsListChangedEvent refreshes still run.
             IsBinding = true;
 
             if (EventDisplays == null)
@@ -271,6 +271,11 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Registred.ViewModels
                     }
 
                     IsBinding = false;
+                },
+                (ex) =>
+                {
+                    IsBinding = false;
+                    HandleException(ex);
                 }
                 );
         }

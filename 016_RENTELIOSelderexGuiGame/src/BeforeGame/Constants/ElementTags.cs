@@ -20,9 +20,9 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.Constants
         public const string RegularL2 = "L2";
         public const string RegularL3 = "L3";
         /// <summary>
-        /// Holds "L3", the same value as RegularL3.
+        /// Holds "L4".
         /// </summary>
-        public const string RegularL4 = "L3";
+        public const string RegularL4 = "L4";
         public const string Player1 = "P1";
         public const string Player2 = "P2";
         public const string Player3 = "P3";

@@ -819,6 +819,7 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
                 }
                 _TimeKeeper = value;
                 updateOfficialsList(TimeKeeper);
+                RaisePropertyChanged(() => TimeKeeper);
             }
         }
 

@@ -790,8 +790,8 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
                 return;
             }
 
-            // _AllowSave stays false from here until performSave finishes or checkShouldSave
-            // declines, so a second save or navigation request that arrives while validation is
+            // _AllowSave stays false from here until validation fails, performSave finishes or
+            // checkShouldSave declines, so a second save or navigation request that arrives while validation is
             // still running is refused and reported as false instead of saving twice.
             _AllowSave = false;
 
@@ -807,6 +807,12 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
             (result) =>
             {
                 performSave(result, continuationCallback);
+            },
+            (ex) =>
+            {
+                setCallback(continuationCallback, false);
+                HandleException(ex);
+                _AllowSave = true;
             });
         }
 

@@ -677,9 +677,9 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
 
 			Call(() =>
 			{
-				// The player keeps their old LineSort on the move. For slots on lines 1–4 the slot
+				// The player takes the LineSort of the target slot. For slots on lines 1–4 the slot
 				// is chosen by line and position, not by sort.
-				return _TeamService.MovePlayer(focusedDTO.Player, newDTO.Line, newDTO.Position.Value, focusedDTO.LineSort);
+				return _TeamService.MovePlayer(focusedDTO.Player, newDTO.Line, newDTO.Position.Value, newDTO.LineSort);
 			},
 			player =>
 			{
@@ -696,13 +696,13 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
 			Call(() =>
 			{
 				// The four extra slots are tried in order and the first empty one is used. Its
-				// Sort, not its LineSort, is passed to MovePlayer.
+				// LineSort, not its Sort, is passed to MovePlayer.
 				for (int i = 1; i <= 4; i++)
 				{
 					newdto = LineUp.GetByTag(string.Format(extratag + "{0}", i));
 					if (newdto.Player == null)
 					{
-						return _TeamService.MovePlayer(focusedDTO.Player, newdto.Line, pos, newdto.Sort);
+						return _TeamService.MovePlayer(focusedDTO.Player, newdto.Line, pos, newdto.LineSort);
 					}
 				}
 				return null;

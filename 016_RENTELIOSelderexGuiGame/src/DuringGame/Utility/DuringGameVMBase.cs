@@ -294,12 +294,12 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.Utility
         }
 
         /// <summary>
-        /// A null event type publishes nothing. The total time is turned back into the time inside
-        /// the period before it is sent.
+        /// A null event type or period publishes nothing. The total time is turned back into the
+        /// time inside the period before it is sent.
         /// </summary>
         protected void publishTimeSetEvent(EventType? type)
         {
-            if (type == null)
+            if (type == null || CurrentGameEventDTO.Period == null)
                 return;
             var ev = _EventAggregator.GetEvent<GameTimeSetEvent>();
             var arg = new GameTimeSetEvent();
@@ -726,8 +726,9 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.Utility
                 return false;
             if (plrDTO.Player == null && String.IsNullOrEmpty(jerseyno))
                 return false;
-            if (plrDTO.Player != null && !String.IsNullOrEmpty(jerseyno) && plrDTO.Player.JerseyNumber ==
-                Convert.ToInt32(jerseyno))
+            int typedjersey;
+            if (plrDTO.Player != null && int.TryParse(jerseyno, out typedjersey) && plrDTO.Player.JerseyNumber ==
+                typedjersey)
                 return false;
             return true;
         }

@@ -309,19 +309,20 @@ namespace RENTELIO.Selderex.Gui.Game.Intermission.ViewModels
 
         private void subscribe(IntermissionDTO intermissiondto)
         {
-            // If there are no goalkeeper period statistics, no handlers are attached at all,
-            // including those on period statistics and best players. Edits to those then only
-            // count once an object with goalkeeper statistics is bound.
-            if (intermissiondto == null
-                || intermissiondto.GKPeriodStatistics == null)
+            // Goalkeeper handlers are attached only when goalkeeper period statistics exist.
+            // Handlers on period statistics and best players are attached regardless.
+            if (intermissiondto == null)
             {
                 return;
             }
-            IntermissionStatistics.GKPeriodStatistics.ForEach(x =>
-                x.HomeGKStats.ForEach(y => y.PropertyChanged += intermissionstats_PropertyChanged));
+            if (intermissiondto.GKPeriodStatistics != null)
+            {
+                IntermissionStatistics.GKPeriodStatistics.ForEach(x =>
+                    x.HomeGKStats.ForEach(y => y.PropertyChanged += intermissionstats_PropertyChanged));
 
-            IntermissionStatistics.GKPeriodStatistics.ForEach(x =>
-                x.GuestGKStats.ForEach(y => y.PropertyChanged += intermissionstats_PropertyChanged));
+                IntermissionStatistics.GKPeriodStatistics.ForEach(x =>
+                    x.GuestGKStats.ForEach(y => y.PropertyChanged += intermissionstats_PropertyChanged));
+            }
 
             IntermissionStatistics.PeriodStatistics.ForEach(x =>
                 x.PropertyChanged += intermissionstats_PropertyChanged);
@@ -339,17 +340,19 @@ namespace RENTELIO.Selderex.Gui.Game.Intermission.ViewModels
 
         private void unsubscribe(IntermissionDTO intermissiondto)
         {
-            if (intermissiondto == null
-                || intermissiondto.GKPeriodStatistics == null)
+            if (intermissiondto == null)
             {
                 return;
             }
             // Best player handlers attached in subscribe are not detached here.
-            IntermissionStatistics.GKPeriodStatistics.ForEach(x =>
-                x.HomeGKStats.ForEach(y => y.PropertyChanged -= intermissionstats_PropertyChanged));
+            if (intermissiondto.GKPeriodStatistics != null)
+            {
+                IntermissionStatistics.GKPeriodStatistics.ForEach(x =>
+                    x.HomeGKStats.ForEach(y => y.PropertyChanged -= intermissionstats_PropertyChanged));
 
-            IntermissionStatistics.GKPeriodStatistics.ForEach(x =>
-                x.GuestGKStats.ForEach(y => y.PropertyChanged -= intermissionstats_PropertyChanged));
+                IntermissionStatistics.GKPeriodStatistics.ForEach(x =>
+                    x.GuestGKStats.ForEach(y => y.PropertyChanged -= intermissionstats_PropertyChanged));
+            }
 
             IntermissionStatistics.PeriodStatistics.ForEach(x =>
                 x.PropertyChanged -= intermissionstats_PropertyChanged);

@@ -216,9 +216,9 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
         {
             Call(() =>
             {
-                // The period passed is the current period from the service, not
-                // GameClockEvent.PeriodNumber, so both may differ.
-                var timeinperiod = _Converters.MMSSToTimeInPeriod(Time, _IntermissionService.CurrentPeriod.Number);
+                // The period passed is GameClockEvent.PeriodNumber, the period of the
+                // edited event, which may differ from the current period.
+                var timeinperiod = _Converters.MMSSToTimeInPeriod(Time, GameClockEvent.PeriodNumber);
                 // Changes the event in place before saving; if the save fails, the object still
                 // holds the new time.
                 GameClockEvent.TimeInPeriod = timeinperiod;

@@ -326,9 +326,12 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
                 var itm = GameBreaks.Single(x => x.Id == _CurrentItemId);
                 SelectTeam = itm.SelectTeam;
 
-                // This writes the chosen type into the current item, so CurrentItem must be set
-                // before this id is set.
-                _CurrentItem.GameBreakId = _CurrentItemId.Value;
+                // This writes the chosen type into the current item when there is one, so
+                // CurrentItem must be set before this id is set for the type to be kept.
+                if (_CurrentItem != null)
+                {
+                    _CurrentItem.GameBreakId = _CurrentItemId.Value;
+                }
             }
         }
 

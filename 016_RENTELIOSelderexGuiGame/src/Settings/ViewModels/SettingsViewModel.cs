@@ -202,9 +202,9 @@ namespace RENTELIO.Selderex.Gui.Game.Settings.ViewModels
             Call(() =>
             {
                 var oldId = _GameInformationService.SelectedGamePeriodParameterId;
-                // Period rules are only sent when a period was already chosen and the selection
-                // differs.
-                if (oldId != null && oldId != SelectedPeriod.Id)
+                // Period rules are only sent when a period is selected and the selection
+                // differs from the stored one.
+                if (SelectedPeriod != null && oldId != SelectedPeriod.Id)
                     _GameInformationService.UpdatePeriodSettings(SelectedPeriod);
 
                 _SettingsService.Save(SettingsData);

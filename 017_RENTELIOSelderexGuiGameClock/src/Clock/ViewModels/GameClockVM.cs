@@ -64,12 +64,12 @@ namespace RENTELIO.Selderex.Gui.GameClock.Clock.ViewModels
 
             if (!_GameClockService.IsFaceOffClient && !_GameClockService.IsGameClient)
             {
-                this.InitiateReceiver();
-                this.InitiateClockListenerThread();
-
                 // The UI dispatcher is captured here, on the thread that builds the view model, so
                 // the listener thread can post error dialogs back to it.
                 CurrentDispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher;
+
+                this.InitiateReceiver();
+                this.InitiateClockListenerThread();
             }
         }
 
@@ -202,16 +202,17 @@ namespace RENTELIO.Selderex.Gui.GameClock.Clock.ViewModels
         }
 
         /// <summary>
-        /// Changing the period also resets the time in the period to 0.
+        /// Changing the period also resets the time in the period to 0. Once the period is set,
+        /// next period rechecks whether it can run.
         /// </summary>
         private void performPrevPeriodCommand()
         {
-            this.Call(() => { _GameClockService.Set(GameClockInfo.PeriodNo - 1, 0, false); });
+            this.Call(() => { _GameClockService.Set(GameClockInfo.PeriodNo - 1, 0, false); return true; }, res => this.NextPeriodCommand.RaiseCanExecuteChanged());
         }
 
         private void performNextPeriodCommand()
         {
-            this.Call(() => { _GameClockService.Set(GameClockInfo.PeriodNo + 1, 0, false); });
+            this.Call(() => { _GameClockService.Set(GameClockInfo.PeriodNo + 1, 0, false); return true; }, res => this.NextPeriodCommand.RaiseCanExecuteChanged());
         }
 
         /// <summary>

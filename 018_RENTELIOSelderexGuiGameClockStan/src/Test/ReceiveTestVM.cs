@@ -42,7 +42,17 @@ namespace RENTELIO.Selderex.Gui.GameClock.StandAlone.Test
         {
             base.OnNavigatedTo(navigationContext);
             CreateTimer();
+            StartReinitTimer();
             ReconnectBroadcast();
+        }
+
+        /// <summary>
+        /// The view is not kept alive, so the timeout timer started on arrival is stopped here.
+        /// </summary>
+        public override void OnNavigatedFrom(NavigationContext navigationContext)
+        {
+            base.OnNavigatedFrom(navigationContext);
+            StopReinitTimer();
         }
 
         private void ListenToClockUpdates()

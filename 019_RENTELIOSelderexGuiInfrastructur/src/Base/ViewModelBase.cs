@@ -165,7 +165,7 @@ namespace RENTELIO.Selderex.Gui.Infrastructure.Base
         /// Starts signalled. It serves as a gate so the back delegates of all Call overloads on one
         /// instance wait for each other.
         /// </summary>
-        private EventWaitHandle isBusyEvent = new ManualResetEvent(true);
+        private EventWaitHandle isBusyEvent = new AutoResetEvent(true);
 
         /// <summary>
         /// Runs back on a new thread, then runs gui or exp on the calling thread's dispatcher at
@@ -187,8 +187,8 @@ namespace RENTELIO.Selderex.Gui.Infrastructure.Base
                     T result = back();
                     // The gate is reopened and IsBusy cleared before gui is queued, so gui may
                     // start another Call.
-                    isBusyEvent.Set();
                     IsBusy = false;
+                    isBusyEvent.Set();
 
                     uidisp.BeginInvoke(DispatcherPriority.Input, new ThreadStart(() =>
                     {
@@ -208,8 +208,8 @@ namespace RENTELIO.Selderex.Gui.Infrastructure.Base
                 {
                     // The gate must be reopened on failure too, or every later Call on this
                     // instance would wait forever.
-                    isBusyEvent.Set();
                     IsBusy = false;
+                    isBusyEvent.Set();
                     uidisp.BeginInvoke(DispatcherPriority.Input, new ThreadStart(() =>
                     {
                         exp(ex);
@@ -230,8 +230,8 @@ namespace RENTELIO.Selderex.Gui.Infrastructure.Base
                     isBusyEvent.Reset();
                     IsBusy = true;
                     T result = back();
-                    isBusyEvent.Set();
                     IsBusy = false;
+                    isBusyEvent.Set();
 
                     uidisp.BeginInvoke(DispatcherPriority.Input, new ThreadStart(() =>
                     {
@@ -247,8 +247,8 @@ namespace RENTELIO.Selderex.Gui.Infrastructure.Base
                 }
                 catch (Exception ex)
                 {
-                    isBusyEvent.Set();
                     IsBusy = false;
+                    isBusyEvent.Set();
                     uidisp.BeginInvoke(DispatcherPriority.Input, new ThreadStart(() =>
                     {
                         exp(ex);
@@ -278,8 +278,8 @@ namespace RENTELIO.Selderex.Gui.Infrastructure.Base
                     isBusyEvent.Reset();
                     IsBusy = true;
                     T result = back();
-                    isBusyEvent.Set();
                     IsBusy = false;
+                    isBusyEvent.Set();
 
                     uidisp.BeginInvoke(DispatcherPriority.Input, new ThreadStart(() =>
                     {
@@ -295,8 +295,8 @@ namespace RENTELIO.Selderex.Gui.Infrastructure.Base
                 }
                 catch (Exception ex)
                 {
-                    isBusyEvent.Set();
                     IsBusy = false;
+                    isBusyEvent.Set();
                     uidisp.BeginInvoke(DispatcherPriority.Input, new ThreadStart(() =>
                     {
                         // With no exp handler, failures of back go to HandleException.
@@ -321,13 +321,13 @@ namespace RENTELIO.Selderex.Gui.Infrastructure.Base
                     isBusyEvent.Reset();
                     IsBusy = true;
                     back();
-                    isBusyEvent.Set();
                     IsBusy = false;
+                    isBusyEvent.Set();
                 }
                 catch (Exception ex)
                 {
-                    isBusyEvent.Set();
                     IsBusy = false;
+                    isBusyEvent.Set();
                     uidisp.BeginInvoke(DispatcherPriority.Input, new ThreadStart(() =>
                     {
                         HandleException(ex);

@@ -170,12 +170,12 @@ public class GoalPositionsGoalVM : ViewModelBase, INavigationAware, IRegionMembe
     {
         // The goal's horizontal extent depends on the shot angle, so the clickable area moves with
         // it.
-        return GoalSizes.GetGoalX(this._CurrentPosition.ShotAngle, true);
+        return GoalSizes.GetGoalX(this.ShotAngle, true);
     }
 
     private double getGoalEndX()
     {
-        return GoalSizes.GetGoalX(this._CurrentPosition.ShotAngle, false);
+        return GoalSizes.GetGoalX(this.ShotAngle, false);
     }
 
     private double getGoalStartY()
@@ -207,6 +207,8 @@ public class GoalPositionsGoalVM : ViewModelBase, INavigationAware, IRegionMembe
 
     private void performSetGKStyle()
     {
+        if (this._CurrentPosition == null)
+            return;
         this._CurrentPosition.Style = this.GKStyle.NextStyle();
         this.updateGKPos();
         this.fireGKPosEvent();
@@ -216,6 +218,8 @@ public class GoalPositionsGoalVM : ViewModelBase, INavigationAware, IRegionMembe
     {
         if (arg.IsNullOrEmpty())
             throw new ArgumentNullException("arg");
+        if (this._CurrentPosition == null)
+            return;
 
         // "cw" in any letter case turns clockwise; any other non-empty text turns the other way.
         this._CurrentPosition.GKAngle = this.GKAngle.NextAngle(this.IsMirrored, arg.ToLower() == "cw");
@@ -227,7 +231,7 @@ public class GoalPositionsGoalVM : ViewModelBase, INavigationAware, IRegionMembe
     {
         // Arguments are two characters: axis 'Z' or 'X', then '+' or anything else for minus;
         // other lengths and axes do nothing.
-        if (arg.Length != 2)
+        if (arg.Length != 2 || this._CurrentPosition == null)
             return;
         var v = arg[0];
         var d = arg[1];

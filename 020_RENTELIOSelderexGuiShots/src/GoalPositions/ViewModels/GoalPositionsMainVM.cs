@@ -29,6 +29,7 @@ public class GoalPositionsMainVM : DialogVMBase
 
     private ActionGoal _Action;
     private bool _Save;
+    private bool _Mirrored;
 
     public GoalPositionsMainVM(IEventAggregator ea, IRegionManager rm, ISelectTeamService sts, IShotService shs, IGKImageCreator gkc)
     {
@@ -85,6 +86,7 @@ public class GoalPositionsMainVM : DialogVMBase
         }
         // For a mirrored opponent the angle is flipped for display; performSave flips it back
         // before storing.
+        this._Mirrored = action.OpponentPlayer != null && action.OpponentPlayer.Handed.IsMirrored();
         if(action.OpponentPlayer != null && action.OpponentPlayer.Handed.IsMirrored())
             action.GoalKeeperPosition.GKAngle = action.GoalKeeperPosition.GKAngle.Mirror();
         // This overwrites the value set above, so the stored Show flag decides the initial header
@@ -176,10 +178,10 @@ public class GoalPositionsMainVM : DialogVMBase
 
     protected override void performSave()
     {
-        // Reverses the display mirroring done in SetGoal; if the dialog ends up saving more than
-        // once the angle is flipped each time.
-        if (this._Action.OpponentPlayer != null && this._Action.OpponentPlayer.Handed.IsMirrored())
+        // Reverses the display mirroring done in SetGoal once, however often the dialog saves.
+        if (this._Mirrored)
             this._Action.GoalKeeperPosition.GKAngle = this._Action.GoalKeeperPosition.GKAngle.Mirror();
+        this._Mirrored = false;
         if (this._Save)
         {
             this._ShotService.Save(this._Action);
@@ -193,6 +195,11 @@ public class GoalPositionsMainVM : DialogVMBase
         // Only a new action, with Id still 0, is saved automatically on close.
         if (this._Save && this._Action.Id == 0)
             this.performSave();
+        if (this._Mirrored)
+        {
+            this._Action.GoalKeeperPosition.GKAngle = this._Action.GoalKeeperPosition.GKAngle.Mirror();
+            this._Mirrored = false;
+        }
         this.unsubscribe();
     }
 }

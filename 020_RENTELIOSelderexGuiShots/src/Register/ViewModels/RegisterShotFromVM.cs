@@ -214,7 +214,7 @@ namespace RENTELIO.Selderex.Gui.Shots.Register.ViewModels
         }
         private void drawPassLine()
         {
-            if (_CurrentItem == null)
+            if (_CurrentItem == null || _CurrentItem.Position == null)
                 return;
 
             var currShotpos = _CurrentItem.Position.ConvertToDrawingPos(_CurrentRinkWidth, _CurrentRinkHeight);

@@ -211,6 +211,12 @@ namespace RENTELIO.Selderex.Gui.Shots.Register.ViewModels
             // error text and the goalkeeper from the item's current time, just as an edit would.
             ShotInfo_PropertyChanged(CurrentItem, new PropertyChangedEventArgs(PropertySupport.ExtractPropertyName(() => CurrentItem.GameTime)));
 
+            // The types for an already chosen causing situation are loaded the same way.
+            if (UseCausingSituations)
+            {
+                ShotInfo_PropertyChanged(CurrentItem, new PropertyChangedEventArgs(PropertySupport.ExtractPropertyName(() => CurrentItem.CausingSituationId)));
+            }
+
             RaisePropertyChanged(() => IsGoal);
             RaisePropertyChanged(() => UseGoalShotTypes);
             RaisePropertyChanged(() => UseCausingSituations);

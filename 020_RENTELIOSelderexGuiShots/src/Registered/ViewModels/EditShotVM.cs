@@ -246,8 +246,8 @@ namespace RENTELIO.Selderex.Gui.Shots.Registered.ViewModels
                 CausingSituations = _ShotService.CausingSituations;
             }
             
-            CanEditType = CurrentItem.ActionType.Enum != GameEnums.ActionType.GoalkeeperChange &&
-                          CurrentItem.ActionType.Enum != GameEnums.ActionType.TimeOut;
+            CanEditType = !shotHasType || (CurrentItem.ActionType.Enum != GameEnums.ActionType.GoalkeeperChange &&
+                          CurrentItem.ActionType.Enum != GameEnums.ActionType.TimeOut);
 
             if (CurrentItem != null)
             {

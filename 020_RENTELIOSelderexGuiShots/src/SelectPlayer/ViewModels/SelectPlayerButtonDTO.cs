@@ -18,9 +18,10 @@ namespace RENTELIO.Selderex.Gui.Shots.SelectPlayer.ViewModels
 				if (_Player == value) return;
 				_Player = value;
 				RaisePropertyChanged(() => Player);
-				// IsVisible depends on Player, so it is raised with it; ToolTip and Text also
-				// depend on Player but are not raised here.
+				// IsVisible, ToolTip and Text depend on Player, so they are raised with it.
 				RaisePropertyChanged(() => IsVisible);
+				RaisePropertyChanged(() => ToolTip);
+				RaisePropertyChanged(() => Text);
 			}
 		}
 

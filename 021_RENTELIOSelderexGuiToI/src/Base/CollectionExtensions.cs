@@ -6,7 +6,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
     public static class CollectionExtensions
     {
         /// <summary>
-        /// The matching player gains one second, whatever the seconds argument says. A missing
+        /// The matching player gains the given number of seconds. A missing
         /// jersey is ignored, and a duplicate jersey makes SingleOrDefault throw.
         /// </summary>
         public static void IncTime(this OnIceCollection list, int jersey, int seconds)
@@ -14,7 +14,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
             var pp = list.SingleOrDefault(x => x.Player.Jersey == jersey);
             if (pp == null)
                 return;
-            pp.IncTimeOnIce(1);
+            pp.IncTimeOnIce(seconds);
         }
         public static void IncTime(this OnIceCollection list, int seconds)
         {
@@ -39,12 +39,12 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
         }
         public static void IncTime(this LineUpCollection list, int jersey, int seconds)
         {
-            // Only a player who is currently on ice is counted, and that player gains one second
-            // whatever seconds says.
+            // Only a player who is currently on ice is counted, and that player gains the given
+            // number of seconds.
             var pp = list.SingleOrDefault(x => x.Player.JerseyNumber == jersey && x.ToIPlayer != null && x.ToIPlayer.IsOnIce);
             if (pp == null)
                 return;
-            pp.IncTimeOnIce(1);
+            pp.IncTimeOnIce(seconds);
 
         }
         public static void IncTime(this LineUpCollection list, int seconds)

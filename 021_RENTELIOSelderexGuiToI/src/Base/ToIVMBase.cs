@@ -958,6 +958,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Base
         /// <param name="ev"></param>
         protected void SelectSinglePlayerIn(Shift ev)
         {            
+            CurrentShift = ev;
             var p = new Prism.Regions.NavigationParameters();
             p.Add(NavigationParameters.TimeInPeriod, ev.TimeInPeriod.ToString());
             p.Add(NavigationParameters.Period, ev.Period.ToString());

@@ -410,7 +410,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Lines.ViewModels
         private void subscribeCommands()
         {
             ShiftPositionCommand = new DelegateCommand<pe.Position?>(performShiftByPosition);
-            ShiftTypesCommand = new DelegateCommand<pe.Type?>(performShiftByTypes);
+            ShiftTypesCommand = new DelegateCommand<pe.Type?>(performShiftByTypes, CanExecute);
 
             ShowAddPlayerCommand = new DelegateCommand(performShowAddPlayer);
 

@@ -106,6 +106,14 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
 
         private void subscribeCommand()
         {
+            if (KeyboardInputCommand != null)
+            {
+                Commands.KeyboardInputCommand.UnregisterCommand(KeyboardInputCommand);
+            }
+            if (UpdatePopOpenCommand != null)
+            {
+                Commands.ShowPopupCommand.UnregisterCommand(UpdatePopOpenCommand);
+            }
             // Keyboard input is disabled while a popup is open; updatePopupOpen raises
             // CanExecuteChanged to refresh this.
             KeyboardInputCommand = new DelegateCommand<string>(inputStateChange, (x) => !PopupOpen);

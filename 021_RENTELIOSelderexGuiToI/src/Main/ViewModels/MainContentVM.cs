@@ -121,6 +121,7 @@ namespace RENTELIO.Selderex.Gui.ToI.Main.ViewModels
             {
                 _ShowPopup = value;
                 RaisePropertyChanged(() => ShowPopup);
+                ShowPopupCommand?.RaiseCanExecuteChanged();
             }
         }
 

@@ -214,12 +214,18 @@ namespace RENTELIO.Selderex.Gui.ToI.Player.ViewModels
 
     /// <summary>
     /// Skips a jersey that is already on the ice, so one player fills at most one position. Adding
-    /// a position that is already taken throws, if the dictionary keeps Dictionary semantics.
+    /// a position that is already taken keeps its first player, which is highlighted instead.
     /// </summary>
     private void addPlayer(ToIPlayer plr, PlayerEnums.Position pos)
     {
       if (_PlayersOnIce.Any(x => x.Value.Player.JerseyNumber == plr.Player.JerseyNumber))
       {
+        return;
+      }
+      SelectPlayerButtonDTO existing = _PlayersOnIce.FirstOrDefault(x => x.Key == pos).Value;
+      if (existing != null)
+      {
+        existing.Highlight = true;
         return;
       }
       _PlayersOnIce.Add(pos, new SelectPlayerButtonDTO(plr));

@@ -147,6 +147,10 @@ namespace RENTELIO.Selderex.Gui.ToI.Register.ViewModels
 		/// </summary>
 		private void performSelectPlayer(PlayerEnums.Position? obj)
 		{
+			if (SelectedPlayer == null)
+			{
+				return;
+			}
 			Players.SingleOrDefault((KeyValuePair<PlayerEnums.Position, GroupPlayer> x) => x.Key == obj.Value).Value.Jersey = SelectedPlayer.JerseyNumber;
 		}
 

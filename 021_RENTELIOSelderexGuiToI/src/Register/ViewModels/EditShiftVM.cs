@@ -164,13 +164,13 @@ namespace RENTELIO.Selderex.Gui.ToI.Register.ViewModels
         }
 
         /// <summary>
-        /// The list to edit is chosen by jersey number: a number found in PlayersIn means the in
-        /// list is edited, and any other number means the out list is edited.
+        /// The list to edit is chosen by the item itself: an item found in PlayersIn means the in
+        /// list is edited, and any other item means the out list is edited.
         /// </summary>
         private void performNavigateSelectPlayer(ShiftPlayer obj)
         {
             _ReplacePlayer = obj;
-            if (PlayersIn.Any(x => x.JerseyNo == obj.JerseyNo))
+            if (PlayersIn.Contains(obj))
             {
                 SelectingIn = true;
             }

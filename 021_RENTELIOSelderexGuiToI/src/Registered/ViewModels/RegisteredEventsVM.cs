@@ -240,13 +240,21 @@ namespace RENTELIO.Selderex.Gui.ToI.Registered.ViewModels
             // makes the order deterministic when the other keys tie.
             Call(() =>
             {
-                return
-                    (_SettingsService.GetSettings().ShowAllPeriodEvents
-                        ? _EventService.GetDisplayList(null)
-                        : _EventService.GetDisplayList(_IntermissionService.CurrentPeriod.Number))
-                    .OrderBy(x => x.PeriodNumber).ThenBy(x => x.TimeInPeriod).ThenBy(x => x.CreatedAt)
-                    .ThenBy(x => x.EventId)
-                    .ToList();
+                try
+                {
+                    return
+                        (_SettingsService.GetSettings().ShowAllPeriodEvents
+                            ? _EventService.GetDisplayList(null)
+                            : _EventService.GetDisplayList(_IntermissionService.CurrentPeriod.Number))
+                        .OrderBy(x => x.PeriodNumber).ThenBy(x => x.TimeInPeriod).ThenBy(x => x.CreatedAt)
+                        .ThenBy(x => x.EventId)
+                        .ToList();
+                }
+                catch
+                {
+                    IsUpdatingList = false;
+                    throw;
+                }
             }, currentList =>
             {
                 // Ids of the events currently displayed
@@ -263,8 +271,8 @@ namespace RENTELIO.Selderex.Gui.ToI.Registered.ViewModels
                 // reverse of the query order, with the latest added event on top.
                 toBeAdded.ForEach(x => DisplayList.Insert(0, x));
 
-                // Reset only here, after the list has been updated; if the load fails before this
-                // point, the flag stays true and later list-changed events are ignored.
+                // Reset here, after the list has been updated; if the load fails, the flag is
+                // reset when the query throws.
                 IsUpdatingList = false;
             });
         }

@@ -40,8 +40,8 @@ namespace RENTELIO.Selderex.Server.Types.ISA
         {
             ISAGameReferees = data;
             // Builds one type entry per distinct TypeId among the game referees. A null TypeId
-            // still gets an entry, but x.Value then throws. A null list throws as well.
-            SELDEREXRefereeTypes = data.Select(x => x.TypeId).Distinct().Select(x => new SELDEREXRefereeType { Id = x, Name = ((RefereeEnums.Type)x.Value).ToEnumDescription() }).ToList();            
+            // still gets an entry, with no name. A null list throws as well.
+            SELDEREXRefereeTypes = data.Select(x => x.TypeId).Distinct().Select(x => new SELDEREXRefereeType { Id = x, Name = x.HasValue ? ((RefereeEnums.Type)x.Value).ToEnumDescription() : null }).ToList();            
         }
 
 

@@ -255,7 +255,14 @@ namespace RENTELIO.Reports.FaceOff
 			Writer.WriteStartElement("Period");
 			Writer.WriteAttribute("Period", p.Number);
 			Writer.WriteAttribute("Label", p.DisplayName);
-			Writer.WriteAttribute("GamePeriodStatus", Game.StatusDisplay);
+			if (Game != null)
+			{
+				Writer.WriteAttribute("GamePeriodStatus", Game.StatusDisplay);
+			}
+			else
+			{
+				Writer.WriteAttribute("GamePeriodStatus", string.Empty);
+			}
 			Writer.WriteAttribute("TotalFaceoffs", won + lost);
 			Writer.WriteAttribute("FaceoffsWonHome", won);
 			Writer.WriteAttribute("FaceoffsWonGuest", lost);
@@ -697,8 +704,8 @@ namespace RENTELIO.Reports.FaceOff
 				Writer.WriteStartElement("Player");
 				Writer.WriteAttribute("Id", player.Id);
 				Writer.WriteAttribute("JerseyNumber", player.Jerseynumber);
-				Writer.WriteAttribute("LastName", player.Firstname);
-				Writer.WriteAttribute("FirstName", player.Lastname);
+				Writer.WriteAttribute("LastName", player.Lastname);
+				Writer.WriteAttribute("FirstName", player.Firstname);
 				Writer.WriteEndElement();
 			}
 		}

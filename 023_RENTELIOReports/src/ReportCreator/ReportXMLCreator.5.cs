@@ -218,8 +218,8 @@ namespace RENTELIO.Reports.ReportCreator
             else if (ptype == GameEnums.PeriodType.OT)
             {
                 // The start of the game is the earliest period start time. If Periods is null, the
-                // attribute is written empty. If periods exist but none has started, First throws.
-                var start = _Game.Periods?.Where(x => x.Starttime.HasValue).OrderBy(x => x.Starttime).First().Starttime;
+                // attribute is written empty. If periods exist but none has started, it is also empty.
+                var start = _Game.Periods?.Where(x => x.Starttime.HasValue).OrderBy(x => x.Starttime).FirstOrDefault()?.Starttime;
                 // The end of the game is written only when the game status is Ended or later, and
                 // it uses the latest period end time. At that point at least one period must have
                 // an end time, or First throws.

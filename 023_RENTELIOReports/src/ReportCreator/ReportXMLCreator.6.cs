@@ -129,21 +129,11 @@ namespace RENTELIO.Reports.ReportCreator
 		/// </summary>
 		private string getGWSResult(GWSShot gws)
 		{
-			if(gws.Scored)
-			{
-				if (gws.Team.IsHome)
-				{
-					homegoalsgws++;
-				} else
-				{
-					guestgoalsgws++;
-				}
-			}
+			homegoalsgws = _Game.GWS.Shots.Count(x => x.Scored && x.Team.IsHome && x.Sort <= gws.Sort);
+			guestgoalsgws = _Game.GWS.Shots.Count(x => x.Scored && !x.Team.IsHome && x.Sort <= gws.Sort);
 
-			// The running score depends on the order of calls: it counts every scored shot passed
-			// in so far, so the cells must be written in the order the shots should accumulate.
-			// Each call adds the shot to homegoalsgws/guestgoalsgws, so calling twice for one shot
-			// counts it twice.
+			// The running score counts every scored shot whose Sort is not after this shot's Sort,
+			// so it does not depend on the order in which the cells are written.
 			return String.Format("{0}:{1}", homegoalsgws, guestgoalsgws);
 		}
 

@@ -28,7 +28,7 @@ namespace RENTELIO.Reports.ReportCreator
                 xw.WriteAttribute("PenalizedPlayer", (penalty.PenalizedPlayer != null) ? penalty.PenalizedPlayer.Id.ToString() : string.Empty);
                 xw.WriteAttribute("PIM", penalty.MinutesDisplay);
                 var description = (penalty.Min != null && penalty.Min.Minute.IsGM) ? penalty.SeverityDisplay : penalty.OffenceDisplay;
-                xw.WriteAttribute("Description", penalty.SeverityDisplay);
+                xw.WriteAttribute("Description", description);
                 xw.WriteAttribute("Severity", penalty.SeverityDisplay);
                 xw.WriteAttribute("ServedById", (penalty.Min != null) ? ((penalty.Min.ServedBy != null) ? penalty.Min.ServedBy.Id.ToString() : string.Empty) : string.Empty);
                 xw.WriteAttribute("StartTime", penalty.StartTimeDisplay);

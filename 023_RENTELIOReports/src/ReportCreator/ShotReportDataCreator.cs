@@ -66,7 +66,7 @@ namespace RENTELIO.Reports.ReportCreator
 			MemoryStream ms2 = new MemoryStream(ms.ToArray());
 			doc.Load(ms2);
 
-			return ms;
+			return new MemoryStream(ms.ToArray());
 		}
 
         private void writeShotAnalysis()

@@ -64,7 +64,7 @@ namespace RENTELIO.Reports.TimeOnIce
             Writer.WriteEndElement();
 
             Writer.WriteEndDocument();
-            Writer.Close();
+            Writer.Flush();
 
 
             // Parsing the output throws here if the written XML is not well formed, so a bad
@@ -73,6 +73,7 @@ namespace RENTELIO.Reports.TimeOnIce
             var dddd = new MemoryStream(ms.ToArray());
             doc.Load(dddd);
 
+            ms.Position = 0;
             return ms;
         }
         #endregion
@@ -217,8 +218,8 @@ namespace RENTELIO.Reports.TimeOnIce
             Writer.WriteAttribute("PositionSort", p.Position.ToId());
             Writer.WriteAttribute("LineSort", p.Line.ToId());
 
-            // A player without a stat entry passes null, and writePlayerToIStats reads it without
-            // a null check.
+            // A player without a stat entry passes null, and writePlayerToIStats writes empty
+            // period attributes for it.
             writePlayerToIStats(team.Statistics.PlayerStat.SingleOrDefault(x => x.Player.Id == p.Id));
 
             Writer.WriteEndElement();
@@ -239,7 +240,7 @@ namespace RENTELIO.Reports.TimeOnIce
             {
 
                 var periodNo = i + 1;
-                var period = pstat.PeriodStat.SingleOrDefault(x => x.Period == periodNo);
+                var period = pstat?.PeriodStat.SingleOrDefault(x => x.Period == periodNo);
                 var shifts = 0;
                 var toi = 0;
                 if (period != null)

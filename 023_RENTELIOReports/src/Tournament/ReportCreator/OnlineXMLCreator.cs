@@ -69,7 +69,10 @@ namespace RENTELIO.Reports.Tournament.ReportCreator
             xtw.WriteStartElement("GamesOnline");
             // LastUpdated is local server time at the moment the feed is written.
             xtw.WriteAttribute("LastUpdated", DateTime.Now.ToRENTELIOLongDateTimeFormat());
-            xtw.WriteAttribute("GameDate",tournamentsonline.GameDate.ToRENTELIODateFormat());
+            if(tournamentsonline != null)
+            {
+                xtw.WriteAttribute("GameDate",tournamentsonline.GameDate.ToRENTELIODateFormat());
+            }
             if(gamesonline.Games != null)
             {
                 xtw.WriteStartElement("Games");

@@ -689,6 +689,7 @@ public class StatisticsXMLCreator
         public ScheduleAndResults(ReportingType reportingtype, StatisticType statistictype)
         {
             this.ScheduleAndResultsOutputs = new(reportingtype, statistictype);
+            this.CreateScheduleAndResults = true;
         }
     }
 

@@ -167,22 +167,23 @@ namespace RENTELIO.Reports.Tournament.Schedule {
         #region Private methods
 
         /// <summary>
-        /// Single throws unless exactly one collected venue has this id. The venue rows must print
-        /// before any match row, and each id may be collected only once.
+        /// Gives the name of the first collected venue with this id, or an empty string if none
+        /// has it. The venue rows must print before any match row.
         /// </summary>
         private string getVenueName(string venueid) {
-            return TournamentVenues.Single(x => x.Id == venueid).Name;
+            var venue = TournamentVenues.FirstOrDefault(x => x.Id == venueid);
+            return venue == null ? string.Empty : venue.Name;
         }
 
         /// <summary>
-        /// A match without a team id shows "FEL". Any other id must match exactly one collected
-        /// team, or Single throws.
+        /// A match without a team id shows "FEL". Any other id must match a collected team, or
+        /// First throws.
         /// </summary>
         private string getTeamName(string teamid) {
             if (teamid.IsNullOrEmpty()) {
                 return "FEL";
             }
-            return TournamentTeams.Single(x => x.Id == teamid).Name;
+            return TournamentTeams.First(x => x.Id == teamid).Name;
         }
 
         /// <summary>

@@ -148,7 +148,7 @@ namespace RENTELIO.Reports.Tournament.Schedule
         {
             if (!string.IsNullOrEmpty(lblGuest.Text) && !string.IsNullOrEmpty(lblHome.Text))
             {
-                xrGameLabel.Text = String.Format("{0}-{1}", lblGuest.Text, lblHome.Text);
+                xrGameLabel.Text = String.Format("{0}-{1}", lblHome.Text, lblGuest.Text);
                 lblGuest.Text = null;
                 lblHome.Text = null;
             }

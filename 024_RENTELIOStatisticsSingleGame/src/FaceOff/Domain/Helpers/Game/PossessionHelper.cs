@@ -38,8 +38,8 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Domain.Helpers.Game
                 .OrderByDescending(x => x.PeriodNumber)
                 .ThenByDescending(x => x.TimeInPeriod)
                 .ThenByDescending(x => x.CreatedAt)
-                .FirstOrDefault(x => x.PeriodNumber <= periodno && 
-                    !(x.TimeInPeriod > timeinperiod));
+                .FirstOrDefault(x => x.PeriodNumber < periodno || (x.PeriodNumber == periodno && 
+                    !(x.TimeInPeriod > timeinperiod)));
 
             // With no matching zone change this returns the enum's default value, not an error.
             return atzone?.Zone.Enum ?? default(GameEnums.Zone);

@@ -106,8 +106,8 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession
 			if (list == null)
 				return;
 			this[list.PeriodId, possessionTeam, PossessionZoneType.Offensive, PossessionTeamStanding.Tied] = list[oz, GameEnums.TeamStandingType.Tied].ToPTI();
-			this[list.PeriodId, possessionTeam, PossessionZoneType.Offensive, PossessionTeamStanding.Trailing] = list[oz, GameEnums.TeamStandingType.Leading].ToPTI();
-			this[list.PeriodId, possessionTeam, PossessionZoneType.Offensive, PossessionTeamStanding.Leading] = list[oz, GameEnums.TeamStandingType.Trailing].ToPTI();
+			this[list.PeriodId, possessionTeam, PossessionZoneType.Offensive, PossessionTeamStanding.Trailing] = list[oz, GameEnums.TeamStandingType.Trailing].ToPTI();
+			this[list.PeriodId, possessionTeam, PossessionZoneType.Offensive, PossessionTeamStanding.Leading] = list[oz, GameEnums.TeamStandingType.Leading].ToPTI();
 			this[list.PeriodId, possessionTeam, PossessionZoneType.Offensive, PossessionTeamStanding.Total] = list[oz].ToPTI();
 
 			this[list.PeriodId, possessionTeam, PossessionZoneType.Neutral, PossessionTeamStanding.Tied] = list[GameEnums.Zone.Neutral, GameEnums.TeamStandingType.Tied].ToPTI();

@@ -166,7 +166,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
                     // The sequence is marked forward from the second after the entry and stops
                     // when the zone changes or the second reaches PeriodLength. The last second of
                     // the period is therefore never marked by this loop.
-                    while (ss.Zone == ze.Zone.Enum && sec < p.PeriodLength)
+                    while (sec < p.PeriodLength && p.AllSeconds[sec].Zone == ze.Zone.Enum)
                     {
                         ss = p.AllSeconds[sec];
                         ss.ZoneEntrySequence = ss.Zone == ze.Zone.Enum ? 1 : 0;
@@ -193,7 +193,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession.Calculate
                         ss = p.AllSeconds[sec];
                     }
 
-                    while (ss.Zone == fo.Zone.Enum && sec < p.PeriodLength)
+                    while (sec < p.PeriodLength && p.AllSeconds[sec].Zone == fo.Zone.Enum)
                     {
                         ss = p.AllSeconds[sec];
                         ss.IsFaceOffSequence = ss.Zone == fo.Zone.Enum ? 1 : 0;

@@ -228,7 +228,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Game
                 // A missing time is treated as the start of the period.
                 var gk = team.Helper.Goalkeeper.GetGKAt(ssg.PeriodNumber, ssg.TimeInPeriod ?? 0, null);
                 if(gk==null)
-                    result.Valid = ssg.Opposite.GoalKeeperOrNull == null;
+                    result.Valid = ssg.Opposite == null || ssg.Opposite.GoalKeeperOrNull == null;
                 else
                 if (ssg.Opposite != null)
                 {

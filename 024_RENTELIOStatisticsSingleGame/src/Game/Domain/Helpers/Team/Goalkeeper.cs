@@ -111,7 +111,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
             if (Team.Substitutions.Any(x => x.PeriodNumber == period && x.Goalie != null && x.Goalie.Id == gkid))
                 return true;
 
-            if (Team.PenaltyShotAgainst.Any(x => x.PeriodNumber == period && x.Goalkeeper.Id == gkid))
+            if (Team.PenaltyShotAgainst.Any(x => x.PeriodNumber == period && x.Goalkeeper != null && x.Goalkeeper.Id == gkid))
                 return true;
 
             return GetGKSip(gkid, period) > 0;
@@ -348,7 +348,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
             }
 
             // was goalie, but did not substituted
-            if (current != null && current.Id == gkid)
+            if (current != null && current.Id == gkid && lastMinuteTotal < timeend)
                 sip = sip + (timeend - (lastMinuteTotal > timestart ? lastMinuteTotal : timestart));
 
             return sip;

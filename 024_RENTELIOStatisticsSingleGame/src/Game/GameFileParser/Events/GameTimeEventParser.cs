@@ -8,7 +8,7 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Events
     internal class GameTimeEventParser : EventParserBase
     {
         public GameTimeEventParser(XElement element)
-            : base(GameFileEvent.Timeout, element)
+            : base(GameFileEvent.GameTime, element)
         {
             // Delete events carry only the id to remove, so period and time are required only when
             // setting a clock time.

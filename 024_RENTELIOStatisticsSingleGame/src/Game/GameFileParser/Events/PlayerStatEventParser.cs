@@ -57,9 +57,10 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Events
 						PlayerPeriodInfo pperiodinfo = null;
 						if (periodNo != null)
 						{
-							// A new set is created here, which throws away the figures already
-							// kept for other periods.
-							playerinfo.PeriodInfos = new System.Collections.Generic.HashSet<PlayerPeriodInfo>();
+							// In per-period mode the figures already kept for other periods stay;
+							// a new set is created only when none exists or the entry is rebuilt.
+							if (playerinfo.PeriodInfos == null || !game.Setup.IntermissionStatistics.ShotsFOByPeriod)
+								playerinfo.PeriodInfos = new System.Collections.Generic.HashSet<PlayerPeriodInfo>();
 
 							pperiodinfo = new PlayerPeriodInfo(game.Periods.Single(x => x.Number == periodNo.Value));
 							pperiodinfo.SoG = sog ?? 0;

@@ -65,6 +65,8 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser
             // Returning here is final: nothing after the penalty block runs.
             if (accpenas == null) return;
 
+            p.AccumulatedPenalties.Clear();
+
             foreach (var c in accpenas.Elements("Category"))
             {
                 int? categoryid = c.ReadAIntNull("Id");

@@ -7,13 +7,18 @@ using RENTELIO.Statistics.SingleGame.Game.Domain.GamePreview;
 namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Preview
 {
     /// <summary>
-    /// Unlike ComparisonsParser there is no null guard, so a missing element throws when its
-    /// children are read.
+    /// Like ComparisonsParser there is a null guard, so a missing element yields an empty list
+    /// of keys.
     /// </summary>
     class KeysToTheGameParser
     {
         public List<KeyToTheGame> Parse(XElement element)
         {
+            if (element == null)
+            {
+                return new List<KeyToTheGame>();
+            }
+
             // Each child element becomes one key, kept in document order; Sort is only read, not
             // applied.
             return element.Elements().Select(x =>

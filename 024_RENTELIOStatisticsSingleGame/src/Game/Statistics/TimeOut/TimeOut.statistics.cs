@@ -71,12 +71,11 @@ namespace RENTELIO.Statistics.SingleGame.Game.Statistics.TimeOut
             this[TimeoutTimeType.After, GameEnums.TeamStandingType.Tied] = this[TimeoutTimeType.After, GameEnums.TeamStandingType.Tied] + t[TimeoutTimeType.After, GameEnums.TeamStandingType.Tied];
             this[TimeoutTimeType.After, GameEnums.TeamStandingType.Trailing] = this[TimeoutTimeType.After, GameEnums.TeamStandingType.Trailing] + t[TimeoutTimeType.After, GameEnums.TeamStandingType.Trailing];
 
-            // These four values are assigned from the argument rather than added, so after several
-            // Apply calls they reflect only the last one.
-            this[TimeoutTimeType.Before, true] = t[TimeoutTimeType.Before, true];
-            this[TimeoutTimeType.Before, false] = t[TimeoutTimeType.Before, false];
-            this[TimeoutTimeType.After, false] = t[TimeoutTimeType.After, false];
-            this[TimeoutTimeType.After, true] = t[TimeoutTimeType.After, true];
+            // These four goal totals are added to the existing values as well.
+            this[TimeoutTimeType.Before, true] = this[TimeoutTimeType.Before, true] + t[TimeoutTimeType.Before, true];
+            this[TimeoutTimeType.Before, false] = this[TimeoutTimeType.Before, false] + t[TimeoutTimeType.Before, false];
+            this[TimeoutTimeType.After, false] = this[TimeoutTimeType.After, false] + t[TimeoutTimeType.After, false];
+            this[TimeoutTimeType.After, true] = this[TimeoutTimeType.After, true] + t[TimeoutTimeType.After, true];
 
             this.TotalCalled += t.TotalCalled;
             this.Improven += t.Improven;

@@ -247,8 +247,8 @@ namespace RENTELIO.Statistics
             xtw.WriteAttribute("HasCompletePenaltyTime", new bool?(_GameStat.HasCompletePenaltyTime));
             // The summary flag needs non-empty summaries for both teams. One team alone gives "0".
             bool hasSummary =
-                _SummaryGuest.PlayerStats != null && _SummaryGuest.PlayerStats.Any() &&
-                _SummaryHome.PlayerStats != null && _SummaryHome.PlayerStats.Any();
+                _SummaryGuest != null && _SummaryGuest.PlayerStats != null && _SummaryGuest.PlayerStats.Any() &&
+                _SummaryHome != null && _SummaryHome.PlayerStats != null && _SummaryHome.PlayerStats.Any();
             xtw.WriteAttribute("HasPlayerStatisticsSummary", !hasSummary ? "0" : "1");
             xtw.WriteAttribute("GoalsHome", new int?(_GameStat.HomeStat.GoalFor));
             xtw.WriteAttribute("GoalsGuest", new int?(_GameStat.GuestStat.GoalFor));
@@ -423,7 +423,7 @@ namespace RENTELIO.Statistics
                 xtw.WriteAttribute("MIPAvg", (pstat.SIP / pstat.GP).ToRENTELIOGameTimeFormat(true));
             xtw.WriteAttribute("ShiftTotal", new int?(pstat.Shifts));
             if (pstat.Shifts != 0 && pstat.GP != 0)
-                xtw.WriteAttribute("ShiftAvg", (pstat.Shifts / pstat.GP).ToRENTELIOGameTimeFormat(true));
+                xtw.WriteAttribute("ShiftAvg", (pstat.SIP / pstat.Shifts).ToRENTELIOGameTimeFormat(true));
             xtw.WriteEndElement();
         }
 
@@ -665,8 +665,8 @@ namespace RENTELIO.Statistics
                 DisplayEventBase gameEvent = null;
                 DisplayEvent shotEvent = null;
                 RENTELIO.Statistics.SingleGame.FaceOff.Display.DisplayEventBase faceOffEvent = null;
-                // currentperiod tracks the period whose section is open. When it is more than one
-                // above periodNumber, the marker for periodNumber is overdue and gets written
+                // currentperiod tracks the period whose section is open. When an event comes from a
+                // period below periodNumber, the marker for periodNumber is overdue and gets written
                 // before the next event.
                 int currentperiod = periodNumber + 1;
                 foreach (SortableObject sortableObject in sortedEvents)
@@ -678,7 +678,7 @@ namespace RENTELIO.Statistics
                     // whichever cast succeeded. An object that matches none of the casts is
                     // treated as belonging to the open section.
                     int eventPeriod = gameEvent != null ? gameEvent.PeriodNumber : (shotEvent != null ? shotEvent.PeriodNumber : (faceOffEvent != null ? faceOffEvent.PeriodNumber : periodNumber + 1));
-                    if (currentperiod - periodNumber > 1)
+                    while (eventPeriod < periodNumber && periodNumber > 0)
                         writePeriodEvent(xtw, periodNumber--);
                     // An event from periodNumber means the previous (newer) section is finished.
                     // The marker for periodNumber is written now, and counting moves one period
@@ -1327,7 +1327,7 @@ namespace RENTELIO.Statistics
             // written in a second pass, so each team lists all skaters first.
             foreach (RENTELIO.Statistics.SingleGame.Game.Statistics.Player pstat in playerlist.Where(x => x.Player.IsPlayingInGame && !x.HasGKStat))
             {
-                IPlayerStatisticsSummary statisticsSummary = summary.PlayerStats.SingleOrDefault(x => x.SummaryPlayer.Player.Id == pstat.Player.Id);
+                IPlayerStatisticsSummary statisticsSummary = summary != null ? summary.PlayerStats.SingleOrDefault(x => x.SummaryPlayer.Player.Id == pstat.Player.Id) : null;
                 xtw.WriteStartElement("PlayerStatistic");
                 xtw.WriteAttribute("PlayerId", new int?(pstat.Player.Id));
                 xtw.WriteStartElement("SkaterGame");
@@ -1385,7 +1385,7 @@ namespace RENTELIO.Statistics
             {
                 xtw.WriteStartElement("PlayerStatistic");
                 xtw.WriteAttribute("PlayerId", new int?(pstat.Player.Id));
-                IPlayerStatisticsSummary statisticsSummary = summary.PlayerStats.SingleOrDefault(x => x.SummaryPlayer.Player.Id == pstat.Player.Id);
+                IPlayerStatisticsSummary statisticsSummary = summary != null ? summary.PlayerStats.SingleOrDefault(x => x.SummaryPlayer.Player.Id == pstat.Player.Id) : null;
                 xtw.WriteStartElement("GoalieGame");
                 xtw.WriteAttribute("GA", new int?(pstat.GKStat.GoalAgainst));
                 xtw.WriteAttribute("SVS", new int?(pstat.GKStat.SavesUnofficialDisplay));

@@ -43,8 +43,8 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Actions
 
         internal override bool PlayerHasEvent(int playerjersey)
         {
-            // Also matches the opposite action's player, and throws when Opposite is null.
-            return (this.ShooterJersey == playerjersey) || this.Opposite.PlayerJersey == playerjersey;
+            // Only the shooter of this team has the event; the blocker belongs to the opposite action.
+            return (this.ShooterJersey == playerjersey);
         }
     }
 }

@@ -221,8 +221,8 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Domain.Helpers.Team
                 if (!exists)
                 {
                     // actiontype comes from SingleOrDefault, so a type missing from the other
-                    // file's setup throws here when building the message.
-                    list.Add(new ValidEventResult { Valid = false, EventId = ev.EventId, ErrorInfo = string.Format("{0} created at {1} is deleted in {2}client", actiontype.Name, ev.CreatedAt.ToRENTELIOLongTimeFormat(true), clientname) });
+                    // file's setup falls back to the enum name when building the message.
+                    list.Add(new ValidEventResult { Valid = false, EventId = ev.EventId, ErrorInfo = string.Format("{0} created at {1} is deleted in {2}client", actiontype != null ? actiontype.Name : GameEnums.GetForEvent(ev.Type).ToString(), ev.CreatedAt.ToRENTELIOLongTimeFormat(true), clientname) });
                 }
             }
 

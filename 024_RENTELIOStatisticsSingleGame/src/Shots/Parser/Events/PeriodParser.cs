@@ -32,24 +32,19 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Parser.Events
             if (number <= 0)
                 throw new ValidationException("Wrong Number for Period");
 
-            var newperiod = game.Periods.SingleOrDefault(x => x.Number == number);
-            if (newperiod == null)
-            {
-                newperiod = new Period(game,number);
-                game.Periods.Add(newperiod);
-            }
+            var existingperiod = game.Periods.SingleOrDefault(x => x.Number == number);
+            var newperiod = new Period(game,number);
 
-            // The period is parsed before the checks below, so a period that fails them has
-            // already been added or changed in the game.
+            // The period is parsed into a separate instance and checked before the game is
+            // changed.
             newperiod.Parse(periodelement);
 
             if(newperiod.HomeSide == newperiod.GuestSide && newperiod.Type != GameEnums.PeriodType.GWS )
                 throw new ValidationException("Same side for both teams are only allowed in GWS");
 
-            if (newperiod.HasActions)
+            if (existingperiod != null && existingperiod.HasActions)
             {
-                // The lookup may return this same period instance, which has already been
-                // re-parsed.
+                // The lookup returns the stored period, which has not been changed yet.
                 var oldperiod = game.Helper.Period.GetPeriodOrNull(number);
                 if (oldperiod != null)
                 {
@@ -58,6 +53,11 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Parser.Events
                         throw new ValidationException("Cant change sides when actions exists in period");
                 }
             }
+
+            if (existingperiod == null)
+                game.Periods.Add(newperiod);
+            else
+                existingperiod.Parse(periodelement);
         }
     }
 }

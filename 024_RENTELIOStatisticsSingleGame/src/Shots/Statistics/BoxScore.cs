@@ -72,7 +72,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
                         // A player with no chance in a period has no entry there and is skipped.
                         var plrScoring = teamPeriod.PlayerChances.SingleOrDefault(x => x.Player.Id == player.Player.Id);
                         if (plrScoring != null)
-                            player.ScoringChance.SetData(plrScoring);
+                            plrPeriod.ScoringChance.SetData(plrScoring);
                     }
                 }
             }

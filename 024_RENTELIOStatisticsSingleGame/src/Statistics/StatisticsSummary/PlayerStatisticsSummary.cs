@@ -94,10 +94,10 @@ namespace RENTELIO.Statistics.SingleGame.Statistics.StatisticsSummary
             SummaryPlayer.IncSHAssist(stat.SHAssist);
             SummaryPlayer.IncHitsFor(stat.HitsFor);
             SummaryPlayer.IncHitsAgainst(stat.HitsAgainst);
-            // Null on either side first gives null, and that is then stored as 0, so one game
-            // without time in play resets the total to zero.
-            SummaryPlayer.SetSIPToI(((stat.SIP.HasValue) && (SummaryPlayer.SIP.HasValue) ? SummaryPlayer.SIP + stat.SIP : null) ?? 0);
-            SummaryPlayer.SetShifts(((stat.Shifts.HasValue) && (SummaryPlayer.Shifts.HasValue) ? SummaryPlayer.Shifts + stat.Shifts : null) ?? 0);
+            // A missing time in play or shift count counts as zero on either side, so the
+            // earlier totals are kept.
+            SummaryPlayer.SetSIPToI((stat.SIP ?? 0) + (SummaryPlayer.SIP ?? 0));
+            SummaryPlayer.SetShifts((stat.Shifts ?? 0) + (SummaryPlayer.Shifts ?? 0));
 
             if (stat.HasGKStat)
             {

@@ -46,15 +46,15 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Helpers.Team
 
         public OutOfGame GetNextOutOfGameAfter(int jerseyNo, int periodNo, int timeInPeriod, GameEnums.OutOfGameType? type)
         {
-            // TimeInPeriod is compared against entries of later periods too, so an entry early in
-            // a later period is skipped when its time is not above timeInPeriod.
-            var result = Team.OutOfGames.Where(x => x.PeriodNumber >= periodNo && x.Jersey == jerseyNo);
+            // TimeInPeriod only cuts entries of the given period; entries of later periods pass
+            // whatever their time.
+            var result = Team.OutOfGames.Where(x => x.Jersey == jerseyNo && (x.PeriodNumber > periodNo || x.PeriodNumber == periodNo && x.TimeInPeriod > timeInPeriod));
             if (type != null)
             {
                 result = result.Where(x => x.TypeId == type.Value.ToId());
             }
-            // FirstOrDefault takes source order, not the earliest by period and time.
-            return result.FirstOrDefault(x => x.TimeInPeriod > timeInPeriod);
+            // Takes the earliest entry by period and time.
+            return result.OrderBy(x => x.PeriodNumber).ThenBy(x => x.TimeInPeriod).FirstOrDefault();
         }
 
         /// <summary>

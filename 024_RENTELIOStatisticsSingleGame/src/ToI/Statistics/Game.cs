@@ -96,11 +96,11 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Statistics {
             }
 
             // A player still on ice at the end is credited up to the last game clock, but only if
-            // that clock is later than the entry. In at 300 with the clock at 340 adds one shift
+            // that clock is in the same period and later than the entry. In at 300 with the clock at 340 adds one shift
             // of 40.
             if (start != null && end == null) {
                 var gameClock = Player.Team.Game.LastGameClock;
-                if (gameClock != null && (gameClock.PeriodNumber >= start.PeriodNumber) && (gameClock.TimeInPeriod > start.TimeInPeriod)) {
+                if (gameClock != null && (gameClock.PeriodNumber == start.PeriodNumber) && (gameClock.TimeInPeriod > start.TimeInPeriod)) {
                     shiftTime += gameClock.TimeInPeriod - start.TimeInPeriod;
                     shiftCount += 1;
                 }

@@ -136,9 +136,14 @@ namespace RENTELIO.Statistics.SingleGame.ToI.Statistics
                 });
             }
             PoISecond v = GetOrCreatePoISec(pswitch);
-            // This reuses the previous second's list, so the position changes below also show in
-            // that earlier second.
-            v.PlayersOnIce = this._LastPoISec.PlayersOnIce;
+            // This copies the previous second's players, so the position changes below do not
+            // show in earlier seconds.
+            v.PlayersOnIce = this._LastPoISec.PlayersOnIce.Select(x => new PlayerOnIce()
+            {
+                JerseyNo = x.JerseyNo,
+                CurrentPosition = x.CurrentPosition,
+                PlayerOrNull = x.PlayerOrNull
+            }).ToList();
             PlayerOnIce v2 = v.PlayersOnIce.FirstOrDefault(x => x.CurrentPosition == pswitch.Position1);
             PlayerOnIce v3 = v.PlayersOnIce.FirstOrDefault(x => x.CurrentPosition == pswitch.Position2);
             if (v2 != null)

@@ -67,9 +67,9 @@ namespace RENTELIO.Types.Infrastructure.Messages
 
         public Message(string label, params object[] data) : this(label)
         {
-            foreach (var t in data)
+            foreach (var t in data ?? new object[] { null })
             {
-                Parameters.Add(t.ToString());
+                Parameters.Add(t == null ? null : t.ToString());
             }
         }
 

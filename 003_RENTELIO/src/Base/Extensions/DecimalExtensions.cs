@@ -28,10 +28,10 @@ namespace RENTELIO.Base.Extensions
             }
 
             decimal x = 0;
-            // Dots become commas, so parsing only works where the current culture uses a comma
-            // decimal separator; no sign or thousands separator is allowed.
-            decimalString = decimalString.Replace('.', ',');
-            var culture = CultureInfo.CurrentCulture;
+            // Commas become dots and the invariant culture parses, so a comma or a dot is the
+            // decimal separator on any machine; no sign or thousands separator is allowed.
+            decimalString = decimalString.Replace(',', '.');
+            var culture = CultureInfo.InvariantCulture;
 
             if (!decimal.TryParse(decimalString, NumberStyles.AllowDecimalPoint, culture, out x))
             {

@@ -162,7 +162,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.SelectGame
 			var tournaments = result.Tournaments.Where(x => groups.Any(y => y.TournamentId == x.Id));
 			// Local tournaments link to districts by name, not by id, so two districts with the
 			// same name would both match.
-			var districts = result.Districts.Where(x => tournaments.Any(y => y.DistrictName.Equals(x.Name)));
+			var districts = result.Districts.Where(x => tournaments.Any(y => string.Equals(y.DistrictName, x.Name)));
 
 			var store = new SearchResultStore
 			{
@@ -186,7 +186,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.SelectGame
 			// Only venues that host at least one listed game are offered, unlike a search which
 			// keeps all venues.
 			var venues = result.Venues.Where(x => games.Any(y => y.VenueId == x.Id)).ToList();
-			var districts = result.Districts.Where(x => tournaments.Any(z => z.DistrictName.Equals(x.Name))).ToList();
+			var districts = result.Districts.Where(x => tournaments.Any(z => string.Equals(z.DistrictName, x.Name))).ToList();
 
 			var res = new SearchResultStore
 			{
@@ -211,7 +211,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.SelectGame
 			{
 				// Local data matches districts by name, server data by id; fromlocal must agree
 				// with where the store came from.
-				foreach (var tournament in result.Tournaments.Where(x => fromlocal ? x.DistrictName.Equals(district.Name) : x.DistrictId == district.Id))
+				foreach (var tournament in result.Tournaments.Where(x => fromlocal ? string.Equals(x.DistrictName, district.Name) : x.DistrictId == district.Id))
 				{
 					foreach (var group in result.Groups.Where(x => x.TournamentId == tournament.Id).OrderBy(x => x.Id))
 					{

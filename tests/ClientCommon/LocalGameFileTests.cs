@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml.Linq;
 using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Selderex.Client.Common.Contracts.LocalGameFile;
+using RENTELIO.Selderex.Client.Common.Impl.SelectGame;
 using RENTELIO.Types.Enums;
 using RENTELIO.Types.Extensions;
 using RENTELIO.Types.Infrastructure.Messages;
@@ -28,16 +29,16 @@ namespace Selderex.Tests.ClientCommon
             login.LoginUser(login.GetAllCachedUsers().Single(), "secret", new Version(1, 0), ConnectionEnums.ConnectionType.Local);
         }
 
-        /// <summary>A game file as the server hands it out, before any event.</summary>
-        static byte[] NewGameFile(int gameid, int gamenumber, bool withlog = true)
+        /// <summary>A game file as the server hands it out, before any event; the group's id is the tournament's plus one.</summary>
+        static byte[] NewGameFile(int gameid, int gamenumber, bool withlog = true, string district = "North", int tournament = 4)
         {
             var doc = new XDocument(new XElement("GameData", new XAttribute("ClientType", 1),
                 new XElement("GameInformation", new XAttribute("Id", gameid), new XAttribute("GameNumber", gamenumber),
                     new XAttribute("GameDate", "2024-03-02"), new XAttribute("GameTime", "18:30:00"),
                     new XElement("Season", new XAttribute("Id", Season), new XAttribute("Name", "2024/25")),
                     new XElement("Venue", new XAttribute("Id", 3), new XAttribute("Name", "Arena")),
-                    new XElement("Tournament", new XAttribute("Id", 4), new XAttribute("Name", "League"), new XAttribute("District", "North")),
-                    new XElement("Group", new XAttribute("Id", 5), new XAttribute("Name", "A")),
+                    new XElement("Tournament", new XAttribute("Id", tournament), new XAttribute("Name", "League"), district == null ? null : new XAttribute("District", district)),
+                    new XElement("Group", new XAttribute("Id", tournament + 1), new XAttribute("Name", "A")),
                     new XElement("Teams",
                         new XElement("Team", new XAttribute("Type", "Home"), new XAttribute("Name", "Home Club"), new XAttribute("Shortname", "HOM")),
                         new XElement("Team", new XAttribute("Type", "Guest"), new XAttribute("Name", "Guest Club"), new XAttribute("Shortname", "GUE")))),
@@ -89,6 +90,29 @@ namespace Selderex.Tests.ClientCommon
             Assert.Equal(555, found.Id);
             Assert.Equal(new DateTime(2024, 3, 2, 18, 30, 0), found.GameDateTime);
             Assert.Equal("Home Club", found.HomeTeamName);
+        }
+
+        [Fact]
+        public void AllGamesOfATournamentWithoutADistrictAreListed()
+        {
+            var files = Container.Resolve<ILocalGameFileService>();
+            files.Save(new GameIdentification(555, Season, 42), NewGameFile(555, 42, district: null));
+            files.Save(new GameIdentification(556, Season, 43), NewGameFile(556, 43, district: null));
+
+            var district = Container.Resolve<SearchHelper>().GetAllLocalGames(Season, null).Single();
+            Assert.Equal(new[] { 42, 43 }, district.Tournaments.Single().Games.Select(x => x.GameNumber));
+        }
+
+        [Fact]
+        public void ALocalSearchListsEachGameUnderItsOwnDistrictOnly()
+        {
+            var files = Container.Resolve<ILocalGameFileService>();
+            files.Save(new GameIdentification(555, Season, 42), NewGameFile(555, 42, district: "North", tournament: 4));
+            files.Save(new GameIdentification(556, Season, 43), NewGameFile(556, 43, district: "South", tournament: 6));
+
+            var found = Container.Resolve<SearchHelper>().GetGames(new SearchCriteria { SeasonId = Season, Date = new DateTime(2024, 3, 2) }, null);
+            Assert.Equal(new[] { ("North", 42), ("South", 43) },
+                found.SelectMany(d => d.Tournaments.SelectMany(t => t.Games.Select(g => (d.Name, g.GameNumber)))).OrderBy(x => x.Name));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Prism.Events;
@@ -92,6 +93,19 @@ namespace Selderex.Tests.ClientCommon
             Assert.Equal(2024, anna.LastSeasonId);
             var context = restarted.Resolve<ILoginService>().LoginUser(anna, "secret", ClientVersion, ConnectionEnums.ConnectionType.Local);
             Assert.Equal(7, context.User.Id);
+        }
+
+        [Fact]
+        public void AUsersFileAnotherProgramHoldsIsNotOverwrittenByTheNextSave()
+        {
+            WriteUsersFile();
+            using (new FileStream(Config.UsersFileName, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+                Assert.Throws<IOException>(() => Container.Resolve<ILoginService>().GetAllCachedUsers());
+            }
+            Container.Resolve<ICachedUserStore>().Add(new SELDEREXUser { Id = 9, Username = "carl", DisplayName = "Carl C" });
+
+            Assert.Equal(new[] { "anna", "carl" }, NewProgram().Resolve<ILoginService>().GetAllCachedUsers().Select(x => x.Username).OrderBy(x => x));
         }
     }
 }

@@ -405,7 +405,7 @@ namespace RENTELIO.Selderex.Client.ToI.Impl.Intermission
                         SetNextPeriod();
                         this.SetCurrentPeriodStatus(GameEnums.PeriodStatus.InProgress);
                     }
-                    else if (gamePeriod.Status > CurrentPeriod.Status)
+                    else if (gamePeriod.Number == CurrentPeriod.Number && gamePeriod.Status > CurrentPeriod.Status)
                     {
                         SetCurrentPeriodStatus(gamePeriod.Status);
                     }

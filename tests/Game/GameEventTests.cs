@@ -111,5 +111,33 @@ namespace Selderex.Tests.Game
             clock.Publish(new GameTimeChangedEvent { PeriodNumber = 1, TimeInPeriod = 530 });
             Assert.Equal(520, Saved.GuestTeam.Helper.Penalty.GetAllPenalties().Single().Minutes.Single().Endtime);
         }
+
+        /// <summary>
+        /// As GKSubstitutionVM saves an edit that keeps the time: the substitution already at that
+        /// time (the edited one itself) is replaced, not lost.
+        /// </summary>
+        [Fact]
+        public void AKeeperChangeEditedAtItsOwnTimeIsKept()
+        {
+            Events.Save(new GKSubst { PeriodNumber = 1, TimeInPeriod = 600, Team = Home });
+            Events.Save(new GKSubst { PeriodNumber = 1, TimeInPeriod = 700, Team = Home, GKInId = 11 });
+            int id = (int)SavedEvents("GKSubst").Last().Attribute("Id");
+
+            Events.Save(Events.Get(id));
+
+            Assert.Equal(11, Saved.HomeTeam.Helper.Goalkeeper.GetSubstitutionOnTime(1, 700)?.Goalie.Id);
+        }
+
+        [Fact]
+        public void AGameTimeInAnEarlierPeriodIsRefused()
+        {
+            Periods.SetCurrentPeriodStatus(GameEnums.PeriodStatus.Ended);
+            Periods.SetNextPeriod();
+            Events.Save(TimeoutOf(Home, 2, 100));
+
+            var ex = Assert.Throws<MessageException>(() => Events.Save(new GameTime { PeriodNumber = 1, TimeInPeriod = 500 }));
+
+            Assert.Equal("Please enter a game time later than the current time", ex.Messages.Single().Label);
+        }
     }
 }

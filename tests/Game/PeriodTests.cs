@@ -1,5 +1,9 @@
+using System.Linq;
 using RENTELIO.Base.Enums;
+using RENTELIO.Selderex.Client.Common.CommonTypes;
+using RENTELIO.Selderex.Client.Common.Contracts;
 using RENTELIO.Types.Infrastructure.Messages;
+using Unity;
 using Xunit;
 
 namespace Selderex.Tests.Game
@@ -46,6 +50,22 @@ namespace Selderex.Tests.Game
 
             Assert.Equal("No more periods allowed", ex.Messages[0].Label);
             Assert.Equal(3, Saved.Periods.Count);
+        }
+
+        /// <summary>
+        /// As SettingsViewModel saves a period setup that adds one overtime of five minutes while
+        /// a regular period is played: that period keeps its own length.
+        /// </summary>
+        [Fact]
+        public void AddingAnOvertimeLeavesTheRegularPeriodsLength()
+        {
+            Container.Resolve<IGameInformationService>().UpdatePeriodSettings(new GamePeriodParameter
+            {
+                RegularPeriods = 3, RegularPeriodLength = 1200, OvertimeTypeId = 2, OvertimeName = "OT", OvertimeCount = 1, OvertimeLength = 300, OvertimeSkaterCount = 4
+            });
+
+            Assert.Equal(1200, Saved.Periods.Single(x => x.Number == 1).ActualLength);
+            Assert.Equal(300, Saved.Setup.Periods.OT.Length);
         }
     }
 }

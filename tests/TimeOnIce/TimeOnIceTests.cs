@@ -186,5 +186,18 @@ namespace Selderex.Tests.TimeOnIce
             Assert.Empty(Home.Helper.PoI.GetOnIcePoI(1, 1200).Where(x => x.IsOnIce));
             Assert.Equal(1, announced);
         }
+
+        /// <summary>
+        /// PlayersOnIceVM fills the opening shift of the current period from GetShift(period) and
+        /// builds a new one when there is none, so a period without shifts must give none.
+        /// </summary>
+        [Fact]
+        public void TheOpeningShiftOfAPeriodIsOnlyThatPeriods()
+        {
+            Shifts.Save(Shift(0, true, 1, 10));
+
+            Assert.Equal(1, Shifts.GetShift(1).Period);
+            Assert.Null(Shifts.GetShift(2));
+        }
     }
 }

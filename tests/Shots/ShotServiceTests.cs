@@ -122,5 +122,12 @@ namespace Selderex.Tests.Shots
             Assert.Equal(2, periods.CurrentPeriod.Number);
             Assert.Equal(2, Saved.Periods.Count);
         }
+
+        /// <summary>As SelectSideVM asks on the home client for a period not yet in its file.</summary>
+        [Fact]
+        public void TheHomeSideOfAPeriodNotYetInTheFileIsUnknown()
+        {
+            Assert.Null(Container.Resolve<ISelectTeamService>().HomeClientHomeTeamSide(2));
+        }
     }
 }

@@ -40,6 +40,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
             set;
         }
         private bool IsInitiated = false;
+        private SubscriptionToken _SettingsChangedToken;
         private const int CONNECTION_CONT_WARNING = 8;
         #endregion
         #region constructor
@@ -69,7 +70,10 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
             #endregion    
             #region Subscribe events
 
-            EventSubscriptionsService.Subscribe<SettingsChangedEvent>(onSettingsChanged);
+            // The view is kept alive and navigated to again, so the earlier subscription is replaced.
+            if (_SettingsChangedToken != null)
+                EventSubscriptionsService.Unsubscribe<SettingsChangedEvent>(_SettingsChangedToken);
+            _SettingsChangedToken = EventSubscriptionsService.Subscribe<SettingsChangedEvent>(onSettingsChanged);
             #endregion
             #region push current game
             updateDisplayListView();

@@ -132,7 +132,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.PDFReports.ViewModels
         #region Initialization
 
         /// <summary>
-        /// Runs on every OnNavigatedTo, so each navigation recreates the commands and adds another
+        /// Runs on every OnNavigatedTo, so each navigation recreates the commands and replaces the
         /// SearchEntityEvent subscription.
         /// </summary>
         private void Init()
@@ -154,6 +154,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.PDFReports.ViewModels
 
         private void SubscribeEvents()
         {
+            _eventAggregator.GetEvent<SearchEntityEvent>().Unsubscribe(PerformGetEntity);
             _eventAggregator.GetEvent<SearchEntityEvent>().Subscribe(PerformGetEntity, ThreadOption.PublisherThread);
         }
 

@@ -66,7 +66,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Other.ViewModels
         }
 
         /// <summary>
-        /// Called on every navigation to this screen, so each visit adds another SearchEntityEvent
+        /// Called on every navigation to this screen, so each visit replaces the SearchEntityEvent
         /// subscription.
         /// </summary>
         private void Bind()
@@ -128,6 +128,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Other.ViewModels
 
         private void SubscribeEvents()
         {
+            _eventAggregator.GetEvent<SearchEntityEvent>().Unsubscribe(PerformGetEntity);
             _eventAggregator.GetEvent<SearchEntityEvent>().Subscribe(PerformGetEntity, ThreadOption.PublisherThread);
         }
 

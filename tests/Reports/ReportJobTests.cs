@@ -44,7 +44,7 @@ namespace Selderex.Tests.Reports
             XElement goal = data.Descendants("Goal").Single();
             Assert.Equal(("102", "201", "EQ"), (Attr(goal, "Scorer"), Attr(goal, "OpponentGoalie"), Attr(goal, "GameSituation")));
             XElement penalty = data.Descendants("Penalty").Single();
-            Assert.Equal(("202", "2", "Hooking"), (Attr(penalty, "PenalizedPlayer"), Attr(penalty, "PIM"), Attr(penalty, "Description")));
+            Assert.Equal(("202", "2", "HOOK"), (Attr(penalty, "PenalizedPlayer"), Attr(penalty, "PIM"), Attr(penalty, "Description")));
             Assert.Equal("HOOK", Attr(data.Descendants("Penaltycode").Single(), "Abbreviation"));
             XElement firstPeriod = data.Descendants("SummaryRow").First();
             Assert.Equal(("1-0", "0-2"), (Attr(firstPeriod, "GAB"), Attr(firstPeriod, "PIMAB")));

@@ -110,7 +110,7 @@ namespace RENTELIO.Reports.Tournament.Schedule
             {
                 return "null";
             }
-            return  TournamentVenues.Single(x => x.Id == venueid).Name;
+            return  TournamentVenues.First(x => x.Id == venueid).Name;
         }
         private string getTeamName(string teamid)
         {
@@ -118,7 +118,7 @@ namespace RENTELIO.Reports.Tournament.Schedule
             {
                 return "null";
             }
-            return TournamentTeams.Single(x => x.Id == teamid).Name;
+            return TournamentTeams.First(x => x.Id == teamid).Name;
         }
 
         public class Venue

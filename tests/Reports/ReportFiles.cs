@@ -1,5 +1,6 @@
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
@@ -61,8 +62,8 @@ namespace Selderex.Tests.Reports
   <PlayerInGame PlayerId=""{skater}"" Line=""One"" Position=""CE"" Starts=""1"" />
 </PlayersInGame></TeamRoster></GameEvent>";
 
-        private static string GamePeriod(string status, string times) =>
-            $@"<GameEvent Type=""Period"" {At}><Period Number=""1"" Status=""{status}"" PeriodType=""Regular"" ActualPeriodLength=""1200"" {times} /></GameEvent>";
+        private static string GamePeriod(string status, string times, int number = 1, string type = "Regular") =>
+            $@"<GameEvent Type=""Period"" {At}><Period Number=""{number}"" Status=""{status}"" PeriodType=""{type}"" ActualPeriodLength=""1200"" {times} /></GameEvent>";
 
         /// <summary>
         /// Period 1 of a shot, time-on-ice or face-off file: home plays left.
@@ -83,14 +84,31 @@ namespace Selderex.Tests.Reports
             return sb.ToString();
         }
 
-        public static GameFile Game() => new GameFile(File(null, Numbered(
+        public static GameFile Game(params string[] more) => new GameFile(File(null, Numbered(new[] {
             Roster(11, 101, 102),
             Roster(22, 201, 202),
             $@"<GameEvent Type=""GameStatus"" {At}><GameStatus Status=""InProgress"" /></GameEvent>",
             GamePeriod("InProgress", @"StartTime=""19:00:00"""),
             $@"<GameEvent Type=""Goal"" TeamId=""11"" Period=""1"" Time=""300"" {At}><Goal GameSituation=""EQ"" Scorer=""102"" OpponentGoalie=""201""><Positive P1=""102"" /><Negative P1=""202"" /></Goal></GameEvent>",
             $@"<GameEvent Type=""Penalty"" TeamId=""22"" Period=""1"" Time=""600"" {At}><Penalty PlayerId=""202""><Offence OffenceId=""10"" TypeId=""1""><Minutes Sort=""1"" MinutesId=""1"" /></Offence></Penalty></GameEvent>",
-            GamePeriod("Ended", @"StartTime=""19:00:00"" EndTime=""19:25:00"""))));
+            GamePeriod("Ended", @"StartTime=""19:00:00"" EndTime=""19:25:00""") }.Concat(more).ToArray())));
+
+        /// <summary>
+        /// The game above, tied 1-1 by a guest goal in period 2, periods 2 and 3 played, with a
+        /// shootout in period 4: shots taken by home #17 and guest #9 in turn, home first, each
+        /// scored or not.
+        /// </summary>
+        public static GameFile Shootout(params bool[] scored) => Game(new[] {
+            GamePeriod("InProgress", @"StartTime=""19:30:00""", 2),
+            $@"<GameEvent Type=""Goal"" TeamId=""22"" Period=""2"" Time=""300"" {At}><Goal GameSituation=""EQ"" Scorer=""202"" OpponentGoalie=""101""><Positive P1=""202"" /><Negative P1=""102"" /></Goal></GameEvent>",
+            GamePeriod("Ended", @"StartTime=""19:30:00"" EndTime=""19:55:00""", 2),
+            GamePeriod("Ended", @"StartTime=""20:00:00"" EndTime=""20:25:00""", 3),
+            GamePeriod("InProgress", @"StartTime=""20:30:00""", 4, "GWS") }
+            .Concat(scored.Select((s, i) => i % 2 == 0 ? GWSShot(i + 1, 11, 102, 201, s) : GWSShot(i + 1, 22, 202, 101, s)))
+            .ToArray());
+
+        private static string GWSShot(int sort, int team, int shooter, int goalie, bool scored) =>
+            $@"<GameEvent Type=""GWS"" {At}><GWS Sort=""{sort}"" TeamId=""{team}"" ShooterId=""{shooter}"" GKId=""{goalie}""{(scored ? @" Scored=""1""" : "")} /></GameEvent>";
 
         public static ShotFile Shots(bool home) => new ShotFile(File(home ? 2 : 3, Numbered(home
             ? new[] { SidePeriod, @"<GameEvent Type=""Action"" TeamId=""11"" Period=""1"" Time=""100""><Action Code=""SSG"" PlayerJersey=""17"" OpponentJersey=""30"" CreatedAt=""100"" Time=""100""><Position X=""10"" Y=""20"" /></Action></GameEvent>" }

@@ -51,6 +51,19 @@ namespace Selderex.Tests.Reports
         }
 
         [Fact]
+        public void OfficialGameSheet_ScoresTheShootoutInTheOrderOfTheShots()
+        {
+            // Home scores, guest scores, home misses, guest scores. The grid numbers the shots down
+            // its columns, so the fourth shot stands in row 1 beside the first.
+            var game = ReportFiles.Shootout(true, true, false, true).Game;
+
+            XDocument data = ReportFiles.Xml(new ReportXMLCreator(game, ReportEnums.Game.OfficialGameSheetNHL, CreatedAt).Run("Tester"));
+            List<XElement> rows = data.Descendants("GWSRow").ToList();
+            Assert.Equal(new[] { "1:0", "1:1", "1:1" }, rows.Select(r => Attr(r, "GFGA1")));
+            Assert.Equal("1:2", Attr(rows[0], "GFGA2"));
+        }
+
+        [Fact]
         public void ShotChart_CountsTheHomeShotOnGoal_AndIsWrittenAsPdf()
         {
             var game = ReportFiles.Game().Game;

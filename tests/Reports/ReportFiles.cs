@@ -110,6 +110,14 @@ namespace Selderex.Tests.Reports
         private static string GWSShot(int sort, int team, int shooter, int goalie, bool scored) =>
             $@"<GameEvent Type=""GWS"" {At}><GWS Sort=""{sort}"" TeamId=""{team}"" ShooterId=""{shooter}"" GKId=""{goalie}""{(scored ? @" Scored=""1""" : "")} /></GameEvent>";
 
+        /// <summary>
+        /// Both teams and period 1, which has not started yet.
+        /// </summary>
+        public static GameFile Unstarted() => new GameFile(File(null, Numbered(
+            Roster(11, 101, 102),
+            Roster(22, 201, 202),
+            GamePeriod("NotStarted", ""))));
+
         public static ShotFile Shots(bool home) => new ShotFile(File(home ? 2 : 3, Numbered(home
             ? new[] { SidePeriod, @"<GameEvent Type=""Action"" TeamId=""11"" Period=""1"" Time=""100""><Action Code=""SSG"" PlayerJersey=""17"" OpponentJersey=""30"" CreatedAt=""100"" Time=""100""><Position X=""10"" Y=""20"" /></Action></GameEvent>" }
             : new[] { SidePeriod })), home);

@@ -64,6 +64,18 @@ namespace Selderex.Tests.Reports
         }
 
         [Fact]
+        public void OfficialGameSheet_OfAGameNotStartedYet_LeavesTheStartOfGameEmpty_AndIsWrittenAsPdf()
+        {
+            var game = ReportFiles.Unstarted().Game;
+
+            MemoryStream pdf = new ReportCreator(game, null).Create(ReportEnums.Game.OfficialGameSheetNHL, "Tester", CreatedAt);
+            ReportFiles.PdfText(pdf.ToArray());
+
+            XDocument data = ReportFiles.Xml(new ReportXMLCreator(game, ReportEnums.Game.OfficialGameSheetNHL, CreatedAt).Run("Tester"));
+            Assert.Equal("", Attr(data.Descendants("SummaryRow2").Single(), "StartOfGame"));
+        }
+
+        [Fact]
         public void ShotChart_CountsTheHomeShotOnGoal_AndIsWrittenAsPdf()
         {
             var game = ReportFiles.Game().Game;

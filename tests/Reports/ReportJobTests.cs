@@ -130,6 +130,17 @@ namespace Selderex.Tests.Reports
         }
 
         [Fact]
+        public void FaceOffChart_WritesEachPlayersLastAndFirstName()
+        {
+            var game = ReportFiles.Game().Game;
+            var faceoff = ReportFiles.FaceOff().Game;
+
+            DataSet ds = Assert.IsType<DataSet>(new FaceOffChartCreator(faceoff, game, null).Create().DataSource);
+            XElement scorer = XDocument.Parse(ds.GetXml()).Descendants("Player").Single(p => Attr(p, "Id") == "102");
+            Assert.Equal(("Scorer", "Sam"), (Attr(scorer, "LastName"), Attr(scorer, "FirstName")));
+        }
+
+        [Fact]
         public void FaceOffChart_WithoutTheLosingPlayer_StopsWithAMessageNamingTheTeam()
         {
             var game = ReportFiles.Game().Game;

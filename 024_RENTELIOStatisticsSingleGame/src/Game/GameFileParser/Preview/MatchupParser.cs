@@ -9,11 +9,12 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Preview
     public class MatchupParser
     {
         /// <summary>
-        /// There is no null guard; a missing element throws. Each child element becomes one matchup
-        /// in document order.
+        /// A null element yields an empty list. Each child element becomes one matchup in document
+        /// order.
         /// </summary>
         public List<Matchup> Parse(XElement element)
         {
+            if (element == null) return new List<Matchup>();
             return element.Elements().Select(x =>
                                                  {
                                                      return new Matchup()

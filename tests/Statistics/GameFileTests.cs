@@ -67,6 +67,21 @@ namespace Selderex.Tests.Statistics
             Assert.Equal(1, file.Game.Statistics.GuestStat.GoalAgainstEnded);
         }
 
+        /// <summary>
+        /// With shots and face-offs kept by period, the Game client writes one Player element per
+        /// period in a single PlayerStat event: each period's figures are kept.
+        /// </summary>
+        [Fact]
+        public void PlayerShotsKeptByPeriodAddUpOverThePeriods()
+        {
+            var doc = GameXml.Doc(GameClient, Rosters.Concat(new[] { Period(1, "Ended"), Period(2, "InProgress"),
+                """PlayerStat||<Player PlayerId="12" Period="1" SOG="2" /><Player PlayerId="12" Period="2" SOG="3" />""" }).ToArray());
+            doc.Descendants("IntermissionStatistics").Single().SetAttributeValue("UseShotsByPeriod", "1");
+            var file = new GameFile(doc);
+
+            Assert.Equal(5, file.Game.Statistics.HomeStat.PlayerStat.Single(x => x.Player.Id == 12).ShotsOnGoal);
+        }
+
         [Fact]
         public void AnEditReplacesTheGoalItNamesAndADeleteRemovesIt()
         {

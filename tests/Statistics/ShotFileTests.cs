@@ -1,5 +1,6 @@
 using System.Linq;
 using RENTELIO.Statistics.SingleGame.Shots;
+using RENTELIO.Statistics.SingleGame.Shots.Statistics;
 using Xunit;
 
 namespace Selderex.Tests.Statistics
@@ -39,6 +40,18 @@ namespace Selderex.Tests.Statistics
             Assert.Equal(1, chances.GTotal);
             Assert.Equal(1, chances.SOGZoneA + chances.SOGZoneB + chances.SOGZoneC + chances.SOGZoneD);
         }
+
+        [Fact]
+        public void APlayersScoringChanceCountsOnceInTheGameAndInItsPeriod()
+        {
+            var file = new ShotFile(GameXml.Doc(ShotsHome, ShotsAndGoal), null);
+
+            var shooter = file.Game.Statistics.HomeStat.PlayerStat.Single(x => x.Player.Jerseynumber == 10);
+            Assert.Equal(1, SOGChances(shooter.ScoringChance));
+            Assert.Equal(1, SOGChances(shooter.PeriodStat.Single().ScoringChance));
+        }
+
+        static int SOGChances(ScoringChance c) => c.SOGZoneA + c.SOGZoneB + c.SOGZoneC + c.SOGZoneD;
 
         /// <summary>
         /// Jersey 99 is on no roster, so the scoring-chance count skips these and only the team

@@ -13,9 +13,9 @@ namespace Selderex.Tests.Statistics
     /// </summary>
     public class GameStatisticsTests
     {
-        static IGameStatistics Create() => new GameStatisticsFactory().Create(new Dictionary<ClientEnums.Type, byte[]>
+        static IGameStatistics Create(byte[] gameFile = null) => new GameStatisticsFactory().Create(new Dictionary<ClientEnums.Type, byte[]>
         {
-            [ClientEnums.Type.Game] = GameXml.Bytes(GameFileTests.GameClient, GameFileTests.PlayedFirstPeriod()),
+            [ClientEnums.Type.Game] = gameFile ?? GameXml.Bytes(GameFileTests.GameClient, GameFileTests.PlayedFirstPeriod()),
             [ClientEnums.Type.FaceOff] = GameXml.Bytes(FaceOffFileTests.FaceOffClient, FaceOffFileTests.TwoFaceOffsAndPossession),
             [ClientEnums.Type.ToIHome] = GameXml.Bytes(ToIFileTests.ToIHome, GameXml.SidePeriod1, ToIFileTests.Shift(0, "In", 10), ToIFileTests.Shift(45, "Out", 10)),
         });
@@ -50,6 +50,27 @@ namespace Selderex.Tests.Statistics
             // Time on ice comes from the ToI file.
             var skater = game.Element("PlayerStatistics").Elements().Single(x => x.Attribute("PlayerId").Value == "12");
             Assert.Equal("00:45", skater.Element("SkaterGame").Attribute("MIP").Value);
+        }
+
+        /// <summary>
+        /// Skater #10 comes with 10 shifts and 10:00 on ice from three earlier games; this game adds
+        /// one shift of 45 seconds from the ToI file.
+        /// </summary>
+        [Fact]
+        public void TheFeedsSkaterTotalAddsThisGamesIceTimeAndShiftsToTheEarlierGames()
+        {
+            var doc = GameXml.Doc(GameFileTests.GameClient, GameFileTests.PlayedFirstPeriod());
+            doc.Descendants("Player").Single(x => x.Attribute("Id").Value == "12").Add(XElement.Parse(
+                """<PlayerStatisticsSummary PlayerId="12" GP="3" G="0" A="0" PIS="0" Plus="0" Minus="0" SOG="0" FOWon="0" FOLost="0" TWY="0" GWY="0" PPG="0" PPA="0" SHG="0" SHA="0" SIP="600" Shifts="10" />"""));
+
+            var bytes = new XMLStatisticsCreator(Create(System.Text.Encoding.UTF8.GetBytes(doc.ToString()))).Run().ToArray();
+            var total = XDocument.Load(new System.IO.MemoryStream(bytes)).Root.Element("Game").Element("PlayerStatistics").Elements()
+                .Single(x => x.Attribute("PlayerId").Value == "12").Element("SkaterTotal");
+
+            Assert.Equal("10:45", total.Attribute("MIP").Value);
+            Assert.Equal("11", total.Attribute("ShiftTotal").Value);
+            // Ice time per shift: 645 seconds over 11 shifts.
+            Assert.Equal("00:58", total.Attribute("ShiftAvg").Value);
         }
     }
 }

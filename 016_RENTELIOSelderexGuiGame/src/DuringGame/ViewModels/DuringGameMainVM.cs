@@ -147,6 +147,11 @@ namespace RENTELIO.Selderex.Gui.Game.DuringGame.ViewModels
                DataSource.AddRange(res);
              }
              IsBinding = false;
+           }
+           , ex =>
+           {
+             IsBinding = false;
+             HandleException(ex);
            });
     }
 

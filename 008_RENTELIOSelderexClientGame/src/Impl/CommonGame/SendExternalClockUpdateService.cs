@@ -242,8 +242,10 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
 			var phla = this.CallGame(g => g.GuestTeam.Helper.Penalty.CurrentPenaltiesAtTime(currenttime.Value));
 
 			// Home penalties come first, then guest penalties, and each one is flagged by side.
-			phlh.Value.ForEach(x => toReturn.Add(this.CreatePenaltyClock(x, info, true)));
-			phla.Value.ForEach(x => toReturn.Add(this.CreatePenaltyClock(x, info, false)));
+			if (!phlh.HasError && phlh.Value != null)
+				phlh.Value.ForEach(x => toReturn.Add(this.CreatePenaltyClock(x, info, true)));
+			if (!phla.HasError && phla.Value != null)
+				phla.Value.ForEach(x => toReturn.Add(this.CreatePenaltyClock(x, info, false)));
 
 			return toReturn;
 		}
@@ -324,9 +326,9 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
 			var pssofar = ishome ? this.CallGame(x => x.HomeTeam.PlayerSummaries.SingleOrDefault(p => p.Player.Id == playerId)) : this.CallGame(x => x.GuestTeam.PlayerSummaries.SingleOrDefault(p => p.Player.Id == playerId));
 			var plInfo = ishome ? this.CallGame(x => x.Statistics.HomeStat.PlayerStat.SingleOrDefault(p => p.Player.Id == playerId)) : this.CallGame(x => x.Statistics.GuestStat.PlayerStat.SingleOrDefault(p => p.Player.Id == playerId));
 
-			// The stat lookup result is used without checking for an error or a missing player, so
-			// the player must be in the team's statistics.
 			var pl = plInfo.Value;
+			if (plInfo.HasError || pl == null)
+				return null;
 			var toReturn = new Player()
 			{
 				Id = pl.Player.Id,

@@ -65,7 +65,7 @@ namespace RENTELIO.Selderex.Client.Common.Impl.SelectGame
 		private bool compareEvents()
 		{
 			int count = eventslocal.Count > eventsserver.Count ? eventslocal.Count : eventsserver.Count;
-			for (int i = 1; i < count; i++)
+			for (int i = 1; i <= count; i++)
 			{
 				var local = eventslocal.SingleOrDefault(x => x.Id == i);
 				var server = eventsserver.SingleOrDefault(x => x.Id == i);

@@ -1,3 +1,4 @@
+using System.Linq;
 using RENTELIO.Statistics.SingleGame.FaceOff;
 using RENTELIO.Statistics.SingleGame.FaceOff.Statistics.Possession;
 using Xunit;
@@ -38,6 +39,35 @@ namespace Selderex.Tests.Statistics
             Assert.Equal("1-1", stat.PeriodResultDisplay);
             Assert.Equal(40, stat.PossessionByTeam[0, PossessionTeam.Home, PossessionZoneType.Total, PossessionTeamAdv.Total].Time);
             Assert.Equal(60, stat.PossessionByTeam[0, PossessionTeam.Guest, PossessionZoneType.Total, PossessionTeamAdv.Total].Time);
+        }
+
+        public static string ZoneChange(int time, string zone) => $"""ZoneChange|Period="1" Time="{time}"|<ZoneChange Zone="{zone}" />""";
+
+        /// <summary>
+        /// Home (playing left, so attacking the left zone) holds the puck there from 0 to 100 and
+        /// scores at 30 (Game file): 30 seconds tied, then 70 leading, none trailing. Read as 023's
+        /// possession report reads it (CreatePossessionStatistics with the Game file).
+        /// </summary>
+        [Fact]
+        public void OffensiveZoneTimeWhileLeadingCountsAsLeadingInThePeriodAndTheGame()
+        {
+            var fo = new FaceOffFile(GameXml.Doc(FaceOffClient, GameXml.SidePeriod1,
+                ZoneChange(0, "L"), TeamChange(1, 0), TeamChange(2, 100), ZoneChange(100, "N"))).Game;
+            var game = new RENTELIO.Statistics.SingleGame.Game.GameFile(GameXml.Doc(GameFileTests.GameClient,
+                GameFileTests.Rosters.Concat(new[] { GameFileTests.Period(1, "InProgress"), GameFileTests.HomeGoal(1, 30) }).ToArray())).Game;
+            fo.CreatePossessionStatistics(game, null, null);
+
+            var byStandings = fo.Statistics.PossessionByStandings;
+            foreach (var period in new[] { 1, 0 })
+            {
+                Assert.Equal(30, byStandings[period, PossessionTeam.Home, PossessionZoneType.Offensive, PossessionTeamStanding.Tied].Time);
+                Assert.Equal(70, byStandings[period, PossessionTeam.Home, PossessionZoneType.Offensive, PossessionTeamStanding.Leading].Time);
+                Assert.Equal(0, byStandings[period, PossessionTeam.Home, PossessionZoneType.Offensive, PossessionTeamStanding.Trailing].Time);
+            }
+            Assert.Equal(100, byStandings[0, PossessionTeam.Home, PossessionZoneType.Offensive, PossessionTeamStanding.Leading].Percentage);
+            var summary = fo.Statistics.HomeStat.PossessionSummary;
+            Assert.Equal(70, summary.OffensiveTimeLeadingGameFor);
+            Assert.Equal(0, summary.OffensiveTimeTrailingGameFor);
         }
 
         [Fact]

@@ -11,8 +11,10 @@ namespace Selderex.Tests.Statistics
     {
         public const int ToIHome = 5;
 
-        public static string Shift(int time, string inOut, params int[] jerseys) =>
-            $"""Shift|TeamId="1" Period="1" Time="{time}"|<Clock IsRunning="1" /><{inOut}>{string.Concat(jerseys.Select(j => $"<Player Jersey=\"{j}\" />"))}</{inOut}>""";
+        public static string Shift(int time, string inOut, params int[] jerseys) => Shift(1, time, inOut, jerseys);
+
+        public static string Shift(int period, int time, string inOut, params int[] jerseys) =>
+            $"""Shift|TeamId="1" Period="{period}" Time="{time}"|<Clock IsRunning="1" /><{inOut}>{string.Concat(jerseys.Select(j => $"<Player Jersey=\"{j}\" />"))}</{inOut}>""";
 
         [Fact]
         public void AToIFileGivesPlayersOnIceAtATimeAndTimeOnIcePerPlayer()
@@ -42,6 +44,27 @@ namespace Selderex.Tests.Statistics
             var skater = file.Game.HomeTeam.Statistics.PlayerStat.Single(x => x.Player.Jerseynumber == 10);
             Assert.Equal(0, skater.Shifts);
             Assert.Equal(0, skater.ToI);
+        }
+
+        /// <summary>
+        /// A player still on the ice is credited up to the last game clock only in the clock's own
+        /// period: #10 goes on at 100 in period 1 and never off, #1 at 0 in period 2; the clock
+        /// stops at 300 in period 2.
+        /// </summary>
+        [Fact]
+        public void StillOnIceIsCreditedUpToTheLastClockOnlyInTheClocksPeriod()
+        {
+            var file = new ToIFile(GameXml.Doc(ToIHome, GameXml.SidePeriod1, Shift(1, 100, "In", 10),
+                """Period||<Period Number="2" PeriodType="Regular" Home="Right" Guest="Left" Origin="Source" />""",
+                Shift(2, 0, "In", 1), """GameClock|Period="2" Time="300"|<Clock IsRunning="0" />"""), true);
+            var stats = file.Game.HomeTeam.Statistics.PlayerStat;
+
+            var skater = stats.Single(x => x.Player.Jerseynumber == 10);
+            Assert.Equal(0, skater.ToI);
+            Assert.Equal(0, skater.Shifts);
+            var goalkeeper = stats.Single(x => x.Player.Jerseynumber == 1);
+            Assert.Equal(300, goalkeeper.ToI);
+            Assert.Equal(1, goalkeeper.Shifts);
         }
     }
 }

@@ -44,10 +44,35 @@ namespace Selderex.Tests.Reports
             XElement goal = data.Descendants("Goal").Single();
             Assert.Equal(("102", "201", "EQ"), (Attr(goal, "Scorer"), Attr(goal, "OpponentGoalie"), Attr(goal, "GameSituation")));
             XElement penalty = data.Descendants("Penalty").Single();
-            Assert.Equal(("202", "2", "Hooking"), (Attr(penalty, "PenalizedPlayer"), Attr(penalty, "PIM"), Attr(penalty, "Description")));
+            Assert.Equal(("202", "2", "HOOK"), (Attr(penalty, "PenalizedPlayer"), Attr(penalty, "PIM"), Attr(penalty, "Description")));
             Assert.Equal("HOOK", Attr(data.Descendants("Penaltycode").Single(), "Abbreviation"));
             XElement firstPeriod = data.Descendants("SummaryRow").First();
             Assert.Equal(("1-0", "0-2"), (Attr(firstPeriod, "GAB"), Attr(firstPeriod, "PIMAB")));
+        }
+
+        [Fact]
+        public void OfficialGameSheet_ScoresTheShootoutInTheOrderOfTheShots()
+        {
+            // Home scores, guest scores, home misses, guest scores. The grid numbers the shots down
+            // its columns, so the fourth shot stands in row 1 beside the first.
+            var game = ReportFiles.Shootout(true, true, false, true).Game;
+
+            XDocument data = ReportFiles.Xml(new ReportXMLCreator(game, ReportEnums.Game.OfficialGameSheetNHL, CreatedAt).Run("Tester"));
+            List<XElement> rows = data.Descendants("GWSRow").ToList();
+            Assert.Equal(new[] { "1:0", "1:1", "1:1" }, rows.Select(r => Attr(r, "GFGA1")));
+            Assert.Equal("1:2", Attr(rows[0], "GFGA2"));
+        }
+
+        [Fact]
+        public void OfficialGameSheet_OfAGameNotStartedYet_LeavesTheStartOfGameEmpty_AndIsWrittenAsPdf()
+        {
+            var game = ReportFiles.Unstarted().Game;
+
+            MemoryStream pdf = new ReportCreator(game, null).Create(ReportEnums.Game.OfficialGameSheetNHL, "Tester", CreatedAt);
+            ReportFiles.PdfText(pdf.ToArray());
+
+            XDocument data = ReportFiles.Xml(new ReportXMLCreator(game, ReportEnums.Game.OfficialGameSheetNHL, CreatedAt).Run("Tester"));
+            Assert.Equal("", Attr(data.Descendants("SummaryRow2").Single(), "StartOfGame"));
         }
 
         [Fact]
@@ -102,6 +127,17 @@ namespace Selderex.Tests.Reports
             Assert.Equal(("1", "0"), (Attr(period, "FaceoffsWonHome"), Attr(period, "FaceoffsWonGuest")));
             XElement won = period.Element("NeutralZone").Descendants("Faceoff").Single();
             Assert.Equal(("102", "+", "202", "-"), (Attr(won, "PlayerIdLeft"), Attr(won, "LeftSign"), Attr(won, "PlayerIdRight"), Attr(won, "RightSign")));
+        }
+
+        [Fact]
+        public void FaceOffChart_WritesEachPlayersLastAndFirstName()
+        {
+            var game = ReportFiles.Game().Game;
+            var faceoff = ReportFiles.FaceOff().Game;
+
+            DataSet ds = Assert.IsType<DataSet>(new FaceOffChartCreator(faceoff, game, null).Create().DataSource);
+            XElement scorer = XDocument.Parse(ds.GetXml()).Descendants("Player").Single(p => Attr(p, "Id") == "102");
+            Assert.Equal(("Scorer", "Sam"), (Attr(scorer, "LastName"), Attr(scorer, "FirstName")));
         }
 
         [Fact]

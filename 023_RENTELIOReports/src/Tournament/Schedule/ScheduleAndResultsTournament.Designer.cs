@@ -110,7 +110,7 @@ namespace RENTELIO.Reports.Tournament.Schedule
             {
                 return "null";
             }
-            return  TournamentVenues.Single(x => x.Id == venueid).Name;
+            return  TournamentVenues.First(x => x.Id == venueid).Name;
         }
         private string getTeamName(string teamid)
         {
@@ -118,7 +118,7 @@ namespace RENTELIO.Reports.Tournament.Schedule
             {
                 return "null";
             }
-            return TournamentTeams.Single(x => x.Id == teamid).Name;
+            return TournamentTeams.First(x => x.Id == teamid).Name;
         }
 
         public class Venue
@@ -148,7 +148,7 @@ namespace RENTELIO.Reports.Tournament.Schedule
         {
             if (!string.IsNullOrEmpty(lblGuest.Text) && !string.IsNullOrEmpty(lblHome.Text))
             {
-                xrGameLabel.Text = String.Format("{0}-{1}", lblGuest.Text, lblHome.Text);
+                xrGameLabel.Text = String.Format("{0}-{1}", lblHome.Text, lblGuest.Text);
                 lblGuest.Text = null;
                 lblHome.Text = null;
             }

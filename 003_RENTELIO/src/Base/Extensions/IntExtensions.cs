@@ -13,7 +13,7 @@ namespace RENTELIO.Base.Extensions
         private const string HourMinuteFormat = "{0}h {1}m";
         private const string HourFormat = "{0}h";
         private const string MinuteFormat = "{0}m";
-        private const string CommmaSpace = ", ";
+        private const string CommaSpace = ", ";
         /// <summary>
         /// A null value gives an empty string, not the "-" used for zero minutes.
         /// </summary>
@@ -57,7 +57,7 @@ namespace RENTELIO.Base.Extensions
                 }
                 else
                 {
-                    builder.Append(CommmaSpace);
+                    builder.Append(CommaSpace);
                 }
                 builder.Append(s);
             }

@@ -18,7 +18,7 @@ namespace RENTELIO.Base.Extensions
         private const string KeepStandardSwedish = "abcdefghijklmnopqrstuvwxyzåäöABCDEFGHIJKLMNOPQRSTUVWXYZÅÄÖ";
         private const string KeepStandardSwedishPlusSpace = "abcdefghijklmnopqrstuvwxyzåäö ABCDEFGHIJKLMNOPQRSTUVWXYZÅÄÖ";
 
-        private const string CommmaSpace = ", ";
+        private const string CommaSpace = ", ";
 
         public static string StrKeepNumbers(this string input)
         {
@@ -120,7 +120,7 @@ namespace RENTELIO.Base.Extensions
             {
                 if (builder.Length > 0)
                 {
-                    builder.Append(CommmaSpace);
+                    builder.Append(CommaSpace);
                 }
                 builder.Append(workouters);
                 // Truncates to maxlength characters, then adds "..."; the result can be up to

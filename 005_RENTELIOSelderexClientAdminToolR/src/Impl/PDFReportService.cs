@@ -141,7 +141,7 @@ internal class PDFReportService : IPDFReportService
       return (ExportContainer) null;
     // Logos go into the shared resolver before the creator is built, because the creator reads
     // them from it.
-    this._imageResolver.PutAll(this.GetOrLoadLogos(((RENTELIO.Statistics.SingleGame.Common.Domain.GameBase) gf.Game).Id), true);
+    this._imageResolver.PutAll(this.GetOrLoadLogos(gf.Game.Id), true);
     return this.ToContainer(new RENTELIO.Reports.ReportCreator.ReportCreator(gf.Game, this._imageResolver).Create(report.Enum, "AdminTool"), report);
   }
 
@@ -156,7 +156,7 @@ internal class PDFReportService : IPDFReportService
     // Shot reports use a resolver built for both shot games, not the shared one, so logos are put
     // into that fresh instance.
     IImageResolver imageResolver = this._imageResolverFactory.Construct(home.Game, guest.Game);
-    imageResolver.PutAll(this.GetOrLoadLogos(((RENTELIO.Statistics.SingleGame.Common.Domain.GameBase) gf.Game).Id), true);
+    imageResolver.PutAll(this.GetOrLoadLogos(gf.Game.Id), true);
     ShotReportCreator shotReportCreator = new ShotReportCreator(home.Game, guest.Game, gf.Game, imageResolver);
     return this.ToContainer(shotReportCreator.Create(), report);
   }
@@ -170,7 +170,7 @@ internal class PDFReportService : IPDFReportService
   {
     if (fo == null)
       throw new MessageException("Faceoffile is missing");
-    this._imageResolver.PutAll(this.GetOrLoadLogos(((RENTELIO.Statistics.SingleGame.Common.Domain.GameBase) gf.Game).Id), true);
+    this._imageResolver.PutAll(this.GetOrLoadLogos(gf.Game.Id), true);
     // Only the possession summary needs shot files; every other report type here is drawn as a
     // face-off chart.
     if (report.Enum == RENTELIO.Types.Enums.ReportEnums.Game.PossessionSummary)
@@ -192,7 +192,7 @@ internal class PDFReportService : IPDFReportService
   {
     if (home == null || guest == null)
       throw new MessageException("Toifiles are missing");
-    this._imageResolver.PutAll(this.GetOrLoadLogos(((RENTELIO.Statistics.SingleGame.Common.Domain.GameBase) gf.Game).Id), true);
+    this._imageResolver.PutAll(this.GetOrLoadLogos(gf.Game.Id), true);
     TimeOnIceReportCreator onIceReportCreator = new TimeOnIceReportCreator(gf.Game, home.Game, guest.Game, this._imageResolver);
     return this.ToContainer(onIceReportCreator.Create(), report);
   }

@@ -70,7 +70,7 @@ internal class ReportCreatorService : IReportCreatorService
     ExecutionResult<byte[]> ret = new ExecutionResult<byte[]>();
     try
     {
-      this._ImageResolver.PutAll(this.GetOrLoadLogos(((RENTELIO.Statistics.SingleGame.Common.Domain.GameBase) gamefile.Game).Id), true);
+      this._ImageResolver.PutAll(this.GetOrLoadLogos(gamefile.Game.Id), true);
       // The creator gets the shared resolver, which holds the logos just loaded.
       ret.Value = new RENTELIO.Reports.ReportCreator.ReportCreator(gamefile.Game, this._ImageResolver).Create(type, "System", new DateTime?(createdAt)).ToArray();
       return ret;
@@ -92,7 +92,7 @@ internal class ReportCreatorService : IReportCreatorService
     ExecutionResult<byte[]> ret = new ExecutionResult<byte[]>();
     try
     {
-      this._ImageResolver.PutAll(this.GetOrLoadLogos(((RENTELIO.Statistics.SingleGame.Common.Domain.GameBase) GameFile.Game).Id), true);
+      this._ImageResolver.PutAll(this.GetOrLoadLogos(GameFile.Game.Id), true);
       // A missing guest file gives a null guest game, while a missing home file throws and ends up
       // as an error.
       RENTELIO.Statistics.SingleGame.Shots.Domain.Game game = GuestFile?.Game;
@@ -117,7 +117,7 @@ internal class ReportCreatorService : IReportCreatorService
     ExecutionResult<byte[]> ret = new ExecutionResult<byte[]>();
     try
     {
-      this._ImageResolver.PutAll(this.GetOrLoadLogos(((RENTELIO.Statistics.SingleGame.Common.Domain.GameBase) GameFile.Game).Id), true);
+      this._ImageResolver.PutAll(this.GetOrLoadLogos(GameFile.Game.Id), true);
       // Logos are loaded before the shot file checks, so a missing shot file still costs the
       // server logo calls on the first request for a game.
       if (homefile == null)
@@ -148,7 +148,7 @@ internal class ReportCreatorService : IReportCreatorService
     ExecutionResult<byte[]> ret = new ExecutionResult<byte[]>();
     try
     {
-      this._ImageResolver.PutAll(this.GetOrLoadLogos(((RENTELIO.Statistics.SingleGame.Common.Domain.GameBase) GameFile.Game).Id), true);
+      this._ImageResolver.PutAll(this.GetOrLoadLogos(GameFile.Game.Id), true);
       // As in CreateGameReport, the chart creator gets the shared resolver.
       ret.Value = new FaceOffChartCreator(FoFile.Game, GameFile.Game, this._ImageResolver).CreateData().ToArray();
       return ret;
@@ -169,7 +169,7 @@ internal class ReportCreatorService : IReportCreatorService
     ExecutionResult<byte[]> ret = new ExecutionResult<byte[]>();
     try
     {
-      this._ImageResolver.PutAll(this.GetOrLoadLogos(((RENTELIO.Statistics.SingleGame.Common.Domain.GameBase) GameFile.Game).Id), true);
+      this._ImageResolver.PutAll(this.GetOrLoadLogos(GameFile.Game.Id), true);
       ret.Value = new TimeOnIceReportCreator(GameFile.Game, HomeFile.Game, GuestFile.Game, this._ImageResolver).Create().ToArray();
       return ret;
     }
@@ -195,7 +195,7 @@ internal class ReportCreatorService : IReportCreatorService
     ExecutionResult<byte[]> ret = new ExecutionResult<byte[]>();
     try
     {
-      this._ImageResolver.PutAll(this.GetOrLoadLogos(((RENTELIO.Statistics.SingleGame.Common.Domain.GameBase) GameFile.Game).Id), true);
+      this._ImageResolver.PutAll(this.GetOrLoadLogos(GameFile.Game.Id), true);
       RENTELIO.Reports.ReportCreator.ReportCreator reportCreator = new RENTELIO.Reports.ReportCreator.ReportCreator(GameFile.Game, this._ImageResolver);
       if (FoFile != null)
         reportCreator.SetFaceOffFile(FoFile.Game);

@@ -35,7 +35,6 @@ namespace RENTELIO.Selderex.Client.Common.Impl.DuringGame
         }
         protected override void performInit()
         {
-            var v = IsHomeTeam;
         }
         /// <summary>
         /// True only when the time-on-ice file for this service's own side is loaded.

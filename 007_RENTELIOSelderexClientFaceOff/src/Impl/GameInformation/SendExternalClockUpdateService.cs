@@ -276,9 +276,9 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.GameInformation
         Player CreatePlayer(int playerId, bool ishome)
         {
             var summary = ishome ? CallGame(x => x.HomeTeam.PlayerSummaries.SingleOrDefault(p => p.Player.Id == playerId)) : CallGame(x => x.GuestTeam.PlayerSummaries.SingleOrDefault(p => p.Player.Id == playerId));
-            var game = ishome ? CallGame(x => x.Statistics.HomeStat.PlayerStat.SingleOrDefault(p => p.Player.Id == playerId)) : CallGame(x => x.Statistics.GuestStat.PlayerStat.SingleOrDefault(p => p.Player.Id == playerId));
-            var player = game.Value;
-            if (game.HasError || player == null)
+            var gamestat = ishome ? CallGame(x => x.Statistics.HomeStat.PlayerStat.SingleOrDefault(p => p.Player.Id == playerId)) : CallGame(x => x.Statistics.GuestStat.PlayerStat.SingleOrDefault(p => p.Player.Id == playerId));
+            var player = gamestat.Value;
+            if (gamestat.HasError || player == null)
                 return null;
             var result = new Player
             {
@@ -286,10 +286,10 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.GameInformation
                 JerseyNumber = player.Player.Jerseynumber,
                 Firstname = player.Player.Firstname,
                 Lastname = player.Player.Lastname,
-                GoalsInGame = game.Value.Goals,
-                AssistsInGame = game.Value.Assists,
-                GoalsInTournament = summary.HasError ==false && summary.Value != null ? summary.Value.Goals + game.Value.Goals : game.Value.Goals,
-                AssistsInTournament = summary.HasError ==false && summary.Value != null ? summary.Value.Assists + game.Value.Assists : game.Value.Assists,
+                GoalsInGame = gamestat.Value.Goals,
+                AssistsInGame = gamestat.Value.Assists,
+                GoalsInTournament = summary.HasError ==false && summary.Value != null ? summary.Value.Goals + gamestat.Value.Goals : gamestat.Value.Goals,
+                AssistsInTournament = summary.HasError ==false && summary.Value != null ? summary.Value.Assists + gamestat.Value.Assists : gamestat.Value.Assists,
             };
             // Points are goals plus assists, e.g. 2 goals + 1 assist = 3.
             result.TotalPointsInGame = result.GoalsInGame + result.AssistsInGame;

@@ -28,7 +28,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
         #region Props
         private IAdminToolInfoClient _InfoClientInstance;
         private IAdminToolChatService _ChatServiceInstance;
-        private IPublishedReportsService _ReportsServiceInstnace;
+        private IPublishedReportsService _ReportsServiceInstance;
         private IDisplayListService _DisplayListService;
         private IAdminToolReportService _reportService;
         private IUnityContainer _unityContainer;
@@ -60,7 +60,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
         {
             _InfoClientInstance = instance;
             _ChatServiceInstance = chatinstance;
-            _ReportsServiceInstnace = prs;
+            _ReportsServiceInstance = prs;
             _DisplayListService = dls;
             // The report service is resolved with this info client supplied as its "ai"
             // constructor argument.
@@ -170,7 +170,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
 
         private List<ReportDisplayDTO> getReportInfos(ClientEnums.Type? type)
         {
-            return _ReportsServiceInstnace.GetPublishedReports(type).Select(x => new ReportDisplayDTO(x)).ToList();
+            return _ReportsServiceInstance.GetPublishedReports(type).Select(x => new ReportDisplayDTO(x)).ToList();
         }
         #endregion
 

@@ -112,8 +112,8 @@ namespace RENTELIO.Selderex.Gui.GameClock.Clock.ViewModels
                     DispatcherPriority.Input,
                     new Action(() =>
                     {
-                        var resilt = _MessageBoxService.Confirm(string.Format("{0} \n {1}", e.Message, "Close this application?"), false);
-                        OnDialogResult(resilt == YesNoCancelResult.Yes);
+                        var result = _MessageBoxService.Confirm(string.Format("{0} \n {1}", e.Message, "Close this application?"), false);
+                        OnDialogResult(result == YesNoCancelResult.Yes);
                     }));
         }
 

@@ -41,7 +41,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
         }
         private bool IsInitiated = false;
         private SubscriptionToken _SettingsChangedToken;
-        private const int CONNECTION_CONT_WARNING = 8;
+        private const int CONNECTION_COUNT_WARNING = 8;
         #endregion
         #region constructor
         public MainVM(IUnityContainer c, IEventAggregator eag)
@@ -336,7 +336,7 @@ namespace RENTELIO.Selderex.Gui.AdminTool.Chat.ViewModels
                 return;
             }
             int count = data.SelectMany(x => x.Games).Count();
-            if (count >= CONNECTION_CONT_WARNING)
+            if (count >= CONNECTION_COUNT_WARNING)
             {
                 var r = MessageBoxService.Confirm($"Are you sure you want to connect to {count} more games?");
                 if (r != YesNoCancelResult.Yes)

@@ -33,7 +33,7 @@ namespace RENTELIO.Selderex.Gui.GameClock.StandAlone.Setup
         {
             GameClock_Command = new DelegateCommand(() => NavigateGameClock());
             TestSend_Command = new DelegateCommand(() => NavigateSendTest());
-            TestReceive_Command = new DelegateCommand(() => NavigateRecieveTest());
+            TestReceive_Command = new DelegateCommand(() => NavigateReceiveTest());
             RaisePropertyChanged(() => GameClock_Command);
             RaisePropertyChanged(() => TestSend_Command);
             RaisePropertyChanged(() => TestReceive_Command);
@@ -45,7 +45,7 @@ namespace RENTELIO.Selderex.Gui.GameClock.StandAlone.Setup
             _RegionManager.RequestNavigate(Constants.RegionNamesShell.MainContent, typeof(PeriodsView).FullName);
         }
 
-        private void NavigateRecieveTest()
+        private void NavigateReceiveTest()
         {
             _RegionManager.RequestNavigate(Constants.RegionNamesShell.MainContent, typeof(ReceiveTest).FullName);
         }

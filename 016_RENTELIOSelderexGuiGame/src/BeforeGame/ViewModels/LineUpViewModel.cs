@@ -530,16 +530,16 @@ namespace RENTELIO.Selderex.Gui.Game.BeforeGame.ViewModels
 			});
 		}
 
-		private PlayerDTO getPlayer(PlayerEnums.Line line, PlayerEnums.Position? pos, int? sort)
+		private PlayerDTO getPlayer(PlayerEnums.Line line, PlayerEnums.Position? pos, int? lineSort)
 		{
 			if (line == PlayerEnums.Line.Extra || line == PlayerEnums.Line.GK)
 			{
-				if (!sort.HasValue) { throw new ArgumentNullException("Sort is null and Line is ExtraLine or GKLine"); }
+				if (!lineSort.HasValue) { throw new ArgumentNullException("Sort is null and Line is ExtraLine or GKLine"); }
 
 				// Goalkeeper and extra slots are matched by line and LineSort. If more than one
 				// player claims the same slot, the slot is shown empty instead of SingleOrDefault
 				// throwing.
-				List<PlayerDTO> res = Session.Players.Where(x => (x.Line == line) && (x.LineSort == sort)).ToList();
+				List<PlayerDTO> res = Session.Players.Where(x => (x.Line == line) && (x.LineSort == lineSort)).ToList();
 				if (res.Count() <= 1)
 				{
 					return res.SingleOrDefault();

@@ -204,8 +204,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
             {
                 // The full event is fetched again by id, because the list holds only display rows;
                 // a result that is not a game break leaves CurrentItem null.
-                var r = _GameEventService.Get(EventSelectedItem.Id, null, null);
-                return r;
+                return _GameEventService.Get(EventSelectedItem.Id, null, null);
             }, res =>
             {
                 CurrentItem = res as GameBreakEvent;

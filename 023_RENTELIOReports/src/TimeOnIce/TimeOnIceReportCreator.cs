@@ -32,8 +32,7 @@ namespace RENTELIO.Reports.TimeOnIce
             MemoryStream ms = this.dataCreator.Run();
 
             DataSet ds = new DataSet();
-            // Reads from a copy of the buffer. The writer's stream is closed after Run, but
-            // ToArray still works on a closed MemoryStream.
+            // Reads from a copy of the buffer.
             XmlTextReader xmlReader = new XmlTextReader(new MemoryStream(ms.ToArray()));
             ds.ReadXml(xmlReader);
 

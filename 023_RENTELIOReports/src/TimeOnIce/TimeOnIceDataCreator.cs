@@ -70,8 +70,8 @@ namespace RENTELIO.Reports.TimeOnIce
             // Parsing the output throws here if the written XML is not well formed, so a bad
             // document fails before it reaches the report.
             var doc = new XmlDocument();
-            var dddd = new MemoryStream(ms.ToArray());
-            doc.Load(dddd);
+            var written = new MemoryStream(ms.ToArray());
+            doc.Load(written);
 
             ms.Position = 0;
             return ms;

@@ -195,22 +195,22 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain
                 // SingleOrDefault throws if PlayerInfo holds two entries for the same player.
                 // Players without an entry keep whatever shots and face-off values they already
                 // had.
-                var infro =
+                var info =
                     PlayerInfo.SingleOrDefault(x => x.Player == playerstat.Player);
-                if (infro != null)
+                if (info != null)
                 {
                     // semi manual coding bec ene for preceeds others
                     playerstat.SetShotsOnGoal(Game.Setup.IntermissionStatistics.ShotsFOByPeriod
-                        ? infro.PeriodInfos.Sum(x => x.SoG)
-                        : infro.TotalSoG);
+                        ? info.PeriodInfos.Sum(x => x.SoG)
+                        : info.TotalSoG);
 
                     playerstat.SetFOWon(Game.Setup.IntermissionStatistics.ShotsFOByPeriod
-                        ? infro.PeriodInfos.Sum(x => x.FOPos)
-                        : infro.TotalFOPos);
+                        ? info.PeriodInfos.Sum(x => x.FOPos)
+                        : info.TotalFOPos);
 
                     playerstat.SetFOLost(Game.Setup.IntermissionStatistics.ShotsFOByPeriod
-                        ? infro.PeriodInfos.Sum(x => x.FONeg)
-                        : infro.TotalFONeg);
+                        ? info.PeriodInfos.Sum(x => x.FONeg)
+                        : info.TotalFONeg);
                 }
             }
 

@@ -9,7 +9,7 @@ namespace RENTELIO.Selderex.Client.AdminTool.Contracts.GameFile
     /// <summary>
     /// Reads the stored game files of a game from the server and writes them back. The TryLoad
     /// calls return null for a file that cannot be opened and gather the reason in GetMessages;
-    /// the contexts they open are dropped with CloseContexts.
+    /// the games they open on the server are closed with CloseContexts.
     /// </summary>
     public interface IGameFileService
     {

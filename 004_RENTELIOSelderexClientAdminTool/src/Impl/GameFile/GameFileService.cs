@@ -171,7 +171,11 @@ namespace RENTELIO.Selderex.Client.AdminTool.Impl.GameFiles
         public void CloseContexts()
         {
             lock (ActiveConnectionContexts)
+            {
+                foreach (var cc in ActiveConnectionContexts)
+                    _CommonProxy.CloseGame(cc);
                 ActiveConnectionContexts.Clear();
+            }
         }
         #endregion Helpers
     }

@@ -15,6 +15,8 @@ using RENTELIO.Selderex.Client.AdminTool.Contracts.Summary;
 using RENTELIO.Selderex.Client.AdminTool.Contracts.Update;
 using RENTELIO.Selderex.Client.AdminTool.Types;
 using RENTELIO.Selderex.Client.Common.Contracts;
+using RENTELIO.Selderex.Proxy.Contracts;
+using RENTELIO.Selderex.Server.Types.ClientService;
 using RENTELIO.Selderex.Types.Base;
 using RENTELIO.Statistics.SingleGame.Game;
 using RENTELIO.Types.Enums;
@@ -177,6 +179,19 @@ namespace Selderex.Tests.AdminTool
                 "Team|5|10|15|20|5|10|15|20",
                 "Home HC|0|0|1|2|0|0|1|1",
             }, rows);
+        }
+
+        [Fact]
+        public void ClosingTheContextsOfLoadedFiles_ClosesTheirGamesOnTheServer()
+        {
+            Login();
+            var files = Container.Resolve<IGameFileService>();
+            var context = files.TryLoadGameFile(9002).Item2;
+            var opened = new ConnectionContext { Id = context.Id, UserId = context.UserId };
+
+            files.CloseContexts();
+
+            Assert.Throws<NotLoggedOnException>(() => Container.Resolve<ICommonClientProxy>().Ping(opened));
         }
 
         [Fact]

@@ -29,11 +29,12 @@ namespace RENTELIO.Base.Extensions
 
             decimal x = 0;
             // Commas become dots and the invariant culture parses, so a comma or a dot is the
-            // decimal separator on any machine; no sign or thousands separator is allowed.
+            // decimal separator on any machine; a leading sign is allowed, a thousands separator
+            // is not.
             decimalString = decimalString.Replace(',', '.');
             var culture = CultureInfo.InvariantCulture;
 
-            if (!decimal.TryParse(decimalString, NumberStyles.AllowDecimalPoint, culture, out x))
+            if (!decimal.TryParse(decimalString, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, culture, out x))
             {
                 return null;
             }

@@ -34,11 +34,11 @@ namespace RENTELIO.Statistics.SingleGame.FOLight.Display
         {
             var sortedelist = new DisplayEventList();
 
-            // Creation time comes before game time, so entry order in a period outranks the game
-            // clock.
+            // Game time comes before creation time, so the game clock in a period outranks entry
+            // order.
             var orderd = list.OrderBy(x => x.PeriodNumber)
-                             .ThenBy(x => x.CreatedAt)
                              .ThenBy(x => x.TimeInPeriod)
+                             .ThenBy(x => x.CreatedAt)
                              .ThenBy(x => x.EventSort)
                              .ThenBy(x => x.EventId);
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using RENTELIO.Statistics.SingleGame.FOLight;
 using RENTELIO.Statistics.SingleGame.ShotsLight;
 using Xunit;
@@ -39,6 +40,19 @@ namespace Selderex.Tests.Statistics
             Assert.Equal(2, stat.HomeStats.TotalFO.Won);
             Assert.Equal(1, stat.GuestStats.TotalFO.Won);
             Assert.Equal("2-1", stat.PeriodResultDisplay);
+        }
+
+        /// <summary>The face-off at 30 is entered five minutes after the one at 60.</summary>
+        [Fact]
+        public void AFaceOffLightFileListsAFaceOffEnteredLaterByItsGameTime()
+        {
+            var file = new FOLightFile(GameXml.Doc(FaceOffLight, FaceOffFileTests.FaceOff(1, 60, "N", 10, 20)));
+            var late = GameXml.Event(2, FaceOffFileTests.FaceOff(2, 30, "L", 20, 10));
+            late.SetAttributeValue("CreatedAt", "20250920 19:05:00");
+            file.AddEvent(late);
+
+            Assert.Equal(new int?[] { 30, 60 }, file.Game.DisplayList.Select(x => x.TimeInPeriod));
+            Assert.Equal(2, file.Game.DisplayList.Single(x => x.TimeInPeriod == 60).MainSort);
         }
     }
 }

@@ -121,19 +121,19 @@ namespace RENTELIO.Statistics.SingleGame.FOLight.Domain
         }
 
         /// <summary>
-        /// Returns GuestTeam for the home team.
+        /// Returns HomeTeam for the home team.
         /// </summary>
         public override TeamBase GetHomeTeam()
         {
-            return GuestTeam;
+            return HomeTeam;
         }
 
         /// <summary>
-        /// Returns HomeTeam for the guest team.
+        /// Returns GuestTeam for the guest team.
         /// </summary>
         public override TeamBase GetGuestTeam()
         {
-            return HomeTeam;
+            return GuestTeam;
         }
     }
 }

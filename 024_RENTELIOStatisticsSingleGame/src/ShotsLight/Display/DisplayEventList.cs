@@ -20,13 +20,13 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Display
 
         public static DisplayEventList SortDisplayList(DisplayEventList list) { return SortDisplayList(list.ToList()); }
         /// <summary>
-        /// Orders by period, then creation time, then time in period, then event id as the final
+        /// Orders by period, then time in period, then creation time, then event id as the final
         /// tie-breaker, and renumbers MainSort from 1 in that order.
         /// </summary>
         public static DisplayEventList SortDisplayList(List<DisplayEvent> list)
         {
             var retval = new DisplayEventList();
-            var sortedlist = list.OrderBy(x => x.PeriodNumber).ThenBy(x => x.CreatedAt).ThenBy(x => x.TimeInPeriod).ThenBy(x => x.EventId);
+            var sortedlist = list.OrderBy(x => x.PeriodNumber).ThenBy(x => x.TimeInPeriod).ThenBy(x => x.CreatedAt).ThenBy(x => x.EventId);
             int iSort = 0;
             foreach (var line in sortedlist)
             {

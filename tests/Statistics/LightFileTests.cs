@@ -30,6 +30,16 @@ namespace Selderex.Tests.Statistics
             Assert.Equal(1, stat.GuestStat.ShotsOnGoal);
         }
 
+        /// <summary>The shot at 50 is entered five minutes after the goal at 100.</summary>
+        [Fact]
+        public void AShotLightFileListsAShotEnteredLaterByItsGameTime()
+        {
+            var file = ShotLightFile.Create(GameXml.Bytes(ShotsHomeLight, Action(1, 1, 10, 30).Replace("<Action ", "<Action Time=\"100\" ")));
+            file.AddEvent(GameXml.Event(2, Action(2, 1, 10, 30).Replace("<Action ", "<Action Time=\"50\" ").Replace("19:00", "19:05")));
+
+            Assert.Equal(new int?[] { 50, 100 }, file.Game.DisplayList.Select(x => x.TimeInPeriod));
+        }
+
         [Fact]
         public void AFaceOffLightFileCountsFaceOffsWonPerTeam()
         {

@@ -247,12 +247,11 @@ namespace RENTELIO.Statistics.SingleGame.Game.Domain.Helpers.Team
             // our (-) - their (+)
             // we have 4 - they have 3 = -1 (they have 1 more than us)
 
-            var diff = Team.Opponent.Helper.Penalty.countGSAffectingPenalties(gametime, excludeStartingOnTime: excludeStartingOnTime)
-                 - countGSAffectingPenalties(gametime, excludeStartingOnTime: excludeStartingOnTime);
+            var diff = countGSAffectingPenalties(gametime, excludeStartingOnTime: excludeStartingOnTime)
+                 - Team.Opponent.Helper.Penalty.countGSAffectingPenalties(gametime, excludeStartingOnTime: excludeStartingOnTime);
 
-            // diff is opponent count minus own count. For example, with 1 opponent minute and 2
-            // own, diff is -1, so this returns PowerPlay even though the team is the one down a
-            // skater.
+            // diff is own count minus opponent count. For example, with 1 opponent minute and 2
+            // own, diff is 1, so this returns SH1: the team is the one down a skater.
             switch (diff)
             {
                 case 0: return GameEnums.GameSituation.EQ;

@@ -123,5 +123,14 @@ namespace Selderex.Tests.Statistics
             Assert.Equal(1, home.PPGF);
             Assert.Equal(60, home.TPP);
         }
+
+        [Fact]
+        public void WhileTheGuestMinorRunsTheHomeTeamIsShownOnThePowerPlay()
+        {
+            var file = new GameFile(GameXml.Doc(GameClient, Rosters.Concat(new[] { Period(1, "InProgress"),
+                GuestMinor.Replace("MinutesId=\"1\"", "MinutesId=\"1\" StartTime=\"400\"") }).ToArray()));
+
+            Assert.Equal("Powerplay (5 on 4) for HHC", file.Game.GetCurrentGameSituationOnlineDisplay(430));
+        }
     }
 }

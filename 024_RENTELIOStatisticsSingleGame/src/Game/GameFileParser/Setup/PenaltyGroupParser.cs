@@ -15,6 +15,11 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Setup
             if (groupelement == null)
                 throw new ValidationException("Missing Setup.PenaltyGroup node");
 
+            // Minutes and Types fill the lookup stores used by parseOffence, so they must run
+            // before any offence, the awarded-goal and penalty-shot offences included.
+            readMinutes(groupelement.Element("Minutes"));
+            readTypes(groupelement.Element("Types"));
+
             var group = new Group(
                 groupelement.ReadAInt("Id"),
                 parseAWG(groupelement.Element("AWGOffence")),
@@ -24,13 +29,6 @@ namespace RENTELIO.Statistics.SingleGame.Game.GameFileParser.Setup
             group.Name = groupelement.ReadAString("Name");
             // An absent attribute means coincident penalties are not allowed.
             group.CoincidentialAllowed = groupelement.ReadABoolNull("CoincidentialAllowed").GetValueOrDefault();
-
-            // Minutes and Types fill the lookup stores used by parseOffence, so they must run
-            // before the offences below and before they are used; the awarded-goal and
-            // penalty-shot offences above are parsed earlier, so any Type in them finds the store
-            // empty.
-            readMinutes(groupelement.Element("Minutes"));
-            readTypes(groupelement.Element("Types"));
 
             // Offences is required here; a missing node makes Element return null and the loop
             // throw.

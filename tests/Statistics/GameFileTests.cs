@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Xml.Linq;
 using RENTELIO.Statistics.SingleGame.Game;
 using RENTELIO.Statistics.SingleGame.Game.Display;
 using RENTELIO.Types.Infrastructure.Messages;
@@ -131,6 +132,18 @@ namespace Selderex.Tests.Statistics
                 GuestMinor.Replace("MinutesId=\"1\"", "MinutesId=\"1\" StartTime=\"400\"") }).ToArray()));
 
             Assert.Equal("Powerplay (5 on 4) for HHC", file.Game.GetCurrentGameSituationOnlineDisplay(430));
+        }
+
+        [Fact]
+        public void APenaltyShotOffenceWithItsPenaltyTypeIsReadWithTheSetup()
+        {
+            var doc = GameXml.Doc(GameClient, PlayedFirstPeriod());
+            doc.Descendants("PenaltyGroup").Single().Add(XElement.Parse(
+                """<PSOffence Id="38" Code="38" Offence="P-SHOT" Description="Penalty Shot"><Type Id="1"><M Id="1" Sort="1" /></Type></PSOffence>"""));
+            var file = new GameFile(doc);
+
+            Assert.Equal("Minor", file.Game.Setup.PenaltyGroup.PenaltyShotOffence.Types.Single().Description);
+            Assert.Equal("1 - 0 (1-0)", file.Game.Statistics.FullResultDisplay);
         }
     }
 }

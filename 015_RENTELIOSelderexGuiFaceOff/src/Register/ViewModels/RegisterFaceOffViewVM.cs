@@ -598,7 +598,7 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Register.ViewModels
                     IList<PossZoneChanged> pzhlist = _FaceOffService.GetEventsByType<PossZoneChanged>(RENTELIO.Base.Enums.GameEnums.EventTypeFO.ZoneChange, _IntermissionService.CurrentPeriod.Number);
                     // SingleOrDefault throws if two zone-change events share this game time and
                     // the creation-time rule. Zero matches leaves the zone history untouched.
-                    PossZoneChanged pzhindex = pzhlist.SingleOrDefault(x => x.GameTime == CurrentFaceOff.GameTime && x.CreatedAt <= CurrentFaceOff.CreatedAt);
+                    PossZoneChanged pzhindex = pzhlist.SingleOrDefault(x => x.GameTime == CurrentFaceOff.GameTime && x.CreatedAt >= CurrentFaceOff.CreatedAt);
                     // TeamBeforeChange is taken in SetupVM before any edit, so this match uses the
                     // winner as it was stored, not the newly selected one.
                     PossTeamChanged pthindex = pthlist.SingleOrDefault(x => x.Team.Id == TeamBeforeChange.Id && x.GameTime == CurrentFaceOff.GameTime && x.CreatedAt >= CurrentFaceOff.CreatedAt);

@@ -53,6 +53,7 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
         private GameEnums.PeriodStatus _PeriodLastStatusEnum;
         private bool _CanCloseGame;
         private bool _ClockIsInitialized;
+        private bool _ClockIsInitializing;
 
         public MenuViewModel(IUnityContainer container, IEventAggregator ea, IRegionManager rm, IGuiSetup gs, IGameStatusService gss, IIntermissionService ins, IGameInformationService gis, IShutdownService shs, IStartupArgumentsProvider sap, IGameBreakService gbservice, IGameClockService gcs, IGameEventService ges, ISendGameTimeService SendGameTimeService)
         {
@@ -91,11 +92,14 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
 
         /// <summary>
         /// Runs at most once per view model; ClockIsInitialized is set only in the completion
-        /// callback, so showing the clock again before that finishes starts another setup. The
-        /// clock panel is navigated from that callback, once the clock is initialized.
+        /// callback, and _ClockIsInitializing until then, so showing the clock again before that
+        /// finishes starts no second setup; a failed setup may be started again. The clock panel
+        /// is navigated from that callback, once the clock is initialized.
         /// </summary>
         private void InitiateGameClock(IUnityContainer container)
         {
+            if (_ClockIsInitializing) return;
+            _ClockIsInitializing = true;
             Call(() =>
             {
                 // The clock gets the period setup of the opened game, which is at hand offline too.
@@ -144,6 +148,10 @@ namespace RENTELIO.Selderex.Gui.Game.MainMenu.ViewModels
 
                 ClockIsInitialized = true;
                 _RegionManager.RequestNavigate(MainMenuRegionNames.GameClockRegion, typeof(MainView).FullName);
+            }, ex =>
+            {
+                _ClockIsInitializing = false;
+                HandleException(ex);
             });
         }
 

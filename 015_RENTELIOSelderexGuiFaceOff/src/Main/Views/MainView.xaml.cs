@@ -40,10 +40,10 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Main.Views
         }
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // Focus is asked for before Focusable is set. If the XAML leaves the control
-            // unfocusable, this first call has no effect and focus comes on the next mouse enter.
-            Focus();
+            // Focus is taken on load so keys typed right away reach the key bindings; only a
+            // focusable element takes it.
             Focusable = true;
+            Focus();
         }
     }
 }

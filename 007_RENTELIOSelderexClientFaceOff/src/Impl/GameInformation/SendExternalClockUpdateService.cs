@@ -80,14 +80,15 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.GameInformation
 
 	        if (removed.Any())
 	        {
-		        // Senders are closed by IP address alone, so every client type on a removed IP
-		        // loses its sender.
-		        _TcpBroadcastService.CloseSenders(removed.Select(x =>x.IPAddress).ToList(), false);
+		        // Senders are closed by IP address, so an IP keeps its sender while another client
+		        // type on it still subscribes.
+		        _TcpBroadcastService.CloseSenders(removed.Select(x =>x.IPAddress).Except(data.Where(x => !x.IsExternal).Select(x => x.IPAddress)).ToList(), false);
 	        }
 	        removed.ForEach(x =>
 	        {
 		        ConnectedIps.Remove(x);
 	        });
+	        ConnectedIps.AddRange(tmpNewIps);
 
 
 		}
@@ -317,6 +318,9 @@ namespace RENTELIO.Selderex.Client.FaceOff.Impl.GameInformation
             // Close shuts down both the external sender and the TCP receiver and senders.
             _TcpBroadcastService.CloseReceiver();
             _TcpBroadcastService.CloseSenders(null,true);
+            // The computers are forgotten with their senders, so the next subscriber change opens
+            // them again.
+            ConnectedIps.Clear();
         }
 
         public void Dispose()

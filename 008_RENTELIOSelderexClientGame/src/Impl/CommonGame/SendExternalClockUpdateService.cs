@@ -105,6 +105,9 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
 			this._TCPBroadcastService.CloseReceiver();
 			// Passing null closes all TCP senders.
 			this._TCPBroadcastService.CloseSenders(null, true);
+			// The computers are forgotten with their senders, so the next subscriber change opens
+			// them again.
+			ConnectedIps.Clear();
 		}
 
 		public void InitiateSender()
@@ -139,11 +142,12 @@ namespace RENTELIO.Selderex.Client.Game.Impl.CommonGame
 
 			if (removedIps.Any())
 			{
-				this._TCPBroadcastService.CloseSenders(removedIps.Select(x => x.IPAddress).ToList(), false);
+				// An address keeps its sender while another client type on it still subscribes.
+				this._TCPBroadcastService.CloseSenders(removedIps.Select(x => x.IPAddress).Except(data.Where(x => !x.IsExternal).Select(x => x.IPAddress)).ToList(), false);
 			}
 
-			// Only removals are applied to ConnectedIps here; new computers are not added to it.
 			removedIps.ForEach(x => ConnectedIps.Remove(x));
+			ConnectedIps.AddRange(newIps);
 		}
 
 		private void Send(ClockUpdateInfoExtended info)

@@ -79,26 +79,27 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         }
 
         /// <summary>
-        /// Reads the "for" table only, whatever forTeam is. Action types other than the four listed
-        /// return 0 rather than throwing.
+        /// Reads the "for" table when forTeam is true and the "against" table otherwise. Action
+        /// types other than the four listed return 0 rather than throwing.
         /// </summary>
         public int this[bool forTeam, GameEnums.ActionType a, GameEnums.GameSituation gs]
         {
             get
             {
+                var data = forTeam ? _DataFor : _DataAgainst;
                 switch (a)
                 {
                     case GameEnums.ActionType.G:
-                        return _DataFor[gs].Goals;
+                        return data[gs].Goals;
 
                     case GameEnums.ActionType.SSG:
-                        return _DataFor[gs].SOG;
+                        return data[gs].SOG;
 
                     case GameEnums.ActionType.SPG:
-                        return _DataFor[gs].SPG;
+                        return data[gs].SPG;
 
                     case GameEnums.ActionType.SBL:
-                        return _DataFor[gs].SBL;
+                        return data[gs].SBL;
 
                     default:
                         return 0;

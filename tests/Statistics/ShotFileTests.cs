@@ -1,4 +1,6 @@
 using System.Linq;
+using RENTELIO.Base.Enums;
+using RENTELIO.Statistics.SingleGame.Game;
 using RENTELIO.Statistics.SingleGame.Shots;
 using RENTELIO.Statistics.SingleGame.Shots.Statistics;
 using Xunit;
@@ -67,6 +69,20 @@ namespace Selderex.Tests.Statistics
             var home = file.Game.Statistics.HomeStat;
             Assert.Equal(1, home.PPG);
             Assert.Equal(2, home.PPSOG);
+        }
+
+        /// <summary>
+        /// The guest's store holds no goal of its own and the home team's goal against it.
+        /// </summary>
+        [Fact]
+        public void TheShotsStoreAskedForTheOpponentGivesTheCountsAgainstTheTeam()
+        {
+            var file = new ShotFile(GameXml.Doc(ShotsHome, ShotsAndGoal), null);
+            file.Game.Statistics.UpdateShotStore(new GameFile(GameXml.Doc(GameFileTests.GameClient, GameFileTests.PlayedFirstPeriod())).Game);
+
+            var store = file.Game.Statistics.GuestStat.ShotsStore;
+            Assert.Equal(0, store[true, GameEnums.ActionType.G, GameEnums.GameSituation.EQ]);
+            Assert.Equal(1, store[false, GameEnums.ActionType.G, GameEnums.GameSituation.EQ]);
         }
 
         [Fact]

@@ -82,23 +82,24 @@ namespace RENTELIO.Statistics.SingleGame.ShotsLight.Statistics
         #endregion
 
         /// <summary>
-        /// Reads only the For data; forTeam is never consulted, so Against counts cannot be read
-        /// through this indexer. An ActionType other than the four listed gives 0.
+        /// Reads the For data when forTeam is true and the Against data otherwise. An ActionType
+        /// other than the four listed gives 0.
         /// </summary>
         public int this[bool forTeam, GameEnums.ActionType a, GameEnums.GameSituation gs]
         {
             get
             {
+                var data = forTeam ? _DataFor : _DataAgainst;
                 switch(a)
                 {
                     case GameEnums.ActionType.G:
-                        return _DataFor[gs].Goals;
+                        return data[gs].Goals;
                     case GameEnums.ActionType.SSG:
-                        return _DataFor[gs].SOG;
+                        return data[gs].SOG;
                     case GameEnums.ActionType.SPG:
-                        return _DataFor[gs].SPG;
+                        return data[gs].SPG;
                     case GameEnums.ActionType.SBL:
-                        return _DataFor[gs].SBL;
+                        return data[gs].SBL;
                     default:
                         return 0;
                 }

@@ -1,5 +1,7 @@
 using System.Linq;
+using RENTELIO.Base.Enums;
 using RENTELIO.Statistics.SingleGame.FOLight;
+using RENTELIO.Statistics.SingleGame.Game;
 using RENTELIO.Statistics.SingleGame.ShotsLight;
 using Xunit;
 
@@ -14,8 +16,8 @@ namespace Selderex.Tests.Statistics
         public const int ShotsHomeLight = 9;
         public const int FaceOffLight = 11;
 
-        static string Action(int typeId, int team, int jersey, int goalie) =>
-            $"""Action|TeamId="{team}" Period="1" Time="100"|<Action ActionTypeId="{typeId}" PlayerJersey="{jersey}" OpponentJersey="{goalie}" OpponentGoals="0" CreatedAt="{GameXml.Created}" />""";
+        static string Action(int typeId, int team, int jersey, int goalie, string extra = "") =>
+            $"""Action|TeamId="{team}" Period="1" Time="100"|<Action ActionTypeId="{typeId}" PlayerJersey="{jersey}" OpponentJersey="{goalie}" OpponentGoals="0" CreatedAt="{GameXml.Created}" {extra}/>""";
 
         /// <summary>Action type ids are the setup's: 1 goal, 2 shot on goal.</summary>
         [Fact]
@@ -34,10 +36,27 @@ namespace Selderex.Tests.Statistics
         [Fact]
         public void AShotLightFileListsAShotEnteredLaterByItsGameTime()
         {
-            var file = ShotLightFile.Create(GameXml.Bytes(ShotsHomeLight, Action(1, 1, 10, 30).Replace("<Action ", "<Action Time=\"100\" ")));
-            file.AddEvent(GameXml.Event(2, Action(2, 1, 10, 30).Replace("<Action ", "<Action Time=\"50\" ").Replace("19:00", "19:05")));
+            var file = ShotLightFile.Create(GameXml.Bytes(ShotsHomeLight, Action(1, 1, 10, 30, "Time=\"100\" ")));
+            file.AddEvent(GameXml.Event(2, Action(2, 1, 10, 30, "Time=\"50\" ").Replace("19:00", "19:05")));
 
             Assert.Equal(new int?[] { 50, 100 }, file.Game.DisplayList.Select(x => x.TimeInPeriod));
+        }
+
+        /// <summary>
+        /// The home team's light store holds its own goal and none against it. The store takes
+        /// the situation from the game file at each action's time.
+        /// </summary>
+        [Fact]
+        public void TheShotLightStoreAskedForTheOpponentGivesTheCountsAgainstTheTeam()
+        {
+            const string time = "Time=\"100\" ";
+            var file = ShotLightFile.Create(GameXml.Bytes(ShotsHomeLight,
+                Action(2, 1, 10, 30, time), Action(1, 1, 10, 30, time), Action(2, 2, 20, 1, time)));
+            file.Game.Statistics.UpdateShotStore(new GameFile(GameXml.Doc(GameFileTests.GameClient, GameFileTests.PlayedFirstPeriod())).Game);
+
+            var store = file.Game.Statistics.HomeStat.ShotsStore;
+            Assert.Equal(1, store[true, GameEnums.ActionType.G, GameEnums.GameSituation.EQ]);
+            Assert.Equal(0, store[false, GameEnums.ActionType.G, GameEnums.GameSituation.EQ]);
         }
 
         [Fact]

@@ -386,9 +386,8 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 if (FOLightStat != null && useClientStats())
                     return FOLightStat.OffensiveFO.Won.ToString();
 
-                // from Game File
-                var gameStat = GetGameTeamStat();
-                return gameStat.FOPercentDisplay;
+                // the Game File holds no faceoffs by zone
+                return DASH;
             }
         }
 
@@ -407,9 +406,8 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 if (FOLightStat != null && useClientStats())
                     return FOLightStat.NeutralFO.Won.ToString();
 
-                // from Game File
-                var gameStat = GetGameTeamStat();
-                return gameStat.FOPercentDisplay;
+                // the Game File holds no faceoffs by zone
+                return DASH;
             }
         }
 
@@ -428,9 +426,8 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 if (FOLightStat != null && useClientStats())
                     return FOLightStat.DefensiveZone.Won.ToString();
 
-                // from Game File
-                var gameStat = GetGameTeamStat();
-                return gameStat.FOPercentDisplay;
+                // the Game File holds no faceoffs by zone
+                return DASH;
             }
         }
 

@@ -53,6 +53,25 @@ namespace Selderex.Tests.Statistics
         }
 
         /// <summary>
+        /// Skater #10 won 3 and lost 1 face-off by the official record, which has no zones; no
+        /// face-off file was kept.
+        /// </summary>
+        [Fact]
+        public void WithoutAFaceOffFileTheZoneFaceOffsShowADashAndNotTheFaceOffPercentage()
+        {
+            var stat = new GameStatisticsFactory().Create(new Dictionary<ClientEnums.Type, byte[]>
+            {
+                [ClientEnums.Type.Game] = GameXml.Bytes(GameFileTests.GameClient, GameFileTests.PlayedFirstPeriod()
+                    .Append("""PlayerStat||<Player PlayerId="12" FOPos="3" FONeg="1" />""").ToArray()),
+            });
+
+            Assert.Equal("3", stat.HomeStat.FaceOffWonDisplay);
+            Assert.Equal("-", stat.HomeStat.OffensiveFaceOffWonDisplay);
+            Assert.Equal("-", stat.HomeStat.NeutralFaceOffWonDisplay);
+            Assert.Equal("-", stat.HomeStat.DefensiveFaceOffWonDisplay);
+        }
+
+        /// <summary>
         /// Skater #10 comes with 10 shifts and 10:00 on ice from three earlier games; this game adds
         /// one shift of 45 seconds from the ToI file.
         /// </summary>

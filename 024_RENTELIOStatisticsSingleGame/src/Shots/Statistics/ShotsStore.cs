@@ -143,9 +143,9 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                // Adds exactly the PenaltyShot and Shootout buckets, paired the same way as in the
-                // other SH getters.
-                return _DataFor[GameEnums.GameSituation.PS].SBL + _DataFor[GameEnums.GameSituation.GWS].SBL;
+                // Adds exactly the SH1 and SH2 buckets, paired the same way as in the other SH
+                // getters.
+                return _DataFor[GameEnums.GameSituation.SH1].SBL + _DataFor[GameEnums.GameSituation.SH2].SBL;
             }
         }
 
@@ -198,7 +198,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.PS].SPG + _DataFor[GameEnums.GameSituation.GWS].SPG;
+                return _DataFor[GameEnums.GameSituation.SH1].SPG + _DataFor[GameEnums.GameSituation.SH2].SPG;
             }
         }
 
@@ -248,7 +248,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataFor[GameEnums.GameSituation.PS].SOG + _DataFor[GameEnums.GameSituation.GWS].SOG;
+                return _DataFor[GameEnums.GameSituation.SH1].SOG + _DataFor[GameEnums.GameSituation.SH2].SOG;
             }
         }
 
@@ -310,7 +310,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.PS].SBL + _DataAgainst[GameEnums.GameSituation.GWS].SBL;
+                return _DataAgainst[GameEnums.GameSituation.SH1].SBL + _DataAgainst[GameEnums.GameSituation.SH2].SBL;
             }
         }
 
@@ -360,7 +360,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.PS].SPG + _DataAgainst[GameEnums.GameSituation.GWS].SPG;
+                return _DataAgainst[GameEnums.GameSituation.SH1].SPG + _DataAgainst[GameEnums.GameSituation.SH2].SPG;
             }
         }
 
@@ -410,7 +410,7 @@ namespace RENTELIO.Statistics.SingleGame.Shots.Statistics
         {
             get
             {
-                return _DataAgainst[GameEnums.GameSituation.PS].SOG + _DataAgainst[GameEnums.GameSituation.GWS].SOG;
+                return _DataAgainst[GameEnums.GameSituation.SH1].SOG + _DataAgainst[GameEnums.GameSituation.SH2].SOG;
             }
         }
 

@@ -86,6 +86,15 @@ namespace Selderex.Tests.Statistics
         }
 
         [Fact]
+        public void AShotOnGoalWhileShorthandedCountsAsAShorthandedShot()
+        {
+            var file = new ShotFile(GameXml.Doc(ShotsHome, GameXml.SidePeriod1, Action("SSG", 1, 10, 30, situation: "SH1")), null);
+            file.Game.Statistics.UpdateShotStore(new GameFile(GameXml.Doc(GameFileTests.GameClient, GameFileTests.PlayedFirstPeriod())).Game);
+
+            Assert.Equal(1, file.Game.Statistics.HomeStat.ShotsStore.SOGForSH);
+        }
+
+        [Fact]
         public void AFileOfTheOtherTeamIsRefused()
         {
             Assert.Throws<RENTELIO.Types.Infrastructure.Messages.ValidationException>(() => new ShotFile(GameXml.Doc(ShotsHome, GameXml.SidePeriod1), false));

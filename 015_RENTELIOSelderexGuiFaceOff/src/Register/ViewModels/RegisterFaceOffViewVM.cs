@@ -563,12 +563,12 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Register.ViewModels
                 CurrentFaceOff.GameTime =GameTime.ParseRENTELIOGameTime().Value;
                 CurrentFaceOff.SpecificZone = GetSpecificZone();
                 EventBase result = _FaceOffService.Save(CurrentFaceOff, IsEditing);
-                // Without possession tracking, the face-off is saved a second time with the edit
-                // flag set, a zone change is published, and the possession updates below are
+                // Without possession tracking, the list change that Save left to this caller is
+                // raised, a zone change is published, and the possession updates below are
                 // skipped.
                 if (!_FaceOffService.UsePossession)
                 {
-                    _FaceOffService.Save(CurrentFaceOff, true);
+                    _EventAggregator.GetEvent<EventsListChangedEvent>().Publish(new EventsListChangedEvent() { ClearList = CurrentFaceOff.Id != 0 });
                     _EventAggregator.GetEvent<ZoneChangedEvent>().Publish(new ZoneChangedEvent() { NewZone = CurrentFaceOff.Zone.Enum });
                     return true;
                 }

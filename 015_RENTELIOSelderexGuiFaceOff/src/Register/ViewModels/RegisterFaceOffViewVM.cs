@@ -589,13 +589,13 @@ namespace RENTELIO.Selderex.Gui.FaceOff.Register.ViewModels
                 }
                 else
                 {
-                    // In edit mode the possession events are looked up in the current period, not
-                    // the period of the face-off being edited. The team-change event matched is
+                    // In edit mode the possession events are looked up in the period of the
+                    // face-off being edited. The team-change event matched is
                     // the one created at or after this face-off, with the same game time and the
                     // old winning team. It is moved to the new winner, so possession stays
                     // consistent with the edited result.
-                    IList<PossTeamChanged> pthlist = _FaceOffService.GetEventsByType<PossTeamChanged>(RENTELIO.Base.Enums.GameEnums.EventTypeFO.TeamChange, _IntermissionService.CurrentPeriod.Number);
-                    IList<PossZoneChanged> pzhlist = _FaceOffService.GetEventsByType<PossZoneChanged>(RENTELIO.Base.Enums.GameEnums.EventTypeFO.ZoneChange, _IntermissionService.CurrentPeriod.Number);
+                    IList<PossTeamChanged> pthlist = _FaceOffService.GetEventsByType<PossTeamChanged>(RENTELIO.Base.Enums.GameEnums.EventTypeFO.TeamChange, CurrentFaceOff.Period.Number);
+                    IList<PossZoneChanged> pzhlist = _FaceOffService.GetEventsByType<PossZoneChanged>(RENTELIO.Base.Enums.GameEnums.EventTypeFO.ZoneChange, CurrentFaceOff.Period.Number);
                     // SingleOrDefault throws if two zone-change events share this game time and
                     // the creation-time rule. Zero matches leaves the zone history untouched.
                     PossZoneChanged pzhindex = pzhlist.SingleOrDefault(x => x.GameTime == CurrentFaceOff.GameTime && x.CreatedAt >= CurrentFaceOff.CreatedAt);

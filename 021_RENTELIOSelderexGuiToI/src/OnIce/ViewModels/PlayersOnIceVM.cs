@@ -236,9 +236,10 @@ namespace RENTELIO.Selderex.Gui.ToI.OnIce.ViewModels
 
                 List<int?> jerseys = CurrentPlayersOnIce.Select(x => x.Jersey).ToList();
                 string jearseyFormat = " {0}";
-                // This needs at least one clock update. The chat line reads as the game time, the
-                // team short name and then each jersey, for example "12:34 ABC 7 19 22".
-                string time = _LastClockUpdate.TimeInPeriod.ToRENTELIOGameTimeFormat(true);
+                // Before the first clock update the time comes from the shift service. The chat
+                // line reads as the game time, the team short name and then each jersey, for
+                // example "12:34 ABC 7 19 22".
+                string time = (_LastClockUpdate != null ? _LastClockUpdate.TimeInPeriod : CurrentTime).ToRENTELIOGameTimeFormat(true);
                 string msg = string.Format("{0} {1}", time, _TimeOnIceService.Team.ShortName);
                 jerseys.ForEach(x => msg += string.Format(jearseyFormat, x));
                 _chatService.Say(msg);
@@ -660,9 +661,9 @@ namespace RENTELIO.Selderex.Gui.ToI.OnIce.ViewModels
                 ToIPlayer plr = plrsonice.FirstOrDefault(x => x.Player.PositionInGame == d && !ev.PlayersIn.Any(sp => sp.JerseyNo == x.Player.JerseyNumber));
                 ev.PlayersIn.AddIn(plr, d);
             }
-            //Goalie
+            //Goalie, only when the goalie-position pass left the goal empty
 
-            ToIPlayer goalie = plrsonice.SingleOrDefault(x => x.Player.PositionInGame == Position.None || x.Player.PositionInGame == Position.GK);
+            ToIPlayer goalie = ev.PlayersIn.Any(sp => sp.Position == Position.GK) ? null : plrsonice.FirstOrDefault(x => x.Player.PositionInGame == Position.None || x.Player.PositionInGame == Position.GK);
 
             ev.PlayersIn.AddIn(goalie);
 

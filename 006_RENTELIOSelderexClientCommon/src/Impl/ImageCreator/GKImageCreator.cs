@@ -104,8 +104,8 @@ namespace RENTELIO.Selderex.Client.Common.Impl.ImageCreator
         }
 
         /// <summary>
-        /// Every helper below reads this field, so CalculateGKXPos or CalculateGKYPos must set it
-        /// before any size or scale getter is called. Sharing one instance across threads would mix
+        /// Every helper below reads this field, so the public Calculate methods set it before any
+        /// size or scale getter is called. Sharing one instance across threads would mix
         /// positions.
         /// </summary>
         private GoalKeeperPosition _CurrentPosition { get; set; }
@@ -160,16 +160,14 @@ namespace RENTELIO.Selderex.Client.Common.Impl.ImageCreator
 
         public double CalculateGKHeight(GoalKeeperPosition gkp)
         {
+            _CurrentPosition = gkp;
             return defaultHeight() * getGKScale();
         }
 
 
-        /// <summary>
-        /// The gkp argument is ignored. The result comes from the position last set through
-        /// CalculateGKXPos or CalculateGKYPos.
-        /// </summary>
         public double CalculateGKWidth(GoalKeeperPosition gkp)
         {
+            _CurrentPosition = gkp;
             return calculateGKHeight() * GKSizes.WidthHeightProportions;
         }
 

@@ -153,10 +153,10 @@ internal class PDFReportService : IPDFReportService
   {
     if (home == null || guest == null)
       throw new MessageException("Shotfiles are missing");
-    // Shot reports use a resolver built for both shot games, not the shared one, so logos are put
-    // into that fresh instance.
+    // Logos go into the shared resolver first: the factory adds the rink and goal images to that
+    // same instance, which clearing would drop.
+    this._imageResolver.PutAll(this.GetOrLoadLogos(gf.Game.Id), true);
     IImageResolver imageResolver = this._imageResolverFactory.Construct(home.Game, guest.Game);
-    imageResolver.PutAll(this.GetOrLoadLogos(gf.Game.Id), true);
     ShotReportCreator shotReportCreator = new ShotReportCreator(home.Game, guest.Game, gf.Game, imageResolver);
     return this.ToContainer(shotReportCreator.Create(), report);
   }

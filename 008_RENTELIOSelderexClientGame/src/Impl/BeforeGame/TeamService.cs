@@ -1111,8 +1111,8 @@ namespace RENTELIO.Selderex.Client.Game.Impl.BeforeGame
             setSetupValid(valid, true);
 
             // The cache is cleared only after everything has been written and validated.
-            PreliminaryRosterPlayerDiffs = null;
-            PreliminaryRosterOfficialDiffs = null;
+            PreliminaryRosterPlayerDiffs = new();
+            PreliminaryRosterOfficialDiffs = new();
         }
 
         #endregion

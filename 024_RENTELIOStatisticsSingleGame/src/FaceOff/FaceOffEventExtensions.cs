@@ -28,12 +28,12 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff
                 case FaceOffEvent.DeletePeriod:
                 case FaceOffEvent.PublishReport:
                 case FaceOffEvent.ZoneChange:
-                case FaceOffEvent.Icing:
-                case FaceOffEvent.ZoneEntry:
                     return false;
 
                 case FaceOffEvent.FaceOff:
                 case FaceOffEvent.TeamChange:
+                case FaceOffEvent.Icing:
+                case FaceOffEvent.ZoneEntry:
                     return true;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(e));

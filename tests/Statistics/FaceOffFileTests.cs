@@ -77,5 +77,14 @@ namespace Selderex.Tests.Statistics
                 () => new FaceOffFile(GameXml.Doc(FaceOffClient, GameXml.SidePeriod1, FaceOff(1, 0, "X", 10, 20))));
             Assert.Contains("Could not handle Zone", ex.Message);
         }
+
+        [Fact]
+        public void AnIcingIsTheLastEventAffectingStatistics()
+        {
+            var file = new FaceOffFile(GameXml.Doc(FaceOffClient, GameXml.SidePeriod1, FaceOff(1, 0, "N", 10, 20),
+                """Icing|TeamId="1" Period="1" Time="30"|<Icing Zone="L" />"""));
+
+            Assert.Equal(3, file.LastStatisticsAffectingEventId);
+        }
     }
 }

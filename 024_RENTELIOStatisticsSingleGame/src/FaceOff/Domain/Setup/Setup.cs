@@ -57,6 +57,7 @@ namespace RENTELIO.Statistics.SingleGame.FaceOff.Domain.Setup
             setup.Zones.Parse(node.Element("Zones"));
             setup.TimeOnIce.Parse(node.Element("ToI"));
             setup.ZoneEntryTypes.Parse(node.Element("ZoneEntryTypes"));
+            setup.GameClock.Parse(node.Element("GameClock"));
 
             var reportsetup = node.Element("ReportSetup");
             // ReportSetup is optional and only parsed when present; the other sections always get

@@ -86,5 +86,15 @@ namespace Selderex.Tests.Statistics
 
             Assert.Equal(3, file.LastStatisticsAffectingEventId);
         }
+
+        [Fact]
+        public void TheGameClockSettingsOfTheSetupAreRead()
+        {
+            var xml = GameXml.File(FaceOffClient).Replace("<Possession Use=\"1\" />", "<Possession Use=\"1\" /><GameClock SendToServer=\"1\" SendExtendedInfo=\"1\" />");
+            var clock = new FaceOffFile(System.Xml.Linq.XDocument.Parse(xml)).Game.Setup.GameClock;
+
+            Assert.True(clock.SendToServer);
+            Assert.True(clock.SendExtendedInfo);
+        }
     }
 }

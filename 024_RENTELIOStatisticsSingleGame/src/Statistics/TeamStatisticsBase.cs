@@ -1622,7 +1622,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                 if (stat == null)
                     return 0;
 
-                return stat.ZoneEntryStats.FaceOffEntryGoalsAgainst;
+                return stat.ZoneEntryStats.FaceOffEntryAgainst;
             }
         }
 
@@ -3376,7 +3376,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             if (shot_guest != null)
                 return shot_guest.ShotsStore.CorsiAgainst.ToString();
 
-            var shotslight_guest = GetShotsLightTeamPeriodStat(periodno);
+            var shotslight_guest = GetShotsLightTeamPeriodStat(periodno, true);
             if (shotslight_guest != null)
                 return shotslight_guest.ShotsStore.CorsiAgainst.ToString();
 
@@ -3614,7 +3614,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
             if (shot_guest != null)
                 return shot_guest.ShotsStore.FenwickAgainst.ToString();
 
-            var shotslight_guest = GetShotsLightTeamPeriodStat(periodno);
+            var shotslight_guest = GetShotsLightTeamPeriodStat(periodno, true);
             if (shotslight_guest != null)
                 return shotslight_guest.ShotsStore.FenwickAgainst.ToString();
 
@@ -3744,7 +3744,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                                 if (gkStat != null && gkStat.HasGKStat) 
                                     ps.GKStat.SetSavesUnofficial(gkStat.GKStat.Saves);
 
-                                ps.GKStat.IncDressedIn(1);
+                                ps.GKStat.SetDressedIn(1);
                             }
                         }
                         else
@@ -3765,16 +3765,16 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                                 }
                             }
                         }
-                        ps.IncHitsFor(playerShotStat.BDCK);
-                        ps.IncHitsAgainst(playerShotStat.BDCKA);
+                        ps.SetHitsFor(playerShotStat.BDCK);
+                        ps.SetHitsAgainst(playerShotStat.BDCKA);
                         ps.SetTWY(playerShotStat.Takeaways);
                         ps.SetGWY(playerShotStat.Giveaways);
                         // The zone-A scoring chances exist only in the full shots file. There is
                         // no matching step for shots light.
-                        ps.IncSCGZoneA(playerShotStat.ScoringChance.GZoneA);
-                        ps.IncSCSOGZoneA(playerShotStat.ScoringChance.SOGZoneA);
-                        ps.IncSCSPGZoneA(playerShotStat.ScoringChance.SPGZoneA);
-                        ps.IncSCSBLZoneA(playerShotStat.ScoringChance.SBLZoneA);
+                        ps.SetSCGZoneA(playerShotStat.ScoringChance.GZoneA);
+                        ps.SetSCSOGZoneA(playerShotStat.ScoringChance.SOGZoneA);
+                        ps.SetSCSPGZoneA(playerShotStat.ScoringChance.SPGZoneA);
+                        ps.SetSCSBLZoneA(playerShotStat.ScoringChance.SBLZoneA);
                     }
                     else
                     { 
@@ -3789,7 +3789,7 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                                     var stat = GetShotsLightTeamStat(true);
                                     var gkStat = stat?.PlayerStat.SingleOrDefault(x => x.Player.Id == ps.Player.Id);
                                     if (gkStat != null && gkStat.HasGKStat) ps.GKStat.SetSavesUnofficial(gkStat.GKStat.Saves);
-                                    ps.GKStat.IncDressedIn(1);
+                                    ps.GKStat.SetDressedIn(1);
                                 }
                             } 
                             else
@@ -3810,8 +3810,8 @@ namespace RENTELIO.Statistics.SingleGame.Statistics
                                     }
                                 }
                             }
-                            ps.IncHitsFor(playerShotLightStat.BDCK);
-                            ps.IncHitsAgainst(playerShotLightStat.BDCKA);
+                            ps.SetHitsFor(playerShotLightStat.BDCK);
+                            ps.SetHitsAgainst(playerShotLightStat.BDCKA);
                             ps.SetTWY(playerShotLightStat.Takeaways);
                             ps.SetGWY(playerShotLightStat.Giveaways);
                         }

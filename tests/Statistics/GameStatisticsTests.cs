@@ -91,5 +91,28 @@ namespace Selderex.Tests.Statistics
             // Ice time per shift: 645 seconds over 11 shifts.
             Assert.Equal("00:58", total.Attribute("ShiftAvg").Value);
         }
+
+        /// <summary>
+        /// The guest, with the puck from the start, enters the right zone by its face-off entry
+        /// type at 10 and stays there until 50; no goal follows.
+        /// </summary>
+        [Fact]
+        public void AFaceOffEntryAgainstCountsTheEntryThoughNoGoalFollows()
+        {
+            var faceOff = GameXml.Doc(FaceOffFileTests.FaceOffClient, GameXml.SidePeriod1, FaceOffFileTests.TeamChange(2, 0), FaceOffFileTests.ZoneChange(0, "R"),
+                """ZoneEntry|TeamId="2" Period="1" Time="10"|<ZoneEntry Type="5" Zone="R" />""", FaceOffFileTests.ZoneChange(50, "N"));
+            faceOff.Descendants("Setup").Single().Add(XElement.Parse("""
+                <ZoneEntryTypes><Type Id="1" Name="Skating" Sort="1" /><Type Id="2" Name="Pass" Sort="2" /><Type Id="3" Name="DumpIn" Sort="3" />
+                <Type Id="4" Name="Shot" Sort="4" /><Type Id="5" Name="Faceoff" Sort="5" /></ZoneEntryTypes>
+                """));
+            var stat = new GameStatisticsFactory().Create(new Dictionary<ClientEnums.Type, byte[]>
+            {
+                [ClientEnums.Type.Game] = GameXml.Bytes(GameFileTests.GameClient, GameFileTests.PlayedFirstPeriod()),
+                [ClientEnums.Type.FaceOff] = System.Text.Encoding.UTF8.GetBytes(faceOff.ToString()),
+            });
+
+            Assert.Equal(1, stat.GuestStat.FaceOffEntrysFor);
+            Assert.Equal(1, stat.HomeStat.FaceOffEntryAgainst);
+        }
     }
 }

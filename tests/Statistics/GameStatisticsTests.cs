@@ -114,5 +114,30 @@ namespace Selderex.Tests.Statistics
             Assert.Equal(1, stat.GuestStat.FaceOffEntrysFor);
             Assert.Equal(1, stat.HomeStat.FaceOffEntryAgainst);
         }
+
+        /// <summary>
+        /// Home #10 hits once and puts a shot on goal from the slot (positions are read in
+        /// thousandths) before the game is final.
+        /// </summary>
+        [Fact]
+        public void ReadingThePlayerFiguresAgainGivesTheSameHitsScoringChancesAndGoalieGames()
+        {
+            var shots = GameXml.Doc(ShotFileTests.ShotsHome, GameXml.SidePeriod1, ShotFileTests.Action("BDCK", 1, 10, 20),
+                ShotFileTests.Action("SSG", 1, 10, 30).Replace("X=\"52\" Y=\"15\"", "X=\"52000\" Y=\"15000\""));
+            shots.Descendants("Setup").Single().Element("ActionTypes").Add(XElement.Parse("""<Type Id="5" Sign="H" Code="BDCK" Name="Hit" Sort="3" />"""));
+            var stat = new GameStatisticsFactory().Create(new Dictionary<ClientEnums.Type, byte[]>
+            {
+                [ClientEnums.Type.Game] = GameXml.Bytes(GameFileTests.GameClient, GameFileTests.PlayedFirstPeriod()),
+                [ClientEnums.Type.ShotsHome] = System.Text.Encoding.UTF8.GetBytes(shots.ToString()),
+            });
+
+            _ = stat.HomeStat.PlayerStats;
+            var players = stat.HomeStat.PlayerStats;
+
+            var skater = players.Single(x => x.Player.Id == 12);
+            Assert.Equal(1, skater.HitsFor);
+            Assert.Equal(1, skater.SCSOGZoneA);
+            Assert.Equal(1, players.Single(x => x.Player.Id == 11).GKStat.DressedIn);
+        }
     }
 }

@@ -32,6 +32,18 @@ namespace Selderex.Tests.Statistics
             Assert.Equal(1, stat.GuestStat.ShotsOnGoal);
         }
 
+        /// <summary>A period event is replayed, but only actions move the last statistics event id.</summary>
+        [Fact]
+        public void AShotLightFileReplaysAPeriodEventWithoutCountingItAsAStatisticsEvent()
+        {
+            var file = ShotLightFile.Create(GameXml.Bytes(ShotsHomeLight,
+                Action(2, 1, 10, 30), "Period||<Period Number=\"1\" PeriodType=\"1\" />"));
+
+            Assert.Equal(GameEnums.PeriodType.Regular, file.Game.Periods.Single().Type);
+            Assert.Equal(2, file.LastEventId);
+            Assert.Equal(1, file.LastStatisticsAffectingEventId);
+        }
+
         /// <summary>The shot at 50 is entered five minutes after the goal at 100.</summary>
         [Fact]
         public void AShotLightFileListsAShotEnteredLaterByItsGameTime()
